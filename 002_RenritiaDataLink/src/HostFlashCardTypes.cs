@@ -1,0 +1,66 @@
+namespace Renritia.DataLink
+{
+    /// <summary>
+    /// Results of hex file parsing: keep going, finished, or bad input.
+    /// </summary>
+    public enum HEX_PARSER_CODE
+    {
+        PARSE_OK,
+        PARSE_COMPLETE,
+        PARSE_INVALID_FILE        
+    }
+
+    /// <summary>
+    /// Types of file written to a device; USBDevice handles only SET and PROGRAM.
+    /// </summary>
+    public enum enum_FileType
+    {
+        BEX = 0x00,
+        SET,
+        DCX,
+        PROGRAM
+
+    }
+
+    public enum enum_MessageType
+    {
+        ADVANCED = 0x00,
+        STANDARD,
+        ZENITH
+    }
+
+    /// <summary>
+    /// Storage medium of an offline device; USBDevice always sets USB.
+    /// </summary>
+    public enum enum_OfflineDevice
+    {
+        PCMCIA = 0x00,
+        USB
+    }
+
+    public enum enum_CardType
+    {
+        EXTRACTION = 0,
+        PROGRAM_ONLY,
+        PC_OPTION,
+        UNFORMATTED,
+        MFG_TEST,
+        APP_TEST,
+        MEM_TEST,
+        PROGRAM_AND_CONFIG,
+        CONFIG_ONLY,
+        SMARTSET_AND_PROGRAM,
+        SMARTSET_ONLY,
+        PC_UNLIMITED_OPTION_FOR_MFG,
+        PC_OPTION_UNINSTALL,
+        PC_UNLIMITED_OPTION_UNINSTALL,
+        MAINTENANCE,
+        NONE
+    }
+
+    public enum enum_SmartSetSubType
+    {
+        CONFIGURATION = 0,
+        INTELLISET = 1
+    }
+}

@@ -1,0 +1,94 @@
+namespace Renritia.Document
+{
+    public class Enumerations
+    {
+        public enum EventInfoWindow
+        {
+            EventInfo,
+            CurrentConfig,
+            FileSummary
+        }
+
+        public enum DataFilter
+        {
+            NoFilter,
+            UnitChanged,
+            LegendPropChanged,
+            DateRange,
+            SensorFilter,
+            EventFilter
+        }
+
+        public enum DateFilterType
+        {
+            AllDate,
+            DateRange,
+            PreTrip
+        }
+
+        public enum TimeScaleUserScale
+        {
+            Twelve_HrsPerWin,
+            TwentyFour_HrsPerWin,
+            Seven_DaysPerWin,
+            Thirty_DaysPerWin,
+            FortyFive_DaysPerWin
+        }
+
+        public enum GraphType
+        {
+            Temperature,
+            Voltage,
+            Current,
+            Percent,
+            Pressure,
+            RPM,
+            AllSensors
+        }
+
+        public enum TextViewType
+        {
+            Events,
+            Sensors,
+            SensorAndEvents
+        }
+
+        /// <summary>
+        /// The enum order matters because Advanced, value 0, is the default format. Unknown is
+        /// never returned by GetDCXFormat.
+        /// </summary>
+        public enum DCXFormatType
+        {
+            Advanced,
+            DataLink,
+            Renritia,
+            ZAX,
+            Unknown
+        }
+
+        public enum FieldName
+        {
+            //DCX Names
+
+            ControllerInfo1,
+            ControllerInfo2,
+            ControllerInfo3,
+
+            Compartment1SetPtChanged,
+
+            PretripTestInitiation,
+            PreTripTestTermination,
+
+            MainControllerAlarmActivity,
+            APXControlSystemAlarmActivity,
+
+            RegenerationEvent
+        }
+
+        public enum CommandWindow
+        {
+            SetDateTime,
+            EnterTripStart
+        }
+    }
+}

@@ -1,0 +1,611 @@
+using System;
+using System.Collections.Generic;
+
+namespace Renritia.Common
+{
+    /// <summary>
+    /// Holds the tool's nested enums and, per instance, a list of parameter names used for
+    /// multi-temperature compartments.
+    /// </summary>
+    public class Enumerations
+    {
+        /// <summary>
+        /// Values follow declaration order: none is 0 and port1 to port4 are 1 to 4.
+        /// </summary>
+        public enum PortIDEnum
+        {
+            none,
+            port1,
+            port2,
+            port3,
+            port4
+        }
+
+        /// <summary>
+        /// Values start at 0x01, so a zero byte matches no member.
+        /// </summary>
+        public enum ApplicationType : byte
+        {
+            SelbeRelView = 0x01,
+            BRIRORENView = 0x02,
+            SelbeRelDealer = 0x03,
+            SelbeRelLite = 0x04,
+            SelbeRelEngineering = 0x05,
+            SelbeRelSupraPreInspection = 0x06
+        } 
+
+        /// <summary>
+        /// Public mutable field, and each instance builds its own list. Some names are added twice,
+        /// such as "Compartment2EvapConfiguration", "OutOfRangeCompartment2" and
+        /// "C2SupplyAirLimitS/S". Contains is unaffected, but Count and iteration see every repeat.
+        /// </summary>
+        public List<string> MultiTempParameters;
+
+        /// <summary>
+        /// Matching with List.Contains is exact and case-sensitive, so each spelling a caller may
+        /// pass needs its own entry.
+        /// </summary>
+        public Enumerations()
+        {
+            MultiTempParameters = new List<string>();
+            MultiTempParameters.Add("C2Evap");
+            MultiTempParameters.Add("C3Evap");
+            MultiTempParameters.Add("Compartment2EvapConfiguration");
+            MultiTempParameters.Add("Compartment3EvapConfiguration");
+            MultiTempParameters.Add("Compartment2SetPoint");
+            MultiTempParameters.Add("Compartment3SetPoint");
+
+            MultiTempParameters.Add("C2MinSetpoint");
+            MultiTempParameters.Add("C3MinSetpoint");
+            MultiTempParameters.Add("C2MaxSetpoint");
+            MultiTempParameters.Add("C3MaxSetpoint");
+
+            MultiTempParameters.Add("C2SupplyAirLimitS/S");
+            MultiTempParameters.Add("C2SupplyAirLimitCont");
+
+            MultiTempParameters.Add("C2OutOfRangeAlarm");
+            MultiTempParameters.Add("C3OutOfRangeAlarm");
+
+            MultiTempParameters.Add("C2OutOfRangeLockout");
+            MultiTempParameters.Add("C3OutOfRangeLockout");
+
+            MultiTempParameters.Add("OutOfRangeCompartment2");
+            MultiTempParameters.Add("OutOfRangeCompartment3");
+
+            MultiTempParameters.Add("Compartment2");
+            MultiTempParameters.Add("Compartment3");
+
+            MultiTempParameters.Add("ReturnAirTemperature2");
+            MultiTempParameters.Add("ReturnAirTemperature3");
+
+            MultiTempParameters.Add("C3DefrostTerminationTemperature");
+            MultiTempParameters.Add("C2SupplyAirTemperature");
+            MultiTempParameters.Add("C3ReturnAirTemperature");
+
+            MultiTempParameters.Add("C2ReturnAirTemperature");
+            MultiTempParameters.Add("C2DefrostTerminationTemperature");
+
+            //EMEA
+
+            MultiTempParameters.Add("Compartment2SetPointSource");
+            MultiTempParameters.Add("Compartment2SetPointTemp");
+            MultiTempParameters.Add("Compartment3SetPointSource");
+            MultiTempParameters.Add("Compartment3SetPointTemp");
+            MultiTempParameters.Add("Compartment4SetPointTemp");
+            MultiTempParameters.Add("Compartment5SetPointSource");
+            MultiTempParameters.Add("Compartment5SetPointTemp");
+            MultiTempParameters.Add("Compartment6SetPointTemp");
+
+            MultiTempParameters.Add("Compartment2EvapConfiguration");
+            MultiTempParameters.Add("Compartment3EvapConfiguration");
+
+            MultiTempParameters.Add("OutOfRangeCompartment2");
+            MultiTempParameters.Add("OutOfRangeCompartment3");
+
+            MultiTempParameters.Add("C2SupplyAirLimitS/S");
+            MultiTempParameters.Add("C2SupplyAirLimitCont");
+
+            // These entries contain spaces and slashes, so they match only strings spelled exactly
+            // this way, not the compact names above.
+            MultiTempParameters.Add("C2 Supply Air Limit for Start/Stop");
+            MultiTempParameters.Add("C2 Supply Air Limit for Continuous");
+
+            MultiTempParameters.Add("C2 Maximum Setpoint");
+            MultiTempParameters.Add("C3 Maximum Setpoint");
+
+            MultiTempParameters.Add("C2 Minimum Setpoint");
+            MultiTempParameters.Add("C3 Minimum Setpoint");
+        }
+
+        //#82 - Connection Settings
+        public enum ConnectionType
+        {
+            Serial = 0,
+            CAN = 1,
+        }
+        /// <summary>
+        /// Each value equals its bit rate, so a cast gives the rate directly, e.g.
+        /// (int)BaudRateEnum.b9600 == 9600.
+        /// </summary>
+        public enum BaudRateEnum
+        {
+            b1200 = 1200,
+            b2400 = 2400,
+            b4800 = 4800,
+            b9600 = 9600,
+            b19200 = 19200,
+            b38400 = 38400
+        }
+        //#418 - IntelliSet
+
+        public enum OpreationResult : byte
+        {
+            Failure = 0x00,
+            Success = 0x01
+        }
+        //#480 - Application Configuration
+
+        public enum AuditLogType : byte
+        {
+            /// <summary>
+            /// Only Error is explicit; the rest count on from it: Information 2, Warning 3,
+            /// SuccessfulAudit 4, FaliureAudit 5.
+            /// </summary>
+            Error = 0x01,
+            Information,
+            Warning,
+            SuccessfulAudit,
+            FaliureAudit
+        }
+        /// <summary>
+        /// Defines the Setting Parameter Group Number.
+        /// </summary>
+        public enum SettingSection : byte
+        {
+            /// <summary>
+            /// Configuration is 0 here but 1 in SectionName, where MicroprocessorInformation is 0.
+            /// Casting between the two enums picks the wrong member.
+            /// </summary>
+            Configuration = 0x00,
+            Functional,
+            Meters,
+            Sensors,
+            Events,
+            Intervals,
+            CustomMessages,
+            Printer,
+            Options
+        }
+
+        public enum ControlType
+        {
+            APX = 0,
+            ADVANCE = 1,
+            SUMMIT = 2,
+        }
+        /// <summary>
+        /// Values are implicit from 0 up to Days = 20. Inserting a member shifts every value after
+        /// it, so append new types at the end if the numbers are stored or compared.
+        /// </summary>
+        public enum DataTypes
+        {
+            /// <summary>
+            /// Parameters for 16bit Integer value which will be signed ex(Return AirTemperature)
+            /// </summary>
+            Float_Temp = 0,
+            /// <summary>
+            /// Parameters for 16bit Integer value which will be signed ex(Return AirTemperature)
+            /// </summary>
+            Float_Temp_Special,
+            /// <summary>
+            /// Parameters for 16bit Integer value which will be signed ex(Return AirTemperature) for Setpoint Range validation
+            /// </summary>
+            Float_Temp_Setpoint_Special,
+            /// <summary>
+            /// Parameters for 16bit unsigned Integer value whose range of value is 32767 ex(Humidification setpoint)
+            /// </summary>
+            Float,
+            /// <summary>
+            /// Parameters for 16bit signed Integer value whose range of value is 327.67 ex(Hmidification Delta Trim)
+            /// </summary>
+            Float_Delta_Temp,
+            /// <summary>
+            /// Parameters for 16bit Integer value which will be signed ex(Hot Dehumidification Delta setpoint) for Setpoint Range validation
+            /// </summary>
+            Float_Delta_Temp_Special,
+            /// <summary>
+            /// Parameters for 16bit unsigned Integer value whose range of value is 65534 ex(Economizer OSTD)
+            /// </summary>
+            Hours,
+            /// <summary>
+            /// Parameters for 16 bit (32768 to -32768)
+            /// </summary>
+            Pressure,
+            /// <summary>
+            /// Parameters Ex(Dish OR Open Lid)
+            /// </summary>
+            String_Options,
+            /// <summary>
+            /// In Engine RPM its value will be a SystemByteArray Ex(Feild-Currnet-minimum-setpoint)
+            /// </summary>
+            System_Byte_Array,
+            /// <summary>
+            /// Booleans(Negate Options)
+            /// </summary>
+            String_Negate,
+            /// <summary>
+            /// Return Air Temperature (Bounding first-4bits, remainingbits for directions)
+            /// </summary>
+            BCDTemp,
+            /// <summary>
+            /// Parameters for Functional Section UnloadManual(32bit)
+            /// </summary>
+            Int32ConfigFunc,
+            /// <summary>
+            /// Parameters for DL-Meteres (32bit)
+            /// </summary>
+            Int32_DLMeters,
+            /// <summary>
+            /// Humidity & Percentage
+            /// </summary>
+            Float_Range_Temp,
+            /// <summary>
+            /// Suction-Pressure
+            /// </summary>
+            BCD_Pressure,
+            /// <summary>
+            /// BCD
+            /// </summary>
+            BCD_Temp,
+            /// <summary>
+            /// BCD_Volt
+            /// </summary>
+            BCD_Volt,
+            /// <summary>
+            /// Off-Time
+            /// </summary>
+            Int32_Off_Time_Special,
+            /// <summary>
+            /// DL_Meters - Hours
+            /// </summary>
+            Int32_DLHourMeters,
+            /// <summary>
+            /// Days Format
+            /// </summary>
+            Days,
+        }
+
+
+        //#241 - Application Settings
+        public enum Date : byte
+        {
+            MMDDYYYY = 0x00,
+            DDMMYYYY
+        }
+
+        //#252 Datalink Configuration
+        public enum Status : byte
+        {
+            /// <summary>
+            /// Implicit values from Connected = 0 to AutoDetectConnectionCompleted = 8.
+            /// </summary>
+            Connected,
+            Disconnected,
+            GetDataStarted,
+            GetDataCompleted,
+            SendDataStarted,
+            SendDataCompleted,
+            StatusBarText,
+            AutoDetectConnectionStarted,
+            AutoDetectConnectionCompleted
+        }
+        public enum SectionName
+        {
+            MicroprocessorInformation,
+            Configuration,
+            Functional,
+            Meters,
+            Sensors,
+            Events,
+            Intervals,
+            CustomMessages,
+            Printer,
+            DateTime,
+            TripComment,
+            Options,
+            TripStart,
+            ManualDefrost,
+            InitiatePreTrip,
+            NewMicroHours,
+            CheckPreTripInitiation,
+            InitializeAllDataDownload,
+            SearchStatus,
+            RecordedDataExtract,
+            InitiateExtractByCommands,
+            StartExtractCriticalInformation,
+            SendExtractionAcknowlwdgement,
+            RecorderInfo,
+            InitiateLastDownloadTimeExtract,
+
+            /// <summary>
+            /// SectionReader matches the name MicroprocessorMonitorAlarms against element
+            /// SubSection values when it removes alarm elements.
+            /// </summary>
+            MicroprocessorMonitor,
+            MicroprocessorMonitorInputs,
+            MicroprocessorMonitorOutputs,
+            MicroprocessorMonitorRefrigeration,
+            MicroprocessorMonitorElectrical,
+            MicroprocessorMonitorEngine,
+            MicroprocessorMonitorAlarms,
+            MicroprocessorMonitorTemperatures,
+            MicroprocessorMonitorTemperaturesSetPoint,
+            MicroprocessorMonitorHours,
+            MicroprocessorMonitorSetAllAlarms,
+            MicroprocessorMonitorSetActiveAlarms,
+            MicroprocessorMonitorSetAllU16Alarms,
+            MicroprocessorMonitorSetActiveU16Alarms,
+
+            DataRecorderMonitor,
+            DisplayOptions,
+            MicroprocessorOverride,
+            IOControlCommand,
+            IntellisetsCommand,
+            MicroprocessorOverrideCommands,
+            MicroOverrideAcessCtrlRead,
+            DataLinkDescription,
+            WriteOverrideElementsCommand,
+            ReadOverrideElementsCommand,
+            DLMetersDependencyParams,
+            CheckRangeProtect,
+            ReadTimer,
+            AllElements,
+            MicroMonitorHourMeter,
+            MicroprocessorMonitorU16Alarms,
+            DataLinkSetAllAlarms,
+            ComponentTestMode,
+        }
+
+        public enum Temperature : byte
+        {
+            CELSIUS = 0x00,
+            FAHRENHEIT
+        }
+
+        public enum Pressure : byte
+        {
+            PSIG = 0x00,
+            BARS,
+            KPa,
+        }
+
+        public enum ShowIn : byte
+        {
+            /// <summary>
+            /// Distinct bits, so values combine with bitwise OR, e.g. Connected | Offline = 0x05.
+            /// There is no [Flags] attribute, so ToString() on a combination prints "5" rather than
+            /// member names.
+            /// </summary>
+            Connected = 0x01,
+            Standalone = 0x02,
+            Offline = 0x04
+        }
+
+        public enum Languages : byte
+        {
+            English = 0x00,
+            French,
+            Spanish,
+            Russian
+        }
+
+        public enum SerializeType : byte
+        {
+            ToolBox = 0x01,
+            DefaultToolBox,
+            ToolWindow
+        }
+
+        public enum ApplicationSettings : byte
+        {
+            /// <summary>
+            /// Implicit values from Temperature = 0 to AppMode = 15. Inserting a member renumbers
+            /// every later setting.
+            /// </summary>
+            Temperature = 0x00,
+            Pressure,
+            Date,
+            IconOnOff,
+            InstalledAppType,
+            InstalledLanguage,
+            AppName,
+            ReportsName,
+            Port,
+            ConnectionType,
+            CANChannelNumber,
+            TTQuicklink,
+            TVQuicklink,
+            ToolBar,
+            StatusBar,
+            AppMode
+        }
+
+        //#163 - Setup Engineering Features
+
+        public enum SystemRoles : byte
+        {
+            SystemAdministrator = 0x01,
+            MasterTechnician,
+            JourneymanTechnician,
+            Apprentice,
+            Installer,
+            NoSecurityLevel
+        }
+
+        /// <summary>
+        /// Explicit values anchor the runs and unlisted members count on from the previous one. For
+        /// example, MicroprocessorOverride = 0x08 makes DataRecorderMonitor 9 through
+        /// DataRecorderDownload 12.
+        /// </summary>
+        public enum Privileges
+        {
+            UserManagement = 0x01,
+            MicroprocessorInfo = 0x04,
+            OfflineStorageDeviceOperations = 0x07,
+            MicroprocessorOverride = 0x08,
+            DataRecorderMonitor,
+            MicroprocessorMonitor,
+            DataMicroprocessorSetup,
+            DataRecorderDownload,
+            OpenDCXFile = 0x0E,
+            PCSetUp = 0x10,
+            /// <summary>
+            /// The run from Commands = 0x14 ends with SearchAudits = 0x28, leaving 0x29 unused
+            /// before PrivilegeList.
+            /// </summary>
+            Commands = 0x14,
+            CustomMessages,
+            ApplicationConfigurations,
+            AuditManagement,
+            OfflineStorageDeviceOperationsSave,
+            DataRecorderOperations,
+            MicroprocessorOperations,
+            MicroprocessorMonitorSave,
+            MicroprocessorInformationFunctions,
+            InitiatePretripTestAndManualDeforst,
+            LoggingControlFunctions,
+            HoursMetersFunctions,
+            AddUser,
+            EditUser,
+            PrintUsers,
+            DeleteUser,
+            PrintUsersToFile,
+            AuthenticateUser,
+            ChangePassword,
+            DeleteAudits,
+            SearchAudits,
+            /// <summary>
+            /// One member added inside the run before this line moves SearchAudits to 0x29. Two
+            /// such members make it 0x2A, the same value as PrivilegeList.
+            /// </summary>
+            PrivilegeList = 0x2A,
+            MicroprocessorInfoSend,
+            MicroprocessorInfoGet,
+            Intelliset,
+            Configuration,
+            Maintenance,
+            DataMicroprocessorSetupInfoSend,
+            DataMicroprocessorSetupInfoSave,
+            AddIntelliSet,
+            RenameIntelliSet,
+            DeleteIntelliSet,
+            SetNewMicroHours,
+            /// <summary>
+            /// The run before this ends with SetNewMicroHours = 0x35. The run after it ends with
+            /// DownloadUSBPCCard = 0x47, below SelbeRelExport = 0x4B.
+            /// </summary>
+            SaveConfiguration = 0x3B,
+            CommandTripStart,
+            OnlineConfiguration,
+            OnlineFunctional,
+            OnlineMeters,
+            OnlinePrinter,
+            OnlineDataRecorder,
+            OnlineCustomMessages,
+            OfflineStorageOperations,
+            Reports,
+            AnalyzeDownload,
+            TRUviewQuickLink,
+            DownloadUSBPCCard,
+            SelbeRelExport = 0x4B,
+            ViewIntelliset,
+            SupraPreInspection = 0x53,
+            ComponentTestMode = 0x54,
+            ServiceMode = 0x55
+        }
+
+        //#200 Reports
+        public enum Printing : byte
+        {
+            Print = 0x00,
+            PrintPreview
+        }
+
+        //#201 Reports Open
+        public enum ReportsOpenStatus : byte
+        {
+            InvalidFileFormat = 0x00,
+            Success
+        }
+        //#424 - Page Setup
+        public enum Region
+        {
+            NAO = 0x00,
+            EMEA,
+            NAOANDEMEA
+        }
+        public enum COMPARTMENT
+        {
+            /// <summary>
+            /// Zero-based, so compartment n has the value n - 1.
+            /// </summary>
+            COMPARTMENT1 = 0x00,
+            COMPARTMENT2,
+            COMPARTMENT3
+        }
+
+        //#424 - Page Setup
+        //#497 - Engineering Features - Stand Alone Mode
+        public enum ModelFamily : byte
+        {
+            Standard = 0x00,
+            Vector,
+            UltraUltima
+        }
+        public enum EnumForeColor : byte
+        {
+            Red = 0x00,
+            LightGray,
+            Green,
+            Brown
+        }
+
+        public enum EnumFunction : byte
+        {
+            OnSave = 0x00,
+            OnShow,
+            OnValueChange,
+            OnClick,
+
+        }
+        public enum EnumSetupModes : byte
+        {
+            Configuration = 0x00,
+            Intelliset,
+            Maintenance,
+            DataMicroprocessorSetup,
+            ViewCopyIntelliset
+        }
+        public enum EnumDownloadType : byte
+        {
+            /// <summary>
+            /// Values start at 0x01, so zero matches no download type.
+            /// </summary>
+            DL_BYDATE = 0x01,
+            DL_30DAYS = 0x02,
+            DL_ALLDATA = 0x03,
+            DL_LASTDOWNLOAD = 0x04,
+            DL_BYTRIP = 0x05,
+            DL_GETTRIPSTARTS = 0x06,
+            DL_GETLASTDLEVENT = 0x07
+        }
+        public enum IntellisetReportType
+        {
+            CurrentIntelliSet = 0x00,
+            DealerWorksheet,
+            CustomerWorksheet,
+            ReportWithoutOptions,
+            ReportWithOptions,
+        }
+    }
+}

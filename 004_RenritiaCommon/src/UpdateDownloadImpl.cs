@@ -1,0 +1,7 @@
+namespace Renritia.Common
+{
+	/// <summary>
+	/// Receives download status as a plain text message.
+	/// </summary>
+	public delegate void UpdateDownloadStatus(string input);
+ }

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using Renritia.Common;
+using Renritia.DataLink;
+using Renritia.Common.Enumerations;
+
+namespace Renritia.UI.Utility
+{
+    public static class ModelHelper
+    {
+        /// <summary>
+        /// Shared by all calls. A provider whose Type matches none of the three strategies keeps
+        /// the value set by the previous provider.
+        /// </summary>
+        private static string currentModelType = string.Empty;
+
+        public static Dictionary<string, string> FillModelInfoWithControllerStrategy()
+        {
+            Dictionary<string, string> ModelInfoSet = new Dictionary<string,string>();
+            System.Configuration.ProviderSettings ps = null;
+            // The "SettingsStrategy" section must exist and be a ControllerManagerSectionHandler;
+            // otherwise the loop throws outside the try.
+            ControllerManagerSectionHandler cmsh = ConfigurationManager.GetSection("SettingsStrategy") as ControllerManagerSectionHandler;
+            foreach (System.Configuration.ProviderSettings item in cmsh.Providers)
+            {
+                // A failing provider is logged and skipped; the rest are still read.
+                try
+                {
+                    // The rewritten name is also the key for the provider lookup, so a row is
+                    // added only when a provider exists under the rewritten name.
+                    string modelname = item.Name.Replace('*', 'N');
+                    if (modelname == "16 Configs")
+                        modelname = "Standard 16";
+                    if (modelname == "32 Configs")
+                        modelname = "Standard 32";
+                    ps = cmsh.Providers[modelname];
+                    if (ps != null)
+                    {
+                        if (ps.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                        {
+                            currentModelType = ControlType.Advance.ToString();
+                        }
+                        else if (ps.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                        {
+                            currentModelType = enum_MessageType.Zenith.ToString();
+                        }
+                        else if (ps.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                        {
+                            currentModelType = enum_MessageType.Summit.ToString();
+                        }
+                        // The indexer overwrites, so when two names map to the same key the later
+                        // provider wins.
+                        ModelInfoSet[modelname] = currentModelType.ToString();
+                    }
+                }
+                catch (Exception exp)
+                {
+                    AuditHandler.LogError("Exception occured  at FillModelInfoWithControllerStrategy" + exp.ToString());
+                }
+            }
+            return ModelInfoSet;
+        }
+
+        public static Dictionary<string, string> FillModelInfoWithLocation()
+        {
+            Dictionary<string, string> ModelInfoSet = new Dictionary<string, string>();
+            ControllerManagerSectionHandler cmsh = ConfigurationManager.GetSection("SettingsStrategy") as ControllerManagerSectionHandler;
+            foreach (System.Configuration.ProviderSettings item in cmsh.Providers)
+            {
+                string modelname = item.Name;
+                try
+                {
+                    string location = "EMEA";
+                    if (modelname == "16 Configs")
+                        modelname = "Standard 16";
+                    if (modelname == "32 Configs")
+                        modelname = "Standard 32";
+                    // Location is read only when the element has exactly six properties; any other
+                    // count falls back to "EMEA".
+                    if (item.ElementInformation.Properties.Count != 6)
+                    {
+                        location = "EMEA";
+                    }
+                    else
+                    {
+                        location = item.ElementInformation.Properties["Location"].Value.ToString();
+                    }
+                    ModelInfoSet[modelname] = location;
+                }
+                catch (Exception exp)
+                {
+                    AuditHandler.LogError("Exception occured at FillModelInfoWithLocation" + exp.ToString());
+                }
+            }
+            return ModelInfoSet;
+        }
+
+        public static List<string> GetControllerTypeInformation()
+        {
+            List<string> Collection = new List<string>();
+            Collection.Add("APX");
+            Collection.Add("ADVANCE");
+            Collection.Add("SUMMIT");
+            return Collection;
+        }
+
+        public static List<string> GetLocationInformation()
+        {
+            List<string> Collection = new List<string>();
+            Collection.Add("EMEA");
+            Collection.Add("NAO");
+            return Collection;
+        }
+
+        /// <summary>
+        /// Inverts the master file: each unit model number maps to its family name.
+        /// </summary>
+        public static Dictionary<string, string> FillModelWithModelFamilyInformation()
+        {
+            Dictionary<string, string> ModelFamilySet = new Dictionary<string, string>();
+            MasterXMLReader masterRead = new MasterXMLReader();
+            List<string> ModelNumberCollection = masterRead.GetComboBoxValues("ModelFamily");
+            foreach (string modelNum in ModelNumberCollection)
+            {
+                ChildData data = masterRead.GetChild("ModelFamily", "UnitModelNo", modelNum);
+                // A family with no display values adds nothing.
+                if (data.DisplayValues != null)
+                {
+                    foreach (ComboboxItem item in data.DisplayValues)
+                    {
+                        // A model listed under several families ends up with the last family read.
+                        ModelFamilySet[item.Value.Replace('*', 'N')] = modelNum;
+                    }
+                }
+            }
+            return ModelFamilySet;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+namespace COMCOSVRLib
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+
+    /// <summary>
+    /// Hidden coclass that sources the same three event interfaces as CWLIICCNAccessClass but has a
+    /// different CLSID, so it creates a different server object.
+    /// </summary>
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden), Guid("E6B075B8-E9FA-11D1-BECB-00A0C91D2861"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("COMCOSVRLib.DICWCCNAccessUnsolEvent\0COMCOSVRLib.ICWCCNAccessUnsolEvent\0COMCOSVRLib.ICWCCNDiagAccessEvent\0\0")]
+    [ComImport]
+    public class CWOLICCNAccessClass : ICWCCNAccess, CWOLICCNAccess, DICWCCNAccessUnsolEvent_Event, ICWCCNAccessUnsolEvent_Event, ICWCCNDiagAccessEvent_Event
+    {
+        /// <summary>
+        /// These DispIds must match the ICWCCNAccess ids shared with the other access classes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020000)]
+        public virtual extern int SendAcCCNMessage([In] int MessageID, [In, MarshalAs(UnmanagedType.BStr)] ref string CCNMessage, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string pCCNResult);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020001)]
+        public virtual extern int SendCCNMessage([In] int MessageID, [In] ref LIIMSG CCNMessage, [In, Out] ref LIIMSG pCCNResult);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020002)]
+        public virtual extern int ConnectPort();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020003)]
+        public virtual extern int ConnectPortAsOwner();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020004)]
+        public virtual extern int ConnectPortAsExclusiveOwner();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020005)]
+        public virtual extern int ModifyPort();
+        /// <summary>
+        /// The server fills pPortValues and returns it by reference. The count argument bounds the
+        /// request.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020006)]
+        public virtual extern int GetPortValues([In] short count, ref Array pPortValues);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020007)]
+        public virtual extern int DisconnectPort();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020008)]
+        public virtual extern int SetBusMonitorMode([In] short State);
+        /// <summary>
+        /// Reading and writing copy the struct across COM. Edit a copy, then set the property.
+        /// </summary>
+        [DispId(22)]
+        public virtual extern COM_KEYREG_STRUCT CCNRegValues { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+    }
+}
