@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the xunit tests under Mono; ends with "N passed, N failed".
+set -eo pipefail
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build Renritia.sln -nologo -v q
+runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+out=tests/bin/Debug/net48
+rc=0
+xvfb-run -a mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
+python3 - "$out/results.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+a = ET.parse(sys.argv[1]).getroot().find("assembly")
+print("%s passed, %s failed" % (int(a.get("passed") or 0), int(a.get("failed") or 0) + int(a.get("errors") or 0)))
+PY
+exit $rc
