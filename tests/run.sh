@@ -4,8 +4,11 @@ set -eo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build Renritia.sln -nologo -v q
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=tests/bin/Debug/net48
+# The runner runs from the output folder, so that the program's folder (Application.StartupPath)
+# is the one that holds the shipped data files.
+cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} "$out"/
+runner="$out/xunit.console.exe"
 rc=0
 xvfb-run -a mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
 python3 - "$out/results.xml" <<'PY'

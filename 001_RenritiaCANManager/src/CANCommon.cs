@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 
 namespace Renritia.CANManager
@@ -1644,7 +1644,7 @@ namespace Renritia.CANManager
             requestCANMsg.Data[0] = 0x12; // #Active text bank
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int languageResponseID = 0x10BA4125;
+            uint languageResponseID = 0x10BA4125;
             if (oUNICAN.RecvSpecificCANMsg(languageResponseID, ref recvCANMsg, 1000))
             {
                 if (recvCANMsg.Data != null && recvCANMsg.Data.Length >= 3)
@@ -1674,7 +1674,7 @@ namespace Renritia.CANManager
             requestCANMsg.Data[1] = 0; // # Start Config mode REQ Data
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int mmResponseID = 0x123A8120;
+            uint mmResponseID = 0x123A8120;
             if (oUNICAN.RecvSpecificCANMsg(mmResponseID, ref recvCANMsg, 1000))
             {
                 // The reply must be exactly 2 bytes long, with byte 1 equal to 1, to count as
@@ -1703,7 +1703,7 @@ namespace Renritia.CANManager
             requestCANMsg.Data[0] = 0x12; //  #Exit Config Mode
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int mmResponseID = 0x123A8120;
+            uint mmResponseID = 0x123A8120;
             if (oUNICAN.RecvSpecificCANMsg(mmResponseID, ref recvCANMsg, 1000))
             {
                 if (recvCANMsg.Data != null && recvCANMsg.Data.Length >= 2)
@@ -1732,7 +1732,7 @@ namespace Renritia.CANManager
             requestCANMsg.Data[0] = 0x0C; //   #Request MM state
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int mmResponseID = 0x123A8120;
+            uint mmResponseID = 0x123A8120;
             if (oUNICAN.RecvSpecificCANMsg(mmResponseID, ref recvCANMsg, 1000))
             {
                 if (recvCANMsg.Data != null && recvCANMsg.Data.Length >= 2 && recvCANMsg.Data[0] == 0x0C)
@@ -1789,7 +1789,7 @@ namespace Renritia.CANManager
             }
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int componentTestResponseID = 0x23A8150;
+            uint componentTestResponseID = 0x23A8150;
             if (oUNICAN.RecvSpecificCANMsg(componentTestResponseID, ref recvCANMsg, 1000))
             {
                 if (recvCANMsg.Data != null && recvCANMsg.Data.Length >= 2 && recvCANMsg.Data[0] == 0x05)
@@ -1837,7 +1837,7 @@ namespace Renritia.CANManager
             }
             oUNICAN.SendCANMsg(requestCANMsg);
 
-            int mmResponseID = 0x123A8120;
+            uint mmResponseID = 0x123A8120;
             if (oUNICAN.RecvSpecificCANMsg(mmResponseID, ref recvCANMsg, 1000))
             {
                 if (recvCANMsg.Data != null && recvCANMsg.Data.Length >= 2 && recvCANMsg.Data[0] == 0x08)

@@ -7,7 +7,7 @@ using System.Threading;
 using Renritia.Common;
 using System.Diagnostics;
 using System.Linq;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 namespace Renritia.CANManager
 {
     /// <summary>

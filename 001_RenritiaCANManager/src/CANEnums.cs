@@ -683,10 +683,12 @@ namespace Renritia.CANManager
             REMOTE_PANEL_LOCKOUT,
             OVERRIDE_FUEL_SHUTDOWN,
             FUNC_PARAM_LOCKOUT8,
+            ODOMETER_UNIT_VALUE = 59,
+            SHORT_POWER_OUTAGE_MODE = 60,
             /// <summary>
             /// Explicit values that resume the numbering. FUNC_PARAM_LOCKOUT8 is implicitly 58, so
-            /// 59-62 and 64-68 have no name here; members inserted above this point shift every
-            /// implicit number before it but not these two.
+            /// 61-62 and 64-68 have no name here; members inserted above this point shift every
+            /// implicit number before it but not these.
             /// </summary>
             FUNC_PARAM_LOCKOUT9 = 63,
             /// <summary>

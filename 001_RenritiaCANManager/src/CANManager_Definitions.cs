@@ -325,4 +325,38 @@ namespace Renritia.CANManager
             set { _text = value; }
         }
     }
+    /// <summary>
+    /// The options a unit can have installed (the names of OptionsInstalled's flags); the u_ form
+    /// of each is the same option to be removed.
+    /// </summary>
+    public enum OptionType
+    {
+        Datatrak,
+        Intelliset,
+        HighAmbient,
+        Option_4,
+        Option_5,
+        Option_6,
+        Option_7,
+        Option_8,
+        Option_9,
+        Option_10,
+        Option_11,
+        ZeroHourMeter,
+        DataTrakAdvanced,
+        u_Datatrak,
+        u_Intelliset,
+        u_HighAmbient,
+        u_Option_4,
+        u_Option_5,
+        u_Option_6,
+        u_Option_7,
+        u_Option_8,
+        u_Option_9,
+        u_Option_10,
+        u_Option_11,
+        u_ZeroHourMeter,
+        u_DataTrakAdvanced,
+        DataTrak = Datatrak
+    }
 }

@@ -1975,11 +1975,11 @@ namespace Renritia.CANManager
                 Priority = ((boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_REM_DISP1) ||
                             (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                              (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                             (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_MEDIUM;
+                             (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_MED;
                 msgType = (CANEnums.CAN_MESAGE_TYPE)(((boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_REM_DISP1) ||
                                                     (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                                                      (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                                                     (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_NODE : CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_GROUP);
+                                                     (boardNode.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_MRR : CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_GRR);
 
                 int CANId = MakeMsgID((CANEnums.CAN_PRIORITY_TYPE)Priority,               //priority
                                                 msgType, //message type
@@ -3603,10 +3603,10 @@ namespace Renritia.CANManager
 
                 Priority = ((Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                              (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                             (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_MEDIUM;
+                             (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_MED;
                 msgType = (CANEnums.CAN_MESAGE_TYPE)(((Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                                                      (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                                                     (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_NODE : CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_GROUP);
+                                                     (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_MRR : CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_GRR);
 
                 int CANId = MakeMsgID((CANEnums.CAN_PRIORITY_TYPE)Priority,               //priority
                                                 msgType,    //message type
@@ -4129,10 +4129,10 @@ namespace Renritia.CANManager
 
                 Priority = ((Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_REM_DISP1) || (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                              (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                             (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIORITY_MEDIUM;
+                             (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_HIGH : (int)CANEnums.CAN_PRIORITY_TYPE.CAN_PRIO_MED;
                 msgType = (CANEnums.CAN_MESAGE_TYPE)(((Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_REM_DISP1) || (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_DISP_H) ||
                                                      (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MAIN) ||
-                                                     (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_NODE : CANEnums.CAN_MESAGE_TYPE.CAN_TYPE_GROUP);
+                                                     (Node.NodeID == CANEnums.CAN_NODE_ID_TYPE.CAN_NODE_MCA_MAIN)) ? CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_MRR : CANEnums.CAN_MESAGE_TYPE.CAN_MSG_TYPE_GRR);
 
                 int CANId = MakeMsgID((CANEnums.CAN_PRIORITY_TYPE)Priority,               //priority
                                                 msgType,    //message type

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Globalization;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using System.Threading;
 
 
@@ -143,9 +143,9 @@ namespace Renritia.CANManager
                                      || canParamID.MessageType == 93
                                      || canParamID.MessageType == 94))
                                 {
-                                    RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                    ZenithCANParameter requestParameter = new ZenithCANParameter();
                                     requestParameter.ParamEnumID = canParamID.EnumId;
-                                    requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                    requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                     canDriver.ReadMonitorParameter(ref requestParameter, out errorCode);
 
@@ -211,9 +211,9 @@ namespace Renritia.CANManager
                                  || canParamID.MessageType == 93
                                  || canParamID.MessageType == 94))
                             {
-                                RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                ZenithCANParameter requestParameter = new ZenithCANParameter();
                                 requestParameter.ParamEnumID = canParamID.EnumId;
-                                requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
 
                                 // DieselElectricRelay is never read directly. Its value comes from
@@ -277,13 +277,13 @@ namespace Renritia.CANManager
                             }
                             else if (element.Name == "MainCompartmentSetPoint") //Read setpoint for compartment 1 
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.MAIN);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT1);
 
                                 element.Value = string.Format("{0}", setpoint);
                             }
                             else if (element.Name == "Compartment2SetPoint") //Read setpoint for compartment 2 
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.SECOND);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT2);
 
                                 element.Value = string.Format("{0}", setpoint);
 
@@ -436,7 +436,7 @@ namespace Renritia.CANManager
         {
             string text = alarmtext;
             string dateAndTimeFormat = string.Empty;
-            if (Members.DateUnit == Date.USLayout)
+            if (Members.DateUnit == Date.MMDDYYYY)
             {
                 dateAndTimeFormat = "MM/dd/yyyy HH:mm:ss";
             }
@@ -548,9 +548,9 @@ namespace Renritia.CANManager
                                  || canParamID.MessageType == 93
                                  || canParamID.MessageType == 94))
                             {
-                                RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                ZenithCANParameter requestParameter = new ZenithCANParameter();
                                 requestParameter.ParamEnumID = canParamID.EnumId;
-                                requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                 if (element.Name == "DieselElectricRelay")
                                     continue;
@@ -604,7 +604,7 @@ namespace Renritia.CANManager
                             }
                             else if (element.Name == "MainCompartmentSetPoint") //Read setpoint for compartment 1 
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.MAIN);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT1);
 
                                 element.Value = string.Format("{0}", setpoint);
 
@@ -612,14 +612,14 @@ namespace Renritia.CANManager
                             }
                             else if (element.Name == "Compartment2SetPoint") //Read setpoint for compartment 2 
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.SECOND);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT2);
 
                                 element.Value = string.Format("{0}", setpoint);
                                 section.UpdateSectionElement(element.Name, element.Value);
                             }
                             else if (element.Name == "Compartment3SetPoint") //Read setpoint for compartment 3
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.THIRD);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT3);
                                 element.Value = string.Format("{0}", setpoint);
                                 section.UpdateSectionElement(element.Name, element.Value);
                             }
@@ -919,7 +919,7 @@ namespace Renritia.CANManager
             string msg = string.Empty;
             try
             {
-                List<RenritiaCANParameter> parameters = new List<RenritiaCANParameter>();
+                List<ZenithCANParameter> parameters = new List<ZenithCANParameter>();
 
                 foreach (SectionElement element in section.GetSectionElements())
                 {
@@ -935,9 +935,9 @@ namespace Renritia.CANManager
                                && (canParamID.MessageType == 9
                                || canParamID.MessageType == 99))
                             {
-                                RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                ZenithCANParameter requestParameter = new ZenithCANParameter();
                                 requestParameter.ParamEnumID = canParamID.EnumId;
-                                requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                 parameters.Add(requestParameter);
                             }
@@ -982,7 +982,7 @@ namespace Renritia.CANManager
                                 {
                                     // The reply is matched on both enum id and value type, because
                                     // the same EnumId can occur under different message types.
-                                    RenritiaCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
+                                    ZenithCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
                                     if (parameter != null && parameter.ParamValue != null)
                                     {
                                         element.Value = parameter.ParamValue.ToString();
@@ -1010,7 +1010,7 @@ namespace Renritia.CANManager
             string msg = string.Empty;
             try
             {
-                List<RenritiaCANParameter> parameters = new List<RenritiaCANParameter>();
+                List<ZenithCANParameter> parameters = new List<ZenithCANParameter>();
 
                 if (section.GetSectionElements() == null) return;
 
@@ -1047,9 +1047,9 @@ namespace Renritia.CANManager
                                //Fix for ATR-342
                              || (canParamID.MessageType == 2 && element.Name == "ContinuousRunorStart")))
                         {
-                            RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                            ZenithCANParameter requestParameter = new ZenithCANParameter();
                             requestParameter.ParamEnumID = canParamID.EnumId;
-                            requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                            requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                             parameters.Add(requestParameter);
                         }
@@ -1074,9 +1074,9 @@ namespace Renritia.CANManager
                                     || canParamID.Operation == (int)CANOperationType.ReadWrite)
                                      && (canParamID.MessageType == 1))
                                 {
-                                    RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                    ZenithCANParameter requestParameter = new ZenithCANParameter();
                                     requestParameter.ParamEnumID = canParamID.EnumId;
-                                    requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                    requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                     parameters.Add(requestParameter);
                                 }
@@ -1120,7 +1120,7 @@ namespace Renritia.CANManager
                                  || canParamID.MessageType == 11
                                  || (canParamID.MessageType == 2 && element.Name == "ContinuousRunorStart")))
                             {
-                                RenritiaCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
+                                ZenithCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
                                 if (parameter != null && parameter.ParamValue != null)
                                 {
                                     element.Value = parameter.ParamValue.ToString();
@@ -1145,7 +1145,7 @@ namespace Renritia.CANManager
                                      && (canParamID.MessageType == 1))
                                     {
 
-                                        RenritiaCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
+                                        ZenithCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
                                         if (parameter != null && parameter.ParamValue != null)
                                         {
                                             element.Value = parameter.ParamValue.ToString();
@@ -1158,19 +1158,19 @@ namespace Renritia.CANManager
                             }
                             if (element.Name == "SetPoint") //Read setpoint for compartment 1 
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.MAIN);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT1);
 
                                 element.Value = setpoint.ToString();
                             }
                             else if (element.Name == "Compartment2SetPoint") //Read setpoint for compartment 2
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.SECOND);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT2);
 
                                 element.Value = setpoint.ToString();
                             }
                             else if (element.Name == "Compartment3SetPoint") //Read setpoint for compartment 3
                             {
-                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.THIRD);
+                                double setpoint = canDriver.ReadSetpoint(COMPARTMENT.COMPARTMENT3);
 
                                 element.Value = setpoint.ToString();
                             }
@@ -1195,7 +1195,7 @@ namespace Renritia.CANManager
             string msg = string.Empty;
             try
             {
-                List<RenritiaCANParameter> parameters = new List<RenritiaCANParameter>();
+                List<ZenithCANParameter> parameters = new List<ZenithCANParameter>();
 
                 List<string> ATLModelNumbers = new List<string> { "NDK3B1P6KE", "NEK3B0N6KE", "NDV371P6VV", "NDK371N6KE", "NEK370N6KE", "NDV371N6VV00", "NDV371P6VV00", "NDV371N0VV00" };
 
@@ -1231,9 +1231,9 @@ namespace Renritia.CANManager
                                 || canParamID.MessageType == 13
                              || canParamID.MessageType == 3))
                         {
-                            RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                            ZenithCANParameter requestParameter = new ZenithCANParameter();
                             requestParameter.ParamEnumID = canParamID.EnumId;
-                            requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                            requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                             parameters.Add(requestParameter);
                         }
@@ -1259,7 +1259,7 @@ namespace Renritia.CANManager
                     canDriver.ReadParameters(ref parameters, out errorCode);
 
                     //get the lockout params sep to use in the iterations
-                    List<RenritiaCANParameter> funcLockoutDatabytes = GetFunctionalLockoutParams(ref parameters);
+                    List<ZenithCANParameter> funcLockoutDatabytes = GetFunctionalLockoutParams(ref parameters);
 
                     foreach (SectionElement element in section.GetSectionElements())
                     {
@@ -1282,7 +1282,7 @@ namespace Renritia.CANManager
                                 {
                                     if (canParamID.LockOut == 0)
                                     {
-                                        RenritiaCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
+                                        ZenithCANParameter parameter = parameters.Find(z => z.ParamEnumID == canParamID.EnumId && (int)z.ParamValueType == canParamID.MessageType);
                                         if (parameter != null && parameter.ParamValue != null)
                                         {
                                             element.Value = parameter.ParamValue.ToString();
@@ -1431,60 +1431,60 @@ namespace Renritia.CANManager
         }
         #endregion
 
-        private void AddFunctionalLockoutParams(ref List<RenritiaCANParameter> functionalParams)
+        private void AddFunctionalLockoutParams(ref List<ZenithCANParameter> functionalParams)
         {
             if (functionalParams != null)
             {
-                RenritiaCANParameter byte0 = new RenritiaCANParameter();
+                ZenithCANParameter byte0 = new ZenithCANParameter();
                 byte0.ParamEnumID = 0x27;
-                byte0.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte0.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte0);
 
-                RenritiaCANParameter byte1 = new RenritiaCANParameter();
+                ZenithCANParameter byte1 = new ZenithCANParameter();
                 byte1.ParamEnumID = 0x28;
-                byte1.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte1.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte1);
 
-                RenritiaCANParameter byte2 = new RenritiaCANParameter();
+                ZenithCANParameter byte2 = new ZenithCANParameter();
                 byte2.ParamEnumID = 0x29;
-                byte2.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte2.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte2);
 
-                RenritiaCANParameter byte3 = new RenritiaCANParameter();
+                ZenithCANParameter byte3 = new ZenithCANParameter();
                 byte3.ParamEnumID = (int)0x2A;
-                byte3.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte3.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte3);
 
-                RenritiaCANParameter byte4 = new RenritiaCANParameter();
+                ZenithCANParameter byte4 = new ZenithCANParameter();
                 byte4.ParamEnumID = 0x2B;
-                byte4.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte4.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte4);
 
-                RenritiaCANParameter byte5 = new RenritiaCANParameter();
+                ZenithCANParameter byte5 = new ZenithCANParameter();
                 byte5.ParamEnumID = 0x2C;
-                byte5.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte5.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte5);
 
-                RenritiaCANParameter byte6 = new RenritiaCANParameter();
+                ZenithCANParameter byte6 = new ZenithCANParameter();
                 byte6.ParamEnumID = 0x35;
-                byte6.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte6.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte6);
 
-                RenritiaCANParameter byte7 = new RenritiaCANParameter();
+                ZenithCANParameter byte7 = new ZenithCANParameter();
                 byte7.ParamEnumID = 0x3A;
-                byte7.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte7.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte7);
 
-                RenritiaCANParameter byte8 = new RenritiaCANParameter();
+                ZenithCANParameter byte8 = new ZenithCANParameter();
                 byte8.ParamEnumID = 0x3F;
-                byte8.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                byte8.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                 functionalParams.Add(byte8);
             }
         }
 
-        private List<RenritiaCANParameter> GetFunctionalLockoutParams(ref List<RenritiaCANParameter> functionalParams)
+        private List<ZenithCANParameter> GetFunctionalLockoutParams(ref List<ZenithCANParameter> functionalParams)
         {
-            List<RenritiaCANParameter> lockoutBytes = null;
+            List<ZenithCANParameter> lockoutBytes = null;
 
             if (functionalParams != null)
             {
@@ -1515,7 +1515,7 @@ namespace Renritia.CANManager
             double Compartment2SetPoint = 0;
             double Compartment3SetPoint = 0;
 
-            List<RenritiaCANParameter> configParams;
+            List<ZenithCANParameter> configParams;
 
             bool changeC1SetPoint = false;
             bool changeC2SetPoint = false;
@@ -1523,7 +1523,7 @@ namespace Renritia.CANManager
 
             try
             {
-                configParams = new List<RenritiaCANParameter>();
+                configParams = new List<ZenithCANParameter>();
 
                 if (section.GetSectionElements() == null) return true;
 
@@ -1544,9 +1544,9 @@ namespace Renritia.CANManager
                              || canParamID.MessageType == 11
                              || (canParamID.MessageType == 2 && element.Name == "ContinuousRunorStart")))
                         {
-                            RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                            ZenithCANParameter requestParameter = new ZenithCANParameter();
                             requestParameter.ParamEnumID = canParamID.EnumId;
-                            requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                            requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                             if (element.Value != null)
                             {
@@ -1605,17 +1605,17 @@ namespace Renritia.CANManager
                     // writes.
                     if (changeC1SetPoint)
                     {
-                        canDriver.WriteSetpoint(SetPoint, COMPARTMENT.MAIN);
+                        canDriver.WriteSetpoint(SetPoint, COMPARTMENT.COMPARTMENT1);
                     }
 
                     if (changeC2SetPoint)
                     {
-                        canDriver.WriteSetpoint(Compartment2SetPoint, COMPARTMENT.SECOND);
+                        canDriver.WriteSetpoint(Compartment2SetPoint, COMPARTMENT.COMPARTMENT2);
                     }
 
                     if (changeC3SetPoint)
                     {
-                        canDriver.WriteSetpoint(Compartment3SetPoint, COMPARTMENT.THIRD);
+                        canDriver.WriteSetpoint(Compartment3SetPoint, COMPARTMENT.COMPARTMENT3);
                     }
 
                     if (configParams != null && configParams.Count > 0)
@@ -1636,7 +1636,7 @@ namespace Renritia.CANManager
         private bool SetFunctionalInfo(ISection section)
         {
             bool status = false;
-            List<RenritiaCANParameter> functionalParams = new List<RenritiaCANParameter>();
+            List<ZenithCANParameter> functionalParams = new List<ZenithCANParameter>();
             try
             {
                 foreach (SectionElement element in section.GetSectionElements())
@@ -1673,9 +1673,9 @@ namespace Renritia.CANManager
 
                                 if (canParamID.LockOut == 0)
                                 {
-                                    RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                    ZenithCANParameter requestParameter = new ZenithCANParameter();
                                     requestParameter.ParamEnumID = canParamID.EnumId;
-                                    requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                    requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                     if (element.Value != null)
                                     {
@@ -1724,7 +1724,7 @@ namespace Renritia.CANManager
             bool status = false;
             try
             {
-                List<RenritiaCANParameter> configParams = new List<RenritiaCANParameter>();
+                List<ZenithCANParameter> configParams = new List<ZenithCANParameter>();
 
                 foreach (SectionElement element in section.GetSectionElements())
                 {
@@ -1739,9 +1739,9 @@ namespace Renritia.CANManager
                                  && (canParamID.MessageType == 9
                                  || canParamID.MessageType == 99))
                             {
-                                RenritiaCANParameter requestParameter = new RenritiaCANParameter();
+                                ZenithCANParameter requestParameter = new ZenithCANParameter();
                                 requestParameter.ParamEnumID = canParamID.EnumId;
-                                requestParameter.ParamValueType = (CANEnums.RENRITIA_PARAM_VALUE_TYPE)canParamID.MessageType;
+                                requestParameter.ParamValueType = (CANEnums.ZENITH_PARAM_VALUE_TYPE)canParamID.MessageType;
 
                                 if (element.Value != null)
                                 {
@@ -1894,7 +1894,7 @@ namespace Renritia.CANManager
         /// <param name="functionalParams"></param>
         /// <param name="canLockoutParamID"></param>
         /// <param name="value"></param>
-        private void AddFuncParamLockoutBytes(ref List<RenritiaCANParameter> functionalParams,
+        private void AddFuncParamLockoutBytes(ref List<ZenithCANParameter> functionalParams,
             CANParameterID canLockoutParamID, int value)
         {
             try
@@ -1911,7 +1911,7 @@ namespace Renritia.CANManager
                 // can share one byte, so their bits accumulate in a single parameter. The lookup
                 // matches on the element's MessageType, while new bytes are created as
                 // FUNCTIONAL_BYTE.
-                RenritiaCANParameter functionalLockoutParams = functionalParams.Find(z => z.ParamEnumID == arrLockoutEnumValues[canLockoutParamID.LockOutByteOffset]
+                ZenithCANParameter functionalLockoutParams = functionalParams.Find(z => z.ParamEnumID == arrLockoutEnumValues[canLockoutParamID.LockOutByteOffset]
                     && (int)z.ParamValueType == canLockoutParamID.MessageType);
 
                 // The first element that hits a given byte creates it. The byte starts holding
@@ -1922,9 +1922,9 @@ namespace Renritia.CANManager
                     {
                         case 1:
                             {
-                                RenritiaCANParameter byte0 = new RenritiaCANParameter();
+                                ZenithCANParameter byte0 = new ZenithCANParameter();
                                 byte0.ParamEnumID = 0x27;
-                                byte0.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte0.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte0.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte0);
                                 break;
@@ -1932,9 +1932,9 @@ namespace Renritia.CANManager
 
                         case 2:
                             {
-                                RenritiaCANParameter byte1 = new RenritiaCANParameter();
+                                ZenithCANParameter byte1 = new ZenithCANParameter();
                                 byte1.ParamEnumID = 0x28;
-                                byte1.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte1.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte1.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte1);
                                 break;
@@ -1942,9 +1942,9 @@ namespace Renritia.CANManager
 
                         case 3:
                             {
-                                RenritiaCANParameter byte2 = new RenritiaCANParameter();
+                                ZenithCANParameter byte2 = new ZenithCANParameter();
                                 byte2.ParamEnumID = 0x29;
-                                byte2.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte2.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte2.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte2);
                                 break;
@@ -1952,9 +1952,9 @@ namespace Renritia.CANManager
 
                         case 4:
                             {
-                                RenritiaCANParameter byte3 = new RenritiaCANParameter();
+                                ZenithCANParameter byte3 = new ZenithCANParameter();
                                 byte3.ParamEnumID = (int)0x2A;
-                                byte3.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte3.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte3.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte3);
                                 break;
@@ -1962,9 +1962,9 @@ namespace Renritia.CANManager
 
                         case 5:
                             {
-                                RenritiaCANParameter byte4 = new RenritiaCANParameter();
+                                ZenithCANParameter byte4 = new ZenithCANParameter();
                                 byte4.ParamEnumID = 0x2B;
-                                byte4.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte4.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte4.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte4);
                                 break;
@@ -1972,9 +1972,9 @@ namespace Renritia.CANManager
 
                         case 6:
                             {
-                                RenritiaCANParameter byte5 = new RenritiaCANParameter();
+                                ZenithCANParameter byte5 = new ZenithCANParameter();
                                 byte5.ParamEnumID = 0x2C;
-                                byte5.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte5.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte5.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte5);
                                 break;
@@ -1982,9 +1982,9 @@ namespace Renritia.CANManager
 
                         case 7:
                             {
-                                RenritiaCANParameter byte6 = new RenritiaCANParameter();
+                                ZenithCANParameter byte6 = new ZenithCANParameter();
                                 byte6.ParamEnumID = 0x35;
-                                byte6.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte6.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte6.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte6);
                                 break;
@@ -1992,9 +1992,9 @@ namespace Renritia.CANManager
 
                         case 8:
                             {
-                                RenritiaCANParameter byte7 = new RenritiaCANParameter();
+                                ZenithCANParameter byte7 = new ZenithCANParameter();
                                 byte7.ParamEnumID = 0x3A;
-                                byte7.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte7.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte7.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte7);
                                 break;
@@ -2002,9 +2002,9 @@ namespace Renritia.CANManager
 
                         case 9:
                             {
-                                RenritiaCANParameter byte8 = new RenritiaCANParameter();
+                                ZenithCANParameter byte8 = new ZenithCANParameter();
                                 byte8.ParamEnumID = 0x3F;
-                                byte8.ParamValueType = CANEnums.RENRITIA_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
+                                byte8.ParamValueType = CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE;
                                 byte8.ParamValue = (value == 1) ? arrBitEnumMap[canLockoutParamID.LockOutBitOffset] : 0;
                                 functionalParams.Add(byte8);
                                 break;
@@ -2091,9 +2091,9 @@ namespace Renritia.CANManager
                 else if (section.Name == SectionName.MicroHours.ToString())
                     returnStatus = SetMicroHoursInfo(section);
                 else if (section.Name == SectionName.AlarmReset.ToString())
-                    returnStatus = ResetAlarms(CANEnums.RENRITIA_ALARM_TYPE.ALL);
+                    returnStatus = ResetAlarms(CANEnums.ZENITH_ALARM_TYPE.ALL);
                 else if (section.Name == SectionName.ActiveAlarmReset.ToString())
-                    returnStatus = ResetAlarms(CANEnums.RENRITIA_ALARM_TYPE.ACTIVE);
+                    returnStatus = ResetAlarms(CANEnums.ZENITH_ALARM_TYPE.ACTIVE);
                 else if (section.Name == SectionName.ProbeCalibrations.ToString())
                     SetConfigurationInfo(section);
                 else if (section.Name == SectionName.FuelMonitoring.ToString())
@@ -2150,7 +2150,7 @@ namespace Renritia.CANManager
         /// <summary>
         /// Reset Alarms.
         /// </summary>
-        private bool ResetAlarms(CANEnums.RENRITIA_ALARM_TYPE alarmType)
+        private bool ResetAlarms(CANEnums.ZENITH_ALARM_TYPE alarmType)
         {
             try
             {

@@ -189,9 +189,8 @@ namespace Renritia.CANManager
                 TPCANMsg lMessage;
 
                 TPCANStatus err = PCANBasic.Read((byte)channelHandle, out lMessage, out lTimeStamp);
-                // A QRCVEMPTY result also counts as received here. In that case an unfilled
-                // message is copied, and the caller gets true with whatever fields Read left.
-                if (err == TPCANStatus.PCAN_ERROR_OK || err == TPCANStatus.PCAN_ERROR_QRCVEMPTY)
+                // An empty queue (QRCVEMPTY) or an error gives false with no message.
+                if (err == TPCANStatus.PCAN_ERROR_OK)
                 {
                     canMsg.ID = (int)lMessage.ID;
                     canMsg.Length = lMessage.LEN;
@@ -220,9 +219,9 @@ namespace Renritia.CANManager
             bool msgWaiting = false;
             try
             {
-                // GetStatus is combined with the QRCVEMPTY bit, so this is true when the receive
+                // GetStatus is combined with the QRCVEMPTY bit, so this is true unless the receive
                 // queue is reported empty.
-                msgWaiting = (PCANBasic.GetStatus(Convert.ToByte(channelHandle)) & TPCANStatus.PCAN_ERROR_QRCVEMPTY) != 0;
+                msgWaiting = (PCANBasic.GetStatus(Convert.ToByte(channelHandle)) & TPCANStatus.PCAN_ERROR_QRCVEMPTY) == 0;
             }
             catch (Exception ex)
             {

@@ -8,7 +8,7 @@ using System.Management;
 
 using Renritia.Common;
 
-using UNICAN;
+using static Renritia.CANManager.UNICAN;
 
 namespace Renritia.CANManager
 {

@@ -8,7 +8,7 @@ namespace Renritia.DataLink
     {
         public override CMessage ReadMessage(CMessage ipCMessage)
         {
-            COMCOSVRLib.CWCCNAccess cwAccess = Zenith.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
+            COMCOSVRLib.CWCCNAccess cwAccess = Renritia.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
             COMCOSVRLib.LIIMSG cLIIM = new COMCOSVRLib.LIIMSG();
             cLIIM.m_msgData = new byte[256];
             COMCOSVRLib.LIIMSG returnMessage = new COMCOSVRLib.LIIMSG();
@@ -131,7 +131,7 @@ namespace Renritia.DataLink
                 {
                     cLIIM.m_dataLen = 4;
                 }
-                COMCOSVRLib.CWCCNAccess cwAccess = Zenith.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
+                COMCOSVRLib.CWCCNAccess cwAccess = Renritia.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
                 COMCOSVRLib.LIIMSG returnMessage = new COMCOSVRLib.LIIMSG();
                 returnMessage.m_msgData = new byte[256];
 
@@ -250,7 +250,7 @@ namespace Renritia.DataLink
             if (Communication.CommAdapter.ActiveConnection != null)
             {
                 AuditHandler.Trace("Inside Model Number logic");
-                COMCOSVRLib.CWCCNAccess cwAccess = Zenith.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
+                COMCOSVRLib.CWCCNAccess cwAccess = Renritia.Driver.DriverContainer.GetCCNDriverContainer().GetCCNDriver();
                 COMCOSVRLib.LIIMSG cLIIM = new COMCOSVRLib.LIIMSG();
                 cLIIM.m_msgData = new byte[256];
                 COMCOSVRLib.LIIMSG returnMessage = new COMCOSVRLib.LIIMSG();

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.IO;
-using PCMIADevice;
+using static Renritia.DataLink.PCMIADevice;
 using Renritia.Common;
 using System.Security.Permissions;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using System.Configuration;
 using System.Collections.Generic;
 
@@ -1132,7 +1132,7 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: AdvancedSettingsStrategy.LoadAllIntellisets");
             this.intellisetDictionary = new Dictionary<string, Hashtable>();
             ArrayList intellisetchildMapCollection = MasterXMLReader.GetDependencyParameters("IntellisetChildMap");
-            ArrayList parametersWithLockout = LockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
+            ArrayList parametersWithLockout = RenritiaLockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
             Hashtable parameters1 = new Hashtable();
             IDictionaryEnumerator defaultEnumerator = null;
             for (int intellisetCount = 0; intellisetCount < intellisetNames.Length; intellisetCount++)
@@ -1315,7 +1315,7 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: AdvancedSettingsStrategy.FillAllIntellisets");
             // Locate all the parameters having Lockout & to be displaed as a single byte
-            ArrayList parametersWithLockout = LockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
+            ArrayList parametersWithLockout = RenritiaLockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
             for (int intellisetCount = 0; intellisetCount < intellisetNames.Length; intellisetCount++)
             {
                 this.FillIntellisetParameterValues(intellisetCount, parametersWithLockout);
@@ -1416,7 +1416,7 @@ namespace Renritia.DataLink
             byte[] valueInBytes = new byte[element.BitLength / 8];
             Buffer.BlockCopy(dataStream, offset, valueInBytes, 0, valueInBytes.Length);
             // Locate the childparameters to the format
-            LockoutBitFormat format = LockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, this.settingsFile.ControllerName);
+            RenritiaLockoutBitFormat format = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, this.settingsFile.ControllerName);
             for (int i = 0; i < format.ParameterNames.Length; i++)
             {
                 // Get the parameter representation

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PCMIADevice;
+using static Renritia.DataLink.PCMIADevice;
 
 namespace Renritia.DataLink
 {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
-using Zenith.Communication;
+using Renritia.Communication;
 using COMCOSVRLib;
-using Zenith.Driver;
+using Renritia.Driver;
 namespace Renritia.DataLink
 {
     /// <summary>

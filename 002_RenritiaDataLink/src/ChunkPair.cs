@@ -369,7 +369,7 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: ChunkPair.LoadChunk");
 
             // Must run before both loads, since both filter on the lockout list.
-            lockoutParameterCollection = LockoutBitMappingsReader.GetAllLockoutParameters(controllerName);
+            lockoutParameterCollection = RenritiaLockoutBitMappingsReader.GetAllLockoutParameters(controllerName);
             // The map is loaded first; it clears RepeatedID, which the data pass depends on. The
             // result is the total byte length of both chunks including headers.
             int index =  LoadMapChunk(intellisetSections, isMaintenace) +

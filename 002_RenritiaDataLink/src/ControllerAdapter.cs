@@ -1,18 +1,14 @@
 using Renritia.Common;
 using Renritia.CANManager;
-using Renritia.Common.Encryption;
 using System;
 using System.Configuration;
 using System.IO.Ports;
-using Renritia.Common.FrameworkInterface;
-using Renritia.Common.Utility;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Framework;
 using System.Collections;
 using System.Management;
 using System.IO;
-using Renritia.Common.Win32;
 using System.Text;
 
 namespace Renritia.DataLink
@@ -158,7 +154,7 @@ namespace Renritia.DataLink
                     // only to the exact strings listed; any other model is left unchanged. For
                     // example "NDK537*6LF0" becomes "NDK537N6LF0", the same text the CAN mapping
                     // table returns for id 37.
-                    if (((MessageAdapter.m_enum_MessageType == Renritia.Common.enum_MessageType.RENRITIA) || (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)))
+                    if (((MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH) || (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)))
                     {
                         // For 7010 NDK537 Model
                         if (currentModelNumber == "NEK530*6LF0" || currentModelNumber == "NDK537*0LF0" || currentModelNumber == "NDK537*6LF0" || currentModelNumber == "NDK537*6LFJ2" || currentModelNumber == "NDK537*6LFJ3" ||
@@ -922,7 +918,7 @@ namespace Renritia.DataLink
 
                         // A valid CAN reply switches messaging to RENRITIA, so the next
                         // ActiveController read takes the branch that does not recheck the model.
-                        MessageAdapter.m_enum_MessageType = enum_MessageType.RENRITIA;
+                        MessageAdapter.m_enum_MessageType = enum_MessageType.ZENITH;
                         OnConnected();
 
                         if (_oSbLogMessage != null)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 
 namespace Renritia.DataLink

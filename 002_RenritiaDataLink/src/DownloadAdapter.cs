@@ -1,7 +1,7 @@
 using System;
 using Renritia.Communication;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using COMCOSVRLib;
 using System.Configuration;
 using System.Reflection;

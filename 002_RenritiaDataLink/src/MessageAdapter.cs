@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Zenith.Communication;
+using Renritia.Communication;
 using System.Threading;
 using COMCOSVRLib;
-using Zenith.Driver;
+using Renritia.Driver;
 namespace Renritia.DataLink
 {
     /// <summary>

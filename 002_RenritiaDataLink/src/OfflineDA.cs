@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Communication.VMI;
 using System.Security.Permissions;
 using System.IO;
 
@@ -76,7 +75,7 @@ namespace Renritia.DataLink
         [SecurityPermission(SecurityAction.Demand, Unrestricted = true)]
         public void CreateCard(DeviceInfo device, enum_CardType cardType)
         {
-            if (device.deviceType == enum_OfflineDevice.PCMIA)
+            if (device.deviceType == enum_OfflineDevice.PCMCIA)
             {
                 // The card image is 4194304 bytes (4 x 1024 x 1024), filled with BYTE_FF before
                 // any header is laid down.
@@ -238,7 +237,7 @@ namespace Renritia.DataLink
         public void WriteFileToDevice(DeviceInfo Device, string fileName, enum_FileType fileType)
         {
             // Any device type other than PCMIA is handled as USB.
-            if (Device.deviceType == enum_OfflineDevice.PCMIA)
+            if (Device.deviceType == enum_OfflineDevice.PCMCIA)
             {
                 new PCMIADevice().WriteFileToDevice(Device, fileName, fileType);
             }
@@ -264,7 +263,7 @@ namespace Renritia.DataLink
         public void WriteCardBufDirectly(DeviceInfo Device)
         {
             // Only PCMCIA devices are written; for any other device type the call does nothing.
-            if (Device.deviceType == enum_OfflineDevice.PCMIA)
+            if (Device.deviceType == enum_OfflineDevice.PCMCIA)
             {
                 new PCMIADevice().WriteCardBufDirectlyToDevice(Device);
             }
@@ -280,7 +279,7 @@ namespace Renritia.DataLink
         public void RepairAttributeMemory(DeviceInfo Device)
         {
             // Only PCMCIA devices are repaired; USB devices are ignored.
-            if (Device.deviceType == enum_OfflineDevice.PCMIA)
+            if (Device.deviceType == enum_OfflineDevice.PCMCIA)
             {
                 new PCMIADevice().RepairAttributeMemory(Device);
             }
@@ -297,7 +296,7 @@ namespace Renritia.DataLink
             // the return value is this list, not lstBinFileNames.
             Device.fileNames = new List<string>();
 
-            if (Device.deviceType == enum_OfflineDevice.PCMIA)
+            if (Device.deviceType == enum_OfflineDevice.PCMCIA)
             {
                 new PCMIADevice().ReadFileFromDevice(Device);
             }

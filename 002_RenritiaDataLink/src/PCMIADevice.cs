@@ -11,7 +11,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Zenith.Driver;
+using Renritia.Driver;
 #endregion
 //--------------------------------------------------------------------------
 
@@ -595,7 +595,7 @@ namespace Renritia.DataLink
                     return;
                 }
             }
-            else if ((int)fileType == (int)enum_FileType.PGM)
+            else if ((int)fileType == (int)enum_FileType.PROGRAM)
             {
                 CreateMainCardHeader(Device, Device.cardType);
 

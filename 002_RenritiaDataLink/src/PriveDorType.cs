@@ -8,8 +8,8 @@ using System.IO;
 
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Zenith.Communication;
-using Zenith.Driver;
+using Renritia.Communication;
+using Renritia.Driver;
 
 using PriveDor;
 

@@ -2,7 +2,7 @@ using System.Xml;
 using System.Collections;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using System.Windows.Forms;
 
 namespace Renritia.DataLink

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.DataLink
 {

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Security.Permissions;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using System.Windows.Forms;
 
 namespace Renritia.DataLink

@@ -40,7 +40,7 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: SettingsUtility.GetPacketStructure");
             PacketStructure packetStructure = null;
 
-            XmlDocument ssIdFamilyXml = SingletonXMLDocument.GetXMLDocumentInstanceByModelNumber(string.Format(filePath, modelNumber));
+            XmlDocument ssIdFamilyXml = RenritiaSingletonXMLDocument.GetXMLDocumentInstanceByModelNumber(string.Format(filePath, modelNumber));
 
             //Read XML
             XmlNode packetNode = ssIdFamilyXml.SelectSingleNode(

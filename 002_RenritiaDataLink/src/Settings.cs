@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.DataLink
 {
@@ -894,7 +894,7 @@ namespace Renritia.DataLink
                     // Identify if configuration file is for RenritiaCommand -> for Iris 2.0.0
                     if (Utilities.ByteToString(dataBegin).ToLower() == ".set")
                     {
-                        RenritiaConfigurationFileHeader config = new RenritiaConfigurationFileHeader();
+                        ZenithConfigurationFileHeader config = new ZenithConfigurationFileHeader();
                         int lenHeader = Members.GetSize(config);
                         // The array is created with exactly lenHeader bytes, so the length check
                         // below can never be true. A buffer shorter than the header makes
@@ -908,7 +908,7 @@ namespace Renritia.DataLink
                             throw new Renritia.Common.InvalidSettingsFile("Invalid Settings File");
                         }
                         System.Buffer.BlockCopy(dataBuffer, 0, arrayHeader, 0, lenHeader);
-                        config = (RenritiaConfigurationFileHeader)Members.Pack(arrayHeader, typeof(RenritiaConfigurationFileHeader));
+                        config = (ZenithConfigurationFileHeader)Members.Pack(arrayHeader, typeof(ZenithConfigurationFileHeader));
                         //Brand New Microprocessor Model
                         header = config.UnitModelType.ToString();
                         Renritia_file_Type = true;

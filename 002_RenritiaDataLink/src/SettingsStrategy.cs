@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Driver;
 
 namespace Renritia.DataLink

@@ -84,7 +84,7 @@ namespace Renritia.DataLink
 
             // Bit length must be a multiple of 8; for example 16 gives a 2-byte lockout value.
             byte[] mainByte = new byte[element.BitLength / 8];
-            LockoutBitFormat lockoutBitFormat = LockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, controllerName);
+            RenritiaLockoutBitFormat lockoutBitFormat = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, controllerName);
 
             for (int i = 0; i < lockoutBitFormat.ParameterNames.Length; i++)
             {

@@ -5,8 +5,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Zenith.Communication;
-using Zenith.Communication.Channel;
+using Renritia.Communication;
 using Renritia.Common;
 
 namespace Renritia.DataLink

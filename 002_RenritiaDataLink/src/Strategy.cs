@@ -1,6 +1,6 @@
 using Renritia.Common;
-using Renritia.Common.Members;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Members;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.DataLink
 {

@@ -5,7 +5,7 @@ namespace Renritia.DataLink
     using System.Collections.Generic;
     using System.IO;
     using Renritia.Common;
-    using Renritia.Common.Enumerations;
+    using static Renritia.Common.Enumerations;
 
     /// <summary>
     /// Class defines the various implementation for the Summit143P programming parameters.  

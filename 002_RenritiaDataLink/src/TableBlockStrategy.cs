@@ -7,8 +7,8 @@ namespace Renritia.DataLink
 	using System.Windows.Forms;
 	using COMCOSVRLib;
 	using Common;
-	using Common.Enumerations;
-	using Common.Members;
+	using static Common.Enumerations;
+	using static Common.Members;
 	using Common.Resources;
 	using Driver;
 	using Communication;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Reflection;
 using System.Collections.Generic;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using System.IO;
 using System.Security.Permissions;
 
@@ -75,7 +75,7 @@ namespace Renritia.DataLink
             this.controllerName = controllerName;
             // Sets the controller name on the shared utility before any segment is built, so every
             // later load sees the right controller.
-            ZenithSettingsUtility.SetControllerName(this.controllerName);
+            RenritiaSettingsUtility.SetControllerName(this.controllerName);
 
             intellisetSegment = new ZenithIntellisetSegment();
             maintenanceSegment = new ZenithMaintenanceSegment();
@@ -95,7 +95,7 @@ namespace Renritia.DataLink
             //ZxmlConfig."controllerName" will be "TPM" or "ATM" depending on the controller we are connected to.
             this.controllerName = controllerName;
             this.controllerId = controllerId;
-            ZenithSettingsUtility.SetControllerName(this.controllerName);
+            RenritiaSettingsUtility.SetControllerName(this.controllerName);
 
             intellisetSegment = new ZenithIntellisetSegment();
             maintenanceSegment = new ZenithMaintenanceSegment();
@@ -235,7 +235,7 @@ namespace Renritia.DataLink
         /// <summary>
         /// intelliset chunk pairs.
         /// </summary>
-        public ZenithChunkPair[] intellisetCollection;
+        public RenritiaChunkPair[] intellisetCollection;
 
         public ZenithIntellisetSegment()
         {
@@ -283,7 +283,7 @@ namespace Renritia.DataLink
             int chunkPairCount = 0;
             if (intellisetCollection != null && intellisetCollection.Length != 0)
             {
-                foreach (ZenithChunkPair pair in intellisetCollection)
+                foreach (RenritiaChunkPair pair in intellisetCollection)
                 {
                     chunkPairCount += pair.MapIDCollection.Count;
                 }
@@ -379,12 +379,12 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ZenithIntellisetSegment.ReadIntellisets");
             int intelliSetOffset = 0;
-            intellisetCollection = new ZenithChunkPair[intellisetHeaderPrefix.nSSNum];
+            intellisetCollection = new RenritiaChunkPair[intellisetHeaderPrefix.nSSNum];
             for (int i = 0; i < intellisetHeaderPrefix.nSSNum; i++)
             {
-                ZenithChunkPair intellisetChunkPair = new ZenithChunkPair();
+                RenritiaChunkPair intellisetChunkPair = new RenritiaChunkPair();
                 // Checks only that the start offset lies inside the buffer; reading past the end
-                // of a chunk is left to ZenithChunkPair.Read.
+                // of a chunk is left to RenritiaChunkPair.Read.
                 if (fileBuffer.Length < offset + intelliSetOffset)
                 {
                     throw new InvalidSettingsFile("Invalid Settings File");
@@ -412,11 +412,11 @@ namespace Renritia.DataLink
             // The old format holds at most 16 sets, so extra dictionary entries are dropped in
             // dictionary order; this limit must match the one in LoadIntellisetHeader.
             if (isOldVersion && IntelliSetCount > 16) { IntelliSetCount = 16; }
-            intellisetCollection = new ZenithChunkPair[IntelliSetCount];
+            intellisetCollection = new RenritiaChunkPair[IntelliSetCount];
            
             foreach (KeyValuePair<string,Hashtable> kvp in IntellisetDictionary)
             {
-                ZenithChunkPair intellisetChunkPair = new ZenithChunkPair();
+                RenritiaChunkPair intellisetChunkPair = new RenritiaChunkPair();
                 Hashtable chunkPairHashTable = kvp.Value;
                 //loading the data in intelliset
                 intellisetBufferSize +=intellisetChunkPair.LoadChunk(chunkPairHashTable, isMaintenace, controllerName);
@@ -547,7 +547,7 @@ namespace Renritia.DataLink
             for (int i = 0; i < intellisetCollection.Length; i++)
             {
                 byte[] tempBuffer;
-                ZenithChunkPair chunkPair = new ZenithChunkPair();
+                RenritiaChunkPair chunkPair = new RenritiaChunkPair();
                 tempBuffer = intellisetCollection[i].WriteChunk();
                 Buffer.BlockCopy(tempBuffer, 0, buffer, headerOffset, tempBuffer.Length);
                 headerOffset += tempBuffer.Length;
@@ -570,7 +570,7 @@ namespace Renritia.DataLink
         /// <summary>
         /// maintenance chunk pairs.
         /// </summary>
-        public ZenithChunkPair[] maintenanceInformation;
+        public RenritiaChunkPair[] maintenanceInformation;
 
         /// <summary>
         /// This method reads the maintenance header
@@ -636,10 +636,10 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ZenithMaintenanceSegment.ReadMaintenenceParameters");
             int maintenanceOffset = 0;
-            maintenanceInformation = new ZenithChunkPair[maintenanceHeader.nMTNum];
+            maintenanceInformation = new RenritiaChunkPair[maintenanceHeader.nMTNum];
             for (int i = 0; i < maintenanceHeader.nMTNum; i++)
             {
-                ZenithChunkPair maintenanceChunkPair = new ZenithChunkPair();
+                RenritiaChunkPair maintenanceChunkPair = new RenritiaChunkPair();
 
                 if (fileBuffer.Length < offset + maintenanceOffset)
                 {
@@ -664,11 +664,11 @@ namespace Renritia.DataLink
             int maintenanceSize = 0;    //size of settings file where data is to be copied
             // Only the first dictionary entry is loaded as the single maintenance chunk; an empty
             // dictionary leaves slot 0 null and WriteMaintenanceChunkPair then fails.
-            maintenanceInformation = new ZenithChunkPair[1];
+            maintenanceInformation = new RenritiaChunkPair[1];
 
             foreach (KeyValuePair<string, Hashtable> kvp in IntellisetDictionary)
             {
-                ZenithChunkPair maintenaceChunkPair = new ZenithChunkPair();
+                RenritiaChunkPair maintenaceChunkPair = new RenritiaChunkPair();
                 Hashtable chunkPairHashTable = kvp.Value;
                 //loading the data in intelliset
                 maintenanceSize += maintenaceChunkPair.LoadChunk(chunkPairHashTable, isMaintenace,controllerName);
@@ -726,7 +726,7 @@ namespace Renritia.DataLink
             // this runs.
             byte[] buffer = new byte[maintenanceHeader.nMTSize];
             byte[] tempBuffer;
-            ZenithChunkPair maintChunkPair = new ZenithChunkPair();
+            RenritiaChunkPair maintChunkPair = new RenritiaChunkPair();
             tempBuffer = maintenanceInformation[0].WriteChunk();
             Buffer.BlockCopy(tempBuffer, 0, buffer, 0, tempBuffer.Length);
             AuditHandler.Trace("Exit: ZenithMaintenanceSegment.WriteMaintenanceChunkPair");
@@ -752,7 +752,7 @@ namespace Renritia.DataLink
         /// <summary>
         /// dotset chunk pairs.
         /// </summary>
-        public ZenithChunkPair[] dotSetInformation;
+        public RenritiaChunkPair[] dotSetInformation;
 
         /// <summary>
         /// This method reads the zenith dotSet header
@@ -814,10 +814,10 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ReadDotSetHeader.ReadDotSetInformation");
             int dotSetOffset = 0;
-            dotSetInformation = new ZenithChunkPair[dotSetHeader.nDotSetNum];
+            dotSetInformation = new RenritiaChunkPair[dotSetHeader.nDotSetNum];
             for (int i = 0; i < dotSetHeader.nDotSetNum; i++)
             {
-                ZenithChunkPair dotsetChunkPair = new ZenithChunkPair();
+                RenritiaChunkPair dotsetChunkPair = new RenritiaChunkPair();
                 if (fileBuffer.Length < offset + dotSetOffset)
                 {
                     throw new InvalidSettingsFile("Invalid Settings File");
@@ -838,7 +838,7 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ReadDotSetHeader.LoadDotSetInformation");
             int nDotsetOffset = 0;
-            dotSetInformation = new ZenithChunkPair[1];
+            dotSetInformation = new RenritiaChunkPair[1];
             dotDataStream = new byte[30];
             dotSetMapID = new ArrayList();
             // Adds a single map id that tags the data as the intelliset file name.
@@ -859,7 +859,7 @@ namespace Renritia.DataLink
                 Array.Copy(nDataBytes, dotDataStream,30);
             }
             
-            ZenithChunkPair dotsetChunkPair = new ZenithChunkPair();
+            RenritiaChunkPair dotsetChunkPair = new RenritiaChunkPair();
             nDotsetOffset += dotsetChunkPair.LoadDotSetChunk(dotSetMapID, dotDataStream);
             dotSetInformation[0] = dotsetChunkPair;
             AuditHandler.Trace("Exit: ReadDotSetHeader.LoadDotSetInformation");
@@ -913,7 +913,7 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: ReadDotSetHeader.WriteDotSetChunkPair");
             byte[] buffer = new byte[dotSetHeader.nDotSetSize];
             byte[] tempBuffer;
-            ZenithChunkPair chunkPair = new ZenithChunkPair();
+            RenritiaChunkPair chunkPair = new RenritiaChunkPair();
             tempBuffer = dotSetInformation[0].WriteChunk();
             Buffer.BlockCopy(tempBuffer, 0, buffer, 0, tempBuffer.Length);
             AuditHandler.Trace("Exit: ReadDotSetHeader.WriteDotSetChunkPair");

@@ -10,8 +10,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 using System.Text;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Zenith.Driver;
+using static Renritia.Common.Enumerations;
+using Renritia.Driver;
 
 #endregion
 
@@ -627,7 +627,7 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: AdvancedSettingsStrategy.LoadAllIntellisets");
             this.intellisetDictionary = new Dictionary<string, Hashtable>();
             ArrayList intellisetChildMapCollection = MasterXMLReader.GetDependencyParameters("IntellisetChildMap");
-            ArrayList lockOutParameterCollection = LockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
+            ArrayList lockOutParameterCollection = RenritiaLockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
 
             Hashtable cloneStandardSetSection = new Hashtable();
             IDictionaryEnumerator defaultEnumerator = null;
@@ -1149,17 +1149,17 @@ namespace Renritia.DataLink
 
             // These static flags tell the dot-set reader to capture the file name. They are
             // cleared afterwards so later reads do not pick it up.
-            ZenithChunkPair.getFileName = true;
-            ZenithChunkPair.DotSetFileName = string.Empty;
+            RenritiaChunkPair.getFileName = true;
+            RenritiaChunkPair.DotSetFileName = string.Empty;
             i = i + this.settingsFile.dotSetSegment.ReadDotSetHeader(fileBuffer, i);
             i = i + this.settingsFile.dotSetSegment.ReadDotSetInformation(fileBuffer, i);
-            if (!string.IsNullOrEmpty(ZenithChunkPair.DotSetFileName))
+            if (!string.IsNullOrEmpty(RenritiaChunkPair.DotSetFileName))
             {
-                string tmpDotSetFile = ZenithChunkPair.DotSetFileName + ".set";
+                string tmpDotSetFile = RenritiaChunkPair.DotSetFileName + ".set";
                 device.fileNames.Add(tmpDotSetFile);
-                ZenithChunkPair.DotSetFileName = string.Empty;
+                RenritiaChunkPair.DotSetFileName = string.Empty;
             }
-            ZenithChunkPair.getFileName = false;
+            RenritiaChunkPair.getFileName = false;
             AuditHandler.Trace("Exit: ZenithSettingsStrategy.ReadSettingsFile");
         }
 
@@ -1249,7 +1249,7 @@ namespace Renritia.DataLink
         private void FillAllIntellisets(string[] intellisetNames)
         {
             AuditHandler.Trace("Enter: ZenithSettingsStrategy.FillAllIntellisets");
-            ArrayList lockOutParameterCollection = ZenithLockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
+            ArrayList lockOutParameterCollection = RenritiaLockoutBitMappingsReader.GetAllLockoutParameters(this.settingsFile.ControllerName);
             for (int strIntellisetIndex = 0; strIntellisetIndex < intellisetNames.Length; strIntellisetIndex++)
             {
                 this.FillIntellisetParameterValues(strIntellisetIndex, lockOutParameterCollection);
@@ -1266,7 +1266,7 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ZenithSettingsStrategy.FillIntellisetParameterValues");
             int offset = 0;
-            ZenithChunkPair chunkPair;
+            RenritiaChunkPair chunkPair;
             string intellisetName;
             Hashtable intellisetInstance;
             intellisetName = this.settingsFile.intellisetSegment.IntellisetNames[index];
@@ -1333,10 +1333,10 @@ namespace Renritia.DataLink
             // whatever the number of bits used.
             byte[] part = new byte[element.BitLength / 8];
             Buffer.BlockCopy(dataStream, offset, part, 0, part.Length);
-            ZenithLockoutBitFormat format = ZenithLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, this.settingsFile.ControllerName);
+            RenritiaLockoutBitFormat format = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, this.settingsFile.ControllerName);
             for (int index = 0; index < format.ParameterNames.Length; index++)
             {
-                sectionElement = ZenithSettingsUtility.GetElementByName(intelliset, format.ParameterNames[index]);
+                sectionElement = RenritiaSettingsUtility.GetElementByName(intelliset, format.ParameterNames[index]);
                 this.FillBitValue(part, sectionElement, format.BitOffsets[index], 1);
             }
             offset += part.Length;
@@ -1408,7 +1408,7 @@ namespace Renritia.DataLink
             // every set and marked for writing to the card.
             if (settingsFile.maintenanceSegment.maintenanceInformation.Length != 0)
             {
-                ZenithChunkPair chunkPair = settingsFile.maintenanceSegment.maintenanceInformation[0];
+                RenritiaChunkPair chunkPair = settingsFile.maintenanceSegment.maintenanceInformation[0];
 
                 foreach (object ssId in chunkPair.MapIDCollection)
                 {
@@ -1450,11 +1450,11 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: ZenithSettingsStrategy.FillElementValue");
             try
             {
-                if (ZenithSettingsUtility.IsString(element))
+                if (RenritiaSettingsUtility.IsString(element))
                 {
                     // The offset always advances by the full field width, even when a value is
                     // empty and the element keeps its old value.
-                    int length = ZenithSettingsUtility.StringLengthInBytes;
+                    int length = RenritiaSettingsUtility.StringLengthInBytes;
                     string value = this.ReadStringValue(dataStream, offset, length);
                     if (!string.IsNullOrEmpty(value))
                     {
@@ -1462,7 +1462,7 @@ namespace Renritia.DataLink
                     }
                     offset += length;
                 }
-                else if (ZenithSettingsUtility.IsUnicodeString(element))
+                else if (RenritiaSettingsUtility.IsUnicodeString(element))
                 {
                     string actualItem = null;
 
@@ -1497,28 +1497,28 @@ namespace Renritia.DataLink
 
                     offset += length;
                 }
-                else if (ZenithSettingsUtility.IsFloat(element) || ZenithSettingsUtility.IsFloatSpecial(element))
+                else if (RenritiaSettingsUtility.IsFloat(element) || RenritiaSettingsUtility.IsFloatSpecial(element))
                 {
                     element.Value = this.ReadFloatValue(dataStream, offset).ToString();
                     offset += 4;
                 }
-                else if (ZenithSettingsUtility.IsInt32OffTimeSpecial(element))
+                else if (RenritiaSettingsUtility.IsInt32OffTimeSpecial(element))
                 {
                     element.Value = this.ReadByteValue(dataStream, offset).ToString();
                     offset += 1;
                 }
-                else if (ZenithSettingsUtility.IsInteger(element))
+                else if (RenritiaSettingsUtility.IsInteger(element))
                 {
                     element.Value = this.ReadIntegerValue(dataStream, offset).ToString();
                     offset += 4;
                 }
-                else if (ZenithSettingsUtility.Is3ByteInteger(element))
+                else if (RenritiaSettingsUtility.Is3ByteInteger(element))
                 {
                     element.Value = this.Read3ByteIntegerValue(dataStream, offset).ToString();
                     // The value takes 3 bytes, but the field occupies 4.
                     offset += 4;
                 }
-                else if (ZenithSettingsUtility.Is1ByteFloat(element))
+                else if (RenritiaSettingsUtility.Is1ByteFloat(element))
                 {
                     //the frozen shutdown offset is read without rounding and limited to its maximum
                     if (element.Name == "FrozenShutdownOffset")
@@ -1543,7 +1543,7 @@ namespace Renritia.DataLink
 
                     offset += 1;
                 }
-                else if (ZenithSettingsUtility.IsRangeProtectTemp(element))
+                else if (RenritiaSettingsUtility.IsRangeProtectTemp(element))
                 {
                     // A range protect temperature is stored as one byte, value = (raw - 120.5) /
                     // 3, then truncated toward zero. Example: raw 130 gives 3.17, stored as 3; raw
@@ -1559,7 +1559,7 @@ namespace Renritia.DataLink
                     }
                     offset += 1;
                 }
-                else if (ZenithSettingsUtility.IsByte(element))
+                else if (RenritiaSettingsUtility.IsByte(element))
                 {
                     element.Value = this.ReadByteValue(dataStream, offset).ToString();
                     offset += 1;
@@ -1582,15 +1582,15 @@ namespace Renritia.DataLink
         private void FillElementCollectionValue(byte[] dataStream, ISectionElement[] elementCollection, ref int offset, string ssId)
         {
             AuditHandler.Trace("Enter: ZenithSettingsStrategy.FillElementCollectionValue");
-            ZenithPacketStructure ps;
-            ps = ZenithSSIDFamilyReader.GetPacketStructure(ssId, this.settingsFile.ControllerName);
+            RenritiaPacketStructure ps;
+            ps = RenritiaSSIDFamilyReader.GetPacketStructure(ssId, this.settingsFile.ControllerName);
             // A multi-element SSID is read as one packet. Sub-byte fields are extracted as bits,
             // and the others at byteOffset = bit offset / 8.
             byte[] part = new byte[ps.BitLength / 8];
             Buffer.BlockCopy(dataStream, offset, part, 0, part.Length);
             for (int partitionItemIndex = 0; partitionItemIndex < ps.ParameterNames.Length; partitionItemIndex++)
             {
-                ISectionElement element = ZenithSettingsUtility.GetElementByName(elementCollection, ps.ParameterNames[partitionItemIndex].ToString());
+                ISectionElement element = RenritiaSettingsUtility.GetElementByName(elementCollection, ps.ParameterNames[partitionItemIndex].ToString());
                 if (element != null)
                 {
                     if (element.BitLength < 8)
@@ -1619,23 +1619,23 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: ZenithSettingsStrategy.FillByteValue");
             // These checks are independent ifs, so a later type match overwrites an earlier one.
-            if (ZenithSettingsUtility.IsInt32OffTimeSpecial(element))
+            if (RenritiaSettingsUtility.IsInt32OffTimeSpecial(element))
             {
                 element.Value = this.ReadIntegerValue(dataStream, offset).ToString();
             }
-            if (ZenithSettingsUtility.IsInteger(element))
+            if (RenritiaSettingsUtility.IsInteger(element))
             {
                 element.Value = this.ReadIntegerValue(dataStream, offset).ToString();
             }
-            if (ZenithSettingsUtility.Is3ByteInteger(element))
+            if (RenritiaSettingsUtility.Is3ByteInteger(element))
             {
                 element.Value = this.Read3ByteIntegerValue(dataStream, offset).ToString();
             }
-            if (ZenithSettingsUtility.IsFloat(element))
+            if (RenritiaSettingsUtility.IsFloat(element))
             {
                 element.Value = this.ReadFloatValue(dataStream, offset).ToString();
             }
-            if (ZenithSettingsUtility.IsByte(element))
+            if (RenritiaSettingsUtility.IsByte(element))
             {
                 element.Value = this.ReadByteValue(dataStream, offset).ToString();
             }

@@ -99,13 +99,13 @@ namespace Renritia.Document
 		/// </summary>
 		public int ConvertDCXtoXMLDCX(ref XDCXData xdcxdata)
 		{
-			if (ZenithDCXConverter.ExtractionSource != null && ZenithDCXConverter.ExtractionSource.Length > 0)
+			if (ZAXConverter.ExtractionSource != null && ZAXConverter.ExtractionSource.Length > 0)
 			{
-				ZenithDCXConverter.ExtractionSource = "";
+				ZAXConverter.ExtractionSource = "";
 			}
-			if (ZenithDCXConverter.ExtractionType != null && ZenithDCXConverter.ExtractionType.Length > 0)
+			if (ZAXConverter.ExtractionType != null && ZAXConverter.ExtractionType.Length > 0)
 			{
-				ZenithDCXConverter.ExtractionType = "";
+				ZAXConverter.ExtractionType = "";
 			}
 			
 			int length;

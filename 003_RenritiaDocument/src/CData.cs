@@ -177,7 +177,7 @@ namespace Renritia.Document
             DateFilter = new DateFilter();
 
             bShowFunctionalParamsAsLocked = false;
-            if (DCXFileFormat == Enumerations.DCXFormatType.Advance)
+            if (DCXFileFormat == Enumerations.DCXFormatType.Advanced)
             {
                 SensorFilter.LoadDefaultFilterFromFile("DefaultFilter.sen");
                 EventFilter.LoadDefaultFilterFromFile("DefaultFilter.evt");
@@ -189,7 +189,7 @@ namespace Renritia.Document
                 EventFilter.LoadDefaultFilterFromFile("DLDefaultFilter.evt");
                 SetPointFilter.LoadFilterFromFile("DLDefaultSetpoint.sen");
             }
-            else if (DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+            else if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
             {
                 SensorFilter.LoadDefaultFilterFromFile("ZenDefaultFilter.sen");
                 EventFilter.LoadDefaultFilterFromFile("ZenDefaultFilter.evt");
@@ -554,7 +554,7 @@ namespace Renritia.Document
             pParamArr[1].Value = StartDate.ToOADate();
             pParamArr[2].Value = EndDate.ToOADate();
 
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.All)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 pParamArr[3].Value = StartDate.ToOADate();
                 pParamArr[4].Value = EndDate.ToOADate();
@@ -836,7 +836,7 @@ namespace Renritia.Document
                                              new SQLiteParameter("TripEventID",DbType.Int16)
                                          };
 
-            if (DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+            if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
                 pParamArr[0].Value = 13;
             else
                 pParamArr[0].Value = 9;
@@ -955,7 +955,7 @@ namespace Renritia.Document
                 {
                     GetDataForSensorSearch(EventID, ParameterName);
                 }
-                else if (EventID == "4" || (EventID == "8" || CurrentField.ID == "72") && DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+                else if (EventID == "4" || (EventID == "8" || CurrentField.ID == "72") && DCXFileFormat == Enumerations.DCXFormatType.Renritia)
                 {
                     if (AlarmName != ParameterName)
                     {
@@ -1077,7 +1077,7 @@ namespace Renritia.Document
         private static void GetDataForSensorSearch(string EventID, string SensorName)
         {
             double fromDate, toDate;
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.All)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 fromDate = StartDate.ToOADate();
                 toDate = EndDate.ToOADate();
@@ -1104,8 +1104,8 @@ namespace Renritia.Document
 
                 DCXEventsDA.ExecuteDataSet(QuerySection.ReadQueryString("GetDataForSensorSearch"), pParamArr, out fieldList);
             }
-            else if (EventID == "4" && DCXFileFormat == Enumerations.DCXFormatType.Advance ||
-                      (EventID == "8" || EventID == "72") && DCXFileFormat == Enumerations.DCXFormatType.Zenith ||
+            else if (EventID == "4" && DCXFileFormat == Enumerations.DCXFormatType.Advanced ||
+                      (EventID == "8" || EventID == "72") && DCXFileFormat == Enumerations.DCXFormatType.Renritia ||
                       EventID == "6" && DCXFileFormat == Enumerations.DCXFormatType.DataLink)
             {
                 if (SensorName != null)
@@ -1549,7 +1549,7 @@ namespace Renritia.Document
 
             pParamArr[0].Value = dateFilter.FromDate.ToOADate();
             pParamArr[1].Value = dateFilter.ToDate.ToOADate();
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.All)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 pParamArr[2].Value = StartDate.ToOADate();
                 pParamArr[3].Value = EndDate.ToOADate();
@@ -1647,7 +1647,7 @@ namespace Renritia.Document
 
             string strElementText = element.Text;
             double value = 0;
-            if (field.ID == "56" && DCXFileFormat == Enumerations.DCXFormatType.Advance)
+            if (field.ID == "56" && DCXFileFormat == Enumerations.DCXFormatType.Advanced)
             {
                 if (element.Name.Contains("LowHighSpeed"))
                 {
@@ -1982,7 +1982,7 @@ namespace Renritia.Document
                             if (float.TryParse(element.Value, NumberStyles.Number, Utilities.culture, out fValue))
                             {
                                 var kPAMaxRange = 4110.9272f;
-                                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSI)
+                                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSIG)
                                 {
                                     if (element.Unit.ToUpper() == "KPA" || element.Unit.ToUpper() == "BARS")
                                     {
@@ -1993,14 +1993,14 @@ namespace Renritia.Document
                                     Unit = "InH2O";
                                 }
                                 else if ((element.Unit.ToUpper() == "PSIG" || element.Unit.ToUpper() == "INH2O") &&
-                                         Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR)
+                                         Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                                 {
                                     fValue = (float)(fValue / 4.0147);
                                     fValue = (float)Math.Round(fValue, 1);
                                     Unit = "kPa";
                                 }
                                 else if ((element.Unit.ToUpper() == "PSIG" || element.Unit.ToUpper() == "INH2O") &&
-                                         Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+                                         Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                                 {
                                     fValue = (float)(fValue / 4.0147);
                                     fValue = (float)Math.Round(fValue, 1);
@@ -2034,7 +2034,7 @@ namespace Renritia.Document
                                 dValue = Convert.ToDouble(element.Value, Utilities.culture);
                                 dValue = Math.Round(dValue, 1);
 
-                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSI)
+                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                                 {
                                     if (element.Name == "SuctionPressure")
                                     {
@@ -2100,7 +2100,7 @@ namespace Renritia.Document
                             float fvalue;
                             float.TryParse(element.Value, NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out fvalue);
 
-                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CENTIGRADE)
+                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                             {
                                 if (fvalue != -1)
                                 {
@@ -2232,9 +2232,9 @@ namespace Renritia.Document
                         }
                         else if (element.Unit == "psig")
                         {
-                            if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR)
+                            if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                                 strUnit = "bars";
-                            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+                            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                                 strUnit = "KPa";
                             else
                                 strUnit = element.Unit;
@@ -2311,7 +2311,7 @@ namespace Renritia.Document
                                         dValue = Convert.ToDouble(FoundEle.Value, Utilities.culture);
                                     dValue = Math.Round(dValue, 1);
                                 }
-                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSI)
+                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                                 {
                                     dValue = ConvertPressure(dValue);
                                     strElementText = strElementText.Replace("%" + SplitValue + "%", dValue.ToString(Utilities.culture));
@@ -2663,7 +2663,7 @@ namespace Renritia.Document
                                 if (double.TryParse(element.Value, NumberStyles.Number, Utilities.culture, out dValue))
                                 dValue = Convert.ToDouble(element.Value, Utilities.culture);
                                 dValue = Math.Round(dValue, 1);
-                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSI)
+                                if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                                 {
                                     if (element.Name == "SuctionPressure")
                                     {
@@ -2733,9 +2733,9 @@ namespace Renritia.Document
                             }
                             else if (element.Unit == "psig")
                             {
-                                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR)
+                                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                                     strUnit = "bars";
-                                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+                                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                                     strUnit = "KPa";
                                 else
                                     strUnit = element.Unit;
@@ -2775,11 +2775,11 @@ namespace Renritia.Document
                 return false;
 
             string[] fieldIds = null;
-            if (DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+            if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
             {
                 fieldIds = new string[] { "0", "1", "2", "3", "4", "70" };
             }
-            else if (DCXFileFormat == Enumerations.DCXFormatType.Advance)
+            else if (DCXFileFormat == Enumerations.DCXFormatType.Advanced)
             {
                 fieldIds = new string[] { "0", "35", "41", "31", "36", "47", "49", "54", "70", "88", "11", "37", "64", "97", "98", "102", "103" };
             }
@@ -2894,7 +2894,7 @@ namespace Renritia.Document
         /// <returns></returns>
         public static int GetDataByDate(out List<Field> Fieldslist, DateFilter _datefilter)
         {
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.All)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 return GetAllData("GetDataForAllData", out Fieldslist, _datefilter);
             }
@@ -2913,7 +2913,7 @@ namespace Renritia.Document
         /// <returns></returns>
         public static int GetAllDataForTabView(out List<Field> Fieldslist, DateFilter _datefilter)
         {
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.All)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 SQLiteParameter[] pParamArr =
                                          {
@@ -3290,7 +3290,7 @@ namespace Renritia.Document
             try
             {
                 List<ChildElement> ordernNumbers;
-                if (DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+                if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
                 {
                     ordernNumbers = MasterXMLReader.GetDependencyParametersWithDisplayOrder("ZenithSensorDisplayOrderReports");
                 }
@@ -3372,18 +3372,18 @@ namespace Renritia.Document
                     Unit = Unit + "degree ";
                 else
                     Unit = Unit + "°";
-                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CENTIGRADE)
+                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                     Unit = Unit + "C";
                 else
                     Unit = Unit + "F";
             }
             else if (sensorUnit.ToLowerInvariant().Contains("psig"))
             {
-                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSI)
+                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSIG)
                     Unit = Unit + "psig";
-                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                     Unit = Unit + "kpa";
-                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                     Unit = Unit + "bars";
             }
             else
@@ -3466,7 +3466,7 @@ namespace Renritia.Document
                                         }
                                         else if (Element.Unit.ToLowerInvariant().Contains("psig"))
                                         {
-                                            if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSI)
+                                            if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                                                 dValue = ConvertPressure(dValue);
                                         }
 
@@ -3544,9 +3544,9 @@ namespace Renritia.Document
 
             if (DCXFileFormat == Enumerations.DCXFormatType.DataLink)
                 DCXEventsDA.ExecuteDataSet(QuerySection.ReadQueryString("DLGetCurrentConfigInfo"), pParamArr, out field);
-            else if (DCXFileFormat == Enumerations.DCXFormatType.Advance)
+            else if (DCXFileFormat == Enumerations.DCXFormatType.Advanced)
                 DCXEventsDA.ExecuteDataSet(QuerySection.ReadQueryString("AdvancedCurrentConfigInfo"), pParamArr, out field);
-            else if (DCXFileFormat == Enumerations.DCXFormatType.Zenith)
+            else if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
                 DCXEventsDA.ExecuteDataSet(QuerySection.ReadQueryString("ZenithCurrentConfigInfo"), pParamArr, out field);
         }
 
@@ -3817,11 +3817,11 @@ namespace Renritia.Document
         public static double ConvertPressure(double pres)
         {
             double dRetval = 0;
-            if ((Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR))
+            if ((Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS))
             {
                 dRetval = (pres / 14.503);
             }
-            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
             {
                 dRetval = (pres * 6.894757);
             }
@@ -3836,11 +3836,11 @@ namespace Renritia.Document
         public static double ConvertSuctionPressure(double pres)
         {
             double dRetval = 0;
-            if ((Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BAR))
+            if ((Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS))
             {
                 dRetval = (pres / 14.503);
             }
-            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPA)
+            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
             {
                 dRetval = (pres * 6.894757);
             }

@@ -239,7 +239,7 @@ namespace Renritia.Document
             
             // The default filter files depend on the format, so DCXFileFormat must be set before
             // Initialize is called. For any other format, no filters are loaded.
-            if (DCXFileFormat == Enumerations.DCXFormatType.DataZone)
+            if (DCXFileFormat == Enumerations.DCXFormatType.Advanced)
             {
                 SensorFilter.LoadDefaultFilterFromFile("DefaultFilter.sen");
                 EventFilter.LoadDefaultFilterFromFile("DefaultFilter.evt");
@@ -402,10 +402,10 @@ namespace Renritia.Document
             _params[0].Value = dateFilter.FromDate.ToOADate();
             _params[1].Value = dateFilter.ToDate.ToOADate();
 
-            // For an ActualDate filter, the range parameters come from the document's StartDate
+            // For an AllDate filter, the range parameters come from the document's StartDate
             // and EndDate. Otherwise they come from the shared DateFilter, not from the dateFilter
             // argument.
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.ActualDate)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 _params[2].Value = StartDate.ToOADate();
                 _params[3].Value = EndDate.ToOADate();
@@ -458,10 +458,10 @@ namespace Renritia.Document
             if (DCXFileFormat == Enumerations.DCXFormatType.Renritia)
             {
                 // These IDs are treated as sensor records. The lists differ for each format:
-                // DataZone includes "11" where the other non-Renritia formats use "14".
+                // Advanced includes "11" where the other non-Renritia formats use "14".
                 id_list = new string[] { "0", "1", "2", "3", "4", "70" };
             }
-            else if (DCXFileFormat == Enumerations.DCXFormatType.DataZone)
+            else if (DCXFileFormat == Enumerations.DCXFormatType.Advanced)
             {
                 id_list = new string[] { "0", "35", "41", "31", "36", "47", "49", "54", "70", "88", "11", "37", "64" };
             }
@@ -508,7 +508,7 @@ namespace Renritia.Document
         {
             // This branch checks the shared static DateFilter, not the _datefilter argument, so
             // the argument only supplies the from and to values.
-            if (DateFilter.DateFilterType == Enumerations.DateFilterType.ActualDate)
+            if (DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
                 return GetAllData("GetDataForAllDataForZAX", out Fieldslist, _datefilter);
             }
@@ -518,9 +518,9 @@ namespace Renritia.Document
 
         public static int GetAllDataForTabView(out List<Field> Fieldslist, DateFilter _datefilter)
         {
-            if (CData.DateFilter.DateFilterType == Enumerations.DateFilterType.ActualDate)
+            if (CData.DateFilter.DateFilterType == Enumerations.DateFilterType.AllDate)
             {
-                // For an ActualDate filter, the query runs over all dates with no parameters, and
+                // For an AllDate filter, the query runs over all dates with no parameters, and
                 // _datefilter is ignored.
                 SQLiteParameter[] _params = new SQLiteParameter[] { };
 
@@ -556,7 +556,7 @@ namespace Renritia.Document
             {
                 DataRow dr = TabularViewTable.NewRow();
                 TabularViewTable.Rows.Add(dr);
-                if (Members.DateUnit == Enumerations.Date.DayMonth)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     date = Convert.ToDateTime(actualDateList[i]).ToString("dd-MM-yyyy");
                 }
@@ -595,7 +595,7 @@ namespace Renritia.Document
                     unit += "°";
                 }
 
-                if (Members.TemperatureUnit == Enumerations.Temperature.Celsius)
+                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                 {
                     unit += "C";
                 }
@@ -606,32 +606,32 @@ namespace Renritia.Document
             }
             else if (sensorUnit.ToLowerInvariant().Contains("psig") && elementName == "EES Backpressure")
             {
-                if (Members.PressureUnit == Enumerations.Pressure.Psig)
+                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSIG)
                 {
                     // EES Backpressure gets its own heading: "InH2O" for psig, to match the
                     // scaling in GetESBPValue, and "kpa" for both kilopascal and bar.
                     unit += "InH2O";
                 }
-                else if (Members.PressureUnit == Enumerations.Pressure.Kilopascal)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                 {
                     unit += "kpa";
                 }
-                else if (Members.PressureUnit == Enumerations.Pressure.Bar)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                 {
                     unit += "kpa";
                 }
             }
             else if (sensorUnit.ToLowerInvariant().Contains("psig"))
             {
-                if (Members.PressureUnit == Enumerations.Pressure.Psig)
+                if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSIG)
                 {
                     unit += "psig";
                 }
-                else if (Members.PressureUnit == Enumerations.Pressure.Kilopascal)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
                 {
                     unit += "kpa";
                 }
-                else if (Members.PressureUnit == Enumerations.Pressure.Bar)
+                else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
                 {
                     unit += "bars";
                 }
@@ -847,7 +847,7 @@ namespace Renritia.Document
                                     {
                                         if (fieldElement.Unit.Contains("°"))
                                         {
-                                            if (Members.TemperatureUnit == Enumerations.Temperature.Fahrenheit)
+                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                             {
                                                 // Readings are taken to be stored in Celsius. The
                                                 // conversion to Fahrenheit is F = C × 1.8 + 32, so
@@ -857,7 +857,7 @@ namespace Renritia.Document
                                         }
                                         else if (fieldElement.Unit.ToLowerInvariant().Contains("psig") && fieldElement.Name != "EES Backpressure")
                                         {
-                                            if (Members.PressureUnit != Enumerations.Pressure.Psig)
+                                            if (Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                                             {
                                                 // The stored pressure is taken to be psig. The
                                                 // conversion only runs for bar or kilopascal.
@@ -955,7 +955,7 @@ namespace Renritia.Document
         {
             double EESValue = value;
 
-            if (Members.PressureUnit == Enumerations.Pressure.Psig)
+            if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.PSIG)
             {
                 // When the user unit is psig, the backpressure is multiplied by 4.0147 to match
                 // the "InH2O" heading that GetUnit gives this element. For example, 2.0 becomes
@@ -964,7 +964,7 @@ namespace Renritia.Document
                 EESValue = (float)(EESValue * 4.0147);
                 EESValue = (float)Math.Round(EESValue, 1);
             }
-            else if ((Members.PressureUnit == Enumerations.Pressure.Bar) || (Members.PressureUnit == Enumerations.Pressure.Kilopascal))
+            else if ((Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS) || (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa))
             {
                 // For bar and kilopascal the value is only rounded to one decimal, with no
                 // scaling.
@@ -989,11 +989,11 @@ namespace Renritia.Document
             double PresVal = 0;
             // Any unit other than bar or kilopascal returns 0, so callers must pass only those
             // units. For example, 14.503 psi gives 1 bar, and 10 psi gives 68.94757 kPa.
-            if (Members.PressureUnit == Enumerations.Pressure.Bar)
+            if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.BARS)
             {
                 PresVal = pres / 14.503;
             }
-            else if (Members.PressureUnit == Enumerations.Pressure.Kilopascal)
+            else if (Members.PressureUnit == Renritia.Common.Enumerations.Pressure.KPa)
             {
                 PresVal = pres * 6.894757;
             }

@@ -1,7 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.Document
 {

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Interface;
+using static Renritia.Common.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.Document
 {

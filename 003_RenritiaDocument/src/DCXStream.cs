@@ -16,6 +16,15 @@ namespace Renritia.Document
 
         bool bEndOfStream = false;
 
+        /// <summary>
+        /// Result of ReadByteFromStream.
+        /// </summary>
+        public enum READMETHOD
+        {
+            SUCCESS = 0,
+            END_OF_STREAM = -1
+        }
+
         public string GetFileName()
         {
             return _fileName;

@@ -1933,14 +1933,14 @@ namespace Renritia.Document
         /// </summary>
         public int ConvertDCXtoXMLDCX(ref XDCXData xdcxdata)
         {
-			if (RenritiaDCXConverter.ExtractionSource != null && RenritiaDCXConverter.ExtractionSource.Length > 0)
+			if (ZAXConverter.ExtractionSource != null && ZAXConverter.ExtractionSource.Length > 0)
 			{
-				RenritiaDCXConverter.ExtractionSource = "";
+				ZAXConverter.ExtractionSource = "";
 			}
 			
-			if(RenritiaDCXConverter.ExtractionType != null && RenritiaDCXConverter.ExtractionType.Length > 0)
+			if(ZAXConverter.ExtractionType != null && ZAXConverter.ExtractionType.Length > 0)
 			{
-				RenritiaDCXConverter.ExtractionType = "";
+				ZAXConverter.ExtractionType = "";
 			}
 
 			DCXEventsDA.IntializeDCXDA();

@@ -609,7 +609,7 @@ namespace Renritia.Document
         /// This function gets the sensors enable state in the form of a list
         /// </summary>
         /// <returns>A list of sensors that can be seen inthe graph </returns>
-        public static bool GetNextEnableAndVisibleSensor(Renritia.Common.Enumerations.GraphType graphtype, out strSensors objSensor)
+        public static bool GetNextEnableAndVisibleSensor(Enumerations.GraphType graphtype, out strSensors objSensor)
         {
             // Each call returns the next sensor on the shared enumerator that is available and
             // visible and that matches the graph type. The match uses the GraphType enum name
@@ -630,7 +630,7 @@ namespace Renritia.Document
                 objSensor = SensorDicEnumerator.Current.Value;
                 if (objSensor.bAvailable == true && objSensor.bVisible == true)
                 {
-                    if (graphtype == Renritia.Common.Enumerations.GraphType.AllSensors)
+                    if (graphtype == Enumerations.GraphType.AllSensors)
                     {
                         return true;
                     }
@@ -653,7 +653,7 @@ namespace Renritia.Document
         /// This function gets the sensors enable state in the form of a list
         /// </summary>
         /// <returns>A list of sensors that can be seen inthe graph </returns>
-        public static bool GetNextEnableSensor(Renritia.Common.Enumerations.GraphType graphtype, out strSensors objSensor)
+        public static bool GetNextEnableSensor(Enumerations.GraphType graphtype, out strSensors objSensor)
         {
             // Same walk, but bVisible is ignored and only availability counts.
             objSensor = new strSensors();
@@ -668,7 +668,7 @@ namespace Renritia.Document
                 objSensor = SensorDicEnumerator.Current.Value;
                 if (objSensor.bAvailable == true)
                 {
-                    if (graphtype == Renritia.Common.Enumerations.GraphType.AllSensors)
+                    if (graphtype == Enumerations.GraphType.AllSensors)
                     {
                         return true;
                     }
@@ -691,7 +691,7 @@ namespace Renritia.Document
         /// This function gets the sensors that are currently in the Sensors Dictionary
         /// </summary>
         /// <returns> A Key-Value pair that contains the available sensor details. </returns>
-        public static bool GetNextEnableSensorForSensorWindow(Renritia.Common.Enumerations.GraphType graphtype, out strSensors objSensor)
+        public static bool GetNextEnableSensorForSensorWindow(Enumerations.GraphType graphtype, out strSensors objSensor)
         {
             objSensor = new strSensors();
 
@@ -706,7 +706,7 @@ namespace Renritia.Document
 
                 if (objSensor.bAvailable == true)
                 {
-                    if (graphtype == Renritia.Common.Enumerations.GraphType.AllSensors)
+                    if (graphtype == Enumerations.GraphType.AllSensors)
                     {
                         return true;
                     }
@@ -729,7 +729,7 @@ namespace Renritia.Document
         /// This function gets the sensors enable state in the form of a string(cs) to be used for snap shot.
         /// </summary>
         /// <returns>A list of sensors that can be seen inthe graph </returns>
-        public static string GetListOfEnableAndVisibleSensor(Renritia.Common.Enumerations.GraphType graphtype)
+        public static string GetListOfEnableAndVisibleSensor(Enumerations.GraphType graphtype)
         {
             StringBuilder str = new StringBuilder();
 
@@ -742,7 +742,7 @@ namespace Renritia.Document
                     {
                         if (pair.Value.bVisible == true)
                         {
-                            if (graphtype == Renritia.Common.Enumerations.GraphType.AllSensors)
+                            if (graphtype == Enumerations.GraphType.AllSensors)
                             {
                                 str = str.AppendFormat(", {0}", objSen.sensorText);
                             }

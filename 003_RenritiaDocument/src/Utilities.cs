@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace Renritia.Document
 {
-    public class Utilities
+    public class Utilities : Renritia.Common.Utilities
     {
         public static bool gblnEvent82Search = false;
         public static string GetNodeText(string filePath, string nodePath)

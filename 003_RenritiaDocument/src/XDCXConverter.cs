@@ -4,19 +4,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.DataLink;
-using Renritia.MarketConfig;
-using Renritia.Protocol.Config;
-using Renritia.DataLink.v5;
-using Renritia.DataLink.Vx;
-using Renritia.DataLink.Reload;
-using Renritia.Protocol.V5.Config;
-using SerialConnectorv2;
-using Renritia.Common.Legacy;
-using Renritia.Common.Model;
-using Renritia.Common.Constants;
-using Renritia.Common.v5.Protocol;
-using Renritia.Common.v5.V5Header;
 
 
 namespace Renritia.Document
@@ -52,26 +39,26 @@ namespace Renritia.Document
                     dcxConverter = new AdvancedDCXConverter();
                     objDCXField.Initialize(Application.StartupPath + @"\Database\DCXFields");
                     Common.Utilities.glblnIsDCXFile = true;
-                    RenritiaDCXConverter.ExtractionType = "";
-                    RenritiaDCXConverter.ExtractionMethod = "";
-                    RenritiaDCXConverter.ExtractionSource = "";                    
+                    ZAXConverter.ExtractionType = "";
+                    ZAXConverter.ExtractionMethod = "";
+                    ZAXConverter.ExtractionSource = "";                    
                     break;
                 case Enumerations.DCXFormatType.DataLink:
                     dcxConverter = new DataLinkDCXConverter();
                     objDCXField.Initialize(Application.StartupPath + @"\Database\DataLinkDCXFields");
                     Common.Utilities.glblnIsDCXFile = true;
                     Common.Utilities.glblnIsSummitDCXFile = true;
-                    RenritiaDCXConverter.ExtractionType = "";
-                    RenritiaDCXConverter.ExtractionMethod = "";
-                    RenritiaDCXConverter.ExtractionSource = "";                    
+                    ZAXConverter.ExtractionType = "";
+                    ZAXConverter.ExtractionMethod = "";
+                    ZAXConverter.ExtractionSource = "";                    
                     break;
                 case Enumerations.DCXFormatType.Renritia:
-                    dcxConverter = new RenritiaDCXConverter();
+                    dcxConverter = new ZAXConverter();
                     objDCXField.Initialize(Application.StartupPath + @"\Database\RenritiaDCXFields");
                     Common.Utilities.glblnIsDCXFile = false;
-                    RenritiaDCXConverter.ExtractionType = "";
-                    RenritiaDCXConverter.ExtractionMethod = "";
-                    RenritiaDCXConverter.ExtractionSource = "";                   
+                    ZAXConverter.ExtractionType = "";
+                    ZAXConverter.ExtractionMethod = "";
+                    ZAXConverter.ExtractionSource = "";                   
                     break;
                 case Enumerations.DCXFormatType.ZAX:
                     dcxConverter = new ZAXConverter();
@@ -136,7 +123,7 @@ namespace Renritia.Document
             }
             else
             {
-                startOffset = RenritiaDCXConverter.GetStartOffset(ObjdcxStream.GetFileName());
+                startOffset = ZAXConverter.GetStartOffset(ObjdcxStream.GetFileName());
             }
             // The offset is relative to the current position, which is still 0 after Initialize.
             ObjdcxStream.ReadByteFromStream(startOffset, 2, ref ByteArray);   //starts from 0

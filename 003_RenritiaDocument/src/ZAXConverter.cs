@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using Document;
 using System.Collections;
 using Renritia.Common;
-using Renritia.Constants;
 using System.IO;
 using System.Globalization;
-using Renritia.Reefer;
-using Renritia.Reefer.DeviceNotes;
-using Renritia.DataLink;
 using System.Data.SQLite;
 using System.Collections.Specialized;
 using System.Windows.Forms;
-using Renritia.DataAccess;
-using Renritia.ReeferAlarms;
-using Renritia.IO;
 
 namespace Renritia.Document
 {
@@ -170,7 +163,7 @@ namespace Renritia.Document
             DateTime prevVirtDateTime = new DateTime(), virtDateTime = new DateTime(), prevActualDateTime = new DateTime();
             DateTime actDateTime = new DateTime();
             ZAXHeader lDCXHeader;
-            RenritiaDCXCache DCXCache = new RenritiaDCXCache();
+            ZenithDCXCache DCXCache = new ZenithDCXCache();
             dt = new DCXTailer();
             zTail = new ZAXTail();
             xdcxdata.FileName = ObjdcxStream.GetFileName();
@@ -581,7 +574,7 @@ namespace Renritia.Document
         {
             string szModelNumber;
             DCXHeader lDCXHeader;
-            RenritiaDCXCache DCXCache = new RenritiaDCXCache();
+            ZenithDCXCache DCXCache = new ZenithDCXCache();
             if (nDCXFileNameSet == false)
             {
                 long _Rec_Pointer = ObjdcxStream.GetCurrentOffset();
@@ -842,7 +835,7 @@ namespace Renritia.Document
         /// Decodes every element of one record into display values. It returns false when an
         /// element fails to decode or when nothing enabled remains. The caller then stores nothing.
         /// </summary>
-        private bool ProcessField(ref Field field, ZAXHeader zaxHeader, ref RenritiaDCXCache DCXCache)
+        private bool ProcessField(ref Field field, ZAXHeader zaxHeader, ref ZenithDCXCache DCXCache)
         {
             try
             {
@@ -996,7 +989,7 @@ namespace Renritia.Document
         /// disables each lookup element. Bit order is reversed so index 0 is the lowest bit of the
         /// last byte. Other bitmap names read the bytes but change nothing here.
         /// </summary>
-        private void ProcessType(ref FieldElement element, ref Field field, ref RenritiaDCXCache DCXCache, int validBitSize)
+        private void ProcessType(ref FieldElement element, ref Field field, ref ZenithDCXCache DCXCache, int validBitSize)
         {
             try
             {
@@ -1038,7 +1031,7 @@ namespace Renritia.Document
         /// least significant bit of the last byte. Example: bytes 03 00 set elements 8 and 9 to "1"
         /// and the rest to "0".
         /// </summary>
-        private void ProcessTypeDI(ref FieldElement element, ref Field field, ref RenritiaDCXCache DCXCache, int validBitSize)
+        private void ProcessTypeDI(ref FieldElement element, ref Field field, ref ZenithDCXCache DCXCache, int validBitSize)
         {
             byte[] validBits = new byte[CalculateByteArrayLengthForValidBits(validBitSize)];
 
@@ -1081,7 +1074,7 @@ namespace Renritia.Document
         /// Decodes every enabled lookup element from the same cache. A single failure stops the
         /// rest.
         /// </summary>
-        private bool FillType(ref Field field, ref RenritiaDCXCache DCXCache, ref ArrayList ElementsList)
+        private bool FillType(ref Field field, ref ZenithDCXCache DCXCache, ref ArrayList ElementsList)
         {
             for (int index = 0; index < field.Element.Length; index++)
             {
@@ -1100,7 +1093,7 @@ namespace Renritia.Document
         /// Collects the enabled elements without decoding them. Their values come from
         /// ProcessTypeDI.
         /// </summary>
-        private bool FillTypeDI(ref Field field, ref RenritiaDCXCache DCXCache, ref ArrayList ElementsList)
+        private bool FillTypeDI(ref Field field, ref ZenithDCXCache DCXCache, ref ArrayList ElementsList)
         {
             for (int index = 0; index < field.Element.Length; index++)
             {
@@ -1171,7 +1164,7 @@ namespace Renritia.Document
         /// Reads checksum and tail from the last two bytes of a record held in the cache, then
         /// restores the cache offset so payload reads are not moved.
         /// </summary>
-        private void ReadDCXTailer(ref DCXHeader dh, ref DCXTailer dcxTailer, ref RenritiaDCXCache DCXCache)
+        private void ReadDCXTailer(ref DCXHeader dh, ref DCXTailer dcxTailer, ref ZenithDCXCache DCXCache)
         {
             long temp = DCXCache.GetCurrentOffset();
             byte[] byteBuffer = new byte[2];
@@ -1187,7 +1180,7 @@ namespace Renritia.Document
         /// enumeration whose key matches the text replaces the value. Any exception marks the
         /// element as failed.
         /// </summary>
-        private bool ProcessFieldElement(ref FieldElement element, ref Field field, ref RenritiaDCXCache DCXCache)
+        private bool ProcessFieldElement(ref FieldElement element, ref Field field, ref ZenithDCXCache DCXCache)
         {
             if (loggerEnabled)
             {
@@ -1747,7 +1740,7 @@ namespace Renritia.Document
         /// </summary>
         public static int GetExtractSumm(string zdxFilename, out Renritia.DataLink.DownloadMembers.EXTRACTION_SUMMARY_INFO extInfo)
         {
-            RenritiaDCXConverter.ExtractionType = "All Data";
+            ZAXConverter.ExtractionType = "All Data";
 
             extInfo = new Renritia.DataLink.DownloadMembers.EXTRACTION_SUMMARY_INFO();
 
@@ -1760,7 +1753,7 @@ namespace Renritia.Document
             byte[] headerInfo = new byte[2];
             int startOffSet = 0;
             {
-                startOffSet = RenritiaDCXConverter.GetStartOffset(zdxFilename);
+                startOffSet = ZAXConverter.GetStartOffset(zdxFilename);
                 ldcxStream.ReadByteFromStream(startOffSet, 2, ref headerInfo);
                 headerStr = Utilities.ByteToString(headerInfo);
                 // Both branches treat the file as the same format and start at the same offset.
@@ -1782,7 +1775,7 @@ namespace Renritia.Document
                     return -1;
             }
             ZAXConverter converter= new ZAXConverter();
-            RenritiaDCXCache DCXCache = new RenritiaDCXCache();
+            ZenithDCXCache DCXCache = new ZenithDCXCache();
 
 
             objDCXFields.Initialize(Application.StartupPath + "\\Database\\RenritiaDCXFields");

@@ -1,4 +1,3 @@
-using Renritia.Common.DB.DAO;
 
 namespace Renritia.Common
 {

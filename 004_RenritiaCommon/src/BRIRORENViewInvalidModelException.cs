@@ -305,12 +305,12 @@ namespace Renritia.Common
         /// It is being called in the BRIRORENViewFramework.
         /// </summary>
         /// <param name="FileName"></param>
-        public void DeSerializeFromFile(string FileName,ref RenritiaApplicationException ex)
+        public void DeSerializeFromFile(string FileName,ref ZenithApplicationException ex)
         {
             ///Deserializing the file
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             FileStream strm = File.Open(FileName, FileMode.Open);
-            ex = (RenritiaApplicationException)(formatter.Deserialize(strm));
+            ex = (ZenithApplicationException)(formatter.Deserialize(strm));
             strm.Close();
             
         }

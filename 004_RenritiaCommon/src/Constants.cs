@@ -7,6 +7,9 @@ namespace Renritia.Common
 		// Product Shield constants
 		public const string PRODUCTSHIELD_FRESHTEMP = "ProductShieldFreshTemp";
 
+		// Fill byte of an erased PC card image
+		public const byte BYTE_FF = 0xFF;
+
 		public const string EXTRACTION_DATE = "Extraction Date";
 		public const string EXTRACTION_TIME = "Extraction Time";
 

@@ -31,7 +31,10 @@ namespace Renritia.Common
             SelbeRelDealer = 0x03,
             SelbeRelLite = 0x04,
             SelbeRelEngineering = 0x05,
-            SelbeRelSupraPreInspection = 0x06
+            SelbeRelSupraPreInspection = 0x06,
+            Renritia = 0x07,
+            TASC = 0x08,
+            CommunicationX = 0x09
         } 
 
         /// <summary>
@@ -122,6 +125,11 @@ namespace Renritia.Common
         {
             Serial = 0,
             CAN = 1,
+            USB = 2,
+            // Names the data link code uses for the same connections, and the WP600 unit link.
+            COMPORT = Serial,
+            CANBUS = CAN,
+            WP600 = 3,
         }
         /// <summary>
         /// Each value equals its bit rate, so a cast gives the rate directly, e.g.
@@ -134,7 +142,11 @@ namespace Renritia.Common
             b4800 = 4800,
             b9600 = 9600,
             b19200 = 19200,
-            b38400 = 38400
+            b38400 = 38400,
+            // Names the data link code uses for the same rates.
+            BaudRate1200 = 1200,
+            BaudRate9600 = 9600,
+            COMM_9600 = 9600,
         }
         //#418 - IntelliSet
 
@@ -273,6 +285,34 @@ namespace Renritia.Common
             /// Days Format
             /// </summary>
             Days,
+            // Types of the data link controllers' elements (compared by name).
+            Temp,
+            TempDif,
+            Int,
+            UInt,
+            UInt32,
+            Single,
+            Double,
+            Enum,
+            ArrayType,
+            TimeFrame,
+            LINE_SCALING,
+            STRING8,
+            RHONDA16UNSIGNED,
+            MONHOURMINASDECIHOUR16,
+            BCDWITH2BELOWDECIMALADDRESS16,
+            BCDWITH3BELOWDECIMALADDRESS16,
+            BCDWITH3BELOWDECIMALADDRESSSUCTION16,
+            UNSIGNED_8_16_32,
+            UNSIGNED_BIT_FIELD,
+            TYPE_BOOLEAN,
+            TYPE_LONG,
+            TYPE_UNSIGNEDLONG,
+            TYPE_RO_UNSIGNEDLONG,
+            TYPE_FLOAT,
+            TYPE_DOUBLE,
+            TYPE_NC_STRING,
+            TYPE_DECIMALHEXTOFACTOR,
         }
 
 
@@ -280,7 +320,8 @@ namespace Renritia.Common
         public enum Date : byte
         {
             MMDDYYYY = 0x00,
-            DDMMYYYY
+            DDMMYYYY,
+            DD_MM_YYYY = DDMMYYYY,
         }
 
         //#252 Datalink Configuration
@@ -297,7 +338,14 @@ namespace Renritia.Common
             SendDataCompleted,
             StatusBarText,
             AutoDetectConnectionStarted,
-            AutoDetectConnectionCompleted
+            AutoDetectConnectionCompleted,
+            // Steps of a data link exchange shown in the status bar.
+            CONNECT,
+            SENDING_DATA,
+            DATA_SENT,
+            RECEIVING_DATA,
+            DATA_RECEIVED,
+            CANCEL_ENABLED,
         }
         public enum SectionName
         {
@@ -364,6 +412,41 @@ namespace Renritia.Common
             MicroprocessorMonitorU16Alarms,
             DataLinkSetAllAlarms,
             ComponentTestMode,
+
+            // Sections of the CAN controllers' model files (CANSectionMapper)
+            MicroProcessor,
+            MicroHours,
+            ProbeCalibrations,
+            FuelMonitoring,
+            BatteryCharger,
+            OptionsInstalled,
+            DischargeAirCalibration,
+            AlarmReset,
+            ActiveAlarmReset,
+            TripStartComment,
+            // Sections of the data link controllers (settings strategies, standard and advanced reads).
+            CTL,
+            CONFIGURATION,
+            FUNCTIONAL,
+            Functional_Display,
+            MICROPROCESSOR,
+            MicroInfo,
+            EVENTS,
+            DLSENSORS,
+            Defrost,
+            LOCKING,
+            Logging,
+            LOGINTERVAL,
+            RangeProtect,
+            Services,
+            FEATURE_AVAILABILITY,
+            TIME_SECTION,
+            TRIP_START_SECTION,
+            COMMENT_SECTION,
+            TIMER_EXPIRED,
+            PRE_TRIP_INITIATED_SECTION,
+            INITIATE_PRE_TRIP_SECTION,
+            INITIATE_MANUAL_DEFROST_SECTION,
         }
 
         public enum Temperature : byte
@@ -388,7 +471,9 @@ namespace Renritia.Common
             /// </summary>
             Connected = 0x01,
             Standalone = 0x02,
-            Offline = 0x04
+            Offline = 0x04,
+            // Read by the standard controller table/block reads.
+            Cti = 0x08,
         }
 
         public enum Languages : byte
@@ -427,7 +512,11 @@ namespace Renritia.Common
             TVQuicklink,
             ToolBar,
             StatusBar,
-            AppMode
+            AppMode,
+            // PC setup keys written by the port auto-detection.
+            COMPORT,
+            CONNECTIONTYPE,
+            CONNECTIONDRIVERNAME,
         }
 
         //#163 - Setup Engineering Features
@@ -542,7 +631,10 @@ namespace Renritia.Common
         {
             NAO = 0x00,
             EMEA,
-            NAOANDEMEA
+            NAOANDEMEA,
+            // Region of a CAN unit, as the unit reports it
+            US,
+            NonUS
         }
         public enum COMPARTMENT
         {
@@ -578,13 +670,42 @@ namespace Renritia.Common
             OnClick,
 
         }
+        /// <summary>
+        /// Results of the CCN COM server's SendCCNMessage that the advanced controller reads accept.
+        /// </summary>
+        public enum CCNAccessStatusCodes
+        {
+            CCNACCESS_SUCCESS = 30001,
+            CCNACCESS_SUCCESS_RESPPENDING = 30003,
+        }
+        /// <summary>
+        /// Blocks of the standard controller's functional and configuration settings; the main
+        /// board's bytes follow the first block's two bytes.
+        /// </summary>
+        public enum FunctionalBlockID : uint
+        {
+            MAINBOARD = 1,
+        }
+        /// <summary>
+        /// The view flags of an element's ShowIn value that the table/block reads check.
+        /// </summary>
+        public enum EShowIn
+        {
+            VEWINDOW = 0x10,
+        }
         public enum EnumSetupModes : byte
         {
             Configuration = 0x00,
             Intelliset,
             Maintenance,
             DataMicroprocessorSetup,
-            ViewCopyIntelliset
+            ViewCopyIntelliset,
+            // Modes of the data link settings strategies.
+            Default,
+            LiveController,
+            Maint,
+            ReadLCF,
+            ReadLCU,
         }
         public enum EnumDownloadType : byte
         {
@@ -606,6 +727,29 @@ namespace Renritia.Common
             CustomerWorksheet,
             ReportWithoutOptions,
             ReportWithOptions,
+        }
+
+        /// <summary>
+        /// Keys of the model file's enumerations that the property handlers compare against.
+        /// </summary>
+        public class Enumeration
+        {
+            public enum OffOn
+            {
+                Off = 0,
+                On = 1
+            }
+
+            public enum DoorSwitchControl
+            {
+                NotPresent = 0,
+                Enable = 1,
+                ByPass = 2,
+                DoorSwitch = 3,
+                Maglock = 4,
+                Mag4D = 5,
+                RemoteSwitch = 6
+            }
         }
     }
 }

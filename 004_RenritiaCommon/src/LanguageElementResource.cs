@@ -6,7 +6,7 @@ using System.Resources;
 
 using Renritia.Common.Resources;
 
-using ControlLibrary;
+using Renritia.ControlLibrary;
 
 namespace Renritia.Common
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using ControlLibrary;
+using Renritia.ControlLibrary;
 using System.Globalization;
 using Renritia.Common;
 using Renritia.Common.Resources;

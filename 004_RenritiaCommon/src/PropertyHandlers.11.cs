@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
-using Renritia.Common.BusinessLayer;
 using Renritia.Common.Resources;
 using Renritia.Common;
-using Renritia.Common.BusinessLayer.Lookup;
-using Renritia.Common.BusinessLayer.Shared;
 using System.Windows.Forms;
-using Renritia.Common.Enumerations;
-using ControlLibrary;
+using static Renritia.Common.Enumerations;
+using Renritia.ControlLibrary;
 using System.Globalization;
-using Microsoft.Practices.EnterpriseLibrary.Caching;
 
 namespace Renritia.Common
 {

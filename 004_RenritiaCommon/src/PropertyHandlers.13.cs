@@ -1,12 +1,10 @@
 using Renritia.Common.Resources;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Renritia.Common.Enumerations;
-using Zenith.ControlLibrary.Definitions.Support;
+using static Renritia.Common.Enumerations;
 using System.Diagnostics;
-using Renritia.Common.ConfigurationHandlers;
 using System.Windows.Forms;
 using System.Linq;
 using System.Resources;

@@ -8,10 +8,9 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
-using ControlLibrary;
+using Renritia.ControlLibrary;
 
 using Renritia.Common.Resources;
-using Microsoft.Practices.EnterpriseLibrary.Caching;
 
 namespace Renritia.Common
 {

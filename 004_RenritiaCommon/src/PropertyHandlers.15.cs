@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Collections;
-using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Resources = Renritia.Common.Resources;
 using Renritia.ControlLibrary;
 using System.Drawing;

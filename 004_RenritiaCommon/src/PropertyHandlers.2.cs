@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Renritia.Common.Interfaces;
 using Renritia.ControlLibrary;
 using System.Globalization;
 using System.Linq;
@@ -93,7 +92,7 @@ namespace Renritia.Common
         private void CalculateTotalEngineHrs(Dictionary<string, object> controlMapper, Dictionary<string, ISectionElement> elementMapper)
         {
             // Total engine hours are the sum of protect hours and sleep hours, written back as
-            // "<hours>H <minutes>M" and also stored as whole hours in totalRenritiaEngineHours.
+            // "<hours>H <minutes>M" and also stored as whole hours in totalZenithEngineHours.
             string engingeProtectHours = "EngineProtectHours", engineSleepHours = "EngineSleepHours", totalEngineHrs = "TotalEngineHours";
             if (controlMapper.ContainsKey(engingeProtectHours) && controlMapper.ContainsKey(engineSleepHours) && controlMapper.ContainsKey(totalEngineHrs))
             {
@@ -145,7 +144,7 @@ namespace Renritia.Common
                         // For non-negative totals the cast and Math.Floor agree; both give 16 for
                         // 16.25.
                         int totalSleeepHrs = (int)totalHrs;
-                        this.totalRenritiaEngineHours = (int)totalHrs;
+                        this.totalZenithEngineHours = (int)totalHrs;
                         if (elementMapper.ContainsKey(totalEngineHrs) && elementMapper[totalEngineHrs] is SectionElement)
                         {
                             // The fraction of an hour goes back to minutes rounded to one decimal:
@@ -174,7 +173,7 @@ namespace Renritia.Common
         {
             // This mirrors the engine total for switch-on hours. It writes the cell only when the
             // mapped element is a SectionElement, and stores whole hours in
-            // totalRenritiaSwitchHours before any clamping.
+            // totalZenithSwitchHours before any clamping.
             string switchonProtectHours = "SwitchOnProtectHours", switchOnSleepHours = "SwitchOnSleepHours", totalSwitchOnHrs = "TotalSwitchOnHours";
             if (controlMapper.ContainsKey(switchonProtectHours) && controlMapper.ContainsKey(switchOnSleepHours) && controlMapper.ContainsKey(totalSwitchOnHrs))
             {
@@ -222,7 +221,7 @@ namespace Renritia.Common
                         // Whole-hour total, e.g. 16 for 16.25; it feeds the stored field and the
                         // over-25 check.
                         int totalHours = (int)(sleepHours + protectHours);
-                        this.totalRenritiaSwitchHours = (int)totalHours;
+                        this.totalZenithSwitchHours = (int)totalHours;
                         if (elementMapper.ContainsKey(totalSwitchOnHrs))
                         {
                             SectionElement totalSwitchOnsecEle = elementMapper[totalSwitchOnHrs] as SectionElement;

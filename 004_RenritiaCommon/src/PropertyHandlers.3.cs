@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Globalization;
 
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.Common.Resources;
 
 namespace Renritia.Common

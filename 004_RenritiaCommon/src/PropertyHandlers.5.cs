@@ -545,7 +545,7 @@ sect.Value = sect.DefaultValue;
 
             ISectionElement element = context.Element;
             DataGridViewRow deltaTRow = (GetRow(dataGridView, element.Name));
-            Zenith.ControlLibrary.CustomDataGridViewTextBoxCell deltaTValue = deltaTRow.Cells[strColumnName] as Zenith.ControlLibrary.CustomDataGridViewTextBoxCell;
+            Renritia.ControlLibrary.CustomDataGridViewTextBoxCell deltaTValue = deltaTRow.Cells[strColumnName] as Renritia.ControlLibrary.CustomDataGridViewTextBoxCell;
             string SectionElementMinValue = context.Element.MinValue;
             string SectionElementMaxValue = context.Element.MaxValue;
             string SectionElementValue = context.Element.Value;
@@ -655,7 +655,7 @@ sect.Value = sect.DefaultValue;
                         string strMaxTempMinimum = context.Element.ElementMap;
                         DataGridViewRow maxTempRow = (GetRow(dataGridView, strMaxTempMinimum));
 
-                        Zenith.ControlLibrary.CustomDataGridViewTextBoxCell minTempValue = maxTempRow.Cells[strColumnName] as Zenith.ControlLibrary.CustomDataGridViewTextBoxCell;
+                        Renritia.ControlLibrary.CustomDataGridViewTextBoxCell minTempValue = maxTempRow.Cells[strColumnName] as Renritia.ControlLibrary.CustomDataGridViewTextBoxCell;
                         // A paired minimum of "Off" skips the cross check. The minimum's own error
                         // is cleared even when no comparison follows.
                         if (minTempValue.EditedFormattedValue.ToString() != "Off")
@@ -739,7 +739,7 @@ sect.Value = sect.DefaultValue;
                             // ElementMap names the partner row. The same handler serves both the
                             // min and the max row, and the checks below branch on which one is the
                             // partner.
-                            Zenith.ControlLibrary.CustomDataGridViewTextBoxCell maxTempValue = maxTempRow.Cells[strMinTempValueColumn] as Zenith.ControlLibrary.CustomDataGridViewTextBoxCell;
+                            Renritia.ControlLibrary.CustomDataGridViewTextBoxCell maxTempValue = maxTempRow.Cells[strMinTempValueColumn] as Renritia.ControlLibrary.CustomDataGridViewTextBoxCell;
                             maxTempValue.ErrorText = string.Empty;
                             if (minTempValue.EditedFormattedValue.ToString() != "Off"
                                                                   && maxTempValue.Value.ToString() != "Off")
@@ -778,7 +778,7 @@ sect.Value = sect.DefaultValue;
                             string strTempUnit = element.Unit;
                             string strMaxTempMinimum = element.ElementMap;
                             DataGridViewRow maxTempRow = (GetRow(dataGridView, strMaxTempMinimum));
-                            Zenith.ControlLibrary.CustomDataGridViewTextBoxCell maxTempValue = maxTempRow.Cells[strMinTempValueColumn] as Zenith.ControlLibrary.CustomDataGridViewTextBoxCell;
+                            Renritia.ControlLibrary.CustomDataGridViewTextBoxCell maxTempValue = maxTempRow.Cells[strMinTempValueColumn] as Renritia.ControlLibrary.CustomDataGridViewTextBoxCell;
                             maxTempValue.ErrorText = string.Empty;
                             if (minTempValue.EditedFormattedValue.ToString() != "Off"
                                 && maxTempValue.Value.ToString() != "Off")

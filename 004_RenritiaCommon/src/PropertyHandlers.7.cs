@@ -7,9 +7,7 @@ namespace Renritia.Common
     using System.Windows.Forms;
     using Renritia.Common;
     using Renritia.Common.Resources;
-    using Zenith.ControlLibrary;
-    using Zenith.Core;
-    using Zenith.Logging;
+    using Renritia.ControlLibrary;
 
     #endregion Namespaces
 

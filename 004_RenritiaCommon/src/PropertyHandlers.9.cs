@@ -5,12 +5,8 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Windows.Forms;
-using Renritia.Common.AppSecurity;
 using Renritia.Common;
-using Renritia.Common.BusinessObjects;
-using Renritia.Common.Exceptions;
 using Renritia.Common.Resources;
-using Renritia.Common.Configuration;
 
 namespace Renritia.Common
 {

@@ -8,7 +8,7 @@ using Renritia.Common.Resources;
 
 namespace Renritia.Common
 {
-    public sealed class PropertyHandlers
+    public sealed partial class PropertyHandlers
     {
         private const int MAX_CHARACTER_LENGTH_COMMENTS = 80;
         private const string SPACE = " ";

@@ -8,6 +8,13 @@ namespace Renritia.Common
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     public class SectionElement : ISectionElement, System.ICloneable
     {
+        /// <summary>
+        /// Type texts of string elements, as the model files name them.
+        /// </summary>
+        public const string DATATYPESTRING = "System.String";
+        public const string DATATYPECHAR = "System.VarChar";
+        public const string DATATYPEUNICODE16STRING = "System.Unicode16String";
+
         private string nameField;
 
         private string textField;

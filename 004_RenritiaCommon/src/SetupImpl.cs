@@ -8,6 +8,15 @@ namespace Renritia.Common
 	/// </summary>
 	public delegate void SettingEventHandler(Object sender, SetupEventArgs e);
 
+	/// <summary>
+	/// The step reached and the name of the parameter being processed.
+	/// </summary>
+	public class SetupEventArgs : EventArgs
+	{
+		public int Index;
+		public string ParameterName;
+	}
+
 		/// <summary>
 		/// Receives a saved file as an in-memory stream.
 		/// </summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using Renritia.Common;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 using Renritia.Common.Resources;
 
 

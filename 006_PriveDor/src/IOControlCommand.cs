@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Renritia.Common;
 using System.Collections;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {

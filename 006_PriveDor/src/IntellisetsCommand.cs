@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 using Renritia.Common;
 
 namespace PriveDor

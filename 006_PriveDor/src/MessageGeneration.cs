@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Renritia.Common;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 using System.Collections;
 
 namespace PriveDor

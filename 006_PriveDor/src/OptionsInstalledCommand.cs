@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Renritia.Common;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Members;
-using Renritia.Common.Diagnostics;
-using Renritia.Common.Configuration;
+using static Renritia.Common.Enumerations;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {

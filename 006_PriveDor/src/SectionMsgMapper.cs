@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Renritia.Common;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {

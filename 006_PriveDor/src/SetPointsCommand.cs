@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Members;
-using Renritia.Common.Diagnostics;
-using Renritia.Common.Configuration;
+using static Renritia.Common.Enumerations;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {
@@ -282,15 +280,15 @@ namespace PriveDor
                   }
                   if (Index == 0)
                   {
-                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT_1);
+                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT1);
                   }
                   else if (Index == 1)
                   {
-                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT_2);
+                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT2);
                   }
                   else if (Index == 2)
                   {
-                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT_3);
+                    Renritia.Common.Utilities.SetpointLockedCompartmentsList.Add(COMPARTMENT.COMPARTMENT3);
                   }
                 }
                 else

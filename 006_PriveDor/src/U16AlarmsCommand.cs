@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Renritia.Common;
-using Renritia.Common.DataHelper;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 
 namespace PriveDor
 {

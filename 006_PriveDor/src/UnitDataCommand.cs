@@ -4,7 +4,7 @@ namespace PriveDor
 	using System.Collections;
 	using System.Collections.Generic;
 	using Renritia.Common;
-	using Renritia.Common.Members;
+	using static Renritia.Common.Members;
 
 	/// <summary>
 	/// Implements command to write and read UnitData

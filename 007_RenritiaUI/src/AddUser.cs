@@ -4,9 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.Framework;
+using Renritia.Framework;
 
 namespace Renritia.UI
 {

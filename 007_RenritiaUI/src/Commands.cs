@@ -9,9 +9,9 @@ using ActiproSoftware.UIStudio.Dock;
 using System.Diagnostics;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.DataLink;
 using Renritia.DataAccess;
 

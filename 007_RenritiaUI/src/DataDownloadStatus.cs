@@ -3,9 +3,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Renritia.CANManager;
-using Renritia.CANManager.CANEnums;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 

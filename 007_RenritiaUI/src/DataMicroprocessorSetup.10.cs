@@ -4,22 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ActiproSoftware.Docking;
 using Renritia.Common;
-using Renritia.Common.Classes;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Extensions;
-using Renritia.Common.FileIOUtilities.Json;
-using Renritia.Common.ModelClasses;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.Constants;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.DataLink;
-using Renritia.DataLink.Common;
-using Zenith.Driver;
-using Zenith.Framework.Controls;
+using Renritia.Driver;
 using Member = Renritia.Common.Members;
-using ZenithGlobals = Zenith.Constants.ZenithGlobals;
 #endregion
 namespace Renritia.UI
 {

@@ -7,17 +7,11 @@ using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Renritia.Common;
-using Renritia.Common.BusinessEntity;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.DataAccess.Repository;
-using Zenith.Framework;
-using Zenith.Driver;
-using Zenith.Proxy;
+using Renritia.Framework;
+using Renritia.Driver;
 using Renritia.DataLink;
-using Renritia.Common.SetupElement;
-using Zenith.UserInterface.ExcelReport;
-using Renritia.DataAccess.Core;
 
 namespace Renritia.UI
 {

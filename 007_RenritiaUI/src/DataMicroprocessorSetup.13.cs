@@ -12,11 +12,8 @@ using ActiproSoftware.ComponentModel;
 using ActiproSoftware.UIStudio.Dock;
 using Zenith.Controls;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Excel = Microsoft.Office.Interop.Excel;
-using Communication;
-using DataAccess;
 #endregion
 namespace Renritia.UI
 {

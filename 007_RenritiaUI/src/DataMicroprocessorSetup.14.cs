@@ -9,7 +9,7 @@ namespace Renritia.UI
     using System.Reflection;
     using System.Windows.Forms;
     using Renritia.Common;
-    using Renritia.Common.Enumerations;
+    using static Renritia.Common.Enumerations;
     using Renritia.Common.Resources;
     using Renritia.DataLink;
 

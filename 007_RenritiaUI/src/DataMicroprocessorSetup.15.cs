@@ -14,14 +14,11 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
-using Zenith.ControlLibrary;
+using static Renritia.Common.Enumerations;
+using Renritia.ControlLibrary;
 using Renritia.DataAccess;
 using Renritia.DataLink;
-using Renritia.Common.Exceptions;
-using LanguageResource = Renritia.Common.Resources.LanguageResource;
 using MessageResource = Renritia.Common.Resources.MessageResource;
-using ControlConstant = Renritia.Common.Resources.ControlConstant;
 
 #endregion Directives
 namespace Renritia.UI

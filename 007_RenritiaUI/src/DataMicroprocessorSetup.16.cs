@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.DataLink;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Zenith.ControlLibrary;
+using static Renritia.Common.Enumerations;
+using Renritia.ControlLibrary;
 using Renritia.Document;
 using System.Collections.Generic;
 using System.Collections;
@@ -12,14 +12,13 @@ using Utilities = Renritia.Common.Utilities;
 using PropertyHandlers = Renritia.Common.PropertyHandlers;
 using MessageResource = Renritia.Common.Resources.MessageResource;
 using ControlResource = Renritia.Common.Resources.ControlResource;
-using enum_TemperatureType = Renritia.Common.Enumerations.enum_TemperatureType;
 using System.IO;
 using System.Linq;
 using Renritia.UI.Dialog;
 
 namespace Renritia.UI
 {
-    public partial class DataMicroprocessorSetup : ControlLibrary.BaseForm
+    public partial class DataMicroprocessorSetup : BaseForm
     {
         /// <summary>
         /// To find out whether an Intelliset has got any out of range values

@@ -7,19 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using ActiproSoftware.UI.WinForms;
-using ActiproSoftware.UI.WinForms.Controls.Docking;
-using ActiproSoftware.UI.WinForms.Controls.Docking.Serialization;
 using Microsoft.VisualBasic;
-using Zenith.Globalisation;
 using Renritia.Common;
 using Renritia.DataLink;
-using Zenith.ControlLibrary;
-using Renritia.Common.Logging;
-using Zenith.Supervisor;
-using Zenith.COMServer;
-using Renritia.Common.Data;
-using Zenith.Security;
+using Renritia.ControlLibrary;
 
 namespace Renritia.UI
 {

@@ -13,14 +13,9 @@ namespace Renritia.UI
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
 
-    using Common;
-    using DataAccess;
-    using DataLink;
-    using Renritia.Common.Enumerations;
+    using static Renritia.Common.Enumerations;
     using Renritia.UI.Properties;
-    using Zenith.Report;
 
-    using Communication = DataLink.Communication;
     using Res = Common.Resources;
     using SectionName = Renritia.Common.Enumerations.SectionName;
     #endregion

@@ -2,26 +2,15 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Cobra.Common;
-using Zenith.BL;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Zenith.Data.WrappersPool;
-using Renritia.UI.Helper;
-using Renritia.UI.Controls;
 using System.Net.Sockets;
-using ActiproSoftware.Docking;
-using DataLinkLayer;
-using Zenith.Admin;
-using PowerTools.TeeChart;
-using Zenith.Driver;
-using Zenith.Communication;
+using Renritia.Driver;
+using Renritia.Communication;
 using Renritia.DataAccess;
 using System.Diagnostics;
 using Renritia.Document;
 using System.Management;
-using Renritia.Common.Interfaces;
-using Renritia.UI.Controls.Grids;
 
 namespace Renritia.UI
 {

@@ -7,15 +7,12 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
-using Renritia.Common.AtomSystem;
-using Renritia.Common.Enumerations;
-using Renritia.Common.DataDump;
+using static Renritia.Common.Enumerations;
 using Renritia.UI.Dialog;
-using Renritia.Common.ImportExport;
 using Renritia.DataAccess;
 
 namespace Renritia.UI

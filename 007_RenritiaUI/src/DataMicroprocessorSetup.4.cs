@@ -4,10 +4,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 
 #endregion
 

@@ -10,7 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 

@@ -8,7 +8,7 @@ using System.Globalization;
 using System.Security;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.ControlLibrary;
 using Renritia.Communication;

@@ -4,10 +4,10 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.CANManager;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 
@@ -1738,7 +1738,7 @@ namespace Renritia.UI
                                 }
                                 if (IsTabDisable)
                                 {
-                                    tstripOldConfigTabSelected = tsConfiguration.Items["tsb" + strTabName] as Zenith.ControlLibrary.TabStripButton;
+                                    tstripOldConfigTabSelected = tsConfiguration.Items["tsb" + strTabName] as Renritia.ControlLibrary.TabStripButton;
                                 }
                             }
 
@@ -1769,7 +1769,7 @@ namespace Renritia.UI
                                     }
                                     if (IsTabDisableFunc)
                                     {
-                                        tstripOldFuncTabSelected = tsFunctional.Items["tsb" + strTabNameFunc] as Zenith.ControlLibrary.TabStripButton;
+                                        tstripOldFuncTabSelected = tsFunctional.Items["tsb" + strTabNameFunc] as Renritia.ControlLibrary.TabStripButton;
                                     }
                                     tsFunctional.SelectedTab = tstripOldFuncTabSelected;
                                     if(DataLink.MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.PM_ND_Data_Recorder_CT411)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Threading;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 
@@ -725,7 +725,7 @@ namespace Renritia.UI
                     // is the panel's parent.
                     var uiControl = (control.Parent.GetType().Name == "TableLayoutPanel") ? control.Parent : (Control)control; //Hotfix: To Resolve Incorrect Selection of Tab in New Intelliset for Grouping Rows
                     var tabPage = (TabPage)uiControl.Parent;
-                    ((Zenith.ControlLibrary.TabControl)tabPage.Parent).SelectedTab = tabPage;
+                    ((Renritia.ControlLibrary.TabControl)tabPage.Parent).SelectedTab = tabPage;
                     if (index != -1)
                     {
                         string stepName = string.Empty;
@@ -772,7 +772,7 @@ namespace Renritia.UI
                             // The group button is named "tsb" plus the group name. An empty
                             // stepName looks up "tsb".
                             string tabName = "tsb" + stepName;
-                            Zenith.ControlLibrary.TabStripButton tabBtn = (Zenith.ControlLibrary.TabStripButton)tsConfiguration.Items[tabName];
+                            Renritia.ControlLibrary.TabStripButton tabBtn = (Renritia.ControlLibrary.TabStripButton)tsConfiguration.Items[tabName];
                             tsConfiguration.SelectedTab = tabBtn;
                             MakeVisibleConfigGroupItems(tabBtn);
                         }
@@ -811,7 +811,7 @@ namespace Renritia.UI
                             {
                                 string tabName = "tsb" + stepName;
                                 {
-                                    Zenith.ControlLibrary.TabStripButton tabBtn = (Zenith.ControlLibrary.TabStripButton)tsFunctional.Items[tabName];
+                                    Renritia.ControlLibrary.TabStripButton tabBtn = (Renritia.ControlLibrary.TabStripButton)tsFunctional.Items[tabName];
                                     tsFunctional.SelectedTab = tabBtn;
                                     MakeVisibleFunctionalGroupItems(tabBtn);
                                 }

@@ -15,8 +15,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Configuration;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
-using Renritia.Common.Enumerations;
-using Microsoft.ReportingServices;
+using static Renritia.Common.Enumerations;
 using System.Data.SQLite;
 #endregion NameSpaces
 namespace Renritia.UI

@@ -3,7 +3,7 @@ using System.Text;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 using System.Runtime.InteropServices;
 using System.ComponentModel;

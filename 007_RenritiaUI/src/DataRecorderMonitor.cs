@@ -7,11 +7,10 @@ using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.UI;
-using Renritia.Common.CustomControls;
 using System.Management;
 using System.IO;
 using System.Resources;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using System.Timers;
 
 
@@ -68,7 +67,7 @@ namespace Renritia.UI
         private System.Windows.Forms.DataGridView dataGridView4;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label1;
-        private Zenith.ControlLibrary.TabStrip tsSetup;
+        private Renritia.ControlLibrary.TabStrip tsSetup;
         private System.Windows.Forms.ToolStripLabel tlblMonitor;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.TextBox textBox3;
@@ -1646,7 +1645,7 @@ namespace Renritia.UI
             this.dgvDataRecMontValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DgvColLoggingState = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvAlarmName = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.tsSetup = new Zenith.ControlLibrary.TabStrip();
+            this.tsSetup = new Renritia.ControlLibrary.TabStrip();
             this.tlblMonitor = new System.Windows.Forms.ToolStripLabel();
             this.grpOutputs.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView4)).BeginInit();

@@ -7,7 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.UI
 {

@@ -11,11 +11,11 @@ using ActiproSoftware.ComponentModel;
 using ActiproSoftware.Drawing;
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataAccess;
-using Renritia.Document.Enumerations;
-using Zenith.Framework;
+using static Renritia.Document.Enumerations;
+using Renritia.Framework;
 
 namespace Renritia.UI
 {

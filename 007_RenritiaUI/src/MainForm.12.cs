@@ -6,14 +6,11 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
-using Zenith.Framework;
-using Zenith.GraphLogic;
-using Zenith.Reports.Enumerations;
-using Zenith.DataBase;
+using static Renritia.Document.Enumerations;
+using Renritia.Framework;
 
 namespace Renritia.UI
 {

@@ -3,22 +3,17 @@
 using System;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.Common.Security;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
-using Renritia.Document.Reports;
-using Zenith.Framework;
+using static Renritia.Document.Enumerations;
+using Renritia.Framework;
 using ActiproSoftware.Drawing;
 using ActiproSoftware.UIStudio;
-using Renritia.Common.Resources;
 using ActiproSoftware.UIStudio.Dock;
-using Zenith.COMServer;
 using System.Threading;
 using System.Collections.Generic;
 
-using Renritia.Common.Serialization;
 using Renritia.CANManager;
 
 #endregion

@@ -14,13 +14,13 @@ using ActiproSoftware.UIStudio.Dock;
 using Microsoft.Win32;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Zenith.Controls;
 using Renritia.DataLink;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
-using Zenith.Framework;
+using static Renritia.Document.Enumerations;
+using Renritia.Framework;
 #endregion
 
 namespace Renritia.UI

@@ -10,16 +10,14 @@ using ActiproSoftware.Drawing;
 using System.Configuration;
 using System.ServiceProcess;
 using System.Diagnostics;
-using TeeChart;
 using Renritia.Document;
 using System.Data.SQLite;
 using System.IO;
-using Zenith.Framework;
-using Renritia.Common.Enumerations;
-using Zenith.Communication;
-using Renritia.Document.Enumerations;
+using Renritia.Framework;
+using static Renritia.Common.Enumerations;
+using Renritia.Communication;
+using static Renritia.Document.Enumerations;
 using Renritia.Common.Resources;
-using Document.CZData;
 
 namespace Renritia.UI
 {

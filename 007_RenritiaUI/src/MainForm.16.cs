@@ -1,26 +1,17 @@
 using System;
-using Renritia.UI.Provider;
 using System.Windows.Forms;
 using System.Data.SQLite;
 
-using Actipro.UI.Docking;
-using Zenith.ChartHelper;
-using Tee.Global;
-using Tee.Chart;
 using Renritia.DataLink;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
-using Zenith.Communication;
+using static Renritia.Common.Enumerations;
+using Renritia.Communication;
 using Renritia.CANManager;
-using Zenith.COMServer;
-using Zenith.Framework;
-using Zenith.Driver;
-using Renritia.DataLink.Common;
-using Zenith.ControlLibrary.CustomUI;
+using Renritia.Framework;
+using Renritia.Driver;
 using Renritia.Document;
 
-using Zenith.Communication.Common;
 using Renritia.UI.Properties;
 using System.Windows.Forms.VisualStyles;
 using Microsoft.Win32;
@@ -28,13 +19,9 @@ using System.Data.OleDb;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
 using Microsoft.Reporting.WinForms;
-using Renritia.Common.Utilities;
+using static Renritia.Common.Utilities;
 using System.ServiceProcess;
-using Renritia.Common.CommonEventArgs;
 using System.Resources;
-using Renritia.DataLink.CrossPlatform;
-using Renritia.DataLink.Enumerations;
-using Renritia.UI.CommonMethods;
 namespace Renritia.UI
 {
     public partial class MainForm : Form

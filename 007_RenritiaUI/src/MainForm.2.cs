@@ -7,23 +7,14 @@ using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
 using ActiproSoftware.ComponentModel;
-using ActiproSoftware.Products;
-using ActiproSoftware.Products.Docking;
-using ActiproSoftware.Shared;
-using ActiproSoftware.Shared.UI;
 using ActiproSoftware.UIStudio;
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.DataLink;
 using Renritia.DataAccess;
 using Renritia.Common;
-using Renritia.Common.Entities;
 using Renritia.Common.Resources;
 using Renritia.UI.Properties;
-using ToolBar = ActiproSoftware.UIStudio.Bars.ToolBar;
-using ControlHelper = Renritia.Common.ControlHelper;
-using FireAlarm = Renritia.Common.FireAlarm;
-using FileLogger = Renritia.Common.FileLogger;
-using Zenith.Communication;
+using Renritia.Communication;
 
 namespace Renritia.UI
 {

@@ -17,15 +17,12 @@ using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.Common.PersistenceManager;
-using Zenith.Framework;
+using Renritia.Framework;
 using Renritia.DataLink;
-using Renritia.DataLink.FileDataStore;
 using Renritia.DataAccess;
-using Zenith.Communication;
-using Zenith.Runtime;
+using Renritia.Communication;
 using Renritia.Document;
 
 namespace Renritia.UI

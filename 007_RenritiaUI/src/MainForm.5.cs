@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Threading;
 using ActiproSoftware.Drawing;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
 using System.ServiceProcess;

@@ -14,30 +14,14 @@ using Microsoft.VisualBasic;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using ActiproSoftware.Drawing;
 using ActiproSoftware.UIStudio.Dock;
-using Renritia.Document.Enumerations;
-using Renritia.Configuration;
+using static Renritia.Document.Enumerations;
 using Renritia.Common;
-using Renritia.Common.ErrorHandler;
-using Renritia.Common.ExceptionHandler;
 using Renritia.ControlLibrary;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.Validation;
-using Renritia.ValidationWrapper;
-using Renritia.XMLFile;
-using Renritia.DataLink.Setup;
-using Renritia.DataLink.ServiceTool;
-using Renritia.Central;
-using Renritia.Central.Utilities;
 using Renritia.Driver;
 using Renritia.DataLink;
-using Renritia.Dialog;
-using Renritia.ActionLogs;
-using Renritia.Chart;
 using Renritia.Communication;
-using Renritia.OfflineStorageUSBPCCard;
-using Renritia.Recovery;
-using Renritia.AppLogger;
 
 namespace Renritia.UI
 {

@@ -8,14 +8,12 @@ using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
-using ControlLibrary.Forms;
-using Zenith.Framework;
+using Renritia.Framework;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Common = Renritia.Common;
 using System.Linq;
 using Renritia.Common.Resources;
-using Communication.COMService;
 using Document = Renritia.Document;
 
 namespace Renritia.UI

@@ -1,32 +1,13 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ActiproSoftware.Shared;
 using ActiproSoftware.UIStudio.Dock;
 using Microsoft.Office.Interop.Excel;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Companions;
-using Renritia.Companions.Configuration;
-using Renritia.Companions.Diagnostics;
-using Renritia.Companions.Services;
-using Renritia.Controls;
-using Renritia.DownloadFile;
-using Renritia.DownloadFile.Documents;
-using Renritia.DownloadFile.Graphs;
-using Renritia.DownloadFile.ReportsViewer;
-using Renritia.ReadPCcard;
-using Renritia.UI.DataViewer;
-using Renritia.UI.DataViewer.ControlLink;
-using Renritia.UI.DataViewer.Text;
-using Renritia.UI.ReportsViewer;
+using static Renritia.Common.Enumerations;
 using ActiproSoftware.UIStudio;
 using Renritia.Common.Resources;
-using Renritia.Common.Security;
-using TECView = Renritia.UI.DataViewer.Text.TECView;
-using Renritia.Common.Security.Policies;
 using Microsoft.Win32;
-using Renritia.ServiceTin;
 
 namespace Renritia.UI
 {

@@ -9,15 +9,13 @@ using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Dock;
 using Microsoft.VisualBasic;
 using Renritia.Common;
-using Renritia.Common.Constants;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Constants;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
-using Zenith.Framework;
-using Renritia.Common.Audit;
-using Zenith.COMServer;
+using Renritia.Framework;
 using System.Configuration;
 using Zenith.Controls;
-using Zenith.Communication;
+using Renritia.Communication;
 using Renritia.DataAccess;
 using Renritia.Common.Resources;
 using System.ServiceProcess;
@@ -659,8 +657,6 @@ namespace Renritia.UI
         #region Events Declaration
 
         public static event SetupModeClickedHandler OnSetupModeClicked;
-
-        public delegate void SetupModeClickedHandler(object sender, EventArgs e);
         
         #endregion
 

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using Renritia.UI.Provider;
 using System.Data.SQLite;
-using Actipro.UI.Docking;
 using Renritia.Common;
-using Renritia.UI.CommonMethods;
 
 namespace Renritia.UI
 {

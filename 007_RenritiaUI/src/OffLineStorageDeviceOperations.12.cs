@@ -9,13 +9,8 @@ namespace Renritia.UI
     using System.Windows.Forms;
     using ActiproSoftware.UIStudio.TabStrip;
     using Renritia.Common;
-    using Renritia.Common.Configurations;
-    using Renritia.Common.Entities;
     using Renritia.Common.Resources;
-    using Renritia.Common.Views;
     using Zenith.Controls;
-    using Renritia.DataAccess.Handlers;
-    using Renritia.DataAccess.Models;
     using Renritia.DataLink;
     #endregion Using directives
 

@@ -5,13 +5,9 @@ using System.Windows.Forms;
 using Renritia.DataLink;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Controls.Grid;
-using Zenith.Controls.Zenithometry;
 using System.IO;
-using Renritia.Common.Helpers;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
-using ActiproSoftware.UIStudio.TabStrip.Printing;
 
 namespace Renritia.UI
 {
@@ -64,7 +60,6 @@ namespace Renritia.UI
             }
         }
 
-        static string FolderName;
 
         /// <summary>
         ///  Select a Zip file from where user need to add the micro programs from Zip

@@ -8,15 +8,9 @@ using ActiproSoftware.UIStudio.TabStrip;
 using Renritia.DataLink;
 using Renritia.Common.Resources;
 using Renritia.Common;
-using Renritia.UI.Common;
-using Zenith.Driver;
-using Zenith.Driver.Struct.ESCon.Configuration;
-using Zenith.Driver.Struct.Common.Configuration;
-using Zenith.Driver.Common;
-using Renritia.Common.Enumerations;
+using Renritia.Driver;
+using static Renritia.Common.Enumerations;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using Zenith.Visualisation.ObjectModel;
 using System.Management;
 
 #endregion
@@ -25,13 +19,6 @@ namespace Renritia.UI
 {
     public partial class OfflineStorageDeviceOperations : BaseForm
     {
-        #region Private members
-        /// <summary>
-        /// This field is static, so it is shared by every instance of the form. It holds the path
-        /// of the last "SW" subfolder found under a PROGRAM folder.
-        /// </summary>
-        static string FolderName = string.Empty;
-        #endregion
 
         #region Event Handler
         private void btnWriteToUSBDev_Click(object sender, EventArgs e)

@@ -5,10 +5,7 @@ namespace Renritia.UI
     using System.IO.Ports;
     using System.Windows.Forms;
     using Zenith;
-    using Zenith.Services.VAIN;
-    using ControlLibrary;
-    using Zenith.Resources;
-    using Renritia.UI.UIServices;
+    using Renritia.ControlLibrary;
 
     public partial class OfflineStorageDeviceOperations : BaseForm
     {

@@ -14,7 +14,7 @@ using ActiproSoftware.UIStudio.TabStrip;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.DataAccess;

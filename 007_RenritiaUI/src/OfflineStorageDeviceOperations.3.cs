@@ -10,13 +10,11 @@ using ActiproSoftware.UIStudio.Dock;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using ActiproSoftware.UIStudio.TabStrip;
 using System.Text;
-using Zenith.Framework;
+using Renritia.Framework;
 using System.Xml.Serialization;
-using Renritia.CANManager.Locomotive;
-using Zenith.Array;
 
 namespace Renritia.UI
 {

@@ -9,12 +9,9 @@ using System.Xml.Serialization;
 
 #region User Defined NameSpaces
 using Renritia.Common;
-using Renritia.Common.DataTypes;
 using Renritia.DataLink;
 using Renritia.Common.Resources;
-using Renritia.COMServer;
 using ActiproSoftware.UIStudio.TabStrip;
-using ActiproSoftware.Shared;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 

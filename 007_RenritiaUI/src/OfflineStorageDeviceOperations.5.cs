@@ -6,7 +6,6 @@ using System.Timers;
 using System.Collections.Generic;
 
 using Microsoft.VisualBasic;
-using ActiproSoftware.Shared;
 using ActiproSoftware.UIStudio;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
@@ -15,7 +14,6 @@ using Renritia.UI.Properties;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
-using Renritia.UI.Communication;
 
 namespace Renritia.UI
 {

@@ -1,23 +1,20 @@
 using System;
 using System.Linq;
-using Zenith.Framework;
+using Renritia.Framework;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 using System.Windows.Forms;
-using Renritia.Common.Utilities;
+using static Renritia.Common.Utilities;
 using System.Threading;
 using System.IO;
 using System.IO.Ports;
 using System.Security.AccessControl;
-using Driver.Download;
-using Renritia.DataLink.Card;
-using Utility;
 using Resources = Renritia.Common.Resources;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 
 namespace Renritia.UI

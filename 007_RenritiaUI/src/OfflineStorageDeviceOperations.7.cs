@@ -7,25 +7,17 @@ using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio.TabStrip;
-using COMServerInterOp;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
-using Zenith.Driver;
-using Renritia.UI.Windows;
+using Renritia.Driver;
 #endregion
 
 namespace Renritia.UI
 {
     public partial class OfflineStorageDeviceOperations : BaseForm
     {
-        #region Private Variables
-        /// <summary>
-        /// Static, so the last chosen path is shared by every instance of this form.
-        /// </summary>
-        static string strSavedFilePath;
-        #endregion
 
         #region UI Events
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Renritia.Common;
-using Zenith.Device;
 using Renritia.DataLink;
 using Renritia.Common.Properties;
 using Renritia.UI;
@@ -18,7 +17,7 @@ using ActiproSoftware.Drawing;
 
 using ActiproSoftware.UIStudio.Dock;
 
-using Zenith.Communication;
+using Renritia.Communication;
 
 namespace Renritia.UI
 {

@@ -7,7 +7,6 @@ using System.ServiceProcess;
 using Renritia.Common;
 using System.Security.Cryptography;
 using Renritia.Common.Resources;
-using Zenith.BusinessLogic;
 
 namespace Renritia.UI
 {

@@ -5,19 +5,15 @@ using System.Management;
 using System.Windows.Forms;
 using ActiproSoftware.ComponentModel;
 using ActiproSoftware.Drawing;
-using ActiproSoftware.Shell.Ribbon;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
 using Microsoft.Win32;
-using Renritia.COMServer;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Communication;
 using Renritia.DataLink;
 using Renritia.Driver;
-using ActiproSoftware.UIStudio.Bars;
 using Renritia.UI.Properties;
-using Renritia.BusinessServices;
 
 
 

@@ -7,19 +7,16 @@ using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Dock;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 
 using Renritia.DataAccess;
 using Renritia.DataLink;
-using Renritia.DataLink.PCMIADevice;
-using Renritia.DataLink.ZDXDevice;
 
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 using Renritia.Framework;
-using Renritia.Framework.Events;
 
 
 namespace Renritia.UI

@@ -8,12 +8,12 @@ using System.IO.Ports;
 using System.IO.Compression;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
-using Zenith.Communication;
+using Renritia.Communication;
 using Renritia.DataAccess;
 using Renritia.DataLink;
-using Zenith.Framework;
+using Renritia.Framework;
 using System.Management;
 #endregion
 namespace Renritia.UI

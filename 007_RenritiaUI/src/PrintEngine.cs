@@ -9,7 +9,7 @@ using Steema.TeeChart.Drawing;
 using Renritia.Common;
 using Renritia.Document;
 using Renritia.UI.Properties;
-using Zenith.Communication;
+using Renritia.Communication;
 
 namespace Renritia.UI
 {

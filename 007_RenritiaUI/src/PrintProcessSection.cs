@@ -18,11 +18,8 @@ namespace Renritia.UI
     using Renritia.Common;
     using Renritia.Common.Resources;
     using Renritia.DataLink;
-    using Zenith.Driver;
-    using Zenith.Framework;
-    using Renritia.UI.Core;
-    using Renritia.UI.Features;
-    using Renritia.UI.WatchList;
+    using Renritia.Driver;
+    using Renritia.Framework;
 
     #region Controls
     using Zenith.Controls;

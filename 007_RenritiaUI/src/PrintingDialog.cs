@@ -8,7 +8,7 @@ using Renritia.Common;
 using Renritia.DataLink;
 using Renritia.Common.Resources;
 using System.Threading;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.UI
 {

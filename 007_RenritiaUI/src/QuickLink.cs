@@ -5,17 +5,16 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Renritia.Common;
-using Zenith.Framework;
+using Renritia.Framework;
 using Zenith.Controls;
 using System.Xml;
 using System.Resources;
 using Renritia.Common.Resources;
 using Renritia.UI;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using ActiproSoftware.ComponentModel;
 using ActiproSoftware.Drawing;
 using ActiproSoftware.UIStudio.Dock;
-using ZX.ComServer;
 using Renritia.DataLink;
 
 namespace Renritia.UI

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Members;
+using static Renritia.Common.Members;
 using Renritia.DataLink;
 
 namespace Renritia.UI

@@ -19,11 +19,10 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using ActiproSoftware.UIStudio;
 using ActiproSoftware.UIStudio.Dock;
-using ActiproSoftware.UIStudio.Dock.Win;
 using fi = System.IO;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 

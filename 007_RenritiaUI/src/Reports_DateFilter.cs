@@ -5,12 +5,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Events;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
-using Zenith.Framework.Events;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.UI
 {

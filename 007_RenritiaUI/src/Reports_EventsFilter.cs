@@ -7,12 +7,11 @@ using System.IO;
 using Renritia.Common;
 using Renritia.Document;
 using Renritia.Common.Resources;
-using Renritia.Document.ASR;
 using Resources = Renritia.Common.Resources.ControlResource;
 using LanguageReportText = Document.LanguageReportText;
 using System.Collections.Generic;
 
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 
 namespace Renritia.UI

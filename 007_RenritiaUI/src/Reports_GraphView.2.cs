@@ -6,7 +6,6 @@ using Renritia.Common;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio;
 using System.Drawing;
-using Zenith.Print;
 using System.Runtime.InteropServices;
 using Renritia.Common.Resources;
 using Steema.TeeChart.Styles;

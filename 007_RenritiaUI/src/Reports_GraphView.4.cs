@@ -17,12 +17,6 @@ namespace Renritia.UI
 {
     public partial class Reports_GraphView : BaseForm
     {
-        #region Declarations
-
-        private delegate void UpdateUIHandler();
-
-        #endregion
-
         #region EventHandlers
         /// <summary>
         /// Mouse Double Click event for tchart

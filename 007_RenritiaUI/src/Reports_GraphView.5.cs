@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Steema.TeeChart;

@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Dock;
-using DataAccess;
 using Steema.TeeChart.Styles;
 using Renritia.Common;
 using Renritia.Document;
 using Renritia.UI.Properties;
-using Zenith.Driver;
+using Renritia.Driver;
 
 namespace Renritia.UI
 {

@@ -11,10 +11,10 @@ using Steema.TeeChart.Printing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart.Tools;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.UI
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Renritia.Common.Resources;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.Document;
 using System.IO;
 using Renritia.Common;

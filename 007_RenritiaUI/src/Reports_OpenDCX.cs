@@ -9,12 +9,12 @@ using System.Threading;
 
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.UI;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Constants;
+using static Renritia.Common.Enumerations;
+using static Renritia.Common.Constants;
 
 namespace Renritia.UI
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Renritia.Common.Resources;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.UI
 {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.UI
 {

@@ -6,16 +6,15 @@ using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Zenith.Communication;
+using Renritia.Communication;
 using Renritia.DataAccess;
-using Zenith.Driver;
+using Renritia.Driver;
 using Renritia.UI;
 using System.Xml.Serialization;
 using System.IO;
 using System.Diagnostics;
 using System.Threading;
-using Renritia.Document.Enumerations;
-using DataLink;
+using static Renritia.Document.Enumerations;
 using Document;
 
 namespace Renritia.UI

@@ -11,10 +11,10 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.UI.Reports;
 
 namespace Renritia.UI

@@ -14,9 +14,9 @@ using System.Windows.Forms;
 
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using System.Linq;
 #endregion using
 

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.UI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Renritia.CANManager;
-using Renritia.CANManager.UNICAN;
 using Renritia.Common;
 using Renritia.Common.Resources;
 

@@ -17,7 +17,6 @@ using Renritia.Common.Resources;
 using ActiproSoftware.UIStudio.Dock;
 
 using Renritia.DataLink;
-using Zenith.APX2000;
 
 #endregion
 

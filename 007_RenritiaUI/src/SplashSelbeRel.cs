@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Renritia.UI.Properties;
-using Renritia.UI.Provider;
 using Renritia.Common;
 
 namespace Renritia.UI

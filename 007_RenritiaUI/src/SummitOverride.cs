@@ -3,7 +3,6 @@ using System.Collections;
 using System.Timers;
 using System.Threading;
 using Renritia.Common;
-using Renritia.Common.Structures;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 

@@ -6,13 +6,10 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
-using ActiproSoftware.Docking;
-using Zenith.Entity;
-using Zenith.ControlLibrary.Converters;
 using Microsoft.Office.Interop.Excel;
 
 using System.Globalization;

@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.UI.Dialog;

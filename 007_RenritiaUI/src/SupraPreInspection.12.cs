@@ -16,7 +16,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 
 namespace Renritia.UI

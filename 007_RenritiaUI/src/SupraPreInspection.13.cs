@@ -1,41 +1,17 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using Firmware;
-using MessageQueue;
 using Renritia.ControlLibrary;
 using Renritia.DataLink;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.COMServer;
-using Renritia.COMServer.OperatingMode;
 using System.IO;
-using Renritia.Common.Exceptions.MessageExceptions;
-using Communication;
 
 
 namespace Renritia.UI
 {
     public partial class SupraPreInspection : BaseForm
     {
-        /// <summary>
-        /// Stores setting file name to be send to the driver.
-        /// </summary>
-        public static string DotSetFileName = string.Empty;
-
-        /// <summary>
-        /// These flags are static, so they are shared by every instance of this form. The refresh
-        /// resets the change flags.
-        /// </summary>
-        public static bool bRefreshButtonClicked = false;
-        public static bool IsDataGridEdited = false;
-        public static bool IsIntellisetGridEdited = false;
-        public static bool bIsConfigurationChanged = false;
-        public static bool bIsFunctionalChanged = false;
-        public static bool bIsMetersChanged = false;
-        public static bool bIsDataRecorderChanged = false;
-        public static bool bIsCustomMessagesChanged = false;
-
         /// <summary>
         /// Set the logging variables.
         /// </summary>

@@ -6,11 +6,10 @@ using System.IO;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.DataLink;
-using Zenith.ControlLibrary.Utilities;
 using System.Data.SqlClient;
 using Renritia.UI.Dialog;
 
@@ -18,17 +17,6 @@ namespace Renritia.UI
 {
     public partial class SupraPreInspection : BaseForm
     {
-        //bug #10393 for Novus1088 strDotSetFilePath and strSavedFilePath should be static so that its value not changed 
-        //when MainWindow.AddForm called every time before SupraPreInspection window shows.
-        private static string strSavedFilePath;
-        private static string strDotSetFilePath;
-
-        public static string DotSetFileName = null;  // issue 10775
-        public static bool bRefreshButtonClicked = false;
-
-        public static bool IsDataGridEdited;
-        public static bool IsIntellisetGridEdited;
-
         /// <summary>
         /// Monitor the key press
         /// </summary>

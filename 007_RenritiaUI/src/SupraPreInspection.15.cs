@@ -6,35 +6,20 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
-using Zenith.BusinessEntity;
 using Renritia.Common;
-using Renritia.Common.BusinessRulesEntity.AlarmConfigurationEntity;
 using Renritia.Common.Resources;
-using Zenith.Communication;
-using Zenith.Communication.Client;
-using Zenith.Communication.Services;
-using Zenith.Configuration;
-using Zenith.ControlLibrary;
+using Renritia.Communication;
+using Renritia.ControlLibrary;
 using Renritia.DataAccess;
-using Renritia.DataAccess.Entity;
-using Renritia.DataAccess.Manager;
 using Renritia.DataLink;
-using Renritia.DataLink.Services;
-using Zenith.Driver;
-using Zenith.Driver.CanService;
+using Renritia.Driver;
 using Renritia.Document;
-using Zenith.Framework;
-using Zenith.Framework.Logger;
-using Zenith.Utilities;
-using FileComparer = Zenith.Utilities.FileComparer;
+using Renritia.Framework;
 
 namespace Renritia.UI
 {
     public partial class SupraPreInspection : BaseForm
     {
-        #region data members
-        public static string DotSetFileName;
-        #endregion
 
         #region event
 

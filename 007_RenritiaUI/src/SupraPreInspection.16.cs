@@ -2,23 +2,10 @@ using System;
 using System.Configuration;
 using System.Windows.Forms;
 using Renritia.Common;
-using Zenith.CommunicationLayer;
-using Zenith.Configuration;
-using Zenith.DataAccessLayer;
-using Zenith.LogError;
-using Zenith.Report;
-using ZenithCommon;
-using ZenithDataLink;
-using ZenithDataLink.BL;
 using System.Data.SQLite;
-using Zenith.Framework;
-using ZenithDataLink.BO;
-using Zenith.Properties;
+using Renritia.Framework;
 using CANManager;
-using ControlLibrary;
-using TestManager;
-using Zenith.Entities;
-using ActiproSoftware.UI.WinForms.Controls.Docking;
+using Renritia.ControlLibrary;
 
 namespace Renritia.UI
 {

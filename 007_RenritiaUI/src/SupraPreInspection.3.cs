@@ -11,13 +11,9 @@ using ActiproSoftware.UIStudio.Dock;
 
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
-using Renritia.Common.EventClass;
 using Renritia.Common.Resources;
-using Zenith.Report;
-using Zenith.Report.TestReportTemplates;
-using Zenith.Report.Utility;
 using Renritia.CANManager;
 using Microsoft.Reporting.WinForms;
 using Renritia.UI.Dialog;
@@ -30,16 +26,6 @@ namespace Renritia.UI
     {
       #region private variable
 
-        public static string DotSetFileName;
-        public static bool bRefreshButtonClicked;
-
-      //Check whether there are any modification in datagrid
-      public static bool IsDataGridEdited = false;
-        /// <summary>
-        /// These flags are static, so every open setup screen shares them and a reset in one screen
-        /// clears them for the others.
-        /// </summary>
-        public static bool IsIntellisetGridEdited = false;
         #endregion private variable
 
       #region Event function

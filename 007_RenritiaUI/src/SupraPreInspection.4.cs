@@ -1,39 +1,26 @@
 using System;
 using System.Windows.Forms;
 
-using ActiproSoftware.Products;
-using ActiproSoftware.Products.Docking;
-using ActiproSoftware.Products.Docking.Win32;
-using ActiproSoftware.Products.Docking.Serialization;
 
 using Renritia.CANManager;
 using Renritia.Common;
 using Renritia.DataAccess;
 using Renritia.DataLink;
-using Zenith.Communication;
-using Renritia.Common.Enumerations;
-using Renritia.Common.Message;
+using Renritia.Communication;
+using static Renritia.Common.Enumerations;
 using System.Collections.Generic;
-using Renritia.Common.LCD;
 using Zenith.Controls;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.Document;
-using Renritia.Common.Dataset;
 using System.Diagnostics;
-using Zenith.Framework;
+using Renritia.Framework;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System.ComponentModel;
 
 namespace Renritia.UI
 {
     public partial class SupraPreInspection : BaseForm
     {
-        /// <summary>
-        /// Static, so the flag is shared by every instance of this form.
-        /// </summary>
-        public static bool IsDataGridEdited = false;
-        public static bool IsIntellisetGridEdited = false;
 
         /// <summary>
         /// Method to load data on Sub Tabs from the Program Menu

@@ -5,9 +5,9 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.DataLink;
 
 namespace Renritia.UI

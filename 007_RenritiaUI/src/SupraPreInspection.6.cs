@@ -8,45 +8,12 @@ namespace Renritia.UI
     using System.Linq;
     using System.Windows.Forms;
     using Renritia.Common;
-    using Renritia.Common.Enumerations;
+    using static Renritia.Common.Enumerations;
     using Renritia.Common.Resources;
-    using Renritia.Controls;
     using Renritia.DataLink;
 
     public partial class SupraPreInspection : BaseForm
     {
-        private Context uiContext;        
-        private bool IsCnf27ON = false;
-        private Intelliset intelliset = null;
-        private List<string> IntelliSetParameters = null;
-        private DataGridView dgvConfiguration;
-        private DataGridView dgvFunctional;
-        private DataGridView dgvMeters;
-        private DataGridView dgvCustomMessages;
-        private DataGridView dgvPrinter;
-        private DataGridView dgvEvents;
-        private DataGridView dgvSensors;
-        private DataGridView dgvIntervals;
-        private DataGridView dgvEventsAndIntervals;
-        private Button btnBrowseSettingsFile;
-        private Button btnWritetoDev;
-        private Button btnConvertZenDotSet;
-        private Button btnRefresh;
-        private Button btnSend;
-        private Button btnClose;
-        private Button btnSave;
-        private Button btnIntelliset;
-        private string PreviousIntelliSet;
-        private string columnIncludeOnCard;
-        private string columnValue;
-        private string columnParameter;
-        private string columnUseForAllIntellisets;        
-        /// <summary>
-        /// Static, so the last saved path is shared by every instance of this form.
-        /// </summary>
-        private static string strSavedFilePath;
-
-        private static int SelectedIntelliSetIndex = 0;        
 
         /// <summary>
         /// Applies the chosen filter's extension to the static saved path and limits the base name

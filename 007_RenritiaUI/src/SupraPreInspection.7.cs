@@ -17,10 +17,8 @@ using Microsoft.VisualBasic;
 
 using Renritia.DataLink;
 using Renritia.Common;
-using Zenith.ControlLibrary;
-using Zenith.ControlLibrary.DataGridViewEditingControl ;
+using Renritia.ControlLibrary;
 using Renritia.UI;
-using MessageLibrary;
 
 
 #endregion
@@ -520,7 +518,7 @@ namespace Renritia.UI
                         par = tmpDGV;
                     }
                     TabPage tb = (TabPage)((par).Parent);
-                    ((Zenith.ControlLibrary.TabControl)(tb.Parent)).SelectedTab = tb;
+                    ((Renritia.ControlLibrary.TabControl)(tb.Parent)).SelectedTab = tb;
                     if (rowIndex != -1)
                     {
                         if (tmpDGV.Name == dgvConfiguration.Name)
@@ -564,7 +562,7 @@ namespace Renritia.UI
 
                             // The tab strip button name must be "tsb" plus the group name.
                             string tsbName = "tsb" + GroupName;
-                            Zenith.ControlLibrary.TabStripButton tsb = (Zenith.ControlLibrary.TabStripButton)this.tsConfiguration.Items[tsbName];
+                            Renritia.ControlLibrary.TabStripButton tsb = (Renritia.ControlLibrary.TabStripButton)this.tsConfiguration.Items[tsbName];
                             this.tsConfiguration.SelectedTab = tsb;
                             this.MakeVisibleConfigGroupItems(tsb);
                         }
@@ -601,7 +599,7 @@ namespace Renritia.UI
                             }
 
                             string tsbName = "tsb" + GroupName;
-                            Zenith.ControlLibrary.TabStripButton tsb = (Zenith.ControlLibrary.TabStripButton)this.tsFunctional.Items[tsbName];
+                            Renritia.ControlLibrary.TabStripButton tsb = (Renritia.ControlLibrary.TabStripButton)this.tsFunctional.Items[tsbName];
                             this.tsFunctional.SelectedTab = tsb;
                             this.MakeVisibleFunctionalGroupItems(tsb);
                         }

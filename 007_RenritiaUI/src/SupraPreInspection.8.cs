@@ -10,27 +10,18 @@ using System.Security;
 using System.ServiceProcess;
 using System.Windows.Forms;
 
-using Zenith.Win32;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 
 using Renritia.Common;
-using Renritia.Common.Enumerations;
-using Renritia.Common.InitElementDndSettings;
-using Zenith.ControlLibrary;
-using Renritia.Common.ErrorHandling;
-using Renritia.Common.PropertyHandlers;
+using static Renritia.Common.Enumerations;
+using Renritia.ControlLibrary;
+using static Renritia.Common.PropertyHandlers;
 using Renritia.Common.Resources;
 using Renritia.DataAccess;
 using Renritia.DataLink;
-using Zenith.ReportUserInterface;
-using Renritia.UI.DataAccess;
-using Zenith.XMLReader;
-using Renritia.Common.Controller;
 
-using Renritia.UI.ServiceModel;
 using NodeElement = System.Xml.XmlNode;
-using Renritia.UI.ViewModel;
-using Zenith.Driver;
+using Renritia.Driver;
 namespace Renritia.UI
 {
     public partial class SupraPreInspection : BaseForm

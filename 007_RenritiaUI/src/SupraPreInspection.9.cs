@@ -7,18 +7,13 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Common.Exceptions;
 using Renritia.Common.Resources;
-using Zenith.ControlLibrary;
-using Renritia.Common.Enumerations;
+using Renritia.ControlLibrary;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 using Microsoft.Reporting.WinForms;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
-using Microsoft.Practices.EnterpriseLibrary.Validation.PropertyProxies;
-using Renritia.UI.CommonBRIROREN;
 using Members = Renritia.Common.Members;
 using System.Windows.Input;
 using System.Configuration;
@@ -396,12 +391,6 @@ namespace Renritia.UI
             Common.AuditHandler.Trace("Exit: ctbCell_onCheckBoxClick");
         }
 
-        /// <summary>
-        /// Static, so the last save path is shared by every instance of this screen. It stays empty
-        /// until a save sets it.
-        /// </summary>
-        static string strSavedFilePath = "";
-        public static String DotSetFileName;
 
         /* btnSave_Click should be called only if settings file is loaded in HMI/MCS */
         public void btnSave_Click(object sender, EventArgs e)
@@ -1000,12 +989,6 @@ namespace Renritia.UI
             }
         }
 
-        /// <summary>
-        /// Static unsaved-change flags shared by all instances. They are cleared after a successful
-        /// save and set on edits and on failed validation.
-        /// </summary>
-        public static bool IsDataGridEdited = false;
-        public static bool IsIntellisetGridEdited = false;
 
         private void dgv_CellEnter(object sender, DataGridViewCellEventArgs e)
         {

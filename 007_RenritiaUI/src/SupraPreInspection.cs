@@ -8,12 +8,12 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Renritia.Common;
-using Zenith.ControlLibrary;
+using Renritia.ControlLibrary;
 using Renritia.Common.Resources;
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.CANManager;
 using Renritia.DataLink;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.UI.Utility;
 
 #endregion
@@ -109,11 +109,6 @@ namespace Renritia.UI
 		#region Public Variable
 
 		private ToolWindow intellisetToolWindow;
-		public static bool bIsConfigurationChanged = false;
-		public static bool bIsFunctionalChanged = false;
-		public static bool bIsMetersChanged = false;
-		public static bool bIsDataRecorderChanged = false;
-		public static bool bIsCustomMessagesChanged = false;
 		private string ControllerFileName = string.Empty;
 		public bool isREMOVEMOISTURE = false;
 		private string modelInfo;
@@ -158,7 +153,7 @@ namespace Renritia.UI
 		private DateTimePicker txtMicrprocessorDate;
 		private Label label3;
 		private GroupBox groupBox2;
-		private Zenith.ControlLibrary.TabControl tcSetupDetails;
+		private Renritia.ControlLibrary.TabControl tcSetupDetails;
 		private TabPage tpConfiguration;
 		private TableLayoutPanel tableLayoutPanel1;
 		private TabStrip tsConfiguration;
@@ -204,7 +199,7 @@ namespace Renritia.UI
 		private DataGridViewTextBoxColumn dgvPrinterElement;
 		private DataGridViewComboBoxColumn dgvPrinterValue;
 		private TabPage tpDataRecorder;
-		private Zenith.ControlLibrary.TabControl tcDataRecorder;
+		private Renritia.ControlLibrary.TabControl tcDataRecorder;
 		private TabPage tpEvents;
 		private DataGridView dgvEvents;
 		private DataGridViewTextBoxColumn dgvEventsUseForAllIntellisets;
@@ -248,7 +243,7 @@ namespace Renritia.UI
 		private ContextMenuStrip tempContextMenuStrip;
 		private GroupBox groupBox3;
 		private GroupBox groupBox4;
-		private Zenith.ControlLibrary.TabControl tabControl1;
+		private Renritia.ControlLibrary.TabControl tabControl1;
 		private TabStrip tsFunctional;
 		private TabStripButton tsbEconomySettings;
 		private TabStripButton tsbTemperatureControlSettings;

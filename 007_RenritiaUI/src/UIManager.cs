@@ -13,30 +13,20 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using ActiproSoftware.Docking.WinForms;
-using ActiproSoftware.Shared.WinForms;
 
-using Renritia.UI.Controls;
 using Renritia.Common;
 using Renritia.Common.Resources;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
-using Zenith.Driver;
-using Zenith.Driver.Structures;
-using Renritia.DataLink.Structures;
+using Renritia.Driver;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 using Renritia.UI.Utility;
-using Zenith.CanManager;
-using Zenith.Communication;
-using Zenith.Security;
+using Renritia.Communication;
 using Renritia.UI.Reports;
-using Zenith.Driver.Enumerations;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
 using System.Resources;
 using Microsoft.Win32;
-using Microsoft.ReportingServices.ReportPreview;
 using Region = Renritia.Common.Enumerations.Region;
 #endregion
 

@@ -9,8 +9,8 @@ namespace Renritia.UI
     using System.Windows.Forms;
     using Renritia.Common;
     using Renritia.Common.Resources;
-    using Renritia.Common.Enumerations;
-    using Zenith.Framework;
+    using static Renritia.Common.Enumerations;
+    using Renritia.Framework;
 
     /// <summary>
     /// UI form to manage the users. 

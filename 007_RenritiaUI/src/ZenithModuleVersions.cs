@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.DataLink;
-using Zenith.Communication;
+using Renritia.Communication;
 using Renritia.Common.Resources;
-using Zenith.Driver;
+using Renritia.Driver;
 using System.Threading;
-using Renritia.Common.Enumerations;
-using Renritia.DataLink.Common;
+using static Renritia.Common.Enumerations;
 using Renritia.CANManager;
 
 namespace Renritia.UI

@@ -55,5 +55,50 @@ namespace COMCOSVRLib
         /// </summary>
         [DispId(22)]
         public virtual extern COM_KEYREG_STRUCT CCNRegValues { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        /// <summary>
+        /// ICWCCNAccess declares the CCNRegValues property as its two accessor methods, which a C#
+        /// property cannot implement; these bind them to the same DispId.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
+        extern COM_KEYREG_STRUCT ICWCCNAccess.get_CCNRegValues();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
+        extern void ICWCCNAccess.set_CCNRegValues([In] ref COM_KEYREG_STRUCT pVal);
+        [DispId(1)]
+        public virtual extern int CCNPortID { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(2)]
+        public virtual extern int BaudRate { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(3)]
+        public virtual extern int CCNNodeNumber { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(4)]
+        public virtual extern int CCNRetryCount { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(5)]
+        public virtual extern int WaitTimeout { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        /// <summary>
+        /// Event subscription; the runtime routes these through the event providers.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_AlarmEvent(DICWCCNAccessUnsolEvent_AlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_AlarmEvent(DICWCCNAccessUnsolEvent_AlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_UnsolicitedEvent(DICWCCNAccessUnsolEvent_UnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_UnsolicitedEvent(DICWCCNAccessUnsolEvent_UnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_BusMonitorEvent(DICWCCNAccessUnsolEvent_BusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_BusMonitorEvent(DICWCCNAccessUnsolEvent_BusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_AlarmEvent(ICWCCNAccessUnsolEvent_AlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_AlarmEvent(ICWCCNAccessUnsolEvent_AlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_UnsolicitedEvent(ICWCCNAccessUnsolEvent_UnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_UnsolicitedEvent(ICWCCNAccessUnsolEvent_UnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_BusMonitorEvent(ICWCCNAccessUnsolEvent_BusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_BusMonitorEvent(ICWCCNAccessUnsolEvent_BusMonitorEventEventHandler handler);
     }
 }

@@ -47,5 +47,40 @@ namespace COMCOSVRLib
         /// </summary>
         [DispId(22)]
         public virtual extern COM_KEYREG_STRUCT CCNRegValues { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        /// <summary>
+        /// ICWCCNDiagAccess declares the CCNRegValues property as its two accessor methods, which a C#
+        /// property cannot implement; these bind them to the same DispId.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
+        extern COM_KEYREG_STRUCT ICWCCNDiagAccess.get_CCNRegValues();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(22)]
+        extern void ICWCCNDiagAccess.set_CCNRegValues([In] ref COM_KEYREG_STRUCT pVal);
+        /// <summary>
+        /// Event subscription; the runtime routes these through the event providers.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagAlarmEvent(DICWCCNDiagAccessEvent_DiagAlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagAlarmEvent(DICWCCNDiagAccessEvent_DiagAlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagUnsolicitedEvent(DICWCCNDiagAccessEvent_DiagUnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagUnsolicitedEvent(DICWCCNDiagAccessEvent_DiagUnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagBusMonitorEvent(DICWCCNDiagAccessEvent_DiagBusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagBusMonitorEvent(DICWCCNDiagAccessEvent_DiagBusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagAlarmEvent(ICWCCNDiagAccessEvent_DiagAlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagAlarmEvent(ICWCCNDiagAccessEvent_DiagAlarmEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagUnsolicitedEvent(ICWCCNDiagAccessEvent_DiagUnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagUnsolicitedEvent(ICWCCNDiagAccessEvent_DiagUnsolicitedEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_DiagBusMonitorEvent(ICWCCNDiagAccessEvent_DiagBusMonitorEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DiagBusMonitorEvent(ICWCCNDiagAccessEvent_DiagBusMonitorEventEventHandler handler);
     }
 }

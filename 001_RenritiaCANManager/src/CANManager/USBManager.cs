@@ -9,6 +9,7 @@ using Renritia.Common;
 using Renritia.CANManager;
 using System.Threading;
 using Common = Renritia.Common;
+using Utility = Renritia.CANManager.Utility;
 
 namespace CANManager
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Renritia.Common;
-using Zenith.Driver;
+using Renritia.Driver;
 using System.IO.Ports;
 using System.Collections.Generic;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 
 namespace Renritia.UI.Dialog

@@ -1,20 +1,18 @@
 using System;
 using System.Windows.Forms;
 using Renritia.Common;
-using Zenith.Driver;
+using Renritia.Driver;
 using System.IO;
 using System.IO.Ports;
 using System.Collections.Generic;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 using System.ServiceProcess;
 using System.Windows.Forms.VisualStyles;
 using Renritia.Common.Resources;
-using Renritia.Common.Intf;
-using Zenith.Communication;
-using Renritia.Common.Constants;
+using Renritia.Communication;
+using static Renritia.Common.Constants;
 using CANManager;
-using Renritia.Common.Security;
 
 
 namespace Renritia.UI.Dialog

@@ -14,10 +14,10 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Reporting.WinForms;
 using Renritia.Common;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
-using Renritia.Document.Enumerations;
+using static Renritia.Document.Enumerations;
 
 namespace Renritia.UI.Reports
 {

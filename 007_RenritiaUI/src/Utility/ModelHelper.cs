@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using Renritia.Common;
 using Renritia.DataLink;
-using Renritia.Common.Enumerations;
+using static Renritia.Common.Enumerations;
 
 namespace Renritia.UI.Utility
 {
