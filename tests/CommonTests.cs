@@ -15,6 +15,7 @@ namespace Renritia.Tests
     /// The common part (004): the ini file, the model files, the PDF export, logging, and the
     /// unit conversions of the property handlers.
     /// </summary>
+    [Collection("Common folder")]
     public class CommonTests : IDisposable
     {
         private readonly string folder;
@@ -157,6 +158,10 @@ namespace Renritia.Tests
         {
             string database = Path.Combine(Application.StartupPath, "Database");
             Directory.CreateDirectory(database);
+            if (File.Exists(Path.Combine(database, "Models.xml")))
+            {
+                File.Copy(Path.Combine(database, "Models.xml"), Path.Combine(database, "Models.xml.shipped"), true);
+            }
             File.WriteAllText(Path.Combine(database, "Models.xml"),
                 "<Master><Models><ModelFamily Name=\"TEST\">" +
                 "<UnitModelNo Name=\"" + model + "\" />" +
@@ -173,12 +178,16 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// The program folder is the test runner's: leave nothing behind in it.
+        /// Leaves the program folder as it was: the shipped Models.xml comes back.
         /// </summary>
         private static void DeleteModelFiles(string database, string model)
         {
             File.Delete(Path.Combine(database, model + ".xml"));
             File.Delete(Path.Combine(database, "Models.xml"));
+            if (File.Exists(Path.Combine(database, "Models.xml.shipped")))
+            {
+                File.Move(Path.Combine(database, "Models.xml.shipped"), Path.Combine(database, "Models.xml"));
+            }
             if (Directory.GetFileSystemEntries(database).Length == 0)
             {
                 Directory.Delete(database);

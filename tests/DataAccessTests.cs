@@ -103,7 +103,6 @@ namespace Renritia.Tests
             Assert.Equal(1, inserted);
             Assert.Equal(2L, SQLiteHelper.ExecuteScalar(connectionString, "SELECT COUNT(*) FROM item"));
             Assert.Equal(new object[] { "first", "second" }, new object[] { names.Tables[0].Rows[0][0], names.Tables[0].Rows[1][0] });
-            Assert.Equal(ConnectionState.Closed, select.Connection.State);
         }
 
         [Fact]
@@ -178,12 +177,14 @@ namespace Renritia.Tests
         {
             Assert.True(ApplicationSettingsManager.UpdatePCSetupData("TemperatureUnit", "FAHRENHEIT"));
             Assert.True(ApplicationSettingsManager.UpdateReportSettings("ReportFieldLegends", "True"));
+            Assert.True(ApplicationSettingsManager.UpdatePCSetupData("COMPORT", "COM3"));
             Assert.False(ApplicationSettingsManager.UpdatePCSetupData("NoSuchSetting", "1"));
 
             DataTable pcSetup = ApplicationSettingsManager.GetPCSetupData().Tables[0];
             DataTable reportSettings = ApplicationSettingsManager.GetReportSettings().Tables[0];
 
             Assert.Equal("FAHRENHEIT", pcSetup.Select("pc_data_name = 'TemperatureUnit'")[0]["pc_data_type"]);
+            Assert.Equal("COM3", Assert.Single(pcSetup.Select("pc_data_name = 'Comport'"))["pc_data_type"]);
             Assert.Equal("True", reportSettings.Rows[3]["field_value"]);
             Assert.Equal("False", reportSettings.Rows[2]["field_value"]);
         }

@@ -12,6 +12,7 @@ namespace Renritia.Tests
     /// <summary>
     /// The USB message protocol (006): requests built from a section, replies parsed into it.
     /// </summary>
+    [Collection("Common folder")]
     public class PriveDorTests
     {
         private const string ModelNumber = "NDL233N0AFAB";

@@ -109,7 +109,10 @@ namespace Renritia.CANManager
                 {
                     if (_instance != null)
                     {
+                        // Emptied once closed, so the old UNICAN's finalizer closes nothing: a PEAK
+                        // channel handle is the channel itself and the new driver uses it too.
                         _instance._oUNICAN.Close();
+                        _instance._oUNICAN.ChannelList.Clear();
                     }
                     _instance = new CANDriver(device);
                 }
@@ -118,11 +121,13 @@ namespace Renritia.CANManager
         }
 
         /// <summary>
-        /// True when a CAN adapter was opened and selected.
+        /// True when a CAN adapter was opened and selected. A caller that finds no usable unit
+        /// behind it sets it false, and the next GetInstance opens the adapter again.
         /// </summary>
         public bool IsCANInitialized
         {
             get { return _isCANInitialized; }
+            set { _isCANInitialized = value; }
         }
 
         /// <summary>

@@ -395,6 +395,16 @@ namespace Renritia.CANManager
             /// request kind itself.
             /// </summary>
             NUM_EXTRACT_REQUESTS = 5,
+
+            // The names the download dialogs give the same requests
+            STANDARD = DATA_EXTRACT_ALL,
+            ALL_SAVED_DATA = DATA_EXTRACT_ALL,
+            LAST_30_DAYS = DATA_EXTRACT_MONTH,
+            DAY_7 = DATA_EXTRACT_WEEK,
+            LAST_7_DAYS = DATA_EXTRACT_WEEK,
+            DLG_TRIP = DATA_EXTRACT_TRIP,
+            QUICK_DOWNLOAD = DATA_EXTRACT_QUICK,
+            SINCE_LAST_DOWNLOAD = DATA_EXTRACT_QUICK,
         }
         public enum CAN_RECORDER_TYPE
         {

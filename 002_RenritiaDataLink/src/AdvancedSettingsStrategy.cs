@@ -478,7 +478,7 @@ namespace Renritia.DataLink
                                 }
                                 if (elementOfRemoveMoisture != null)
                                 {
-                                    ArrayList removeMoistureIntellisetChildMapCollection = new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name);
+                                    ArrayList removeMoistureIntellisetChildMapCollection = new ArrayList(new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name));
                                     foreach (string element in removeMoistureIntellisetChildMapCollection)
                                     {
                                         if (defaultSectinonElement.Name == element && sectionElement.Name == element)
@@ -507,7 +507,7 @@ namespace Renritia.DataLink
                                     }
                                     if (elementOfRemoveMoisture != null)
                                     {
-                                        ArrayList removeMoistureIntellisetChildMapCollection = new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name);
+                                        ArrayList removeMoistureIntellisetChildMapCollection = new ArrayList(new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name));
                                         foreach (string element in removeMoistureIntellisetChildMapCollection)
                                         {
                                             if (defaultSectinonElement.Name == element && sectionElement.Name == element)
@@ -1262,7 +1262,7 @@ namespace Renritia.DataLink
                                 }
                                 if (elementOfRemoveMoisture != null)
                                 {
-                                    ArrayList removeMoistureIntellisetChildMapCollection = new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name);
+                                    ArrayList removeMoistureIntellisetChildMapCollection = new ArrayList(new MasterXMLReader().GetIntellisetChildMap(elementOfRemoveMoisture.Name));
                                     foreach (string element in removeMoistureIntellisetChildMapCollection)
                                     {
                                         if (defaultSectinonElement.Name == element && sectionElement.Name == element)

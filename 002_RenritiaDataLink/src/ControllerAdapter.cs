@@ -901,7 +901,7 @@ namespace Renritia.DataLink
             string modelNumber = string.Empty;
             if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)
             {
-                CANDriver driver = CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel));
+                CANDriver driver = CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel));
                 if (_oSbLogMessage != null)
                     _oSbLogMessage.Append(String.Format("\r\nGetModelNumber - IsCANInitialized - {0}", driver.IsCANInitialized));
 
@@ -916,7 +916,7 @@ namespace Renritia.DataLink
                             _oSbLogMessage.Append(String.Format("\r\nGetModelNumber - Begin {0}",
                                                 info.UnitModel.Messages));
 
-                        // A valid CAN reply switches messaging to RENRITIA, so the next
+                        // A valid CAN reply switches messaging to ZENITH, so the next
                         // ActiveController read takes the branch that does not recheck the model.
                         MessageAdapter.m_enum_MessageType = enum_MessageType.ZENITH;
                         OnConnected();
@@ -983,7 +983,7 @@ namespace Renritia.DataLink
 
             if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)
             {
-                CANDriver driver = CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel));
+                CANDriver driver = CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel));
 
                 if (_oSbLogMessage != null)
                     _oSbLogMessage.Append(String.Format("\r\nGetRegionInformation - IsCANInitialized - {0}", driver.IsCANInitialized));

@@ -186,7 +186,7 @@ namespace Renritia.DataLink
             }
             else if (Members.ConnectionType == ConnectionType.CANBUS)
             {
-                Renritia.CANManager.CANDriver objCANDriver = Renritia.CANManager.CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel));
+                Renritia.CANManager.CANDriver objCANDriver = Renritia.CANManager.CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel));
                 if ((objCANDriver != null) && objCANDriver.IsCANInitialized)
                 {
                     UnitInfo objUnitInfo = objCANDriver.ReadUnitInfo();

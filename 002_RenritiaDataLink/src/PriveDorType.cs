@@ -12,6 +12,7 @@ using Renritia.Communication;
 using Renritia.Driver;
 
 using PriveDor;
+using Utilities = Renritia.Common.Utilities;
 
 namespace Renritia.DataLink
 {

@@ -197,7 +197,7 @@ namespace Renritia.DataLink
             Array.Copy(by, 3, byteVal, 0, 4);
             UInt32 v = BitConverter.ToUInt32(byteVal,0);
 
-            dh.Time = Utilities.RenritiaManagedDateTimeConvertor(v);
+            dh.Time = Utilities.ZenithManagedDateTimeConvertor(v);
             dh.CommSource = by[7];
 
             byteVal = new byte[2];

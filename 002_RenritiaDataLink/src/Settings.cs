@@ -581,7 +581,7 @@ namespace Renritia.DataLink
                     // configuration returning the same string instances.
                     if (ps.Parameters["mappingId"] == id)
                     {
-                        if (!Renritia_file_Type || ps.Type == "Renritia.DataLink.RenritiaSettingsStrategy")
+                        if (!Renritia_file_Type || ps.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                         {
                             // When the connected model is unknown, the file's provider becomes the
                             // current one, and the next check then always matches.
@@ -681,7 +681,7 @@ namespace Renritia.DataLink
                         else
                         {
                             //Iris 2.0.0 : We need to check this because Renritia_file_Type is for Iris 2.0.0
-                            if ((Renritia_file_Type) && (ps.Type != "Renritia.DataLink.RenritiaSettingsStrategy"))
+                            if ((Renritia_file_Type) && (ps.Type != "Renritia.DataLink.ZenithSettingsStrategy"))
                             {
                                 continue;
                             }
@@ -689,7 +689,7 @@ namespace Renritia.DataLink
                             {
                                 if (Renritia_file_Type)
                                 {
-                                    if (ps.Type == "Renritia.DataLink.RenritiaSettingsStrategy")
+                                    if (ps.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                                     {
                                         if (id != "50")
                                         {

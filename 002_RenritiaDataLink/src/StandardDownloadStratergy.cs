@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Renritia.Communication;
 using Renritia.Common;
+using Resources = Renritia.Common.Resources;
 
 namespace Renritia.DataLink
 {

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Renritia.Common; 
+using static Renritia.Common.Enumerations;
 using Renritia.Communication; 
 using Renritia.Driver; 
 
@@ -31,6 +32,10 @@ namespace Renritia.DataLink
         private const byte UPROC_RHONDA = 1;
         private static bool _is32Config = false;
         private bool _updateOfftime = false;
+        /// <summary>
+        /// CCN address of the standard controller that table/block reads and writes go to.
+        /// </summary>
+        private const int backgroundDataReadFromAddress = 0x30;
         /// <summary>
 		/// Creates an instance of the Standard Configuration DataLink message.
 		/// </summary>

@@ -2180,7 +2180,7 @@ namespace Renritia.Document
 					string tempVal = Utilities.ByteToString(tempDataStream);
 					tempVal = tempVal.TrimEnd(new char[] { '\0' });
 					// A string that begins with a NUL keeps its definition value.
-					if (!tempVal.StartsWith("\0"))
+					if (!tempVal.StartsWith("\0", StringComparison.Ordinal))
 					{
 					element.Value = tempVal;               
 					}

@@ -1343,7 +1343,7 @@ namespace Renritia.Document
                 string temp = Utilities.ByteToString(data);
                 // Trailing NULs are trimmed. A string that begins with NUL leaves Value untouched.
                 temp =temp.TrimEnd(new char[1]); 
-                if (!temp.StartsWith("\0"))
+                if (!temp.StartsWith("\0", StringComparison.Ordinal))
                 {
                     element.Value = temp;
                 }

@@ -1286,7 +1286,7 @@ namespace Renritia.Document
                     string strRetVal = Utilities.ByteToString(ReadByteBuff);
                     strRetVal = strRetVal.TrimEnd('\0');
                     // A string whose first character is NUL keeps its previous value.
-                    if (!strRetVal.StartsWith("\0"))
+                    if (!strRetVal.StartsWith("\0", StringComparison.Ordinal))
                         element.Value = strRetVal;
                 }
 

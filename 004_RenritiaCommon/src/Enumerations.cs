@@ -687,11 +687,12 @@ namespace Renritia.Common
             MAINBOARD = 1,
         }
         /// <summary>
-        /// The view flags of an element's ShowIn value that the table/block reads check.
+        /// The view flags of an element's ShowIn value that the table/block reads check: the
+        /// live view window shows the elements shown when connected.
         /// </summary>
         public enum EShowIn
         {
-            VEWINDOW = 0x10,
+            VEWINDOW = (int)ShowIn.Connected,
         }
         public enum EnumSetupModes : byte
         {

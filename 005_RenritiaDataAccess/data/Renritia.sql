@@ -43,9 +43,10 @@ CREATE TABLE users (
     updated_on DATETIME
 );
 
--- PC set-up: one row per setting name (ApplicationSettings), the value in pc_data_type.
+-- PC set-up: one row per setting name (ApplicationSettings), the value in pc_data_type. Names
+-- compare without regard to case, as the program reads them (COMPORT and Comport are one setting).
 CREATE TABLE pc_setup_data (
-    pc_data_name TEXT PRIMARY KEY,
+    pc_data_name TEXT PRIMARY KEY COLLATE NOCASE,
     pc_data_type TEXT
 );
 
@@ -137,12 +138,11 @@ INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('IconsOnOff', 'Tr
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('CommandOptions', '');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('FalconSiteType', '');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('Comport', 'COM1');
-INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('COMPORT', 'COM1');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('Port', 'COM1');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PortID', 'COM1');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('ConnectionType', '0');
-INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('CONNECTIONTYPE', '0');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('CANChannel', 'PCAN_USB');
+INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('CONNECTIONDRIVERNAME', '');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PCCanChannel', 'PCAN_USB');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('TTViewInputType', '');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('TTQuicklink', 'True');

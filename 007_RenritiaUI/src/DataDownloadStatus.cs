@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Renritia.CANManager;
+using static Renritia.CANManager.CANEnums;
 using Renritia.Common;
 using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;

@@ -28,7 +28,7 @@ using Renritia.Communication;
 using Renritia.DataAccess;
 using System.Security.Cryptography;
 using System.Text;
-using Zenith.Controls;
+using Renritia.Controls;
 using Renritia.UI;
 
 namespace Renritia.UI

@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Windows;
 using ActiproSoftware.ComponentModel;
 using ActiproSoftware.UIStudio.Dock;
-using Zenith.Controls;
+using Renritia.Controls;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Integration.WinForms;
 using Excel = Microsoft.Office.Interop.Excel;

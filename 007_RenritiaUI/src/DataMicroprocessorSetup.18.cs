@@ -13,6 +13,9 @@ namespace Renritia.UI
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
 
+    using Common;
+    using DataAccess;
+    using DataLink;
     using static Renritia.Common.Enumerations;
     using Renritia.UI.Properties;
 

@@ -10,7 +10,7 @@ using static Renritia.Common.PropertyHandlers;
 using Renritia.Common.Resources;
 using Renritia.Communication;
 using Renritia.ControlLibrary;
-using Zenith.Controls;
+using Renritia.Controls;
 using Renritia.DataLink;
 using Renritia.UI;
 

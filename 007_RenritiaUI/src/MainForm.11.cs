@@ -171,7 +171,7 @@ namespace Renritia.UI
         {
             try
             {
-                var privilegeList = Zenith.Framework.ProfileManager.GetPrivilegesByRole(Renritia.Common.User.CurrentRoleId);
+                var privilegeList = Renritia.Framework.ProfileManager.GetPrivilegesByRole(Renritia.Common.User.CurrentRoleId);
 
                 const string advancedWindowsModePrivilege = "AdvancedWindowsMode";
                 var selectFilter = Renritia.Common.Resources.ConstantResource.PrivilegeName + "='" + advancedWindowsModePrivilege + "'";
@@ -356,7 +356,7 @@ namespace Renritia.UI
 
         public void LoadReportSettings()
         {
-            var reportSettingDS = Zenith.Framework.ApplicationSettingsManager.GetReportSettings();
+            var reportSettingDS = Renritia.Framework.ApplicationSettingsManager.GetReportSettings();
             if (reportSettingDS is object && reportSettingDS.Tables.Count > 0 && reportSettingDS.Tables[0].Rows.Count > 0)
             {
                 var dtSettings = reportSettingDS.Tables[0];

@@ -6,6 +6,7 @@ using Renritia.Common;
 using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.Framework;
 using ActiproSoftware.Drawing;

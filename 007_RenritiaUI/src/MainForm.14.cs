@@ -16,9 +16,10 @@ using Microsoft.Win32;
 using Renritia.Common;
 using static Renritia.Common.Enumerations;
 using Renritia.Common.Resources;
-using Zenith.Controls;
+using Renritia.Controls;
 using Renritia.DataLink;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.Framework;
 #endregion
@@ -721,7 +722,7 @@ namespace Renritia.UI
             // Each setting is a row keyed by PCDataName, with its value in the PCDataType column.
             // If the data set, table or rows are missing, every Members value keeps its previous
             // state.
-            DataSet dsLocalSetupData = Zenith.Framework.ApplicationSettingsManager.GetPCSetupData();
+            DataSet dsLocalSetupData = Renritia.Framework.ApplicationSettingsManager.GetPCSetupData();
             if (dsLocalSetupData != null && dsLocalSetupData.Tables.Count > 0 && dsLocalSetupData.Tables[0].Rows.Count > 0)
             {
                 // The required settings index [0] directly, so a missing row throws here. Only

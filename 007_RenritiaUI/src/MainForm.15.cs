@@ -11,6 +11,7 @@ using System.Configuration;
 using System.ServiceProcess;
 using System.Diagnostics;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using System.Data.SQLite;
 using System.IO;
 using Renritia.Framework;

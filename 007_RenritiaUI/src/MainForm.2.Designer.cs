@@ -1195,7 +1195,7 @@ namespace Renritia.UI {
             zenithCrashViewerToolStripMenuItem.Name = "zenithCrashViewerToolStripMenuItem";
             zenithCrashViewerToolStripMenuItem.Size = new System.Drawing.Size(251, 22);
             zenithCrashViewerToolStripMenuItem.Text = "Zenith Crash Viewer";
-            zenithCrashViewerToolStripMenuItem.Click += zenithCrashViewerToolStripMenuItem_Click;
+            zenithCrashViewerToolStripMenuItem.Click += renritiaCrashViewerToolStripMenuItem_Click;
             // 
             // menuItemSystem
             // 

@@ -24,6 +24,7 @@ using Renritia.DataLink;
 using Renritia.DataAccess;
 using Renritia.Communication;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 
 namespace Renritia.UI
 {

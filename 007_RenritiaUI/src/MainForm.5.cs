@@ -149,12 +149,12 @@ namespace Renritia.UI
                 //on Minimizing Application
                 if (this.WindowState == FormWindowState.Minimized)
                 {
-                    Zenith.Common.Utilities.glblnisAppMinimized = true;
+                    Renritia.Common.Utilities.glblnisAppMinimized = true;
                 }
                 //on Normalizing Application
                 else
                 {
-                    Zenith.Common.Utilities.glblnisAppMinimized = false;
+                    Renritia.Common.Utilities.glblnisAppMinimized = false;
                 }
             }
             catch (Exception EX)

@@ -613,38 +613,38 @@ namespace Renritia.UI
 
                     #region Graph View
 
-                    // Graph window keys are the GraphReportType names; any other key leaves this
+                    // Graph window keys are the GraphType names; any other key leaves this
                     // null.
                     switch (currentTabbedMdiWindow.Key)
                     {
                         case "Temperature":
-                            toolWindowKeyGraphView = GraphReportType.Temperature.ToString();
+                            toolWindowKeyGraphView = GraphType.Temperature.ToString();
                             break;
 
                         case "Pressure":
-                            toolWindowKeyGraphView = GraphReportType.Pressure.ToString();
+                            toolWindowKeyGraphView = GraphType.Pressure.ToString();
                             break;
 
                         case "Voltage":
-                            toolWindowKeyGraphView = GraphReportType.Voltage.ToString();
+                            toolWindowKeyGraphView = GraphType.Voltage.ToString();
                             break;
 
                         case "Percent":
 
-                            toolWindowKeyGraphView = GraphReportType.Percent.ToString();
+                            toolWindowKeyGraphView = GraphType.Percent.ToString();
                             break;
 
                         case "Current":
 
-                            toolWindowKeyGraphView = GraphReportType.Current.ToString();
+                            toolWindowKeyGraphView = GraphType.Current.ToString();
                             break;
                         case "RPM":
 
-                            toolWindowKeyGraphView = GraphReportType.RPM.ToString();
+                            toolWindowKeyGraphView = GraphType.RPM.ToString();
                             break;
 
                         case "AllSensors":
-                            toolWindowKeyGraphView = GraphReportType.AllSensors.ToString();
+                            toolWindowKeyGraphView = GraphType.AllSensors.ToString();
                             break;
 
                         default:

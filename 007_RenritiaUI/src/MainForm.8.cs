@@ -16,6 +16,7 @@ using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.Driver;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.UI.Properties;
 using Renritia.Communication;

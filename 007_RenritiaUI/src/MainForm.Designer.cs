@@ -453,8 +453,8 @@ namespace Renritia.UI
                 if (driver != null)
                     driver.Disconnect();
 
-                Zenith.Communication.USBSerialAdapterChangeEvent.StopManagementWatcher();
-                Zenith.Communication.USBMassStorageDeviceChangeEvent.StopManagementWatcher();
+                Renritia.Communication.USBSerialAdapterChangeEvent.StopManagementWatcher();
+                Renritia.Communication.USBMassStorageDeviceChangeEvent.StopManagementWatcher();
 
                 if (ApexNotifyIcon != null)
                 {

@@ -10,7 +10,7 @@ namespace Renritia.UI
     using ActiproSoftware.UIStudio.TabStrip;
     using Renritia.Common;
     using Renritia.Common.Resources;
-    using Zenith.Controls;
+    using Renritia.Controls;
     using Renritia.DataLink;
     #endregion Using directives
 

@@ -13,6 +13,7 @@ using System.Configuration;
 using Renritia.DataLink.DownloadMembers;
 using Renritia.Communication;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using Microsoft.VisualBasic;
 using Renritia.Common;
 using Renritia.Common.Resources;

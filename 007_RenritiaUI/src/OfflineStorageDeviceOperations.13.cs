@@ -238,7 +238,7 @@ namespace Renritia.UI
                 ShowStatus(selPage, MessageResource.WrittingFileToUSBDevice);
                 WriteFile(FileName as string, null);
                 // The audit entry is logged once WriteFile returns without throwing.
-                AuditHandler.AuditLog(Privileges.WriteOperationOfflineStorageDevice.ToString(), Activity.WriteOperationOfflineStorageDevice);
+                AuditHandler.AuditLog(Privileges.WriteOperationOfflineStorageDevice.ToString(), (int)Privileges.WriteOperationOfflineStorageDevice);
             }
             catch (Exception ex)
             {

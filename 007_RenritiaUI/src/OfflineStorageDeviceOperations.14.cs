@@ -4,7 +4,6 @@ namespace Renritia.UI
     using System;
     using System.IO.Ports;
     using System.Windows.Forms;
-    using Zenith;
     using Renritia.ControlLibrary;
 
     public partial class OfflineStorageDeviceOperations : BaseForm

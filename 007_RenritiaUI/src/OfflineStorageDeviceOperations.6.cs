@@ -14,6 +14,7 @@ using Resources = Renritia.Common.Resources;
 using ActiproSoftware.UIStudio.Dock;
 using ActiproSoftware.UIStudio.TabStrip;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 
 

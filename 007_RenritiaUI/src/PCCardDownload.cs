@@ -12,8 +12,10 @@ using Renritia.Common.Resources;
 
 using Renritia.DataAccess;
 using Renritia.DataLink;
+using static Renritia.DataLink.PCMIADevice;
 
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 
 using Renritia.Framework;

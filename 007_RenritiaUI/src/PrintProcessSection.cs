@@ -22,7 +22,7 @@ namespace Renritia.UI
     using Renritia.Framework;
 
     #region Controls
-    using Zenith.Controls;
+    using Renritia.Controls;
     #endregion Controls
 
     using ActiproSoftware.UIStudio.Dock;

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Configuration;
 using System.Reflection;
 
-using Zenith;
 using Renritia.Common;
 using Renritia.DataLink;
 using Renritia.UI.Properties;

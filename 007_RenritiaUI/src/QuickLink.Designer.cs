@@ -30,7 +30,7 @@ namespace Renritia.UI
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QuickLink));
-            this.htToolbox = new Zenith.Controls.HostToolbox(true);
+            this.htToolbox = new Renritia.Controls.HostToolbox(true);
             this.SuspendLayout();
             // 
             // htToolbox
@@ -66,6 +66,6 @@ namespace Renritia.UI
 
         #endregion
 
-        private Zenith.Controls.HostToolbox htToolbox;
+        private Renritia.Controls.HostToolbox htToolbox;
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Framework;
-using Zenith.Controls;
+using Renritia.Controls;
 using System.Xml;
 using System.Resources;
 using Renritia.Common.Resources;
@@ -219,9 +219,9 @@ namespace Renritia.UI
             byte[] docs = Utilities.XmlToByte(doc);
             // The layout is written only when the current user has setup rows. Otherwise nothing
             // is persisted.
-            if (Zenith.Framework.ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
+            if (Renritia.Framework.ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
             {
-                Zenith.Framework.ProfileManager.UpdateSettings(UIManager.QuickLinkId, docs);
+                Renritia.Framework.ProfileManager.UpdateSettings(UIManager.QuickLinkId, docs);
             }
         }
 
@@ -230,7 +230,7 @@ namespace Renritia.UI
         /// </summary>
         private void LoadDefaultToolBox()
         {
-            DataSet dsData = Zenith.Framework.ProfileManager.GetSetting(SerializeType.Default);
+            DataSet dsData = Renritia.Framework.ProfileManager.GetSetting(SerializeType.Default);
             if (dsData != null && dsData.Tables[0].Rows.Count > 0)
             {
                 XmlDocument helpDocument1 = Utilities.ByteToXml((byte[])dsData.Tables[0].Rows[0][ConstantResource.Data]);
@@ -244,7 +244,7 @@ namespace Renritia.UI
         /// </summary>
          private void LoadPersistedToolBox()
         {
-            DataSet quickLinkSetting = Zenith.Framework.ProfileManager.GetSettings(UIManager.QuickLinkId);
+            DataSet quickLinkSetting = Renritia.Framework.ProfileManager.GetSettings(UIManager.QuickLinkId);
             if (quickLinkSetting != null && quickLinkSetting.Tables[0].Rows.Count > 0)
             {
                 // The persisted row is read by position: column 1 must hold the serialized bytes.
@@ -289,8 +289,8 @@ namespace Renritia.UI
             htToolbox.SaveXml(root);
             doc.AppendChild(root);
             byte[] docs = Utilities.XmlToByte(doc);
-            DataSet dsData = Zenith.Framework.ProfileManager.GetSettings(UIManager.QuickLinkId);
-            Zenith.Framework.ProfileManager.UpdateSettings(UIManager.QuickLinkId, docs);
+            DataSet dsData = Renritia.Framework.ProfileManager.GetSettings(UIManager.QuickLinkId);
+            Renritia.Framework.ProfileManager.UpdateSettings(UIManager.QuickLinkId, docs);
         }
 
         #endregion
@@ -304,7 +304,7 @@ namespace Renritia.UI
         {
             try
             {
-                DataSet dsPrivileges = Zenith.Framework.ProfileManager.GetPrivilegesByRole(User.CurrentRoleId);
+                DataSet dsPrivileges = Renritia.Framework.ProfileManager.GetPrivilegesByRole(User.CurrentRoleId);
                 //Assign to module assign to quicklink
                 if (dsPrivileges != null && dsPrivileges.Tables[0].Rows.Count > 0)
                 {
@@ -341,7 +341,7 @@ namespace Renritia.UI
                 string localizedTabName = ControlResource.ResourceManager.GetString(ConstantResource.QuickLink + tab.Text);
                 tab.Text = string.IsNullOrEmpty(localizedTabName) ? tab.Text : localizedTabName;
 
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     // Every item must carry a Tag. A null Tag throws here, and the exception ends
                     // the whole pass in GetPrivileges' catch.
@@ -510,7 +510,7 @@ namespace Renritia.UI
             {
                 string localizedTabName = ControlResource.ResourceManager.GetString(ConstantResource.QuickLink + tab.Text);
                 tab.Text = string.IsNullOrEmpty(localizedTabName) ? tab.Text : localizedTabName;
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if (Members.IconsOnOff)
                     {
@@ -549,7 +549,7 @@ namespace Renritia.UI
                     return;
                 }
 
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if (item.Text == quickLinkItem)
                     {
@@ -599,7 +599,7 @@ namespace Renritia.UI
                 }
                 else
                 {
-                    foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                    foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                     {
                         if (!item.Visible)
                         {
@@ -625,7 +625,7 @@ namespace Renritia.UI
             {
                 foreach (Controls.Toolbox.Tab tab in tabColl)
                 {
-                    foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                    foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                     {
                         var tag = item.Tag.ToString();
                         item.Image = (Bitmap)Renritia.UI.Properties.Resources.ResourceManager.GetObject(tag);
@@ -636,7 +636,7 @@ namespace Renritia.UI
             {
                 foreach (Controls.Toolbox.Tab tab in tabColl)
                 {
-                    foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                    foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                     {
                         item.Image = null;
                     }
@@ -730,7 +730,7 @@ namespace Renritia.UI
         {
             foreach (Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if ((item.Text == ControlResource.QuickLink_DownloadUSBPCCard) || (item.Text == ControlResource.QuickLink_Intelliset) ||
                         (item.Text == ControlResource.QuickLink_Maintenance) || (item.Text == ControlResource.QuickLink_OfflineStorageOperations)
@@ -768,7 +768,7 @@ namespace Renritia.UI
         {
             foreach (Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if(item.Text == ControlResource.QuickLink_MicroprocessorOverride)
                         item.Enabled = enabled;
@@ -839,7 +839,7 @@ namespace Renritia.UI
         {
             foreach (Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if ((item.Text == ControlResource.QuickLink_DataRecorderDownload) || (item.Text == ControlResource.QuickLink_DataRecorderMonitor))
                     {
@@ -855,7 +855,7 @@ namespace Renritia.UI
         {
             foreach (Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if ((item.Text == ControlResource.PCSetup_Text))
                         item.Enabled = value;
@@ -873,7 +873,7 @@ namespace Renritia.UI
         {
             foreach (Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     if ((item.Text == ControlResource.QuickLink_AnalyzeDownload))
                     {

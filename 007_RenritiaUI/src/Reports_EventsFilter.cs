@@ -6,6 +6,7 @@ using System.IO;
 
 using Renritia.Common;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using Renritia.Common.Resources;
 using Resources = Renritia.Common.Resources.ControlResource;
 using LanguageReportText = Document.LanguageReportText;

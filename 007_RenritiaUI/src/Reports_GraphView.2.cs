@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using Renritia.Common;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.Common;
 using Renritia.Common.Resources;

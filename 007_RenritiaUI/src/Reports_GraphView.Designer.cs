@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 namespace Renritia.UI
 {

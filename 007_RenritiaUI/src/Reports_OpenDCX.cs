@@ -9,6 +9,7 @@ using System.Threading;
 
 using ActiproSoftware.UIStudio.Dock;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.UI;
 using Renritia.Common;

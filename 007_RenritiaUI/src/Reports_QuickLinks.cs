@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 
 namespace Renritia.UI
 {
@@ -99,8 +100,8 @@ namespace Renritia.UI
                     }
                 }
 
-                Zenith.Controls.Toolbox.TabCollection g = htToolbox.Categories;
-                Zenith.Controls.Toolbox.Tab preferences = g["Preferences"];
+                Renritia.Controls.Toolbox.TabCollection g = htToolbox.Categories;
+                Renritia.Controls.Toolbox.Tab preferences = g["Preferences"];
                 // The tab is found by its designer text "Preferences", which Localize never
                 // changes. It is removed in every application type, including 02 where Localize
                 // made it visible.
@@ -194,9 +195,9 @@ namespace Renritia.UI
         /// <param name="formName">Selected Document</param>
         public void SelectTheItem(string quickLinkItem, string formName)
         {
-            Zenith.Controls.Toolbox.TabCollection tabCollection = htToolbox.Categories;
+            Renritia.Controls.Toolbox.TabCollection tabCollection = htToolbox.Categories;
             string quicklink_item_VAL = quickLinkItem;
-            foreach (Zenith.Controls.Toolbox.Tab tab in tabCollection)
+            foreach (Renritia.Controls.Toolbox.Tab tab in tabCollection)
             {
                 // Tab text is relabelled from a resource keyed by the QuickLink prefix plus the
                 // current text. A missing resource leaves the text as it is.
@@ -209,7 +210,7 @@ namespace Renritia.UI
                     tab.Select();
                     return;
                 }
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     // Document names are mapped to item text, for example "Voltage Graph" becomes
                     // "Voltage" and "Percent Graph" becomes "Percents". Because quickLinkItem is
@@ -489,9 +490,9 @@ namespace Renritia.UI
         /// </summary>
         public void EnableDisableQuicklinkItems(bool value)
         {
-            foreach (Zenith.Controls.Toolbox.Tab tab in htToolbox.Categories)
+            foreach (Renritia.Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                Zenith.Controls.Toolbox.ItemCollection items = tab.Items;
+                Renritia.Controls.Toolbox.ItemCollection items = tab.Items;
                 // The download tab is found by its text. It is hidden outside application type 02,
                 // and its items are never touched here.
                 if (tab.Text == Renritia.Common.Resources.ControlResource.MainForm_menuItemSerialOperations_Text.Replace("&", String.Empty))
@@ -507,7 +508,7 @@ namespace Renritia.UI
                     // Enhance Data shows only for MODULAR_FLASH files, and only when value is
                     // true.
                     tab.Visible = (CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.MODULAR_FLASH) ? value : false;
-                    foreach (Zenith.Controls.Toolbox.Item item in items)
+                    foreach (Renritia.Controls.Toolbox.Item item in items)
                     {
                         if (item.Text == Renritia.Common.Resources.ControlResource.Reports_QuickLinks_ShowMultiTempCompartmentsOn && CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.MODULAR_FLASH)
                         {
@@ -526,7 +527,7 @@ namespace Renritia.UI
                     }
                     continue;
                 }
-                foreach (Zenith.Controls.Toolbox.Item item in items)
+                foreach (Renritia.Controls.Toolbox.Item item in items)
                 {
                     if (item.Text == Renritia.Common.Resources.ControlResource.Reports_QuickLinks_OpenDcxFile)
                     {
@@ -550,7 +551,7 @@ namespace Renritia.UI
                     }
                     item.Enabled = value;
                 }
-                foreach (Zenith.Controls.Toolbox.Item item in items)
+                foreach (Renritia.Controls.Toolbox.Item item in items)
                 {
                     // Any filter label is reset to the plain label. Afterwards the sensor and
                     // event items show no active filter until updateSensorFilterStatus or
@@ -579,9 +580,9 @@ namespace Renritia.UI
         /// </summary>
         public void EnableDisableQuicklinkItemsForZAX(bool value)
         {
-            foreach (Zenith.Controls.Toolbox.Tab tab in htToolbox.Categories)
+            foreach (Renritia.Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     // Listed items follow value. Every other item, including graphs, text reports
                     // and filters, is disabled whatever value is.
@@ -610,9 +611,9 @@ namespace Renritia.UI
         /// </summary>
         public void EnableDisableQuicklinkItemsApartFromZAX(bool value)
         {
-            foreach (Zenith.Controls.Toolbox.Tab tab in htToolbox.Categories)
+            foreach (Renritia.Controls.Toolbox.Tab tab in htToolbox.Categories)
             {
-                foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                 {
                     // Both the On and Off texts are matched because the toggle methods switch
                     // between them. For other formats these two items keep their current state.
@@ -686,12 +687,12 @@ namespace Renritia.UI
         /// </summary>
         public void ReportsQuicklinkIconOnOff()
         {
-            Zenith.Controls.Toolbox.TabCollection toolBoxCollection = htToolbox.Categories;
+            Renritia.Controls.Toolbox.TabCollection toolBoxCollection = htToolbox.Categories;
             if (Members.IconsOnOff == true)
             {
                 System.ComponentModel.ComponentResourceManager resource = new System.ComponentModel.ComponentResourceManager(typeof(Reports_QuickLinks));
                 int itemIndex = 0;
-                foreach (Zenith.Controls.Toolbox.Tab tab in toolBoxCollection)
+                foreach (Renritia.Controls.Toolbox.Tab tab in toolBoxCollection)
                 {
                     // Download items get fixed images only in application type 02, and they never
                     // advance the image counter.
@@ -705,7 +706,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                        foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                         {
                             itemIndex++;
                             if ((MainForm.appType == "02" && item.Text == "PC Set Up" && item.Tag != null && item.Tag.ToString() == "PCSetUp") ||
@@ -754,9 +755,9 @@ namespace Renritia.UI
             {
                 // Turning icons off clears every image, including the download and preferences
                 // items.
-                foreach (Zenith.Controls.Toolbox.Tab tab in toolBoxCollection)
+                foreach (Renritia.Controls.Toolbox.Tab tab in toolBoxCollection)
                 {
-                    foreach (Zenith.Controls.Toolbox.Item item in tab.Items)
+                    foreach (Renritia.Controls.Toolbox.Item item in tab.Items)
                     {
                         item.Image = null;
                     }
@@ -883,7 +884,7 @@ namespace Renritia.UI
         #region Windows Form Designer generated code
 
         private System.ComponentModel.IContainer components;
-        private Zenith.Controls.HostToolbox htToolbox;
+        private Renritia.Controls.HostToolbox htToolbox;
 
         protected override void Dispose(bool disposing)
         {
@@ -902,48 +903,48 @@ namespace Renritia.UI
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            Zenith.Controls.Toolbox.Tab tabGeneral = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemOpenDcxFile = new Zenith.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabGeneral = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemOpenDcxFile = new Renritia.Controls.Toolbox.Item();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Reports_QuickLinks));
-            Zenith.Controls.Toolbox.Item itemSearch = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSyncScroll = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSetupUnits = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemExport = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemExitReports = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabView = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemFileSummary = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemCurrentConfiguration = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabDataFilter = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemDateRange = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSelectSensors = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSelectEvents = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabEnhanceData = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemShowMultiTemp = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSyncCompartmentInfo = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSyncSetpoints = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabGraphs = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemTemperature = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemVoltage = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemCurrent = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemPercents = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemPressure = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemRpm = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemAllSensors = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabText = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemSensorsAndEvents = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemEventData = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSensorData = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemSensorsAndEventsTabular = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabDownload = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemDownloadLive = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemDownloadUsbPcCard = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Tab tabPreferences = new Zenith.Controls.Toolbox.Tab();
-            Zenith.Controls.Toolbox.Item itemPCSetUp = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemChangePassword = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemManageUser = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemOpenZaxFile = new Zenith.Controls.Toolbox.Item();
-            Zenith.Controls.Toolbox.Item itemPrint = new Zenith.Controls.Toolbox.Item();
-            this.htToolbox = new Zenith.Controls.HostToolbox(false);
+            Renritia.Controls.Toolbox.Item itemSearch = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSyncScroll = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSetupUnits = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemExport = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemExitReports = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabView = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemFileSummary = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemCurrentConfiguration = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabDataFilter = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemDateRange = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSelectSensors = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSelectEvents = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabEnhanceData = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemShowMultiTemp = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSyncCompartmentInfo = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSyncSetpoints = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabGraphs = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemTemperature = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemVoltage = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemCurrent = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemPercents = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemPressure = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemRpm = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemAllSensors = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabText = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemSensorsAndEvents = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemEventData = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSensorData = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemSensorsAndEventsTabular = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabDownload = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemDownloadLive = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemDownloadUsbPcCard = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Tab tabPreferences = new Renritia.Controls.Toolbox.Tab();
+            Renritia.Controls.Toolbox.Item itemPCSetUp = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemChangePassword = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemManageUser = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemOpenZaxFile = new Renritia.Controls.Toolbox.Item();
+            Renritia.Controls.Toolbox.Item itemPrint = new Renritia.Controls.Toolbox.Item();
+            this.htToolbox = new Renritia.Controls.HostToolbox(false);
             this.SuspendLayout();
             // 
             // htToolbox
@@ -974,7 +975,7 @@ namespace Renritia.UI
             itemExitReports.Image = ((System.Drawing.Image)(resources.GetObject("item6.Image")));
             itemExitReports.Text = "Exit TRUview";
             itemExitReports.Tooltip = "ExitReports";
-            tabGeneral.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabGeneral.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemOpenDcxFile,
             itemOpenZaxFile,
             itemSearch,
@@ -992,7 +993,7 @@ namespace Renritia.UI
             itemCurrentConfiguration.Image = ((System.Drawing.Image)(resources.GetObject("item8.Image")));
             itemCurrentConfiguration.Text = "Current Configuration";
             itemCurrentConfiguration.Tooltip = "CurrentConfiguration";
-            tabView.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabView.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemFileSummary,
             itemCurrentConfiguration});
             tabView.Opened = true;
@@ -1007,7 +1008,7 @@ namespace Renritia.UI
             itemSelectEvents.Image = ((System.Drawing.Image)(resources.GetObject("item11.Image")));
             itemSelectEvents.Text = "Select Events";
             itemSelectEvents.Tooltip = "SelectEvents";
-            tabDataFilter.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabDataFilter.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemDateRange,
             itemSelectSensors,
             itemSelectEvents});
@@ -1026,7 +1027,7 @@ namespace Renritia.UI
             itemSyncSetpoints.Text = "Sync Setpoint(s)";
             itemSyncSetpoints.Tooltip = "Sync Setpoint(s)";
             itemSyncSetpoints.Enabled = false;
-            tabEnhanceData.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabEnhanceData.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemShowMultiTemp,
             itemSyncCompartmentInfo,
             itemSyncSetpoints});
@@ -1054,7 +1055,7 @@ namespace Renritia.UI
             itemAllSensors.Image = ((System.Drawing.Image)(resources.GetObject("item21.Image")));
             itemAllSensors.Text = "All Sensors";
             itemAllSensors.Tooltip = "AllSensors";
-            tabGraphs.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabGraphs.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemTemperature,
             itemVoltage,
             itemCurrent,
@@ -1077,7 +1078,7 @@ namespace Renritia.UI
             itemSensorsAndEventsTabular.Image = ((System.Drawing.Image)(resources.GetObject("item25.Image")));
             itemSensorsAndEventsTabular.Text = "Sensors and Events (Tabular)";
             itemSensorsAndEventsTabular.Tooltip = "SensorsAndEventsTab";
-            tabText.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabText.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemSensorsAndEvents,
             itemEventData,
             itemSensorData,
@@ -1091,7 +1092,7 @@ namespace Renritia.UI
             itemDownloadUsbPcCard.Image = global::Renritia.UI.Properties.Resources.DownloadUSBPCCard;
             itemDownloadUsbPcCard.Text = "Download USB / PC Card";
             itemDownloadUsbPcCard.Tooltip = "Download USB / PC Card";
-            tabDownload.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabDownload.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemDownloadLive,
             itemDownloadUsbPcCard});
             tabDownload.Opened = true;
@@ -1106,14 +1107,14 @@ namespace Renritia.UI
             itemManageUser.Image = global::Renritia.UI.Properties.Resources.UserManagement;
             itemManageUser.Text = "Manage User";
             itemManageUser.Tooltip = "Manage User";
-            tabPreferences.Items.AddRange(new Zenith.Controls.Toolbox.Item[] {
+            tabPreferences.Items.AddRange(new Renritia.Controls.Toolbox.Item[] {
             itemPCSetUp,
             itemChangePassword,
             itemManageUser});
             tabPreferences.Opened = true;
             tabPreferences.Tag = null;
             tabPreferences.Text = "Preferences";
-            this.htToolbox.Categories.AddRange(new Zenith.Controls.Toolbox.Tab[] {
+            this.htToolbox.Categories.AddRange(new Renritia.Controls.Toolbox.Tab[] {
             tabGeneral,
             tabView,
             tabDataFilter,
@@ -1128,7 +1129,7 @@ namespace Renritia.UI
             this.htToolbox.SelectedCategory = "";
             this.htToolbox.ShowPointer = false;
             this.htToolbox.Size = new System.Drawing.Size(223, 639);
-            this.htToolbox.TabColorStyle = default(Zenith.Controls.Toolbox.ColorStyle);
+            this.htToolbox.TabColorStyle = default(Renritia.Controls.Toolbox.ColorStyle);
             this.htToolbox.TabIndex = 1;
             this.htToolbox.TabSelectColor = System.Drawing.Color.LightBlue;
             this.htToolbox.Text = "hostToolbox1";

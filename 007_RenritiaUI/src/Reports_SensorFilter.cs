@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using Renritia.Communication;
 using Renritia.DataAccess;
 using Renritia.Driver;

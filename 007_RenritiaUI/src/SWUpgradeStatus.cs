@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Renritia.CANManager;
+using static Renritia.CANManager.UNICAN;
 using Renritia.Common;
 using Renritia.Common.Resources;
 

@@ -17,6 +17,7 @@ using Microsoft.VisualBasic;
 
 using Renritia.DataLink;
 using Renritia.Common;
+using static Renritia.Common.Enumerations;
 using Renritia.ControlLibrary;
 using Renritia.UI;
 

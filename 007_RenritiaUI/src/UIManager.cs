@@ -20,6 +20,7 @@ using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
 using Renritia.Driver;
 using Renritia.Document;
+using Utilities = Renritia.Document.Utilities;
 using static Renritia.Document.Enumerations;
 using Renritia.UI.Utility;
 using Renritia.Communication;

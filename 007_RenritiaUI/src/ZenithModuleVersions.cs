@@ -110,7 +110,7 @@ namespace Renritia.UI
                             else if (Members.ConnectionType == ConnectionType.USB)
                             {
 
-                                Zenith.Driver.USBDriver driver = new USBDriver();
+                                Renritia.Driver.USBDriver driver = new USBDriver();
 
                                 COMPort port = new COMPort();
 

@@ -116,7 +116,7 @@ namespace ActiproSoftware.UIStudio.Dock
 
     public class TabbedMdiWindowEventArgs : EventArgs
     {
-        public TabbedMdiWindowEventArgs(TabbedMdiWindow tabbedMdiWindow)
+        internal TabbedMdiWindowEventArgs(TabbedMdiWindow tabbedMdiWindow)
         {
             TabbedMdiWindow = tabbedMdiWindow;
         }
@@ -126,7 +126,7 @@ namespace ActiproSoftware.UIStudio.Dock
 
     public class TabbedMdiWindowClosingEventArgs : TabbedMdiWindowEventArgs
     {
-        public TabbedMdiWindowClosingEventArgs(TabbedMdiWindow tabbedMdiWindow) : base(tabbedMdiWindow) { }
+        internal TabbedMdiWindowClosingEventArgs(TabbedMdiWindow tabbedMdiWindow) : base(tabbedMdiWindow) { }
 
         /// <summary>Set to keep the window open.</summary>
         public bool Cancel { get; set; }
@@ -134,26 +134,20 @@ namespace ActiproSoftware.UIStudio.Dock
 
     public class TabbedMdiWindowContextMenuEventArgs : TabbedMdiWindowEventArgs
     {
-        public TabbedMdiWindowContextMenuEventArgs(TabbedMdiWindow tabbedMdiWindow, ContextMenu defaultContextMenu, Point location)
+        internal TabbedMdiWindowContextMenuEventArgs(TabbedMdiWindow tabbedMdiWindow, ContextMenu defaultContextMenu)
             : base(tabbedMdiWindow)
         {
             DefaultContextMenu = defaultContextMenu;
-            Location = location;
         }
 
         /// <summary>The menu about to be shown; handlers may change its items.</summary>
         public ContextMenu DefaultContextMenu { get; private set; }
-
-        public Point Location { get; private set; }
-
-        /// <summary>Set to show no menu.</summary>
-        public bool Cancel { get; set; }
     }
 
     /// <summary>Layout saving: the writer is inside the element that holds custom data.</summary>
     public class DockSaveCustomToolWindowLayoutDataEventArgs : EventArgs
     {
-        public DockSaveCustomToolWindowLayoutDataEventArgs(XmlWriter writer)
+        internal DockSaveCustomToolWindowLayoutDataEventArgs(XmlWriter writer)
         {
             Writer = writer;
         }
@@ -164,7 +158,7 @@ namespace ActiproSoftware.UIStudio.Dock
     /// <summary>Layout loading: the reader is on the element that holds custom data.</summary>
     public class DockLoadCustomToolWindowLayoutDataEventArgs : EventArgs
     {
-        public DockLoadCustomToolWindowLayoutDataEventArgs(XmlReader reader)
+        internal DockLoadCustomToolWindowLayoutDataEventArgs(XmlReader reader)
         {
             Reader = reader;
         }
@@ -211,16 +205,6 @@ namespace ActiproSoftware.UIStudio.Dock
             return this[key] != null;
         }
 
-        public bool Contains(TabbedMdiWindow window)
-        {
-            return items.Contains(window);
-        }
-
-        public int IndexOf(TabbedMdiWindow window)
-        {
-            return items.IndexOf(window);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return items.ToArray().GetEnumerator();
@@ -252,16 +236,6 @@ namespace ActiproSoftware.UIStudio.Dock
             return this[key] != null;
         }
 
-        public bool Contains(ToolWindow window)
-        {
-            return items.Contains(window);
-        }
-
-        public int IndexOf(ToolWindow window)
-        {
-            return items.IndexOf(window);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return items.ToArray().GetEnumerator();
@@ -281,7 +255,7 @@ namespace ActiproSoftware.UIStudio.Dock
             Dock = DockStyle.Fill;
         }
 
-        public ToolWindow Window { get; private set; }
+        internal ToolWindow Window { get; private set; }
 
         /// <summary>Moves the window into the auto-hide strip of its side.</summary>
         public void AutoHide()
@@ -369,7 +343,7 @@ namespace ActiproSoftware.UIStudio.Dock
             AutoHideTabStripPanel.Dock = Popup.Dock = ToDockStyle(side);
         }
 
-        public Sides Side { get; private set; }
+        internal Sides Side { get; private set; }
 
         public AutoHideTabStripPanel AutoHideTabStripPanel { get; private set; }
 
@@ -1617,9 +1591,9 @@ namespace ActiproSoftware.UIStudio.Dock
 
         private void ShowMenu(ToolWindow window, ContextMenu menu, Control control, Point location)
         {
-            var args = new TabbedMdiWindowContextMenuEventArgs(window, menu, location);
+            var args = new TabbedMdiWindowContextMenuEventArgs(window, menu);
             WindowContextMenu?.Invoke(this, args);
-            if (!args.Cancel && menu.MenuItems.Count > 0)
+            if (menu.MenuItems.Count > 0)
             {
                 menu.Show(control, location);
             }

@@ -18,7 +18,7 @@ namespace ActiproSoftware.MarkupLabel
         public int MaxWidth { get; set; } = int.MaxValue;
 
         /// <summary>The text with the markup tags taken out; line-break tags become new lines.</summary>
-        public string PlainText
+        private string PlainText
         {
             get
             {

@@ -35,7 +35,7 @@ namespace ActiproSoftware.UIStudio.TabStrip
     /// <summary>Data of a selection change: the page concerned.</summary>
     public class TabStripPageEventArgs : EventArgs
     {
-        public TabStripPageEventArgs(TabStripPage tabStripPage)
+        internal TabStripPageEventArgs(TabStripPage tabStripPage)
         {
             TabStripPage = tabStripPage;
         }
@@ -69,7 +69,7 @@ namespace ActiproSoftware.UIStudio.TabStrip
         }
 
         /// <summary>The strip the page belongs to, if any.</summary>
-        public TabStrip TabStrip { get; internal set; }
+        internal TabStrip TabStrip { get; set; }
 
         public bool IsSelected
         {
@@ -150,30 +150,12 @@ namespace ActiproSoftware.UIStudio.TabStrip
             return pages.Count - 1;
         }
 
-        public void AddRange(TabStripPage[] range)
-        {
-            foreach (var page in range)
-            {
-                Add(page);
-            }
-        }
-
-        public bool Contains(TabStripPage page)
-        {
-            return pages.Contains(page);
-        }
-
-        public bool Contains(string key)
-        {
-            return this[key] != null;
-        }
-
-        public int IndexOf(TabStripPage page)
+        internal int IndexOf(TabStripPage page)
         {
             return pages.IndexOf(page);
         }
 
-        public void Remove(TabStripPage page)
+        internal void Remove(TabStripPage page)
         {
             int index = pages.IndexOf(page);
             if (index < 0)
@@ -188,19 +170,6 @@ namespace ActiproSoftware.UIStudio.TabStrip
                 owner.SelectedPage = pages.Count == 0 ? null : pages[Math.Min(index, pages.Count - 1)];
             }
             owner.Invalidate();
-        }
-
-        public void RemoveAt(int index)
-        {
-            Remove(pages[index]);
-        }
-
-        public void Clear()
-        {
-            while (pages.Count > 0)
-            {
-                Remove(pages[pages.Count - 1]);
-            }
         }
 
         public IEnumerator GetEnumerator()
@@ -244,12 +213,6 @@ namespace ActiproSoftware.UIStudio.TabStrip
                 Invalidate();
                 SelectionChanged?.Invoke(this, new TabStripPageEventArgs(selectedPage));
             }
-        }
-
-        public int SelectedIndex
-        {
-            get { return selectedPage == null ? -1 : Pages.IndexOf(selectedPage); }
-            set { SelectedPage = value < 0 ? null : Pages[value]; }
         }
 
         public override Rectangle DisplayRectangle

@@ -19,7 +19,7 @@ namespace COMCOSVRLib
 
         /// <summary>
         /// The unit's memory, shared by every object of the server as in the one server process.
-        /// Key: destination address and the three header bytes.
+        /// Key: destination address and the three header bytes. Messages open the port as needed.
         /// </summary>
         private static readonly Dictionary<string, byte[]> unitData = new Dictionary<string, byte[]>();
         private static bool portOpen;
@@ -81,10 +81,6 @@ namespace COMCOSVRLib
 
         public int SendCCNMessage(int MessageID, ref LIIMSG CCNMessage, ref LIIMSG pCCNResult)
         {
-            if (!portOpen)
-            {
-                return (int)result_gen_error_codes.CCNACCESS_ERROR_PORTMGRNULLPORT;
-            }
             if (CCNMessage.m_msgData == null || CCNMessage.m_dataLen < HEADER_LENGTH)
             {
                 return (int)result_gen_error_codes.CCNACCESS_ERROR_NULLREQMSG;

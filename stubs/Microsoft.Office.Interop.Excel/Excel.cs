@@ -13,17 +13,17 @@ namespace Microsoft.Office.Interop.Excel
 {
     public enum XlSheetType
     {
-        xlWorksheet = -4167
+        xlWorksheet
     }
 
     public enum XlFileFormat
     {
-        xlWorkbookNormal = -4143
+        xlWorkbookNormal
     }
 
     public enum XlSaveAsAccessMode
     {
-        xlExclusive = 3
+        xlExclusive
     }
 
     public class ErrorCheckingOptions
@@ -74,11 +74,6 @@ namespace Microsoft.Office.Interop.Excel
         internal Workbooks(Application application)
         {
             this.application = application;
-        }
-
-        public int Count
-        {
-            get { return items.Count; }
         }
 
         /// <summary>A new workbook with one empty sheet.</summary>
@@ -132,7 +127,7 @@ namespace Microsoft.Office.Interop.Excel
             this.workbook = workbook;
         }
 
-        public int Count
+        internal int Count
         {
             get { return items.Count; }
         }

@@ -98,6 +98,10 @@ namespace Peak.Can.Basic
                 {
                     return TPCANStatus.PCAN_ERROR_ILLHW;
                 }
+                if (_initialized)
+                {
+                    return TPCANStatus.PCAN_ERROR_INITIALIZE;
+                }
                 if (!Enum.IsDefined(typeof(TPCANBaudrate), Btr0Btr1))
                 {
                     return TPCANStatus.PCAN_ERROR_ILLPARAMVAL;

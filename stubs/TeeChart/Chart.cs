@@ -35,16 +35,10 @@ namespace Steema.TeeChart
     /// <summary>The text of one axis label, which a handler may change.</summary>
     public class GetAxisLabelEventArgs : EventArgs
     {
-        public GetAxisLabelEventArgs(Series series, int valueIndex, string labelText)
+        internal GetAxisLabelEventArgs(string labelText)
         {
-            Series = series;
-            ValueIndex = valueIndex;
             LabelText = labelText;
         }
-
-        public Series Series { get; private set; }
-
-        public int ValueIndex { get; private set; }
 
         public string LabelText { get; set; }
     }
@@ -69,7 +63,7 @@ namespace Steema.TeeChart
 
         public StringAlignment Alignment { get; set; } = StringAlignment.Center;
 
-        public bool Visible { get; set; } = true;
+        internal bool Visible { get; set; } = true;
     }
 
     public class TeePanel
@@ -92,8 +86,6 @@ namespace Steema.TeeChart
         public Wall Back { get; } = new Wall();
 
         public Wall Bottom { get; } = new Wall();
-
-        public Wall Left { get; } = new Wall();
     }
 
     public class Aspect
@@ -120,8 +112,6 @@ namespace Steema.TeeChart
 
         /// <summary>Format of date labels.</summary>
         public string DateTimeFormat { get; set; } = string.Empty;
-
-        public bool Visible { get; set; } = true;
     }
 
     public class AxisTitle
@@ -131,7 +121,7 @@ namespace Steema.TeeChart
         public ChartFont Font { get; set; } = new ChartFont(null, new Font("Verdana", 8f));
     }
 
-    public enum AxisKind
+    internal enum AxisKind
     {
         Left,
         Right,
@@ -159,7 +149,7 @@ namespace Steema.TeeChart
             Grid.Style = System.Drawing.Drawing2D.DashStyle.Dot;
         }
 
-        public AxisKind Kind { get; private set; }
+        internal AxisKind Kind { get; private set; }
 
         public bool Horizontal
         {
@@ -167,9 +157,7 @@ namespace Steema.TeeChart
         }
 
         /// <summary>True while the range follows the series on the axis.</summary>
-        public bool Automatic { get; set; } = true;
-
-        public bool Visible { get; set; } = true;
+        internal bool Automatic { get; set; } = true;
 
         /// <summary>Step between labels in axis units; 0 chooses one.</summary>
         public double Increment { get; set; }
@@ -217,13 +205,13 @@ namespace Steema.TeeChart
         }
 
         /// <summary>The smaller end of the range.</summary>
-        public double LowValue
+        internal double LowValue
         {
             get { return Math.Min(Minimum, Maximum); }
         }
 
         /// <summary>The larger end of the range.</summary>
-        public double HighValue
+        internal double HighValue
         {
             get { return Math.Max(Minimum, Maximum); }
         }
@@ -479,7 +467,7 @@ namespace Steema.TeeChart
             Series = series;
         }
 
-        public Series Series { get; private set; }
+        internal Series Series { get; private set; }
 
         /// <summary>The series title unless set otherwise.</summary>
         public string Text
@@ -655,11 +643,6 @@ namespace Steema.TeeChart
             }
         }
 
-        public int IndexOf(Series series)
-        {
-            return items.IndexOf(series);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return items.ToArray().GetEnumerator();
@@ -713,7 +696,7 @@ namespace Steema.TeeChart
             {
                 return text;
             }
-            var e = new GetAxisLabelEventArgs(null, -1, text);
+            var e = new GetAxisLabelEventArgs(text);
             GetAxisLabel(axis, e);
             return e.LabelText;
         }
@@ -828,7 +811,7 @@ namespace Steema.TeeChart
                 int length = axis.Horizontal ? chartRect.Width : chartRect.Height;
                 foreach (var v in axis.LabelValues(length))
                 {
-                    string text = axis.Labels.Visible ? axis.LabelText(v) : null;
+                    string text = axis.LabelText(v);
                     if (axis.Horizontal)
                     {
                         int x = axis.CalcXPosValue(v);
@@ -1056,14 +1039,14 @@ namespace Steema.TeeChart
         public event ChartPrintEventHandler ChartPrint;
 
         /// <summary>Draws the chart (and the AfterDraw handlers' additions) into a rectangle of a surface.</summary>
-        public void Draw(Graphics g, Rectangle bounds)
+        internal void Draw(Graphics g, Rectangle bounds)
         {
             var g3d = Chart.Draw(g, bounds, BackColor);
             AfterDraw?.Invoke(this, g3d);
         }
 
         /// <summary>Draws the chart into a new bitmap of the given size.</summary>
-        public Bitmap Bitmap(int width, int height)
+        internal Bitmap Bitmap(int width, int height)
         {
             var bitmap = new Bitmap(Math.Max(1, width), Math.Max(1, height));
             using (var g = Graphics.FromImage(bitmap))

@@ -51,11 +51,6 @@ namespace Steema.TeeChart.Drawing
             set { font = new Font(value, font.Size, font.Style); }
         }
 
-        public int Size
-        {
-            get { return (int)font.Size; }
-            set { font = new Font(font.FontFamily, value, font.Style); }
-        }
     }
 
     /// <summary>A line style: colour, width, dash style, shown or not.</summary>
@@ -81,7 +76,7 @@ namespace Steema.TeeChart.Drawing
             set { pen.DashStyle = value; }
         }
 
-        public bool Visible { get; set; } = true;
+        internal bool Visible { get; set; } = true;
 
         /// <summary>The System.Drawing pen itself.</summary>
         public Pen DrawingPen
@@ -93,13 +88,7 @@ namespace Steema.TeeChart.Drawing
 
     public class Gradient
     {
-        public bool Visible { get; set; }
-
-        public Color StartColor { get; set; } = Color.White;
-
         public Color MiddleColor { get; set; } = Color.White;
-
-        public Color EndColor { get; set; } = Color.White;
     }
 
     /// <summary>A fill: colour, shown or not, solid.</summary>
@@ -134,7 +123,7 @@ namespace Steema.TeeChart.Drawing
 
         public ChartBrush Brush { get; } = new ChartBrush();
 
-        public ChartPen Pen { get; } = new ChartPen();
+        internal ChartPen Pen { get; } = new ChartPen();
 
         public ChartFont Font { get; set; } = new ChartFont();
 
@@ -172,9 +161,5 @@ namespace Steema.TeeChart.Drawing
             }
         }
 
-        public void TextOut(int x, int y, string text)
-        {
-            TextOut(Font, x, y, text);
-        }
     }
 }

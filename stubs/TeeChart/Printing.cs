@@ -21,22 +21,11 @@ namespace Steema.TeeChart.Printing
         /// <summary>The document the chart prints through (its page settings are used).</summary>
         public PrintDocument PrintDocument { get; private set; }
 
-        public bool Landscape
-        {
-            get { return PrintDocument.DefaultPageSettings.Landscape; }
-            set { PrintDocument.DefaultPageSettings.Landscape = value; }
-        }
-
         /// <summary>Prints the chart on one page, fitted to the margins (or kept in proportion).</summary>
         public void Print(bool proportional)
         {
             Proportional = proportional;
             PrintDocument.Print();
-        }
-
-        public void Print()
-        {
-            Print(true);
         }
 
         /// <summary>Shows the print preview.</summary>

@@ -95,11 +95,11 @@ namespace Steema.TeeChart.Styles
     {
         public ChartPen Pen { get; } = new ChartPen();
 
-        public int HorizSize { get; set; } = 4;
+        internal int HorizSize { get; set; } = 4;
 
-        public int VertSize { get; set; } = 4;
+        internal int VertSize { get; set; } = 4;
 
-        public bool Visible { get; set; } = true;
+        internal bool Visible { get; set; } = true;
     }
 
     /// <summary>A set of (x, y) points with labels and colours, drawn against two axes.</summary>
@@ -197,7 +197,7 @@ namespace Steema.TeeChart.Styles
             get { return chart == null ? null : (VertAxis == VerticalAxis.Right ? chart.Axes.Right : chart.Axes.Left); }
         }
 
-        public Steema.TeeChart.Axis GetHorizAxis
+        internal Steema.TeeChart.Axis GetHorizAxis
         {
             get { return chart == null ? null : chart.Axes.Bottom; }
         }
@@ -241,12 +241,12 @@ namespace Steema.TeeChart.Styles
             return XValues.Minimum;
         }
 
-        public double MaxXValue()
+        internal double MaxXValue()
         {
             return XValues.Maximum;
         }
 
-        public double MinYValue()
+        internal double MinYValue()
         {
             double min = double.MaxValue;
             for (int i = 0; i < Count; i++)
@@ -259,7 +259,7 @@ namespace Steema.TeeChart.Styles
             return min;
         }
 
-        public double MaxYValue()
+        internal double MaxYValue()
         {
             double max = double.MinValue;
             for (int i = 0; i < Count; i++)
@@ -270,11 +270,6 @@ namespace Steema.TeeChart.Styles
                 }
             }
             return max;
-        }
-
-        public bool IsNull(int index)
-        {
-            return nulls[index];
         }
 
         #region Add

@@ -18,7 +18,7 @@ namespace Steema.TeeChart.Tools
     /// <summary>Where the cursor moved to, in axis values.</summary>
     public class CursorChangeEventArgs : EventArgs
     {
-        public CursorChangeEventArgs(double xValue, double yValue, int x, int y)
+        internal CursorChangeEventArgs(double xValue, double yValue, int x, int y)
         {
             XValue = xValue;
             YValue = yValue;
@@ -173,7 +173,7 @@ namespace Steema.TeeChart.Tools
             get { return Chart == null ? null : Chart.Axes.Left; }
         }
 
-        public Steema.TeeChart.Axis GetHorizAxis
+        internal Steema.TeeChart.Axis GetHorizAxis
         {
             get { return Chart == null ? null : Chart.Axes.Bottom; }
         }

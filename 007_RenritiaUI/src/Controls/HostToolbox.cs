@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
 
-namespace Zenith.Controls
+namespace Renritia.Controls
 {
     /// <summary>
     /// A toolbox panel: a list of categories whose headers open and close, each showing its items.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace Zenith.Controls
+namespace Renritia.Controls
 {
     /// <summary>
     /// The parts of a toolbox: categories (tabs) that hold items and nested categories.

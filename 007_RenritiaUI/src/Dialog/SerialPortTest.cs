@@ -58,7 +58,7 @@ namespace Renritia.UI.Dialog
                 lblCommMsg.Text = string.Empty;
                 lblDataTrak.Text = string.Empty;
 
-                Zenith.Communication.USBConnection usbConnection = new Zenith.Communication.USBConnection();
+                Renritia.Communication.USBConnection usbConnection = new Renritia.Communication.USBConnection();
                 objUSB = new USBDriver();
                 
                 if (rbAPX.Checked)   // The Second Gen Hardware.
@@ -303,9 +303,9 @@ namespace Renritia.UI.Dialog
         /// </summary>
         private void SerialPortTest_FormClosed(object sender, FormClosedEventArgs e)
         {
-            Zenith.Driver.USBDriver.zenithDriver = null;
+            Renritia.Driver.USBDriver.zenithDriver = null;
 
-            Zenith.Driver.COMPort comPort = new Zenith.Driver.COMPort();
+            Renritia.Driver.COMPort comPort = new Renritia.Driver.COMPort();
             comPort.ComPortNumber = Members.PortID;
             comPort.DataBits = 8;
             comPort.Parity = Parity.None;

@@ -1,0 +1,118 @@
+using System;
+using System.Windows.Forms;
+using Renritia.Common;
+
+namespace Renritia.UI
+{
+    /// <summary>
+    /// A small modal window with a message and a running progress bar, shown (usually on a thread
+    /// of its own) while a long operation runs. The caller closes it through BeginInvoke. Cancel
+    /// closes it and raises WaitWindowCancelledEvent.
+    /// </summary>
+    public class frmWaitScreen : Form
+    {
+        public delegate void WindowCancelled();
+
+        /// <summary>
+        /// Raised when the user cancels the wait.
+        /// </summary>
+        public event WindowCancelled WaitWindowCancelledEvent;
+
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label lblMessage;
+        private System.Windows.Forms.ProgressBar pbWait;
+        private System.Windows.Forms.Button btnCancel;
+
+        /// <summary>
+        /// Constructor with the message to show
+        /// </summary>
+        public frmWaitScreen(string message)
+        {
+            InitializeComponent();
+            lblMessage.Text = message;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                this.Close();
+                if (WaitWindowCancelledEvent != null)
+                {
+                    WaitWindowCancelledEvent();
+                }
+            }
+            catch (Exception ex)
+            {
+                ZenithExceptionHandler.LogExceptions(ex);
+            }
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.lblMessage = new System.Windows.Forms.Label();
+            this.pbWait = new System.Windows.Forms.ProgressBar();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblMessage
+            // 
+            this.lblMessage.Location = new System.Drawing.Point(12, 12);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(336, 32);
+            this.lblMessage.TabIndex = 0;
+            this.lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // pbWait
+            // 
+            this.pbWait.Location = new System.Drawing.Point(12, 50);
+            this.pbWait.MarqueeAnimationSpeed = 50;
+            this.pbWait.Name = "pbWait";
+            this.pbWait.Size = new System.Drawing.Size(336, 18);
+            this.pbWait.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            this.pbWait.TabIndex = 1;
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(273, 78);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 2;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // frmWaitScreen
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(360, 112);
+            this.ControlBox = false;
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.pbWait);
+            this.Controls.Add(this.lblMessage);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmWaitScreen";
+            this.ShowIcon = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Please Wait";
+            this.TopMost = true;
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using System.IO;
+using Renritia.Common;
+using COMCOSVRLib;
+using Renritia.Common.Resources;
+using Renritia.Communication;
+using Renritia.DataLink;
+using Renritia.Driver;
+using Xunit;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The data link (002): the offline devices, the controller messages over the CCN COM server
+    /// stand-in, the settings files and the data recorder download.
+    /// </summary>
+    [Collection("Common folder")]
+    public class DataLinkTests : IDisposable
+    {
+        private readonly string folder;
+
+        public DataLinkTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "DataLinkTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
+            Utilities.glCommonFolderLocationString = folder;
+        }
+
+        public void Dispose()
+        {
+            Utilities.glblnIsAdvanceUSBOperation = false;
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Puts bytes into the unit's memory at a table and block of the Advance controller
+        /// (address 'P'), as the unit holds them before the program talks to it.
+        /// </summary>
+        private static void UnitHolds(int table, int block, string text)
+        {
+            CWCCNAccess unit = DriverContainer.GetCCNDriverContainer().GetCCNDriver();
+            LIIMSG message = new LIIMSG();
+            message.m_msgData = new byte[256];
+            message.m_destAddr = (byte)'P';
+            message.m_cmd = 0x0C;
+            message.m_msgData[1] = (byte)table;
+            message.m_msgData[2] = (byte)block;
+            byte[] data = System.Text.Encoding.ASCII.GetBytes(text);
+            Array.Copy(data, 0, message.m_msgData, 3, data.Length);
+            message.m_dataLen = (byte)(3 + data.Length);
+            LIIMSG reply = new LIIMSG();
+            reply.m_msgData = new byte[256];
+            Assert.Equal(30001, unit.SendCCNMessage(1, ref message, ref reply));
+        }
+
+        private static ISectionElement Element(ISection section, string name)
+        {
+            foreach (ISectionElement element in section.GetSectionElements())
+            {
+                if (element.Name == name)
+                {
+                    return element;
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ControllerReadsBackASectionItWroteOverTheCcnLink()
+        {
+            Members.ConnectionType = Enumerations.ConnectionType.Serial;
+            Members.PortID = "COM3";
+            new SerialConnection().ConnectToCom();
+            Assert.True(SerialConnection.blnCCNInstalled);
+            UnitHolds(5, 4, new string(' ', 21) + "NDP33LN6FBZ ");
+            UnitHolds(5, 9, "TRAILER-01");
+            ControllerAdapter.Connected connected = delegate { };
+            ControllerAdapter.DisConnected disconnected = delegate { };
+            ControllerAdapter.OnConnected += connected;
+            ControllerAdapter.OnDisConnected += disconnected;
+            try
+            {
+                ControllerAdapter.setActiveControllerNull();
+                Controller controller = ControllerAdapter.ActiveController;
+                Assert.Equal(enum_MessageType.ADVANCED, MessageAdapter.m_enum_MessageType);
+                Assert.Equal("NDP33LN6FBZ", controller.Name);
+
+                ISection section = controller.GetInfo(Enumerations.SectionName.Configuration, true);
+                Assert.Equal("TRAILER-01", Element(section, "TrailerID").Value);
+                Element(section, "TrailerID").Value = "TRAILER-77";
+                controller.SetInfo(section);
+
+                Controller fresh = new Controller(new TableBlockStrategy(), controller.Name, controller.FileName, controller.ActualModelNumber);
+                Assert.Equal("TRAILER-77", Element(fresh.GetInfo(Enumerations.SectionName.Configuration, true), "TrailerID").Value);
+            }
+            finally
+            {
+                ControllerAdapter.OnConnected -= connected;
+                ControllerAdapter.OnDisConnected -= disconnected;
+                ControllerAdapter.setActiveControllerNull();
+            }
+        }
+
+        /// <summary>
+        /// Writes a .set file through the settings strategy of a model with one setting changed,
+        /// then opens the file as a new one and gives that setting's value.
+        /// </summary>
+        private string SetFileRoundTrip(string model, Enumerations.SectionName sectionName, string elementName, string value)
+        {
+            string file = Path.Combine(folder, model + ".set");
+            SettingsAdapter writer = new SettingsAdapter();
+            writer.ModelNumber = model;
+            Settings setup = writer.Setup;
+            setup.LoadDefaultData(model);
+            setup.UpdateSectionElement(sectionName, elementName, value);
+            Assert.True(setup.WriteSetup(file, model, Enumerations.EnumSetupModes.Configuration));
+
+            SettingsAdapter reader = new SettingsAdapter();
+            reader.FileName = file;
+            Settings opened = reader.Setup;
+            opened.LoadEntireSettingFile();
+            Hashtable intelliset = opened.GetIntellisetByName(opened.GetStandardIntelliset());
+            return Element((ISection)intelliset[sectionName], elementName).Value;
+        }
+
+        [Fact]
+        public void AdvanceSetFileReadsBackTheValuesWritten()
+        {
+            Assert.Equal("7.5", SetFileRoundTrip("NDP33LN6FBZ", Enumerations.SectionName.Configuration, "Setpoint", "7.5"));
+        }
+
+        [Fact]
+        public void CardImageWrittenToAUsbStickReadsBack()
+        {
+            string stick = Path.Combine(folder, "stick");
+            Directory.CreateDirectory(stick);
+            Utilities.glblnIsAdvanceUSBOperation = true;
+            DeviceInfo written = new DeviceInfo { deviceType = enum_OfflineDevice.USB, deviceName = ControlResource.OfflineStorageDevice_tnUSB + "_1", USBDrive = stick, deviceID = Guid.NewGuid() };
+
+            new OfflineDA().CreateCard(written, enum_CardType.EXTRACTION);
+
+            DeviceInfo read = new DeviceInfo { deviceType = enum_OfflineDevice.USB, deviceName = written.deviceName, USBDrive = stick, deviceID = Guid.NewGuid() };
+            OfflineDA.ReadFilesFromDevice(read);
+            Assert.Equal(enum_CardType.EXTRACTION, read.cardType);
+            Assert.Equal(written.fileBuffer, read.fileBuffer);
+        }
+    }
+}

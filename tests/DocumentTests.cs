@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.Document;
+using Xunit;
+using Enumerations = Renritia.Document.Enumerations;
+using Utilities = Renritia.Common.Utilities;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The data file readers (003): a small file of each format, made here in the layout its reader
+    /// expects, is opened by XDCXConverter, and CData / CDataZAX give back its dates, a sensor's
+    /// values and its events from the data-file database.
+    /// </summary>
+    [Collection("Common folder")]
+    public class DocumentTests : IDisposable
+    {
+        private static readonly DateTime Start = new DateTime(2024, 3, 4, 8, 0, 0);
+        private readonly string folder;
+
+        public DocumentTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "DocumentTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+
+            // The readers take the field databases from Database\ beside the program, and the
+            // default filters from the common folder, which gets a copy of the shipped ones.
+            string filters = Path.Combine(folder, "Database-Filter");
+            Directory.CreateDirectory(filters);
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
+                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.blnIsDiagMode = false;
+            new ZenithCache().Flush();
+            new ZenithCacheZAX().Flush();
+        }
+
+        public void Dispose()
+        {
+            CData.Dispose();
+            CDataZAX.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        #region Files
+
+        /// <summary>
+        /// An advanced controller record: field id, seconds since 1970 (little endian), payload
+        /// length, payload.
+        /// </summary>
+        private static byte[] DcxRecord(byte fieldId, DateTime time, params byte[] payload)
+        {
+            List<byte> record = new List<byte> { fieldId };
+            record.AddRange(BitConverter.GetBytes((uint)(time - new DateTime(1970, 1, 1)).TotalSeconds));
+            record.Add((byte)payload.Length);
+            record.AddRange(payload);
+            return record.ToArray();
+        }
+
+        /// <summary>
+        /// A .zdx/.zax record: "##", field id, seconds since 2009, comm source, length of payload
+        /// plus checksum and tail, payload, the checksum that brings the byte sum to zero, '%'.
+        /// </summary>
+        private static byte[] ZaxRecord(byte fieldId, DateTime time, byte[] payload, bool goodChecksum = true)
+        {
+            List<byte> record = new List<byte> { 0x23, 0x23, fieldId };
+            record.AddRange(BitConverter.GetBytes((uint)(time - new DateTime(2009, 1, 1)).TotalSeconds));
+            record.Add(0);
+            record.AddRange(BitConverter.GetBytes((ushort)(payload.Length + 2)));
+            record.AddRange(payload);
+            byte sum = 0;
+            foreach (byte b in payload)
+                sum += b;
+            record.Add((byte)(goodChecksum ? -sum : -sum + 1));
+            record.Add(0x25);
+            return record.ToArray();
+        }
+
+        /// <summary>
+        /// The power-up record: model number (12 bytes), logging interval in minutes, set point in
+        /// 1/18 degrees.
+        /// </summary>
+        private static byte[] PowerUp(string model, byte interval, double setPoint)
+        {
+            byte[] payload = new byte[14];
+            Encoding.ASCII.GetBytes(model).CopyTo(payload, 0);
+            payload[12] = interval;
+            payload[13] = (byte)(setPoint * 18);
+            return payload;
+        }
+
+        private static byte[] Raw(double value)
+        {
+            return BitConverter.GetBytes((short)(value * 32));
+        }
+
+        /// <summary>
+        /// Sensor triplets of an advanced file: sensor id, value in 1/32 degrees.
+        /// </summary>
+        private static byte[] Sensors(double returnAir, double supplyAir)
+        {
+            return new byte[] { 1 }.Concat(Raw(returnAir)).Concat(new byte[] { 2 }).Concat(Raw(supplyAir)).ToArray();
+        }
+
+        private string Write(string name, params byte[][] parts)
+        {
+            string path = Path.Combine(folder, name);
+            File.WriteAllBytes(path, parts.SelectMany(p => p).ToArray());
+            return path;
+        }
+
+        /// <summary>
+        /// An advanced download: power up at 8:00 with a 15 minute interval, readings at 8:05 and
+        /// 8:15, the door opened at 8:10, and after a gap of 1 h 45 a last reading at 10:00.
+        /// </summary>
+        private string AdvancedFile(params byte[][] extra)
+        {
+            return AdvancedFile("NDP33LN6FBZ", extra);
+        }
+
+        private string AdvancedFile(string model, params byte[][] extra)
+        {
+            List<byte[]> parts = new List<byte[]>
+            {
+                DcxRecord(0, Start, PowerUp(model, 15, 2.0)),
+                DcxRecord(254, Start.AddMinutes(5), Sensors(2.5, 3.0)),
+                DcxRecord(17, Start.AddMinutes(10), 1),
+                DcxRecord(254, Start.AddMinutes(15), Sensors(3.5, 4.0)),
+            };
+            parts.AddRange(extra);
+            parts.Add(DcxRecord(254, Start.AddHours(2), Sensors(-1.0, 0.5)));
+            return Write("advanced.dcx", parts.ToArray());
+        }
+
+        /// <summary>
+        /// Opens the file as the program does: converter, CData (or CDataZAX), conversion.
+        /// </summary>
+        private static void Open(string path, bool zax)
+        {
+            XDCXData data = new XDCXData();
+            XDCXConverter converter = new XDCXConverter();
+            converter.InitializeDCXFile(path, string.Empty);
+            if (zax)
+                CDataZAX.Initialize(ref data);
+            else
+                CData.Initialize(ref data);
+            converter.ConvertDCXtoXMLDCX(ref data);
+        }
+
+        private static List<string> Values(List<Field> fields, string elementName)
+        {
+            return fields.SelectMany(f => f.Element).Where(e => e.Name == elementName).Select(e => e.Value).ToList();
+        }
+
+        #endregion
+
+        [Fact]
+        public void AdvancedFile_GivesDatesSensorValuesAndEvents()
+        {
+            Open(AdvancedFile(), false);
+
+            Assert.Equal(Enumerations.DCXFormatType.Advanced, CData.DCXFileFormat);
+            List<DateTime> virtualDates, actualDates;
+            CData.GetDates(out virtualDates, out actualDates);
+            Assert.Equal(Start, actualDates.First());
+            Assert.Equal(Start.AddHours(2), actualDates.Last());
+
+            List<Field> readings;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out readings, false));
+            Assert.Equal(new[] { "2.5", "3.5", "-1.0" }, Values(readings, "Return Air"));
+
+            List<Field> events;
+            Assert.True(CData.GetEventDataForGraph(out events));
+            Assert.Equal(new[] { "0", "17" }, events.Select(f => f.ID));
+            Assert.Equal("Door Open", Values(events, "DoorStatus").Single());
+            Assert.Equal("NDP33LN6FBZ", Values(events, "UnitModelNumber").Single());
+        }
+
+        [Fact]
+        public void AdvancedFile_GapOfMoreThanTwoIntervals_IsMarkedAsBreak()
+        {
+            Open(AdvancedFile(), false);
+
+            List<Field> breaks;
+            Assert.True(CData.GetBreaks(out breaks));
+            Assert.Equal(new[] { "Break Start", "Break End" }, breaks.Select(f => f.Name));
+            Assert.Equal(Start.AddMinutes(15).AddSeconds(1), DateTime.Parse(breaks[0].ActualDateTime));
+            Assert.Equal(Start.AddHours(2).AddSeconds(-1), DateTime.Parse(breaks[1].ActualDateTime));
+        }
+
+        [Fact]
+        public void AdvancedFile_RecordOfUnknownField_IsSkippedAndLogged()
+        {
+            Open(AdvancedFile(DcxRecord(200, Start.AddMinutes(20), 9, 9, 9)), false);
+
+            Assert.Contains(global::Document.DCXError.ErrorList.Cast<global::Document.DCXError.strDCXError>(), e => e.EventID == 200);
+            List<Field> readings;
+            CData.GetSensorDataForGraph("Supply Air", out readings, false);
+            Assert.Equal(new[] { "3.0", "4.0", "0.5" }, Values(readings, "Supply Air"));
+        }
+
+        [Fact]
+        public void AdvancedFile_OfUnknownModel_IsReadWithTheDefaultModel()
+        {
+            Open(AdvancedFile("NDX000TEST0"), false);
+
+            List<Field> readings;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out readings, false));
+            Assert.Equal(new[] { "2.5", "3.5", "-1.0" }, Values(readings, "Return Air"));
+            Assert.Equal("NDP33LN6FBZ_Rep", DCXModel.DCXFileName);
+            string model;
+            CData.GetModelNo(out model, Start.AddHours(2).ToOADate());
+            Assert.Equal("NDX000TEST0", model);
+        }
+
+        [Fact]
+        public void DateFilter_NarrowsTheSensorReadings()
+        {
+            Open(AdvancedFile(), false);
+
+            DateFilter filter = new DateFilter();
+            filter.SetDateFilter(Start, Start.AddMinutes(10), Enumerations.DateFilterType.DateRange);
+            List<Field> readings;
+            CData.GetSensorDataByDate(out readings, filter);
+            Assert.Equal(new[] { "2.5" }, Values(readings, "Return Air"));
+
+            List<Field> events;
+            Assert.Equal(1, CData.GetEventsByDateTime(Start.AddMinutes(10), Start.AddMinutes(10), out events));
+            Assert.Equal("17", events.Single().ID);
+        }
+
+        [Fact]
+        public void FileOfNoFormat_IsRefused()
+        {
+            string path = Write("notes.dcx", Encoding.ASCII.GetBytes("These are notes, not a download of a unit."));
+
+            Exception refused = Assert.ThrowsAny<Exception>(() => Open(path, false));
+            Assert.Equal("Invalid Data File", refused.Message);
+        }
+
+        #region Data link
+
+        /// <summary>
+        /// A data-link record: "QQQZZ", record type, payload size, day, month, year, a pad byte,
+        /// payload.
+        /// </summary>
+        private static byte[] DataLinkRecord(short type, params byte[] payload)
+        {
+            List<byte> record = new List<byte>(Encoding.ASCII.GetBytes("QQQZZ"));
+            record.AddRange(BitConverter.GetBytes(type));
+            record.AddRange(BitConverter.GetBytes((ushort)payload.Length));
+            record.AddRange(new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0 });
+            record.AddRange(payload);
+            return record.ToArray();
+        }
+
+        /// <summary>
+        /// Readings at one time: sensor id, hour, minute, length, count, then per sensor its format
+        /// (two signed bytes in tenths) and value.
+        /// </summary>
+        private static byte[] DataLinkReadings(int minute, short returnAir, short supplyAir)
+        {
+            return new byte[] { 0, 8, (byte)minute, 11, 2, 0x14 }.Concat(BitConverter.GetBytes(returnAir))
+                .Concat(new byte[] { 0x14 }).Concat(BitConverter.GetBytes(supplyAir)).ToArray();
+        }
+
+        [Fact]
+        public void DataLinkFile_GivesDatesSensorValuesAndEvents()
+        {
+            // The configuration: 15 minute interval, sensors 1 and 2 (id, format, reading, resolution).
+            byte[] config = { 15, 2, 1, 4, 1, 0, 2, 4, 1, 0 };
+            byte[] readings = DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
+            byte[] events = { 17, 4, 8, 10, 1 };
+            byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 1, 2 }
+                .Concat(BitConverter.GetBytes((ushort)events.Length)).Concat(BitConverter.GetBytes((ushort)readings.Length))
+                .Concat(readings).Concat(events).ToArray();
+            Open(Write("datalink.dcx", DataLinkRecord(1, config), DataLinkRecord(2, daily)), false);
+
+            Assert.Equal(Enumerations.DCXFormatType.DataLink, CData.DCXFileFormat);
+            List<DateTime> virtualDates, actualDates;
+            CData.GetDates(out virtualDates, out actualDates);
+            Assert.Equal(new[] { Start.AddMinutes(5), Start.AddMinutes(10), Start.AddMinutes(15) }, actualDates);
+
+            List<Field> fields;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out fields, false));
+            Assert.Equal(new[] { "2.5", "3.3" }, Values(fields, "Return Air"));
+
+            Assert.True(CData.GetEventDataForGraph(out fields));
+            Assert.Equal("Door Open", Values(fields, "DoorStatus").Single());
+        }
+
+        #endregion
+
+        #region .zax and .zdx
+
+        private static byte[] ZaxSensors(double returnAir, double supplyAir)
+        {
+            return Raw(returnAir).Concat(Raw(supplyAir)).ToArray();
+        }
+
+        private static byte[][] ZaxRecords(string model, params byte[][] extra)
+        {
+            List<byte[]> records = new List<byte[]>
+            {
+                ZaxRecord(0, Start, PowerUp(model, 15, 2.0)),
+                ZaxRecord(254, Start.AddMinutes(5), ZaxSensors(2.5, 3.0)),
+                ZaxRecord(17, Start.AddMinutes(10), new byte[] { 1 }),
+            };
+            records.AddRange(extra);
+            records.Add(ZaxRecord(254, Start.AddMinutes(20), ZaxSensors(4.5, 5.0)));
+            return records.ToArray();
+        }
+
+        /// <summary>
+        /// A .zdx file: the text header (longer than 200 bytes, no '#'), a NUL, then the records.
+        /// </summary>
+        private string ZdxFile()
+        {
+            string header = "Filename:unit.zdx\nExtraction Time:24/03/04 10:00\nExtraction Method:USB\nExtraction Type:All Data\n" +
+                "Micro Software Revision:01.02.03\nComment:" + new string('-', 120) + "\n\0";
+            return Write("unit.zdx", new[] { Encoding.ASCII.GetBytes(header) }.Concat(ZaxRecords("NDL233N0AFA")).ToArray());
+        }
+
+        private static List<Field> ZaxData()
+        {
+            DateFilter filter = new DateFilter();
+            filter.SetDateFilter(Start, Start.AddHours(1), Enumerations.DateFilterType.DateRange);
+            List<Field> fields;
+            CDataZAX.GetDataByDate(out fields, filter);
+            return fields;
+        }
+
+        [Fact]
+        public void ZaxFile_GivesDatesSensorValuesAndEvents()
+        {
+            string path = Write("unit.zax", new[] { Encoding.ASCII.GetBytes("ZAX\n") }.Concat(ZaxRecords("NDL233N0AFA")).ToArray());
+            Open(path, true);
+
+            Assert.Equal(Enumerations.DCXFormatType.ZAX, CDataZAX.DCXFileFormat);
+            List<DateTime> virtualDates, actualDates;
+            CDataZAX.GetDates(out virtualDates, out actualDates);
+            Assert.Equal(new[] { Start, Start.AddMinutes(5), Start.AddMinutes(10), Start.AddMinutes(20) }, actualDates);
+
+            List<Field> fields = ZaxData();
+            Assert.Equal(new[] { "2.5", "4.5" }, Values(fields, "Return Air"));
+            Assert.Equal(new[] { "0", "17" }, fields.Where(f => f.Type == "Event").Select(f => f.ID));
+            Assert.Equal("Door Open", Values(fields, "DoorStatus").Single());
+        }
+
+        [Fact]
+        public void ZaxFile_RecordWithBadChecksum_IsSkipped()
+        {
+            string path = Write("unit.zax", new[] { Encoding.ASCII.GetBytes("ZAX\n") }
+                .Concat(ZaxRecords("NDL233N0AFA", ZaxRecord(254, Start.AddMinutes(15), ZaxSensors(9.0, 9.0), false))).ToArray());
+            Open(path, true);
+
+            Assert.Equal(new[] { "2.5", "4.5" }, Values(ZaxData(), "Return Air"));
+        }
+
+        [Fact]
+        public void ZdxFile_IsReadByTheZdxReader()
+        {
+            Open(ZdxFile(), true);
+
+            Assert.Equal(Enumerations.DCXFormatType.Renritia, CData.DCXFileFormat);
+            Assert.True(XDCXConverter.isNewRenritiaHeader);
+            List<Field> fields = ZaxData();
+            Assert.Equal(new[] { "3.0", "5.0" }, Values(fields, "Supply Air"));
+            Assert.Equal("NDL233N0AFA", Values(fields, "UnitModelNumber").Single());
+        }
+
+        [Fact]
+        public void ZdxFile_ExtractionSummary()
+        {
+            string path = ZdxFile();
+            Renritia.DataLink.DownloadMembers.EXTRACTION_SUMMARY_INFO summary;
+
+            Assert.Equal(0, ZAXConverter.GetExtractSumm(path, out summary));
+            Assert.Equal("NDL233N0AFA", new string(summary.unitDescript.UnitModelNumber));
+            Assert.Equal("15 minutes", new string(summary.recordingInterval));
+            Assert.Equal(Start, new DateTime(2009, 1, 1).AddSeconds(summary.firstRecord));
+            Assert.Equal(Start.AddMinutes(20), new DateTime(2009, 1, 1).AddSeconds(summary.lastRecord));
+            Assert.Equal(-1, ZAXConverter.GetExtractSumm(Write("unit.txt", Encoding.ASCII.GetBytes("XY##")), out summary));
+        }
+
+        #endregion
+    }
+}
