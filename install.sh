@@ -31,8 +31,16 @@ for link in DCX:Dcx Settings:SETTINGS settings:SETTINGS Temp:TEMP temp:TEMP; do
   [ -e "$common/${link%%:*}" ] || ln -s "${link#*:}" "$common/${link%%:*}"
 done
 
+# Copies the files into the folder, keeping any that are already there.
+copy_new() {
+  local dest="$1"; shift
+  for f in "$@"; do
+    [ -e "$dest/$(basename "$f")" ] || cp "$f" "$dest/"
+  done
+}
+
 # Default filter files.
-cp -n "$root"/003_RenritiaDocument/data/Database-Filter/* "$common/Database-Filter/"
+copy_new "$common/Database-Filter" "$root"/003_RenritiaDocument/data/Database-Filter/*
 
 password=""
 if [ ! -f "$common/User.xml" ]; then
@@ -53,7 +61,7 @@ if [ ! -f "$common/User.xml" ]; then
     echo "install.sh: the password must have 1 to 10 characters" >&2
     exit 1
   fi
-  cp -n "$root"/007_RenritiaUI/install/UserSetup.xml "$root"/007_RenritiaUI/install/PrivilegeInRole.xml "$common/"
+  copy_new "$common" "$root"/007_RenritiaUI/install/UserSetup.xml "$root"/007_RenritiaUI/install/PrivilegeInRole.xml
 fi
 
 # The registry key, the databases and the sysadmin password are written by a small C# program:

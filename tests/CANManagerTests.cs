@@ -113,15 +113,19 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Puts the shipped model database where SectionReader reads it (Database\ beside the
-        /// program, which under the test runner is the runner's folder); returns the files it put
-        /// there.
+        /// program, that is beside the test runner) when the runner is not run from the output
+        /// folder; returns the files it put there.
         /// </summary>
         private static List<string> ShipModelDatabase()
         {
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database");
             string database = Path.Combine(Application.StartupPath, "Database");
-            Directory.CreateDirectory(database);
             List<string> copied = new List<string>();
+            if (Path.GetFullPath(shipped).TrimEnd('/', '\\') == Path.GetFullPath(database).TrimEnd('/', '\\'))
+            {
+                return copied;
+            }
+            Directory.CreateDirectory(database);
             foreach (string name in new string[] { Model + ".xml", "Models.xml" })
             {
                 string target = Path.Combine(database, name);

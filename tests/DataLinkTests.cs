@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Threading;
 using Renritia.Common;
 using COMCOSVRLib;
 using Renritia.Common.Resources;
@@ -49,6 +50,25 @@ namespace Renritia.Tests
             byte[] data = System.Text.Encoding.ASCII.GetBytes(text);
             Array.Copy(data, 0, message.m_msgData, 3, data.Length);
             message.m_dataLen = (byte)(3 + data.Length);
+            LIIMSG reply = new LIIMSG();
+            reply.m_msgData = new byte[256];
+            Assert.Equal(30001, unit.SendCCNMessage(1, ref message, ref reply));
+        }
+
+        /// <summary>
+        /// Puts bytes into the data recorder's memory (address 0x30) at a table and block.
+        /// </summary>
+        private static void RecorderHolds(int table, int block, int offset, byte[] data)
+        {
+            CWCCNAccess unit = DriverContainer.GetCCNDriverContainer().GetCCNDriver();
+            LIIMSG message = new LIIMSG();
+            message.m_msgData = new byte[256];
+            message.m_destAddr = 0x30;
+            message.m_cmd = 0x0C;
+            message.m_msgData[1] = (byte)table;
+            message.m_msgData[2] = (byte)block;
+            Array.Copy(data, 0, message.m_msgData, 3 + offset, data.Length);
+            message.m_dataLen = (byte)(3 + offset + data.Length);
             LIIMSG reply = new LIIMSG();
             reply.m_msgData = new byte[256];
             Assert.Equal(30001, unit.SendCCNMessage(1, ref message, ref reply));
@@ -128,6 +148,40 @@ namespace Renritia.Tests
         public void AdvanceSetFileReadsBackTheValuesWritten()
         {
             Assert.Equal("7.5", SetFileRoundTrip("NDP33LN6FBZ", Enumerations.SectionName.Configuration, "Setpoint", "7.5"));
+        }
+
+        [Fact]
+        public void DataRecorderDownloadWritesADcxFileFromTheRecordersMemory()
+        {
+            Members.ConnectionType = Enumerations.ConnectionType.Serial;
+            Members.PortID = "COM3";
+            new SerialConnection().ConnectToCom();
+            Assert.True(CommAdapter.ActiveConnection != null || CommAdapter.Initialize("SerialConnection"));
+            // The recorder: its serial number (description header, table 5 block 1), the trailer
+            // id (network data, table 5 block 6), record 0 ready (table 12 block 2) and that
+            // record's interrogation block (table 13 block 1) saying it has one block.
+            RecorderHolds(5, 1, 0, System.Text.Encoding.ASCII.GetBytes("DC123456"));
+            RecorderHolds(5, 6, 34, System.Text.Encoding.ASCII.GetBytes("TRAILER-01"));
+            RecorderHolds(12, 2, 0, new byte[] { 1 });
+            RecorderHolds(13, 1, 0, new byte[] { 55, 0, 1 });
+            StandardDownloadStratergy.DLstartRecordNum = 0;
+            StandardDownloadStratergy.DLendRecordNum = 0;
+
+            Download download = new Download(new StandardDownloadStratergy());
+            download.StartDate = new DateTime(2026, 12, 1);
+            download.EndDate = new DateTime(2026, 12, 13);
+            MemoryStream saved = null;
+            ManualResetEvent complete = new ManualResetEvent(false);
+            download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; complete.Set(); };
+            download.ProcessExtraction();
+            Assert.True(complete.WaitOne(30000));
+
+            string dcxFile = Path.Combine(folder, "download.dcx");
+            File.WriteAllBytes(dcxFile, saved.ToArray());
+            string dcx = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(dcxFile));
+            Assert.StartsWith("QQQZZ", dcx);
+            Assert.Contains("DC123456", dcx);
+            Assert.Contains("TRAILER-01", dcx);
         }
 
         [Fact]

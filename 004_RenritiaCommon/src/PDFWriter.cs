@@ -11,7 +11,7 @@ namespace Renritia.Common
     /// and gives its bytes, recording its offset for the xref table, when asked for them. Text is
     /// written with the standard Type1 fonts, so no font is embedded.
     /// </summary>
-    public class Utility
+    internal class Utility
     {
         /// <summary>
         /// The last object number given out. CatalogDict, made first for each file, starts it again.

@@ -130,7 +130,7 @@ namespace Renritia.UI
             catch (Exception exp)
             {
                 // Menu errors are only logged, not shown to the user.
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 
@@ -293,7 +293,7 @@ namespace Renritia.UI
             }
             catch (Exception exp)
             {
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 
@@ -312,7 +312,7 @@ namespace Renritia.UI
             }
             catch (Exception exp)
             {
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 
@@ -512,7 +512,7 @@ namespace Renritia.UI
             }
             catch (Exception exp)
             {
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 
@@ -553,7 +553,7 @@ namespace Renritia.UI
             }
             catch (Exception exp)
             {
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 
@@ -595,7 +595,7 @@ namespace Renritia.UI
             }
             catch (Exception exp)
             {
-                RenritiaExceptionHandler.LogExceptions(exp);
+                ZenithExceptionHandler.LogExceptions(exp);
             }
         }
 

@@ -96,7 +96,7 @@ namespace Renritia.UI
                                                     {
                                                         if ((sectionelement.Name == "RangeProtectMinTemp") | (sectionelement.Name == "RangeProtectMaxTemp"))
                                                         {
-                                                            if (Utilities.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Celcius)
+                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Celcius)
                                                             {
                                                                 ConvertRangeProtectTemperature(sectionelement.Value, ref Valuestring);
                                                                 ConvertRangeProtectTemperature(sectionelement.DefaultValue, ref defaultString);
@@ -108,7 +108,7 @@ namespace Renritia.UI
                                                                 double.TryParse(maxString, out maximumValue);
                                                                 double.TryParse(defaultString, out defaultValue);
                                                             }
-                                                            else if (Utilities.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                            else if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
                                                             {
                                                                 sectionelement.Unit = "°F";
                                                                 ConvertRangeProtectTemperature(sectionelement.Value, ref Valuestring);
@@ -225,7 +225,7 @@ namespace Renritia.UI
                                                             // after the clamp, so range checking and clamping
                                                             // use the stored figures and only the report is
                                                             // shown in °F.
-                                                            if (Utilities.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
                                                             {
                                                                 if (sectionelement.Name == "CompressorRestartOffset")
                                                                 {
@@ -307,7 +307,7 @@ namespace Renritia.UI
                                                                     // numbers are in.
                                                                     if (sectionelement.Unit == "°F" || sectionelement.Unit == "°C")
                                                                     {
-                                                                        if (Utilities.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
                                                                             sectionelement.Unit = "°F";
                                                                         else
                                                                             sectionelement.Unit = "°C";
@@ -415,9 +415,9 @@ namespace Renritia.UI
 
                 // The mapped model name is set first; the two checks below then replace it for "16
                 // Configs" and "32 Configs", whatever the map holds.
-                if (Utilities.EngFileDevModelsNew.ContainsKey(modelnumber))
+                if (Members.EngFileDevModelsNew.ContainsKey(modelnumber))
                 {
-                    SettingsManager.ModelNumber = Utilities.EngFileDevModelsNew[modelnumber];
+                    SettingsManager.ModelNumber = Members.EngFileDevModelsNew[modelnumber];
                 }
                 else
                 {
@@ -531,7 +531,7 @@ namespace Renritia.UI
                 }
             }
             EnableDisableButtonSetting();
-            if (Utilities.ConnectionType == ConnectionType.Ethernet)
+            if (Members.ConnectionType == ConnectionType.Ethernet)
             {
                 ShowStatusMessage("Ready");
             }
@@ -539,7 +539,7 @@ namespace Renritia.UI
             {
                 ShowStatusMessage(intellisetLoaded + " Loaded");
             }
-            if (Utilities.ConnectionType == ConnectionType.Ethernet && setupMode == EnumSetupModes.Ethernet)
+            if (Members.ConnectionType == ConnectionType.Ethernet && setupMode == EnumSetupModes.Ethernet)
             {
                 this.tcSetupDetails.TabPages.Remove(this.tpPrinter);
             }
@@ -734,7 +734,7 @@ namespace Renritia.UI
                 string locationValue = string.Empty;
                 string controlType = string.Empty;
 
-                if (Utilities.ConnectionType == Renritia.Common.Enumerations.ConnectionType.Ethernet && setupMode == EnumSetupModes.Ethernet)
+                if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.Ethernet && setupMode == EnumSetupModes.Ethernet)
                 {
                     // Unknown model names make these dictionary lookups throw; the catch logs the
                     // error and the location list stays as it was.

@@ -708,7 +708,7 @@ namespace Renritia.UI
                             // This element's dependency is looked up in the "235" bit layout for
                             // the connected controller file. A match sets or clears that bit in
                             // Lockout6 at the listed offset.
-                            LockoutBitFormat lockoutDependencyArray235 = LockoutBitMappingsReader.GetLockoutBitFormat("235", ControllerFileName);
+                            RenritiaLockoutBitFormat lockoutDependencyArray235 = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat("235", ControllerFileName);
 
                             for (int index1 = 0; index1 < lockoutDependencyArray235.ParameterNames.Length; index1++)
                             {
@@ -742,7 +742,7 @@ namespace Renritia.UI
                             }
                             // Same lookup for the "282" layout and Lockout7. This layout may be
                             // null or have no names, so it is checked first.
-                            LockoutBitFormat lockoutDependencyArray282 = LockoutBitMappingsReader.GetLockoutBitFormat("282", ControllerFileName);
+                            RenritiaLockoutBitFormat lockoutDependencyArray282 = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat("282", ControllerFileName);
 
                             //this condition condition is added because in 2.5.1.4, a [96] which is dependant on alarm [21] need to be included in lockoutDependencyArray282.
                             if (lockoutDependencyArray282 != null && lockoutDependencyArray282.ParameterNames != null)

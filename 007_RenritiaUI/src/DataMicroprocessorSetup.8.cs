@@ -613,7 +613,7 @@ namespace Renritia.UI
                         case "Lockout7":
                         case "Lockout8":
                         case "Lockout9":
-                            LockoutBitFormat tmpFormat = LockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, ControllerAdapter.ActiveController.FileName);
+                            RenritiaLockoutBitFormat tmpFormat = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, ControllerAdapter.ActiveController.FileName);
                             for (int i = 0; i < tmpFormat.ParameterNames.Length; i++)
                             {
                                 // Names missing from the element mapper are skipped. BitOffsets

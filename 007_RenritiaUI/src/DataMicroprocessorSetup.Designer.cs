@@ -757,7 +757,7 @@ namespace Renritia.UI
             this.dgvConfiguration.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvConfiguration.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvConfiguration.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvConfiguration.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvConfiguration.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvConfiguration.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvConfiguration.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             this.dgvConfiguration.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvConfiguration_CellClick);
@@ -914,7 +914,7 @@ namespace Renritia.UI
             this.dgvFunctional.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvFunctional.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvFunctional.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvFunctional.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvFunctional.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvFunctional.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvFunctional.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             this.dgvFunctional.CellMouseUp += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvFunctional_CellMouseUp);
@@ -976,7 +976,7 @@ namespace Renritia.UI
             this.dgvMeters.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvMeters.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvMeters.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvMeters.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvMeters.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvMeters.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvMeters.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             // 
@@ -1049,7 +1049,7 @@ namespace Renritia.UI
             this.dgvCustomMessages.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvCustomMessages.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvCustomMessages.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvCustomMessages.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvCustomMessages.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvCustomMessages.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvCustomMessages.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             // 
@@ -1103,7 +1103,7 @@ namespace Renritia.UI
             this.dgvPrinter.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvPrinter.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvPrinter.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvPrinter.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvPrinter.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvPrinter.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvPrinter.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             // 
@@ -1176,7 +1176,7 @@ namespace Renritia.UI
             this.dgvEvents.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvEvents.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvEvents.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvEvents.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvEvents.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvEvents.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvEvents.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             this.dgvEvents.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvEvents_CellContentClick);
@@ -1231,7 +1231,7 @@ namespace Renritia.UI
             this.dgvSensors.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvSensors.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvSensors.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvSensors.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvSensors.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvSensors.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvSensors.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             // 
@@ -1285,7 +1285,7 @@ namespace Renritia.UI
             this.dgvIntervals.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvIntervals.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvIntervals.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvIntervals.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvIntervals.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvIntervals.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvIntervals.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             // 
@@ -1339,7 +1339,7 @@ namespace Renritia.UI
             this.dgvEventsAndIntervals.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValidated);
             this.dgvEventsAndIntervals.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgv_CellValidating);
             this.dgvEventsAndIntervals.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv_CellValueChanged);
-            this.dgvEventsAndIntervals.CurrentCellDirtyStateChanged += new System.Windows.Forms.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
+            this.dgvEventsAndIntervals.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgv_CurrentCellDirtyStateChanged);
             this.dgvEventsAndIntervals.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv_DataError);
             this.dgvEventsAndIntervals.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgv_EditingControlShowing);
             this.dgvEventsAndIntervals.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvEventsAndIntervals_CellContentClick);

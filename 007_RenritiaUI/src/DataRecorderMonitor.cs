@@ -1086,7 +1086,6 @@ namespace Renritia.UI
         /// <returns></returns>
         private bool UpdateDLStructures()
         {
-            DLAdapter adapter = null;
             // upload microprocessor info
             CMessage message = new CMessage();
             message.table = 0x05;

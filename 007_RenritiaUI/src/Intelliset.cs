@@ -1347,7 +1347,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1706,7 +1706,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1797,7 +1797,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1956,7 +1956,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 

@@ -777,9 +777,9 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                // This handler logs the whole exception through RenritiaExceptionHandler, not only
+                // This handler logs the whole exception through ZenithExceptionHandler, not only
                 // the stack trace.
-                RenritiaExceptionHandler.LogExceptions(ex);//To Handle Exception Publishing policy
+                ZenithExceptionHandler.LogExceptions(ex);//To Handle Exception Publishing policy
 
             }
         }
@@ -872,7 +872,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);//To Handle Exception Publishing policy
+                ZenithExceptionHandler.LogExceptions(ex);//To Handle Exception Publishing policy
             }
         }
 

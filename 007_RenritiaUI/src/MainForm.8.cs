@@ -101,7 +101,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -113,7 +113,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -155,7 +155,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -168,7 +168,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
         #endregion
@@ -187,7 +187,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -227,7 +227,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -263,7 +263,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -296,7 +296,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -340,7 +340,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
             finally
             {
@@ -371,7 +371,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -532,7 +532,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
                 return;
             }
         }
@@ -545,7 +545,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
                 return;
             }
         }
@@ -558,7 +558,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
                 return;
             }
         }
@@ -584,7 +584,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
         #endregion

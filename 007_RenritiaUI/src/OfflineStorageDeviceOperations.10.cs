@@ -79,7 +79,7 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 // Errors are only logged; the user sees no message.
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Renritia.UI
                         #region CheckData is Valid .Set file or not
                         int fileType = 0;
                         // fileType is not used here; only validity matters.
-                        if (ISRenritiaDotSetFile(selectedFile.FullName, out fileType))
+                        if (ISZenithDotSetFile(selectedFile.FullName, out fileType))
                         {
 
                         }
@@ -261,7 +261,7 @@ namespace Renritia.UI
             {
                 // Any failure in the checks or the write is only logged, with no message to the
                 // user.
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Renritia.UI
                         {
                             int fileType = 0;
                             // A file that fails the content check is ignored without a message.
-                            if (ISRenritiaDotSetFile(file, out fileType))
+                            if (ISZenithDotSetFile(file, out fileType))
                             {
                                 // This state is set before InvokeMenuClick opens the screen.
                                 UIManager.DotSetFileName = file;
@@ -337,7 +337,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
                 Cursor.Current = currCursor;
             }
         }
@@ -392,7 +392,7 @@ namespace Renritia.UI
 
                     if (selectedFile.Exists == true)
                     {
-                        if (ISRenritiaDotSetFile(lstView.SelectedItems[count - 1].Tag.ToString(), out fileType))
+                        if (ISZenithDotSetFile(lstView.SelectedItems[count - 1].Tag.ToString(), out fileType))
                         {
                             lnkEdit.Enabled = true;
                             lnkUSBPCcard.Enabled = true;
@@ -428,7 +428,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -617,7 +617,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -683,7 +683,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -749,7 +749,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -798,7 +798,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -852,7 +852,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
                 // Returning false makes the caller skip the status refresh.
                 return false;
             }

@@ -189,7 +189,7 @@ namespace Renritia.UI
             {
                 UIManager.ReadWriteFlag = false;
                 device.IsCardInReverse = false;
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Renritia.UI
             }
             catch (Exception e)
             {
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
             }
         }
 
@@ -272,7 +272,7 @@ namespace Renritia.UI
             }
             catch (Exception e)
             {
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Renritia.UI
                 EnableTabPage(true);
                 UIManager.ReadWriteFlag = false;
                 isPCCardWriteThreadCompleted = false;
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
             }
             finally
             {
@@ -487,7 +487,7 @@ namespace Renritia.UI
             }
             catch (Exception e)
             {
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
                 return modelId;
             }
         }
@@ -562,7 +562,7 @@ namespace Renritia.UI
             }
             catch (Exception e)
             {
-                RenritiaExceptionHandler.LogExceptions(e);
+                ZenithExceptionHandler.LogExceptions(e);
             }
         }
 

@@ -723,7 +723,7 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 // Errors are logged here and never passed to the caller.
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
                 return string.Empty;
             }
         }

@@ -552,7 +552,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
 
         }
@@ -597,7 +597,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -645,7 +645,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -691,7 +691,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
 
         }
@@ -738,7 +738,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
         /// <summary>
@@ -756,7 +756,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -774,7 +774,7 @@ namespace Renritia.UI
             }
             catch (Exception exception)
             {
-                RenritiaExceptionHandler.LogExceptions(exception);
+                ZenithExceptionHandler.LogExceptions(exception);
             }
         }
 
@@ -924,7 +924,7 @@ namespace Renritia.UI
                         }
                         catch (Exception exception)
                         {
-                            RenritiaExceptionHandler.LogExceptions(exception);
+                            ZenithExceptionHandler.LogExceptions(exception);
                             AuditHandler.LogError("Error In Download_Click: objDownload.LastDownload = " + objDownload.LastDownload.ToString() +
                               "\nlastRecord = " + lastRecord.ToString() + "\nlocalEndDate = " + localEndDate.ToString() + "\n");
                         }
@@ -969,7 +969,7 @@ namespace Renritia.UI
                     }
                     catch (Exception exception)
                     {
-                        RenritiaExceptionHandler.LogExceptions(exception);
+                        ZenithExceptionHandler.LogExceptions(exception);
                         AuditHandler.LogError("Error In Download_Click: downloadEndDate = " + endDate.ToString() + "\ndownloadFirstRecord = " + firstRec.ToString() +
                             "\ndownloadStartDate = " + startDate.ToString() + "\nfirstRecord = " + firstRecord.ToString() + "\nobjDownload = " + objDownload +
                             "\nobjDownload.StartDate = " + objDownload.StartDate.ToString() + "\n");
@@ -1047,11 +1047,11 @@ namespace Renritia.UI
                 if (exception.Message.Contains("Access to the path"))
                 {
                     exception = new Exception("Access to the file is Denied. Please make sure you have Write/Read/Over Write Permission");
-                    RenritiaExceptionHandler.LogExceptions(exception);
+                    ZenithExceptionHandler.LogExceptions(exception);
                 }
                 else
                 {
-                    RenritiaExceptionHandler.LogExceptions(exception);
+                    ZenithExceptionHandler.LogExceptions(exception);
                 }
                 
             }

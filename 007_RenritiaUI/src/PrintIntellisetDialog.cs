@@ -50,7 +50,7 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 // Failures are only logged; the inputs keep whatever state they had.
-                Renritia.Common.RenritiaExceptionHandler.LogExceptions(ex);
+                Renritia.Common.ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                Renritia.Common.RenritiaExceptionHandler.LogExceptions(ex);
+                Renritia.Common.ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                Renritia.Common.RenritiaExceptionHandler.LogExceptions(ex);
+                Renritia.Common.ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 

@@ -635,7 +635,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -737,7 +737,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -761,7 +761,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                Common.RenritiaExceptionHandler.LogExceptions(ex);
+                Common.ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -813,7 +813,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -835,7 +835,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -858,7 +858,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -882,7 +882,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -915,7 +915,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -975,7 +975,7 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 Reports_GraphView.IsSearchClicked = false;
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 Reports_GraphView.IsSearchClicked = false;
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1047,7 +1047,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1079,7 +1079,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1217,7 +1217,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -1250,7 +1250,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 

@@ -112,7 +112,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -190,7 +190,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                RenritiaExceptionHandler.LogExceptions(ex);
+                ZenithExceptionHandler.LogExceptions(ex);
             }
         }
 

@@ -265,7 +265,7 @@ namespace Renritia.UI
                             // Format "235" feeds Lockout6 and "282" feeds Lockout7. ParameterNames
                             // and BitOffsets are parallel, so index i gives the bit for this
                             // parameter.
-                            LockoutBitFormat lockoutBitFormat = LockoutBitMappingsReader.GetLockoutBitFormat("235", ControllerFileName);
+                            RenritiaLockoutBitFormat lockoutBitFormat = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat("235", ControllerFileName);
                             for (int i = 0; i < lockoutBitFormat.ParameterNames.Length; i++)
                             {
                                 if (lockoutBitFormat.ParameterNames[i] == lockoutCode && this.uiContext.ElementMapper.ContainsKey("Lockout6"))
@@ -288,7 +288,7 @@ namespace Renritia.UI
                             }
                             // Unlike the first format, a missing second format or name list is
                             // skipped.
-                            LockoutBitFormat lockoutBitFormat2 = LockoutBitMappingsReader.GetLockoutBitFormat("282", ControllerFileName);
+                            RenritiaLockoutBitFormat lockoutBitFormat2 = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat("282", ControllerFileName);
                             if (lockoutBitFormat2 != null && lockoutBitFormat2.ParameterNames != null)
                             {
                                 for (int i = 0; i < lockoutBitFormat2.ParameterNames.Length; i++)

@@ -41,7 +41,7 @@ namespace Renritia.UI
                         element.Name == "Lockout4" || element.Name == "Lockout5" || element.Name == "Lockout6" || element.Name == "Lockout7")
 
                     {
-                        LockoutBitFormat lockBitFormat = LockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, ControllerAdapter.ActiveController.FileName);
+                        RenritiaLockoutBitFormat lockBitFormat = RenritiaLockoutBitMappingsReader.GetLockoutBitFormat(element.Abbrevation, ControllerAdapter.ActiveController.FileName);
                         for (int index = 0; index < lockBitFormat.ParameterNames.Length; index++)
                         {
                             if (uiContext.ElementMapper.ContainsKey(lockBitFormat.ParameterNames[index]))

@@ -159,7 +159,7 @@ namespace Renritia.Controls
         /// <summary>
         /// The items of a category.
         /// </summary>
-        public class ItemCollection : IEnumerable
+        public class ItemCollection : IEnumerable<Item>
         {
             private readonly List<Item> list = new List<Item>();
             private readonly Tab owner;
@@ -223,7 +223,12 @@ namespace Renritia.Controls
                 return list.Contains(item);
             }
 
-            public IEnumerator GetEnumerator()
+            public IEnumerator<Item> GetEnumerator()
+            {
+                return list.GetEnumerator();
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
             {
                 return list.GetEnumerator();
             }
@@ -233,7 +238,7 @@ namespace Renritia.Controls
         /// The categories of a toolbox or of a category. The string indexer finds a category by its
         /// text and gives null when there is none.
         /// </summary>
-        public class TabCollection : IEnumerable
+        public class TabCollection : IEnumerable<Tab>
         {
             private readonly List<Tab> list = new List<Tab>();
             private readonly Tab ownerTab;
@@ -321,7 +326,12 @@ namespace Renritia.Controls
                 return tab != null && list.Contains(tab);
             }
 
-            public IEnumerator GetEnumerator()
+            public IEnumerator<Tab> GetEnumerator()
+            {
+                return list.GetEnumerator();
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
             {
                 return list.GetEnumerator();
             }
