@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Threading;
-using Renritia.Common;
 using COMCOSVRLib;
+using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Communication;
 using Renritia.DataLink;
@@ -26,6 +26,10 @@ namespace Renritia.Tests
             folder = Path.Combine(Path.GetTempPath(), "DataLinkTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
             Utilities.glCommonFolderLocationString = folder;
+            // No settings file opened before: opening one of another model would ask the user.
+            Members.CurrOfflineModelNo = string.Empty;
+            Members.CurrReeferLiveModel = string.Empty;
+            Utilities.tmpCurrentProvider = null;
         }
 
         public void Dispose()
@@ -35,35 +39,16 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// Puts bytes into the unit's memory at a table and block of the Advance controller
-        /// (address 'P'), as the unit holds them before the program talks to it.
+        /// Puts bytes into the unit's memory at a table and block of a CCN address (the Advance
+        /// controller 'P', the data recorder 0x30), as the unit holds them before the program
+        /// talks to it.
         /// </summary>
-        private static void UnitHolds(int table, int block, string text)
+        private static void UnitHolds(byte address, int table, int block, int offset, byte[] data)
         {
             CWCCNAccess unit = DriverContainer.GetCCNDriverContainer().GetCCNDriver();
             LIIMSG message = new LIIMSG();
             message.m_msgData = new byte[256];
-            message.m_destAddr = (byte)'P';
-            message.m_cmd = 0x0C;
-            message.m_msgData[1] = (byte)table;
-            message.m_msgData[2] = (byte)block;
-            byte[] data = System.Text.Encoding.ASCII.GetBytes(text);
-            Array.Copy(data, 0, message.m_msgData, 3, data.Length);
-            message.m_dataLen = (byte)(3 + data.Length);
-            LIIMSG reply = new LIIMSG();
-            reply.m_msgData = new byte[256];
-            Assert.Equal(30001, unit.SendCCNMessage(1, ref message, ref reply));
-        }
-
-        /// <summary>
-        /// Puts bytes into the data recorder's memory (address 0x30) at a table and block.
-        /// </summary>
-        private static void RecorderHolds(int table, int block, int offset, byte[] data)
-        {
-            CWCCNAccess unit = DriverContainer.GetCCNDriverContainer().GetCCNDriver();
-            LIIMSG message = new LIIMSG();
-            message.m_msgData = new byte[256];
-            message.m_destAddr = 0x30;
+            message.m_destAddr = address;
             message.m_cmd = 0x0C;
             message.m_msgData[1] = (byte)table;
             message.m_msgData[2] = (byte)block;
@@ -72,6 +57,11 @@ namespace Renritia.Tests
             LIIMSG reply = new LIIMSG();
             reply.m_msgData = new byte[256];
             Assert.Equal(30001, unit.SendCCNMessage(1, ref message, ref reply));
+        }
+
+        private static byte[] Ascii(string text)
+        {
+            return System.Text.Encoding.ASCII.GetBytes(text);
         }
 
         private static ISectionElement Element(ISection section, string name)
@@ -93,8 +83,8 @@ namespace Renritia.Tests
             Members.PortID = "COM3";
             new SerialConnection().ConnectToCom();
             Assert.True(SerialConnection.blnCCNInstalled);
-            UnitHolds(5, 4, new string(' ', 21) + "NDP33LN6FBZ ");
-            UnitHolds(5, 9, "TRAILER-01");
+            UnitHolds((byte)'P', 5, 4, 21, Ascii("NDP33LN6FBZ "));
+            UnitHolds((byte)'P', 5, 9, 0, Ascii("TRAILER-01"));
             ControllerAdapter.Connected connected = delegate { };
             ControllerAdapter.DisConnected disconnected = delegate { };
             ControllerAdapter.OnConnected += connected;
@@ -133,7 +123,8 @@ namespace Renritia.Tests
             writer.ModelNumber = model;
             Settings setup = writer.Setup;
             setup.LoadDefaultData(model);
-            setup.UpdateSectionElement(sectionName, elementName, value);
+            // The settings screens change the value of the element held in the IntelliSet.
+            Element((ISection)setup.GetIntellisetByName(setup.GetStandardIntelliset())[sectionName], elementName).Value = value;
             Assert.True(setup.WriteSetup(file, model, Enumerations.EnumSetupModes.Configuration));
 
             SettingsAdapter reader = new SettingsAdapter();
@@ -151,6 +142,22 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void StandardSetFileReadsBackTheValuesWritten()
+        {
+            Assert.Equal("2", SetFileRoundTrip("Standard 32", Enumerations.SectionName.Configuration, "DefrostType", "2"));
+        }
+
+        [Fact]
+        public void SetFileShorterThanItsHeaderIsRefused()
+        {
+            string file = Path.Combine(folder, "short.set");
+            File.WriteAllBytes(file, new byte[] { 0xAB, 0xCD, 0x00 });
+            SettingsAdapter reader = new SettingsAdapter();
+            reader.FileName = file;
+            Assert.Throws<InvalidSettingsFile>(() => reader.Setup);
+        }
+
+        [Fact]
         public void DataRecorderDownloadWritesADcxFileFromTheRecordersMemory()
         {
             Members.ConnectionType = Enumerations.ConnectionType.Serial;
@@ -160,10 +167,10 @@ namespace Renritia.Tests
             // The recorder: its serial number (description header, table 5 block 1), the trailer
             // id (network data, table 5 block 6), record 0 ready (table 12 block 2) and that
             // record's interrogation block (table 13 block 1) saying it has one block.
-            RecorderHolds(5, 1, 0, System.Text.Encoding.ASCII.GetBytes("DC123456"));
-            RecorderHolds(5, 6, 34, System.Text.Encoding.ASCII.GetBytes("TRAILER-01"));
-            RecorderHolds(12, 2, 0, new byte[] { 1 });
-            RecorderHolds(13, 1, 0, new byte[] { 55, 0, 1 });
+            UnitHolds(0x30, 5, 1, 0, Ascii("DC123456"));
+            UnitHolds(0x30, 5, 6, 34, Ascii("TRAILER-01"));
+            UnitHolds(0x30, 12, 2, 0, new byte[] { 1 });
+            UnitHolds(0x30, 13, 1, 0, new byte[] { 55, 0, 1 });
             StandardDownloadStratergy.DLstartRecordNum = 0;
             StandardDownloadStratergy.DLendRecordNum = 0;
 

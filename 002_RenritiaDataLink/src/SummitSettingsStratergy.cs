@@ -567,10 +567,10 @@ namespace Renritia.DataLink
             // applied.
             this.dataCorderHeader.eventConfigMask = new byte[6];
 
-            Section loggingSection = intelliset[SectionName.Logging] as Section;
+            Section loggingSection = intelliset[SectionName.Events] as Section;
             this.settingsFile.UpdateEventValues(loggingSection);
 
-            Section serviceSection = intelliset[SectionName.Services] as Section;
+            Section serviceSection = intelliset[SectionName.Intervals] as Section;
             this.settingsFile.UpdateLoggingInterval(serviceSection);
 
             AuditHandler.Trace("Exit: SummitSettingsStrategy.FillAllIntellisets");

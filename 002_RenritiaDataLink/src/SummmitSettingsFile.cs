@@ -256,7 +256,7 @@ namespace Renritia.DataLink
         {
             // Needs the second constructor. With the buffer constructor, IntellisetDictionary is
             // null.
-            Section secConfig = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.DLSENSORS] as Section;
+            Section secConfig = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.Sensors] as Section;
             EncodeLocalSensorConfig(ref dataRecHdr, secConfig);
             EncodeNetworkSensorConfig(ref dataRecHdr, secConfig);
             return Members.GetSize(dataRecHdr);
@@ -304,7 +304,7 @@ namespace Renritia.DataLink
         {
             ConfigData = new byte[4];
 
-            ISectionElement[] configurationElements = (this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.CONFIGURATION] as Section).GetSectionElements();
+            ISectionElement[] configurationElements = (this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.Configuration] as Section).GetSectionElements();
 
 
             // Create an array list of the section elements being loaded
@@ -334,7 +334,7 @@ namespace Renritia.DataLink
 
         public int LoadEventsData(ref byte[] ipBuffer)
         {
-            Section secEvents = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.EVENTS] as Section;
+            Section secEvents = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.Events] as Section;
 
             LoadBitDataType(secEvents, ref ipBuffer);
 
@@ -343,7 +343,7 @@ namespace Renritia.DataLink
 
         public int LoadLogIntervalData()
         {
-            ISectionElement[] logIntervalElements = (this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.LOGINTERVAL] as Section).GetSectionElements();
+            ISectionElement[] logIntervalElements = (this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.Intervals] as Section).GetSectionElements();
             int i = 0;
             // Only the first element is read. If it does not parse, TryParse leaves LogInterval as
             // 0.
@@ -358,7 +358,7 @@ namespace Renritia.DataLink
 
         public int LoadFunctionalData()
         {
-            Section secFunctional = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.FUNCTIONAL] as Section;
+            Section secFunctional = this.IntellisetDictionary[SummmitSettingsFile.intellisetName][Enumerations.SectionName.Functional] as Section;
             LoadBitDataType(secFunctional, ref FuncData);
             return 0;
         }

@@ -39,6 +39,18 @@ namespace Renritia.Common
         public List<ComboboxItem> Values { get; private set; }
 
         public List<ComboboxItem> DisplayValues { get; private set; }
+
+        /// <summary>
+        /// The child's combo box can be changed: the parent lists choices for it and none of them
+        /// says Enable="false".
+        /// </summary>
+        public bool Enable { get; set; }
+
+        /// <summary>
+        /// The child's combo box is shown: the parent lists choices for it and none of them says
+        /// Visible="false".
+        /// </summary>
+        public bool Visible { get; set; }
     }
 
     /// <summary>
@@ -87,8 +99,18 @@ namespace Renritia.Common
                 {
                     continue;
                 }
-                foreach (XmlNode child in parent.SelectNodes(childElement))
+                XmlNodeList children = parent.SelectNodes(childElement);
+                data.Enable = data.Visible = children.Count > 0;
+                foreach (XmlNode child in children)
                 {
+                    if (Attribute(child, "Enable") == "false")
+                    {
+                        data.Enable = false;
+                    }
+                    if (Attribute(child, "Visible") == "false")
+                    {
+                        data.Visible = false;
+                    }
                     string value = NodeValue(child);
                     object key = Attribute(child, "Key") ?? value;
                     data.Values.Add(new ComboboxItem(key, value));
@@ -116,6 +138,15 @@ namespace Renritia.Common
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// True when the master XML lists choices under that element name (its value is then
+        /// picked from a combo box).
+        /// </summary>
+        public bool HasEnumerations(string elementName)
+        {
+            return GetComboBoxValues(elementName).Count > 0;
         }
 
         /// <summary>

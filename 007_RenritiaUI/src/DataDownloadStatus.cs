@@ -210,7 +210,7 @@ namespace Renritia.UI
                 if (Members.ConnectionType == ConnectionType.VCI)
                 {
                     string ffp = string.Empty;
-                    UNICAN.DeviceType selectedDevice = Utility.GetSelectedDevice(Members.CANChannel);
+                    UNICAN.DeviceType selectedDevice = Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel);
                     canDriver = CANDriver.GetInstance(selectedDevice);
                     // CANDownLoadFilePath and CANDownloadType must be set before the form loads,
                     // because Load reads them here.

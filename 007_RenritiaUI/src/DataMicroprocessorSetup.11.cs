@@ -346,7 +346,7 @@ namespace Renritia.UI
             AuditHandler.Trace("Enter: ValidateDataGrid");
             this.IntelliSetParameters = new List<string>();
             bool result = true;
-            this.SelectedIntelliSetIndex = 0;
+            SelectedIntelliSetIndex = 0;
             errorTable = new Hashtable();
             // These three buttons are read before they are disabled, so they can go back to their
             // mode-dependent states. Close, Save, Intelliset, Browse and Write are simply
@@ -371,7 +371,7 @@ namespace Renritia.UI
             // index and returns the next index to check, and -1 ends the loop. Without a preset
             // object, one pass is made over the grids as they are. The loop stops at the first
             // preset that fails, so that preset stays loaded for the user to see.
-            while (result && this.SelectedIntelliSetIndex != -1)
+            while (result && SelectedIntelliSetIndex != -1)
             {
                 // A new table is made on each pass, so errorTable only ever holds errors from the
                 // last preset checked, not from earlier ones that passed.
@@ -402,11 +402,11 @@ namespace Renritia.UI
                 {
                     if (result)
                     {
-                        this.SelectedIntelliSetIndex = this.intelliset.LoadIntelliSet(this.SelectedIntelliSetIndex);
+                        SelectedIntelliSetIndex = this.intelliset.LoadIntelliSet(SelectedIntelliSetIndex);
                     }
                 }
                 else
-                    this.SelectedIntelliSetIndex = -1;
+                    SelectedIntelliSetIndex = -1;
             }
 
             if (this.intelliset != null)
@@ -425,7 +425,7 @@ namespace Renritia.UI
                 this.btnBrowseSettingsFile.Enabled = true;
                 this.btnSend.Enabled = isSendBtnEnabled;
                 this.btnWritetoDev.Enabled = true;
-                this.SelectedIntelliSetIndex = 0;
+                SelectedIntelliSetIndex = 0;
             }
             return result;
         }
@@ -739,15 +739,15 @@ namespace Renritia.UI
 
 
             // The preset edit flag is kept only when more than one preset exists.
-            if (this.SetupModes == EnumSetupModes.Intelliset && this.IsIntellisetGridEdited)
+            if (this.SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited)
             {
                 if (this.SettingsManager.Setup.GetCurrentIntelisets().Count > 1)
                 {
-                    this.IsIntellisetGridEdited = true;
+                    IsIntellisetGridEdited = true;
                 }
                 else
                 {
-                    this.IsIntellisetGridEdited = false;
+                    IsIntellisetGridEdited = false;
                 }
             }
         }

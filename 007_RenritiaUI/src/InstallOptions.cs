@@ -51,7 +51,7 @@ namespace Renritia.UI
 
             // The CAN device is taken once, at construction. A later change of Members.CANChannel
             // is not seen by this form.
-            _selectedDevice = Utility.GetSelectedDevice(Members.CANChannel);
+            _selectedDevice = Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel);
         }
 
         /// <summary>
@@ -694,7 +694,7 @@ namespace Renritia.UI
 
                         // All three security checks must pass. Otherwise the method returns an
                         // empty list without a message, and RunWorkerCompleted closes the form.
-                        if ((Utility.secFile1Valid == true) && (Utility.secFile2Valid == true) && (Utility.SecureSectionValid == true))
+                        if ((Renritia.CANManager.Utility.secFile1Valid == true) && (Renritia.CANManager.Utility.secFile2Valid == true) && (Renritia.CANManager.Utility.SecureSectionValid == true))
                         {
                             //// search OPTION folder in CARRIER folder
                             DirectoryInfo searchedFolder = new DirectoryInfo(Path.Combine(USBManager.CurrentFolder, @"OPTION\"));
@@ -1435,9 +1435,9 @@ namespace Renritia.UI
             {
                 // The validity flags are cleared after every scan, whatever the outcome. The
                 // security files must be read and checked again on each load.
-                Utility.secFile1Valid = false;
-                Utility.secFile2Valid = false;
-                Utility.SecureSectionValid = false;
+                Renritia.CANManager.Utility.secFile1Valid = false;
+                Renritia.CANManager.Utility.secFile2Valid = false;
+                Renritia.CANManager.Utility.SecureSectionValid = false;
             }
 
             // May be a partial list when an exception was swallowed above. It is empty when the

@@ -286,7 +286,7 @@ namespace Renritia.UI
             }
             if (dockManager.ToolWindows["TextView_TabularView"] != null)
             {
-                (dockManager.ToolWindows["TextView_TabularView"].Controls[0] as Renritia.Document.Reports.Reports_TabularEventsSensors).UpdateAcronymListText();
+                (dockManager.ToolWindows["TextView_TabularView"].Controls[0] as Reports_TabularEventsSensors).UpdateAcronymListText();
             }
         }
 
@@ -296,7 +296,7 @@ namespace Renritia.UI
             /// <param name="graphType">Graph Type</param>
             private void UpdateAcronymListText(string graphType)
             {
-                (dockManager.ToolWindows[graphType].Controls[0] as Renritia.Document.Reports.Reports_GraphView).UpdateAcronymListText();
+                (dockManager.ToolWindows[graphType].Controls[0] as Reports_GraphView).UpdateAcronymListText();
             }
 
             public void Reports_AcronymList_Closed(object sender, TabbedMdiWindowEventArgs e)
@@ -526,25 +526,25 @@ namespace Renritia.UI
                     if (tabSensorAndEvents != null && FocusedReport == "TextView_SensorsAndEvents")
                     {
                         status = true;
-                        Renritia.Document.Reports.Reports_TextView textEdit = (tabSensorAndEvents.Controls[0] as Renritia.Document.Reports.Reports_TextView);
+                        Reports_TextView textEdit = (tabSensorAndEvents.Controls[0] as Reports_TextView);
                         value = textEdit.GetHighLightPosition();
                     }
                     else if (tabSensors != null && FocusedReport == "TextView_Sensors")
                     {
                         status = true;
-                        Renritia.Document.Reports.Reports_TextView textEdit = (tabSensors.Controls[0] as Renritia.Document.Reports.Reports_TextView);
+                        Reports_TextView textEdit = (tabSensors.Controls[0] as Reports_TextView);
                         value = textEdit.GetHighLightPosition();
                     }
                     else if (tabEvents != null && FocusedReport == "TextView_Events")
                     {
                         status = true;
-                        Renritia.Document.Reports.Reports_TextView textEdit = (tabEvents.Controls[0] as Renritia.Document.Reports.Reports_TextView);
+                        Reports_TextView textEdit = (tabEvents.Controls[0] as Reports_TextView);
                         value = textEdit.GetHighLightPosition();
                     }
                     else if (tabTabularView != null && FocusedReport == "TextView_TabularView")
                     {
                         status = true;
-                        Renritia.Document.Reports.Reports_TabularEventsSensors tabularTextEdit = (tabTabularView.Controls[0] as Renritia.Document.Reports.Reports_TabularEventsSensors);
+                        Reports_TabularEventsSensors tabularTextEdit = (tabTabularView.Controls[0] as Reports_TabularEventsSensors);
                         // backwardSearch is passed only to the tabular view. The other text views
                         // and the graphs ignore it.
                         value = tabularTextEdit.GetHighLightPosition(backwardSearch);
@@ -554,7 +554,7 @@ namespace Renritia.UI
                         tabGraphView = dockManager.ToolWindows[windowType];
                         if (tabGraphView != null)
                         {
-                            Renritia.Document.Reports.Reports_GraphView graphview = (tabGraphView.Controls[0] as Renritia.Document.Reports.Reports_GraphView);
+                            Reports_GraphView graphview = (tabGraphView.Controls[0] as Reports_GraphView);
                             status = graphview.isCrossHairOn();
                             if (status)
                             {
@@ -568,12 +568,12 @@ namespace Renritia.UI
                         status = true;
                         if (tabbedMdiWindow.Key == "TextView_SensorsAndEvents" || tabbedMdiWindow.Key=="TextView_Sensors" || tabbedMdiWindow.Key=="TextView_Events")
                         {
-                            Renritia.Document.Reports.Reports_TextView textEdit = (tabbedMdiWindow.Controls[0] as Renritia.Document.Reports.Reports_TextView);
+                            Reports_TextView textEdit = (tabbedMdiWindow.Controls[0] as Reports_TextView);
                             value = textEdit.GetHighLightPosition();
                         }
                         else if (tabbedMdiWindow.Key == "TextView_TabularView")
                         {
-                            Renritia.Document.Reports.Reports_TabularEventsSensors tabularTextEdit = (tabbedMdiWindow.Controls[0] as Renritia.Document.Reports.Reports_TabularEventsSensors);
+                            Reports_TabularEventsSensors tabularTextEdit = (tabbedMdiWindow.Controls[0] as Reports_TabularEventsSensors);
                             value = tabularTextEdit.GetHighLightPosition(backwardSearch);
                         }                   
                     }
@@ -662,7 +662,7 @@ namespace Renritia.UI
             /// <param name="graphType">Graph Type</param>
             private void SwitchOnCrossHair(string graphType)
             {
-                (dockManager.ToolWindows[graphType].Controls[0] as Renritia.Document.Reports.Reports_GraphView).SwitchOnCrossHair();
+                (dockManager.ToolWindows[graphType].Controls[0] as Reports_GraphView).SwitchOnCrossHair();
             }
 
 

@@ -693,7 +693,7 @@ namespace Renritia.UI
 
                         // Options are listed only when both security files and the secure section
                         // are valid. Otherwise the list comes back empty.
-                        if (Utility.secFile1Valid && Utility.secFile2Valid && Utility.SecureSectionValid)
+                        if (Renritia.CANManager.Utility.secFile1Valid && Renritia.CANManager.Utility.secFile2Valid && Renritia.CANManager.Utility.SecureSectionValid)
                         {
                             DirectoryInfo diOptionFolder = new DirectoryInfo(Path.Combine(USBManager.CurrentFolder, @"OPTION\"));
 

@@ -12,6 +12,7 @@ using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.ControlLibrary;
 using ActiproSoftware.UIStudio.TabStrip;
+using TabStrip = ActiproSoftware.UIStudio.TabStrip.TabStrip;
 using System.Text;
 using Renritia.Framework;
 using System.Xml.Serialization;

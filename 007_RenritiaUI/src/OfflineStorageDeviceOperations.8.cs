@@ -330,7 +330,7 @@ namespace Renritia.UI
                             objColor1.IntermediateColors = new LinearGradientColorPosition[] { new LinearGradientColorPosition(Color.FromArgb(163, 209, 255), 0.5f) };
                             objColor1.StartColor = Color.FromArgb(163, 209, 255);
                             renderer.TabStripButtonHotPressedBackgroundFill = objColor1;
-                            TabStripPage Childpage = CreateAdvanceUSBTabStripPage("ADVANCE", di);
+                            TabStripPage Childpage = CreateTabStripPage("ADVANCE", di);
                             TabStrip childTabStrip = new TabStrip();
                             childTabStrip.Pages.Add(tabStripPage);
                             childTabStrip.Pages.Add(Childpage);

@@ -30,7 +30,7 @@ namespace Renritia.UI
         {            
             // The requested section is read with CustomRead and returned as the controller gives
             // it.
-            return ControllerAdapter.ActiveController.GetInfo(secName, true, RenritiaCommand.CustomRead );
+            return ControllerAdapter.ActiveController.GetInfo(secName, true, ZenithCommand.CustomRead );
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Renritia.UI
             {
                 // Any exception from the write is discarded, so the caller is not told whether the
                 // write reached the controller.
-                ControllerAdapter.ActiveController.SetInfo(secMicrOverride, RenritiaCommand.CustomWrite);
+                ControllerAdapter.ActiveController.SetInfo(secMicrOverride, ZenithCommand.CustomWrite);
             }
             catch (System.Exception )
             {}
@@ -80,7 +80,7 @@ namespace Renritia.UI
 
                 // Each element of the returned status section is checked. If the section is empty,
                 // the loop never runs and the method returns false.
-                Renritia.Common.ISection secMicrOverrideStatusReturned = ControllerAdapter.ActiveController.GetInfo(Common.Enumerations.SectionName.MicroprocessorOverrideStatus, true, RenritiaCommand.Read);
+                Renritia.Common.ISection secMicrOverrideStatusReturned = ControllerAdapter.ActiveController.GetInfo(Common.Enumerations.SectionName.MicroprocessorOverrideStatus, true, ZenithCommand.Read);
                 //foreach section returned
                 foreach (ISectionElement updatedElement in secMicrOverrideStatusReturned.GetSectionElements())
                 {
@@ -101,7 +101,7 @@ namespace Renritia.UI
                         Renritia.Common.Section secMicrOverrideCmdOutgoing = new Renritia.Common.Section();
                         secMicrOverrideCmdOutgoing.SetSectionElements(lstElem);
                         //Send new control code.
-                        ControllerAdapter.ActiveController.SetInfo(secMicrOverrideCmdOutgoing, RenritiaCommand.Write);
+                        ControllerAdapter.ActiveController.SetInfo(secMicrOverrideCmdOutgoing, ZenithCommand.Write);
                         returnVal = true; //After writing to override state variable in driver
                     }
                     else
@@ -144,7 +144,7 @@ namespace Renritia.UI
             secMicrOverrideCmdOutgoing.SetSectionElements(lstElem);
           
             //Send new control code.
-            ControllerAdapter.ActiveController.SetInfo(secMicrOverrideCmdOutgoing, RenritiaCommand.Write);
+            ControllerAdapter.ActiveController.SetInfo(secMicrOverrideCmdOutgoing, ZenithCommand.Write);
 
             if (bShowEndOverrideMsg)
             {

@@ -250,7 +250,7 @@ namespace Renritia.UI
 
                     if (this.canDriver == null)
                     {
-                        DeviceType deviceType = Utility.GetSelectedDevice(Members.CANChannel);
+                        DeviceType deviceType = Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel);
                         this.canDriver = CANDriver.GetInstance(deviceType);
                         if (this.canDriver.IsCANInitialized)
                         {
@@ -474,7 +474,7 @@ namespace Renritia.UI
 
                 if (this.canDriver == null)
                 {
-                    DeviceType deviceType = Utility.GetSelectedDevice(Members.CANChannel);
+                    DeviceType deviceType = Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel);
                     this.canDriver = CANDriver.GetInstance(deviceType);
                 }
                 // The warning does not stop the upgrade. UpgradeSoftware is called whatever the

@@ -460,7 +460,7 @@ namespace Renritia.UI
         {
             // Controller data is read only in actual mode with an active controller. Otherwise the
             // info is cleared and the controller is marked inactive.
-            if (SupraPreInspection.SetupModes == EnumSetupModes.actual && isActiveControllerAvailable)
+            if (this.SetupModes == EnumSetupModes.actual && isActiveControllerAvailable)
             {
                 microprocessorDataInfo = Renritia.DataLink.ControllerAdapter.ActiveController.GetInfo(Common.Enumerations.SectionName.Unit, true);
                 isControllerActive = true;
@@ -482,7 +482,7 @@ namespace Renritia.UI
             // On a data link, the link is probed first. Sensors, events and intervals are read
             // only if it answers, and Configuration and Functional are read either way.
             if (MessageAdapter.m_enum_MessageType == enum_MessageType.DataLink &&
-                SupraPreInspection.SetupModes == EnumSetupModes.actual)
+                this.SetupModes == EnumSetupModes.actual)
             {
                 //In the case of Datalink, sensor section is different from other finction.
                 //incase of other functions the data could be fetched directly from appropraite xml.
@@ -502,7 +502,7 @@ namespace Renritia.UI
                 GetSectionValues(SectionName.Functional);
             }
             else if(Members.ConnectionType==Renritia.Common.Enumerations.ConnectionType.COM_Server
-                 && SupraPreInspection.SetupModes == EnumSetupModes.actual)
+                 && this.SetupModes == EnumSetupModes.actual)
             {
                 // Configuration is requested first, and the one-second pause keeps its reply from
                 // being taken as the answer to the next request. The pause blocks the calling
@@ -971,7 +971,7 @@ namespace Renritia.UI
             tabStringButtons.Add(tsbOverrides.Name, tsbOverrides);
             tabStringButtons.Add(tsbViewingPreferences.Name, tsbViewingPreferences);
             // The maintenance hour meter reset button is offered only in actual mode.
-            if (SupraPreInspection.SetupModes == EnumSetupModes.actual)
+            if (this.SetupModes == EnumSetupModes.actual)
                 tabStringButtons.Add(tsbResetMaintenanceHourMeters.Name, tsbResetMaintenanceHourMeters);
             tabStringButtons.Add(tsbFunctionalOtherSettings.Name, tsbFunctionalOtherSettings);
             // This layout hides the display-all button and opens on the Meters tab.
@@ -989,7 +989,7 @@ namespace Renritia.UI
             tabStringButtons.Add(tsbRemoteSensorsAndSwitches.Name, tsbRemoteSensorsAndSwitches);
             tabStringButtons.Add(tsbACPowerSettings.Name, tsbACPowerSettings);
             tabStringButtons.Add(tsbCapacitySettings.Name, tsbCapacitySettings);
-            if (SupraPreInspection.SetupModes == EnumSetupModes.actual)
+            if (this.SetupModes == EnumSetupModes.actual)
                 tabStringButtons.Add(tsbResetMaintenanceHourMeters.Name, tsbResetMaintenanceHourMeters);
             tabStringButtons.Add(tsbFunctionalOtherSettings.Name, tsbFunctionalOtherSettings);
         }

@@ -299,7 +299,7 @@ namespace Renritia.UI
                 {
                     // In USER OFF mode it does not check if CCC is ON/OFF, it assumes CCC is ON for that reason we need to get Display Status from the CCC.
                     bool isCCC = false, isEav = false, isFail = false;
-                    CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel)).CheckDisplayStatus(out isCCC, out isEav, out isFail);
+                    CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel)).CheckDisplayStatus(out isCCC, out isEav, out isFail);
                     // The custom messages grid is emptied only in CAN with USEROFF when the
                     // display reports isEav. In that mode with isEav false, ReadOnly is left as it
                     // was.

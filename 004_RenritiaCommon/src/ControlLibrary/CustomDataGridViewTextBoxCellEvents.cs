@@ -25,6 +25,16 @@ namespace Renritia.ControlLibrary
         public delegate void CheckBoxClickHandler(object sender, CustomDataGridViewTextBoxCellEvents e);
 
         /// <summary>
+        /// A cell for the given place (column, row) of a grid, its check box ticked or not. Once
+        /// in the grid the cell takes its place from there.
+        /// </summary>
+        public CustomDataGridViewTextBoxCell(Point cellAddress, bool isChecked)
+            : this()
+        {
+            this.isChecked = isChecked;
+        }
+
+        /// <summary>
         /// Raised after a click on the check box has ticked or cleared it.
         /// </summary>
         public event CheckBoxClickHandler onCheckBoxClick;
