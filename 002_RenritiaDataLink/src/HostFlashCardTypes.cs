@@ -26,7 +26,50 @@ namespace Renritia.DataLink
     {
         ADVANCED = 0x00,
         STANDARD,
-        ZENITH
+        ZENITH,
+        // Message types of the other controller families that the UI tells apart.
+        QNTRAX,
+        SUMMIT,
+        ElectricOrbit8,
+        ElectricOrbit3,
+        SureTrac,
+        DACmessage,
+        DGRmessage,
+        DGHmessage,
+        ACK_MSG,
+        ZAP_MESSAGE,
+        ZSM_MESSAGE,
+        SSM_MESSAGE,
+        Extended,
+        ICPROTOCOL,
+        STANDARDTYPE77021,
+        ConfigurationDetails_EvapConfigurations,
+        OnlineController_AdditionalInfo,
+        ConfigurationDetails_WithoutEvapConfigurations,
+        APX,
+        T800D,
+        MESSAGE_TYPE_SELBEREL,
+        T800,
+        Setup,
+        SCCMessage,
+        e_RX,
+        MicroBridgeR3,
+        PM_ND_Data_Recorder_CT411,
+        TRUTECTIP880,
+        MX,
+        Online,
+        ConfigurationUpdate,
+        SETMESSAGE,
+        SupraV3NetworkMessage,
+        EbmMessage,
+        ApplicationMessageWithUnitSelection,
+        Lite,
+        Cond_Probe,
+        IO_Messages,
+        GuardianV2,
+        STANDARDMODELREAD,
+        AIRGARD,
+        ZenithStar,
     }
 
     /// <summary>
@@ -35,7 +78,13 @@ namespace Renritia.DataLink
     public enum enum_OfflineDevice
     {
         PCMCIA = 0x00,
-        USB
+        USB,
+        BRIROREN_TECH_PRO,
+        Miata,
+        NOT_DEFINED,
+        File,
+        CommPortDevice,
+        enum_CONNECT_SERIAL,
     }
 
     public enum enum_CardType
@@ -55,7 +104,10 @@ namespace Renritia.DataLink
         PC_OPTION_UNINSTALL,
         PC_UNLIMITED_OPTION_UNINSTALL,
         MAINTENANCE,
-        NONE
+        NONE,
+        EdMetric,
+        AdvancedSet,
+        CreateSetAndIntelliSetData,
     }
 
     public enum enum_SmartSetSubType

@@ -16,14 +16,27 @@ namespace Renritia.Document
             LegendPropChanged,
             DateRange,
             SensorFilter,
-            EventFilter
+            EventFilter,
+            Both,
+            RegulatedFilter,
+            ApplyToFilterData,
+            FactorySet,
         }
 
         public enum DateFilterType
         {
             AllDate,
             DateRange,
-            PreTrip
+            PreTrip,
+            // Filters the report screens set.
+            ONESHOT,
+            Event,
+            FromSelDate,
+            TRIP_RANGE,
+            Minute,
+            select_event_range,
+            select_virtualDate_range,
+            Previous,
         }
 
         public enum TimeScaleUserScale
@@ -43,7 +56,8 @@ namespace Renritia.Document
             Percent,
             Pressure,
             RPM,
-            AllSensors
+            AllSensors,
+            Repalnish,
         }
 
         public enum TextViewType
@@ -63,7 +77,30 @@ namespace Renritia.Document
             DataLink,
             Renritia,
             ZAX,
-            Unknown
+            Unknown,
+            // Formats the report screens tell apart.
+            ASR,
+            PPR,
+            MPZDX,
+            DCXNewFormat,
+            Sensaphone,
+            DCXOldFormat,
+            APXTR,
+            CZDCX,
+            MODULAR_FLASH,
+            CNH,
+            API,
+            EnhancedData,
+            pCOACH2,
+            EcolMetricsDCX,
+            CFR21_508,
+            Summit,
+            CFR21_110,
+            XML,
+            Standard,
+            Sdhr,
+            MRS,
+            LINKCOMP,
         }
 
         public enum FieldName
@@ -88,7 +125,9 @@ namespace Renritia.Document
         public enum CommandWindow
         {
             SetDateTime,
-            EnterTripStart
+            EnterTripStart,
+            DatalogOperationsAlgorithm,
+            Commands,
         }
     }
 }

@@ -13,6 +13,12 @@ namespace Renritia.Common
     public sealed class AuditHandler
     {
         /// <summary>
+        /// Prefixes of the trace lines written on entering and leaving a method.
+        /// </summary>
+        public const string ENTER = "Enter: ";
+        public const string EXIT = "Exit: ";
+
+        /// <summary>
         /// Private so the class is used only through its static members.
         /// </summary>
         private AuditHandler()

@@ -140,5 +140,23 @@ namespace Renritia.Common
 
         public const string COMMDEVICE = "by COMM Device";
         public const string RESTOREPREV = "by Restore Previous";
+
+        // Trace prefixes and the PC card download window's method names
+        public const string ENTER = "Enter: ";
+        public const string EXIT = "Exit: ";
+        public const string DATARECORDERDOWNLOAD = "PCCardDownload";
+        public const string DATARECORDERDOWNLOAD_LOAD = "PCCardDownload_Load";
+        public const string SHOWSAVEDIALOG = "ShowSaveDialog";
+        public const string TRIPCHANGED = "TripChanged";
+        public const string DOWNLOADBYDATE = "DownLoadByDate";
+        public const string LOCALIZE = "Localize";
+        public const string BTNDOWNLOAD_CLICK = "btnDownload_Click";
+        public const string BTNCLOSE_CLICK = "btnClose_Click";
+        public const string RBBYDATE_CHECKEDCHANGED = "rbByDate_CheckedChanged";
+        public const string RBBYTRIP_CHECKEDCHANGED = "rbByTrip_CheckedChanged";
+        public const string RBALLDATA_CHECKEDCHANGED = "rbAllData_CheckedChanged";
+        public const string RBLAST30DAYS_CHECKEDCHANGED = "rbLast30days_CheckedChanged";
+        public const string RBSINCELASTDOWNLOADEVENT_CHECKEDCHANGED = "rbSinceLastDownloadEvent_CheckedChanged";
+        public const string CMBTRIPSTARTS_SELECTEDINDEXCHANGED = "cmbTripStarts_SelectedIndexChanged";
 	}
 }

@@ -34,7 +34,34 @@ namespace Renritia.Common
             SelbeRelSupraPreInspection = 0x06,
             Renritia = 0x07,
             TASC = 0x08,
-            CommunicationX = 0x09
+            CommunicationX = 0x09,
+            // Editions the UI tells apart; no ProductType code of the registry selects them.
+            Supervisory = 0x0A,
+            DataTrak = 0x0B,
+            FullMode = 0x0C,
+            Intelliset = 0x0D,
+            Diagnostic = 0x0E,
+            NetTester = 0x0F,
+            FFFleetVue = 0x10,
+            NonSellenix = 0x11,
+            Combo = 0x12,
+            Viewer = 0x13,
+            Integrated = 0x14,
+            SelbeRel_IS = 0x15,
+            SelbeRelPlus_IS = 0x16,
+            QuickLink = 0x17,
+            REEFERLOGGER = 0x18,
+            THERMOGUARD = 0x19,
+            Spectrum = 0x1A,
+            SERVICE = 0x1B,
+            APEX_ZDXViewer = 0x1C,
+            APEX_ZAXViewer = 0x1D,
+            APEXSTU2 = 0x1E,
+            BrirorenReports = 0x1F,
+            BrirorenReefer = 0x20,
+            BrirorenProLine = 0x21,
+            DARReeferHD = 0x22,
+            BrirorenCPU = 0x23,
         } 
 
         /// <summary>
@@ -130,6 +157,17 @@ namespace Renritia.Common
             COMPORT = Serial,
             CANBUS = CAN,
             WP600 = 3,
+            // Connections the UI tells apart.
+            WIRELESS,
+            Driver,
+            BlueTooth,
+            Network,
+            StandAlone,
+            COM_Server,
+            Offline,
+            VCI,
+            CLI,
+            Ethernet,
         }
         /// <summary>
         /// Each value equals its bit rate, so a cast gives the rate directly, e.g.
@@ -194,6 +232,10 @@ namespace Renritia.Common
             APX = 0,
             ADVANCE = 1,
             SUMMIT = 2,
+            // Control types offered by the model picker (compared by name).
+            Standard,
+            Premium,
+            Smart,
         }
         /// <summary>
         /// Values are implicit from 0 up to Days = 20. Inserting a member shifts every value after
@@ -313,6 +355,68 @@ namespace Renritia.Common
             TYPE_DOUBLE,
             TYPE_NC_STRING,
             TYPE_DECIMALHEXTOFACTOR,
+            // Types of the other controller families' elements (compared by name).
+            Turbo,
+            Temperature,
+            TemperatureCFWO,
+            Engine,
+            Decimal,
+            HighPrecisionDecimal,
+            NonVolatileMemoryDecimal,
+            Integer,
+            Float_Time,
+            Int16,
+            System_Double,
+            Time_1,
+            Byte,
+            Functional_Byte,
+            Time,
+            Long,
+            ReverseLong,
+            IntegerReverse,
+            Float_1,
+            Float_10,
+            Float_100,
+            SIntPPSstatus,
+            TIngritch,
+            DECIMAL,
+            INTEGER,
+            SELECTION,
+            Float_Sens_CalibrLoadFactor,
+            Int32_Hr,
+            Celcius100_Special,
+            Float_CompressorRestartOffset_Special,
+            Float_Generic,
+            MikronHHmm,
+            PressureRatio,
+            TirePressureException,
+            Celcius,
+            A_On_Off_Off,
+            A_checked_unchecked,
+            I_checked_unchecked,
+            I_TEH_value,
+            Range,
+            FloatRange,
+            SetPoint,
+            EnumVisibleDesc,
+            EnumDTNumeric,
+            EnumDecimalInteger,
+            EnumDTTime,
+            EnumTime,
+            EnumForPC,
+            EnumInteger,
+            EnumNumber,
+            TemperatureDelta,
+            Scaled,
+            Command,
+            Heading,
+            UInt16,
+            UInt8,
+            Int8,
+            BitFields,
+            Int16_Off,
+            Float_Off,
+            Float_SetBlank,
         }
 
 
@@ -346,6 +450,7 @@ namespace Renritia.Common
             RECEIVING_DATA,
             DATA_RECEIVED,
             CANCEL_ENABLED,
+            Unknown,
         }
         public enum SectionName
         {
@@ -441,6 +546,36 @@ namespace Renritia.Common
             PRE_TRIP_INITIATED_SECTION,
             INITIATE_PRE_TRIP_SECTION,
             INITIATE_MANUAL_DEFROST_SECTION,
+            // Sections of the other controller families' model files that the UI reads or sends.
+            AlarmNotificationInformation,
+            DATALOGGER,
+            Run_Time,
+            Run_Time_2,
+            INTELLISET,
+            ProductTemperature,
+            SafetyShutdown,
+            Economy,
+            DataRecorderSetup,
+            Intelliset,
+            MicroprocessorOverrideOutputs,
+            CurrentSensors,
+            General,
+            Unit,
+            ClearAlarms,
+            DataLinkSensor,
+            AlarmPrint,
+            UserInfo,
+            MicroprocessorOverrideStatus,
+            OPERATING_MODES,
+            SAFETIES,
+            SUPERVISORY,
+            Sampling,
+            DLSensors,
+            CompCurrent,
+            DeviceIdentification,
+            StatusLed,
+            ControllerSettings,
+            SensorSettings,
         }
 
         public enum Temperature : byte
@@ -468,6 +603,10 @@ namespace Renritia.Common
             Offline = 0x04,
             // Read by the standard controller table/block reads.
             Cti = 0x08,
+            // Views of the setup screens.
+            SensorCalibration = 0x10,
+            ReceiverCalibration = 0x20,
+            PreInspection = 0x40,
         }
 
         public enum Languages : byte
@@ -511,6 +650,17 @@ namespace Renritia.Common
             COMPORT,
             CONNECTIONTYPE,
             CONNECTIONDRIVERNAME,
+            // PC setup keys of the setup screens, as the shipped database names its rows.
+            CommandOptions,
+            TTViewInputType,
+            Toolbox,
+            TemperatureUnit,
+            PressureUnit,
+            DateUnit,
+            IconsOnOff,
+            ModeOfOperation,
+            FalconSiteType,
+            CANChannel,
         }
 
         //#163 - Setup Engineering Features
@@ -604,14 +754,16 @@ namespace Renritia.Common
             ViewIntelliset,
             SupraPreInspection = 0x53,
             ComponentTestMode = 0x54,
-            ServiceMode = 0x55
+            ServiceMode = 0x55,
+            SetDateTime = 0x56,
         }
 
         //#200 Reports
         public enum Printing : byte
         {
             Print = 0x00,
-            PrintPreview
+            PrintPreview,
+            Ignore,
         }
 
         //#201 Reports Open
@@ -646,7 +798,8 @@ namespace Renritia.Common
         {
             Standard = 0x00,
             Vector,
-            UltraUltima
+            UltraUltima,
+            Ultima,
         }
         public enum EnumForeColor : byte
         {
@@ -654,6 +807,15 @@ namespace Renritia.Common
             LightGray,
             Green,
             Brown
+        }
+
+        /// <summary>
+        /// Power sources of a network sensor, as its setting value gives them; 0 is none.
+        /// </summary>
+        public enum PowerMode
+        {
+            NetworkModulus = 1,
+            NetworkSanyo = 2
         }
 
         public enum EnumFunction : byte
@@ -701,6 +863,76 @@ namespace Renritia.Common
             Maint,
             ReadLCF,
             ReadLCU,
+            // Modes of the setup screens.
+            SetupModeOffroad,
+            Predefined_Intelliset,
+            SensorCalibration,
+            PMAndSensor,
+            PreInspection,
+            Logging,
+            Programmer,
+            Custom_Setup,
+            Offline,
+            NGT,
+            SuperPreInspection,
+            DataCard,
+            Engineering,
+            Service,
+            MVCU,
+            ICCU,
+            SingleUnitConfiguration,
+            ControllerInspection,
+            OfflineConfiguration,
+            Edit,
+            Functional,
+            DataMicroprocessorSetupWitoutHeader,
+            DataMicroprocessorAlarmReset,
+            Communications,
+            Replacement,
+            TempAndRangeLock,
+            actual,
+            CreateSetpointFile,
+            ModifyPreviousSetpointFile,
+            Live,
+            File,
+            FromFile,
+            BridgeIntelliset,
+            Reeferlink,
+            ReeferSetupLive,
+            PREINSPECTIONCHECK,
+            Fast_Download,
+            Fast_DownloadZAX,
+            Setup,
+            SetupModel,
+            Management,
+            SetupManagement,
+            SetupMode,
+            AutoLoad,
+            Viewer,
+            SingleSetMode,
+            ReadFromSettingsFile,
+            AsBuilt,
+            ModifyInterval,
+            EventsControll,
+            SMART_CONTROLLER,
+            ConfigurationSync,
+            Set,
+            IntellisetCreate,
+            None,
+            Export,
+            Road_Side_Mode_Setup,
+            SupraPreInspection,
+            UnitDataRecorder,
+            Local,
+            DIAGNOSTIC,
+            NO_FUNCTIONAL_CHANGE,
+            USB,
+            DevFileManager,
+            Ethernet,
+            DBM_SUPRA,
+            USEROFF,
+            FUEL,
+            Backwards,
         }
         public enum EnumDownloadType : byte
         {

@@ -4,17 +4,17 @@ using System.Xml;
 namespace Renritia.Common
 {
     /// <summary>
-    /// One choice of a combo box: the value kept (Key) and the text shown (Value).
+    /// One choice of a combo box: the number kept (Key) and the text shown (Value).
     /// </summary>
     public class ComboboxItem
     {
-        public ComboboxItem(object key, string value)
+        public ComboboxItem(int key, string value)
         {
             Key = key;
             Value = value;
         }
 
-        public object Key { get; set; }
+        public int Key { get; set; }
 
         public string Value { get; set; }
 
@@ -63,8 +63,9 @@ namespace Renritia.Common
     ///   &lt;/UnitModelNo&gt;
     /// &lt;/ModelFamily&gt;
     /// </code>
-    /// A child's value is its Value attribute, else its Name; its key is its Key attribute, else
-    /// its value; its display value is its DisplayName, else its value.
+    /// A child's value is its Value attribute, else its Name; its key is its Key attribute (a
+    /// number), else its position among the children; its display value is its DisplayName, else
+    /// its value.
     /// </summary>
     public partial class MasterXMLReader
     {
@@ -101,6 +102,7 @@ namespace Renritia.Common
                 }
                 XmlNodeList children = parent.SelectNodes(childElement);
                 data.Enable = data.Visible = children.Count > 0;
+                int position = 0;
                 foreach (XmlNode child in children)
                 {
                     if (Attribute(child, "Enable") == "false")
@@ -112,7 +114,12 @@ namespace Renritia.Common
                         data.Visible = false;
                     }
                     string value = NodeValue(child);
-                    object key = Attribute(child, "Key") ?? value;
+                    int key;
+                    if (!int.TryParse(Attribute(child, "Key"), out key))
+                    {
+                        key = position;
+                    }
+                    position++;
                     data.Values.Add(new ComboboxItem(key, value));
                     data.DisplayValues.Add(new ComboboxItem(key, Attribute(child, "DisplayName") ?? value));
                 }
@@ -164,6 +171,39 @@ namespace Renritia.Common
                 }
             }
             return modelNumber;
+        }
+
+        /// <summary>
+        /// Applies to the target element what the dependency of the source element, at the given
+        /// value, says about it: the Parameter rows whose Element is the target's name set its
+        /// Visible, Enable, Text and Value where they give them.
+        /// </summary>
+        public void LoadElementValue(ISectionElement source, string value, ISectionElement target)
+        {
+            bool flag;
+            foreach (System.Data.DataRow row in GetDependencyRows(source.Name, value))
+            {
+                if (ColumnValue(row, "Element") != target.Name)
+                {
+                    continue;
+                }
+                if (bool.TryParse(ColumnValue(row, "Visible"), out flag))
+                {
+                    target.Visible = flag;
+                }
+                if (bool.TryParse(ColumnValue(row, "Enable"), out flag))
+                {
+                    target.Enable = flag;
+                }
+                if (ColumnValue(row, "Text") != null)
+                {
+                    target.Text = ColumnValue(row, "Text");
+                }
+                if (ColumnValue(row, "Value") != null)
+                {
+                    target.Value = ColumnValue(row, "Value");
+                }
+            }
         }
 
         private static string Attribute(XmlNode node, string name)

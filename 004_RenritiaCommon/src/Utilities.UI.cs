@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.IO.IsolatedStorage;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -124,6 +125,68 @@ namespace Renritia.Common
 
         #endregion
 
+        #region Element functions
+
+        /// <summary>
+        /// Runs a function of the context's element. Each function handler of the element names a
+        /// class (Property, default PropertyHandlers) in an assembly (Assembly, default this one);
+        /// for the events OnSave, OnShow, OnValueChange and OnClick the handler names the method,
+        /// for any other function the method has the function's name. The method takes the
+        /// context; a handler whose class or method is not there is passed over.
+        /// </summary>
+        public static void ExecuteFunction(Enumerations.EnumFunction function, Context context)
+        {
+            if (context.Element == null)
+            {
+                return;
+            }
+            ISectionElementFunctionHandler[] handlers = context.Element.GetFunctionHandlers();
+            if (handlers == null)
+            {
+                return;
+            }
+            foreach (ISectionElementFunctionHandler handler in handlers)
+            {
+                string methodName = HandlerMethodName(handler, function);
+                if (string.IsNullOrEmpty(methodName))
+                {
+                    continue;
+                }
+                Type handlerType = typeof(PropertyHandlers);
+                if (!string.IsNullOrEmpty(handler.Property))
+                {
+                    string typeName = string.IsNullOrEmpty(handler.Assembly) ? handler.Property : handler.Property + ", " + handler.Assembly;
+                    handlerType = Type.GetType(typeName, false);
+                }
+                MethodInfo method = handlerType == null ? null : handlerType.GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, new Type[] { typeof(Context) }, null);
+                if (method == null)
+                {
+                    continue;
+                }
+                object target = method.IsStatic ? null : Activator.CreateInstance(handlerType);
+                method.Invoke(target, new object[] { context });
+            }
+        }
+
+        private static string HandlerMethodName(ISectionElementFunctionHandler handler, Enumerations.EnumFunction function)
+        {
+            switch (function.ToString())
+            {
+                case "OnSave":
+                    return handler.OnSave;
+                case "OnShow":
+                    return handler.OnShow;
+                case "OnValueChange":
+                    return handler.OnValueChange;
+                case "OnClick":
+                    return handler.OnClick;
+                default:
+                    return function.ToString();
+            }
+        }
+
+        #endregion
+
         #region Conversions
 
         /// <summary>
@@ -233,6 +296,38 @@ namespace Renritia.Common
                 }
             }
             return size;
+        }
+
+        /// <summary>
+        /// Clears the read-only attribute of a file, so that it can be overwritten; nothing when the
+        /// file is not there.
+        /// </summary>
+        public static void RemoveReadOnlyAttribute(string filePath)
+        {
+            if (File.Exists(filePath))
+            {
+                FileAttributes attributes = File.GetAttributes(filePath);
+                if ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                {
+                    File.SetAttributes(filePath, attributes & ~FileAttributes.ReadOnly);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A file size as text: bytes below 1 KB, else KB below 1 MB, else MB (two decimals).
+        /// </summary>
+        public static string GetSize(long bytes)
+        {
+            if (bytes < 1024)
+            {
+                return bytes.ToString(culture) + " Bytes";
+            }
+            if (bytes < 1024 * 1024)
+            {
+                return (bytes / 1024.0).ToString("0.00", culture) + " KB";
+            }
+            return (bytes / (1024.0 * 1024.0)).ToString("0.00", culture) + " MB";
         }
 
         /// <summary>

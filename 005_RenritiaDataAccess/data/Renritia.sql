@@ -130,6 +130,7 @@ INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (76
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (83, 'SupraPreInspection', 'SupraPreInspection');
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (84, 'ComponentTestMode', 'ComponentTestMode');
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (85, 'ServiceMode', 'ServiceMode');
+INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (86, 'SetDateTime', 'SetDateTime');
 
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('TemperatureUnit', 'CELSIUS');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PressureUnit', 'PSIG');

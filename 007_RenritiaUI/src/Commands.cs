@@ -28,7 +28,7 @@ namespace Renritia.UI
         private string dateFormat = string.Empty;
         private bool IsDataLinkConnected = false;
         public CommandWindow commandWindowName;
-        private Context uiContext = null;
+        private Context uiContext = new Context();
         private frmWaitScreen WaitWindow = null;
 
         public Commands(CommandWindow windowName)

@@ -144,12 +144,12 @@ namespace Renritia.UI
                             if (heaterAvailable.ToString().ToUpper() == "ON" && bottomItemHeater.ToString().ToUpper() == "ON" && dgvFunctional.Rows[i].Cells[1].Value.ToString() == LanguageElementResource.GetOtherLanguageText("Air Flow"))
                             {
                                 dgvFunctional.Rows[i].ReadOnly = true;
-                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(true);
+                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(true, EnumForeColor.Red);
                             }
                             else if (dgvFunctional.Rows[i].Cells["dgvFunctionalElement"] != null && dgvFunctional.Rows[i].Cells["dgvFunctionalElement"].Tag != null && dgvFunctional.Rows[i].Cells["dgvFunctionalElement"].Tag.ToString() != "Heading")
                             {
                                 dgvFunctional.Rows[i].ReadOnly = false;
-                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(false);
+                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(false, EnumForeColor.Red);
                             }
                         }
                     }

@@ -249,7 +249,7 @@ namespace Renritia.UI
             m_message.block = 1;
             m_message.messageLength = 42;
             byte[] m_Data = new byte[42];
-            if (StandardMessageType.DLRead(m_message, ref m_Data))
+            if (StandardMessageType.DLRead(m_message, out m_Data))
             {
                 isDataLinkConnected = true;
             }
@@ -270,7 +270,7 @@ namespace Renritia.UI
             byte[] m_SensorData = new byte[30];
             // On a failed read DLHeader keeps its previous value, and the same holds for DLSensor
             // below. The buffer lengths match the message lengths that were requested.
-            if (StandardMessageType.DLRead(sensorMessage, ref m_SensorData))
+            if (StandardMessageType.DLRead(sensorMessage, out m_SensorData))
             {
                 DLHeader = (DL_DATACORDER_HEADER)Members.Pack(m_SensorData, DLHeader.GetType());
             }
@@ -280,7 +280,7 @@ namespace Renritia.UI
             sensorMessageNo2.block = 4;
             sensorMessageNo2.messageLength = 72;
             byte[] m_Data2 = new byte[72];
-            if (StandardMessageType.DLRead(sensorMessageNo2, ref m_Data2))
+            if (StandardMessageType.DLRead(sensorMessageNo2, out m_Data2))
             {
                 DLSensor = (DL_CURRENT_SENSORS)Members.Pack(m_Data2, DLSensor.GetType());
             }

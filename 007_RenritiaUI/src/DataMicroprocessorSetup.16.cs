@@ -780,7 +780,7 @@ namespace Renritia.UI
                 // EMEA stays EMEA, any other region becomes NAO.
                 if (locationValue == "NAO&EMEA")
                 {
-                    if (Utilities.RegionData == Region.EMEA)
+                    if (Utilities.RegionData == (int)Renritia.Common.Enumerations.Region.EMEA)
                         locationValue = "EMEA";
                     else
                         locationValue = "NAO";

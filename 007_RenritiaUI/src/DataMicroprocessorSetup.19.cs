@@ -41,6 +41,12 @@ namespace Renritia.UI
         public static bool DialogResultCancel = false;
 
         public static string DotSetFileName = string.Empty;
+
+        /// <summary>
+        /// The control type ModelHelper records for the models of the ZenithSettingsStrategy
+        /// (enum_MessageType.Zenith), which the screen shows as APX.
+        /// </summary>
+        private const string CONST_ZENITH = "Zenith";
         private delegate void CloseWindow();
 
         public delegate void FreshLoadHandler();

@@ -86,13 +86,13 @@ namespace Renritia.UI
                         tempControlType = "STANDARD";
                     }
                     string tempLocation = string.Empty;
-                    if (this.selectedLocation == Region.NAO.ToString())
+                    if (this.selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString())
                     {
-                        tempLocation = Region.NAO.ToString();
+                        tempLocation = Renritia.Common.Enumerations.Region.NAO.ToString();
                     }
-                    else if (this.selectedLocation == Region.EMEA.ToString())
+                    else if (this.selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString())
                     {
-                        tempLocation = Region.EMEA.ToString();
+                        tempLocation = Renritia.Common.Enumerations.Region.EMEA.ToString();
                     }
                     else
                     {
@@ -424,12 +424,12 @@ namespace Renritia.UI
             {
                 this.cbModelFamily.Items.Remove("SUPRA");
                 this.cbModelFamily.Items.Remove("SUPRA MT");
-                if (selectedLocation == Region.NAO.ToString())
+                if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString())
                 {
                     this.cbModelFamily.Items.Remove(MODELFAMILY_ULTIMA);
                     this.cbModelFamily.Items.Remove("Standard Micro");
                 }
-                else if (selectedLocation == Region.EMEA.ToString())
+                else if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString())
                 {
                     this.cbModelFamily.Items.Remove("Standard Micro");
                 }
@@ -437,7 +437,7 @@ namespace Renritia.UI
             else if (selectedControlType == ControlType.APX.ToString())
             {
                 this.cbModelFamily.Items.Remove("Standard Micro");
-                if (selectedLocation == Region.NAO.ToString())
+                if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString())
                 {
                     cbModelFamily.Items.Remove(MODELFAMILY_ULTIMA);
                 }
@@ -590,7 +590,7 @@ namespace Renritia.UI
                             }
                             cbControllerType.SelectedIndex = cbControllerType.Items.IndexOf(tempControlType);
                         }
-                        else if (selectedLocation == Region.NAO.ToString())
+                        else if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString())
                         {
                             cbControllerType.SelectedIndex = cbControllerType.Items.IndexOf(tempControlType);
                         }

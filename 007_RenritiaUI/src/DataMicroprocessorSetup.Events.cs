@@ -438,7 +438,7 @@ namespace Renritia.UI
                 Msg.table = 5; Msg.block = 1;
                 Msg.messageLength = 42;
                 byte[] data = new byte[42];
-                if (StandardMessageType.DLRead(Msg, ref data))
+                if (StandardMessageType.DLRead(Msg, out data))
                 {
                     return true;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Renritia.Common;
+using Utilities = Renritia.Document.Utilities;
 using Renritia.Common.Resources;
 using static Renritia.Common.Enumerations;
 using Renritia.DataLink;
@@ -673,7 +674,7 @@ namespace Renritia.UI
                         msg.block = 1;
                         msg.messageLength = 42;
                         byte[] readData = new byte[42];
-                        if (!StandardMessageType.DLRead(msg, ref readData))
+                        if (!StandardMessageType.DLRead(msg, out readData))
                         {
                             foreach (Control btn in this.gbDownloadMethod.Controls)
                             {
@@ -896,7 +897,7 @@ namespace Renritia.UI
             msg.block = 1;
             msg.messageLength = 42;
             byte[] readData = new byte[42];
-            return StandardMessageType.DLRead(msg, ref readData);
+            return StandardMessageType.DLRead(msg, out readData);
         }
 
         #endregion
@@ -1466,7 +1467,7 @@ namespace Renritia.UI
             // these sleeps.
             while (!isCompleted)
             {
-                StandardMessageType.DLRead(cMessage, ref readData);
+                StandardMessageType.DLRead(cMessage, out readData);
                 switch (readData[0])
                 {
                     case DLSTAT_SEARCHING:
@@ -1499,7 +1500,7 @@ namespace Renritia.UI
                     cMessage.offset = 0;
                     // block3Size is a byte, so the read is at most 255 bytes and fits readData.
                     cMessage.messageLength = (byte)header.block3Size;
-                    StandardMessageType.DLRead(cMessage, ref readData);
+                    StandardMessageType.DLRead(cMessage, out readData);
                     if (RecordCount == 1)
                     {
                         // Each trip start is a 7-byte record: byte 0 month, byte 1 day, byte 2 a
@@ -1532,7 +1533,7 @@ namespace Renritia.UI
             msg.offset = 0;
             msg.messageLength = (byte)Members.GetSize(pB14Header);
             byte[] readData = new byte[255];
-            StandardMessageType.DLRead(msg, ref readData);
+            StandardMessageType.DLRead(msg, out readData);
             pB14Header = (DL_BLOCK14_HEADER)Members.Pack(readData, pB14Header.GetType());
             return 1;
         }
@@ -1552,7 +1553,7 @@ namespace Renritia.UI
             msg.block = 1;
             msg.offset = 0;
             msg.messageLength = (byte)Members.GetSize(datacorderHeader);
-            StandardMessageType.DLRead(msg, ref readData);
+            StandardMessageType.DLRead(msg, out readData);
             datacorderHeader = (DL_DESCRIPTION_HEADER)Members.Pack(readData, datacorderHeader.GetType());
             Int32 info = Members.GetSize(pDLunitInfo);
 
@@ -1646,7 +1647,7 @@ namespace Renritia.UI
             msg.block = 2;
             msg.offset = 0;
             msg.messageLength = 30;
-            StandardMessageType.DLRead(msg, ref readData);
+            StandardMessageType.DLRead(msg, out readData);
             pDataCorderHeader = (DL_DATACORDER_HEADER)Members.Pack(readData, pDataCorderHeader.GetType());
             // Pack's result goes to the parameter only, so the caller's instance is unchanged.
             // recordingInterval, logInterval followed by " minutes", is the only output.
@@ -1673,7 +1674,7 @@ namespace Renritia.UI
                 msg.offset = 0;
                 msg.messageLength = 12;
                 StandardDownloadStratergy.DL_RECORDING_INFO recordingInfo = new StandardDownloadStratergy.DL_RECORDING_INFO();
-                StandardMessageType.DLRead(msg, ref readData);
+                StandardMessageType.DLRead(msg, out readData);
                 recordingInfo = (StandardDownloadStratergy.DL_RECORDING_INFO)Members.Pack(readData, recordingInfo.GetType());
 
                 if (rcode == 1)
@@ -1798,7 +1799,7 @@ namespace Renritia.UI
             mdata.offset = 0;
             mdata.messageLength = (byte)Members.GetSize(pSearchTable);
             byte[] readData = new byte[1];
-            StandardMessageType.DLRead(mdata, ref readData);
+            StandardMessageType.DLRead(mdata, out readData);
             pSearchTable = (StandardDownloadStratergy.DL_SEARCH_TABLE)Members.Pack(readData, pSearchTable.GetType());
 
             return rcode;

@@ -1844,7 +1844,7 @@ namespace Renritia.UI
                     ISection section = intellisets[SectionName.INTELLISET] as ISection;
                     if (section != null)
                     {
-                        ArrayList sectionElements = section.GetSectionElements();
+                        ISectionElement[] sectionElements = section.GetSectionElements();
                         foreach (ISectionElement element in sectionElements)
                         {
                             // Only the first element named REMOVEMOISTURE decides, and only the

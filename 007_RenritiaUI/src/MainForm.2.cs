@@ -794,7 +794,7 @@ namespace Renritia.UI
                     {
                         if (MessageAdapter.m_enum_MessageType == enum_MessageType.Zenith || MessageAdapter.m_enum_MessageType == enum_MessageType.Advance)
                         {
-                            MessageBox.Show(MessageResource.OverrideMessageForZenithANDAdvanced, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(MessageResource.OverrideMessageForRenritiaANDAdvanced, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             UpdateDefaultStatus();
                             Cursor.Current = Cursors.Default;
                             return;

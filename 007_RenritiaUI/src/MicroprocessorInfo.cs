@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.Common.Resources;
@@ -63,6 +64,25 @@ namespace Renritia.UI
             {
                 Cursor.Current = Cursors.Default;
             }
+        }
+
+        /// <summary>
+        /// Reads one element of a section of the connected controller's model from the controller;
+        /// null when no controller is connected.
+        /// </summary>
+        public static SectionElement ReadElementFromController(SectionName sectionName, string elementName)
+        {
+            if (ControllerAdapter.ActiveController == null)
+            {
+                return null;
+            }
+            Section definition = SectionReader.GetSection(sectionName, ControllerAdapter.ActiveController.FileName, true);
+            ArrayList elements = new ArrayList();
+            elements.Add(Utilities.GetSectionElement(definition, elementName));
+            Section request = new Section();
+            request.SetSectionElements(elements);
+            ISection answer = ControllerAdapter.ActiveController.GetInfo(request, true);
+            return Utilities.GetSectionElement(answer, elementName) as SectionElement;
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)

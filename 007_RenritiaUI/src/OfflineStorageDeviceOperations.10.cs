@@ -698,7 +698,7 @@ namespace Renritia.UI
                 EXTRACTION_SUMMARY_INFO asExtrSumInfo = new EXTRACTION_SUMMARY_INFO();
 
                 PCMIADevice.struct_ExtUpLoadHeader extUpHeader = new PCMIADevice.struct_ExtUpLoadHeader();
-                RenritiaDCXConverter objRenritiaDCX = new RenritiaDCXConverter();
+                ZAXConverter objRenritiaDCX = new ZAXConverter();
                 if (devInfo != null)
                 {
                     // New lists are created on every call, replacing the results of any earlier
@@ -720,7 +720,7 @@ namespace Renritia.UI
                             GetExtrInfo(ref extUpHeader, file);
                             devInfo.PCExtractHdrs.Add(extUpHeader);
                             asExtrSumInfo = new EXTRACTION_SUMMARY_INFO();
-                            RenritiaDCXConverter.GetExtractSumm(file, out asExtrSumInfo);
+                            ZAXConverter.GetExtractSumm(file, out asExtrSumInfo);
 
                             devInfo.PCExtractSumm.Add(asExtrSumInfo);
                             devInfo.DownloadedFileNames.Add(file);
@@ -738,7 +738,7 @@ namespace Renritia.UI
                                 GetExtrInfo(ref extUpHeader, file);
                                 devInfo.PCExtractHdrs.Add(extUpHeader);
                                 asExtrSumInfo = new EXTRACTION_SUMMARY_INFO();
-                                RenritiaDCXConverter.GetExtractSumm(file, out asExtrSumInfo);
+                                ZAXConverter.GetExtractSumm(file, out asExtrSumInfo);
 
                                 devInfo.PCExtractSumm.Add(asExtrSumInfo);
                                 devInfo.DownloadedFileNames.Add(file);

@@ -3,7 +3,7 @@ namespace Renritia.UI
     class PrintStructure
     {
         public enum printFormatType { BlankWorksheet = 0, CurrentSetFile, MicroprocessorDataSetup};
-        public enum setUp { Intelliset= 0, Configuration, Maintenance,DataMicroprocessorSetup };
+        public enum setUp { Intelliset= 0, Configuration, Maintenance,DataMicroprocessorSetup, None };
         
         /// <summary>
         /// Row for PrintTable.PrintSectionRow. state picks the kind: 0 section heading, 1 column

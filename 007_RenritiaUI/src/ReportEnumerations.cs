@@ -13,6 +13,11 @@ namespace Renritia.UI
         RPM,
         AllSensors,
         TextView,
+        TextView_Events,
+        TextView_Sensors,
+        TextView_SensorsAndEvents,
+        TextView_TabularView,
+        TextView_TabularZAXView,
         ReeferSetupLive,
         CreateEditDotSetFile
     }

@@ -635,7 +635,7 @@ namespace Renritia.UI
 									// When decimal display for setpoints is off, setpoint columns
 									// are rounded to whole numbers. Math.Round rounds to even by
 									// default: 2.5 becomes "2" and 3.5 becomes "4".
-									if (!ZenithDCXConverter.isDecimalDisplayForSetPoint && dgv_TabEventsSensors.Columns[num2].Name.StartsWith("colSP"))
+									if (!ZAXConverter.isDecimalDisplayForSetPoint && dgv_TabEventsSensors.Columns[num2].Name.StartsWith("colSP"))
 									{
 										int num5 = (int)Math.Round(Convert.ToDouble(result, Utilities.culture));
 										dgv_TabEventsSensors[num2, rowIndex].Value = num5.ToString("0", Utilities.culture);
@@ -812,7 +812,7 @@ namespace Renritia.UI
 				{
 					result2 = CData.ConvertTemperature(result2);
 				}
-				if (!ZenithDCXConverter.isDecimalDisplayForSetPoint)
+				if (!ZAXConverter.isDecimalDisplayForSetPoint)
 				{
 					int num = (int)Math.Round(Convert.ToDouble(result2, Utilities.culture));
 					result = num.ToString("0", Utilities.culture);

@@ -3466,7 +3466,7 @@ namespace Renritia.UI
             }
             else if (Document.CData.FileName.ToUpper().EndsWith(".ZDX"))
             {
-                line = mySB.Append(MainForm.BuildVersion).Append(", Microprocesssor ").Append(Document.ZenithDCXConverter.SoftwareRevision).ToString();
+                line = mySB.Append(MainForm.BuildVersion).Append(", Microprocesssor ").Append(Document.ZAXConverter.SoftwareRevision).ToString();
             }
 
             // The footer sits linesperPage lines below the top margin. Callers pass linesPerPage +

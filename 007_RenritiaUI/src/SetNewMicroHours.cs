@@ -1363,7 +1363,7 @@ namespace Renritia.UI
             StandMeters.block = 0x01;
 
             StandMeters.messageLength = 42;
-            return MessageAdapter.DLRead(StandMeters, ref Data);
+            return StandardMessageType.DLRead(StandMeters, out Data);
             
         }
 

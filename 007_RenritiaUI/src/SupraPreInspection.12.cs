@@ -606,7 +606,7 @@ namespace Renritia.UI
             message.block = 1;
             message.messageLength = 0x2A;
             byte[] readPacket = new byte[0x2A];
-            if (StandardMessageType.DLRead(message, ref readPacket))
+            if (StandardMessageType.DLRead(message, out readPacket))
             {
                 isDataLinkConnected = true;
             }
@@ -669,7 +669,7 @@ namespace Renritia.UI
             message.block = 2;
             message.messageLength = 30;
             byte[] readPacket = new byte[30];
-            if (StandardMessageType.DLRead(message, ref readPacket))
+            if (StandardMessageType.DLRead(message, out readPacket))
             {
                 // If a read fails, DLHeader or DLSensor keeps its previous contents. Buffer sizes
                 // match the requested message lengths.
@@ -682,7 +682,7 @@ namespace Renritia.UI
             message1.block = 4;
             message1.messageLength = 72;
             byte[] readPacket1 = new byte[72];
-            if (StandardMessageType.DLRead(message1, ref readPacket1))
+            if (StandardMessageType.DLRead(message1, out readPacket1))
             {
                 DLSensor = (DL_CURRENT_SENSORS)Members.Pack(readPacket1, DLSensor.GetType());
             }

@@ -341,7 +341,7 @@ namespace Renritia.UI
                                                         }
                                                         int rowindex = dataGridView.Rows.Add();
                                                         dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: false, EnumForeColor.Black);
-                                                        dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(isChange: false);
+                                                        dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(false);
                                                         // Range protect rows are always shown, even in the
                                                         // configuration and functional grids where other
                                                         // rows start hidden. They are marked for all presets
@@ -502,7 +502,7 @@ namespace Renritia.UI
                                                                         // except range protect rows.
                                                                         if (!isRangeProtectParam)
                                                                         {
-                                                                            dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(isChange: true);
+                                                                            dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(true);
                                                                         }
                                                                     }
                                                                     else
@@ -792,7 +792,7 @@ namespace Renritia.UI
                                                             }
                                                             else
                                                             {
-                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(isChange: false);
+                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(false);
                                                                 dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Gray);
                                                                 try
                                                                 {
@@ -843,7 +843,7 @@ namespace Renritia.UI
                                                                         if (Members.TemperatureUnit == Temperature.Fahrenheit)
                                                                         {
                                                                             float tempVal = 0f;
-                                                                            tempVal = ((!(element.Name == "FreshProtectCont") && !(element.Name == "FreshProtectStartStop")) ? ConvertTemperature(element, ref temp2, isRound: false) : ConvertTemperature(element, ref temp2, isRound: true));
+                                                                            tempVal = ((!(element.Name == "FreshProtectCont") && !(element.Name == "FreshProtectStartStop")) ? ConvertTemperature(element, ref temp2, false) : ConvertTemperature(element, ref temp2, true));
                                                                             tempVal = (float)Math.Round(tempVal, 1);
                                                                             temp2 = tempVal.ToString();
                                                                         }
@@ -879,7 +879,7 @@ namespace Renritia.UI
                                                             }
                                                             if (!Utilities.isNgenModel)//for ngen 6 Property elements would not be highlighted 
                                                             {
-                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Green);
+                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Green);
                                                             }
                                                             this.isNewElement = false;
                                                         }

@@ -466,6 +466,13 @@ namespace ActiproSoftware.UIStudio.Dock
             }
         }
 
+        /// <summary>Shows the window; the flag says whether it takes the focus too, which the
+        /// window always does here.</summary>
+        public void Activate(bool focus)
+        {
+            Activate();
+        }
+
         /// <summary>Closes the window: it is hidden and stays registered until disposed.</summary>
         public void Close()
         {

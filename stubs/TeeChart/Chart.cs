@@ -252,6 +252,12 @@ namespace Steema.TeeChart
             chart.Invalidate();
         }
 
+        /// <summary>A date axis: the dates as OLE automation values, as the series hold them.</summary>
+        public void SetMinMax(DateTime min, DateTime max)
+        {
+            SetMinMax(min.ToOADate(), max.ToOADate());
+        }
+
         /// <summary>The plot rectangle the axis spans.</summary>
         public Rectangle AxisRect()
         {

@@ -76,7 +76,7 @@ namespace Steema.TeeChart.Drawing
             set { pen.DashStyle = value; }
         }
 
-        internal bool Visible { get; set; } = true;
+        public bool Visible { get; set; } = true;
 
         /// <summary>The System.Drawing pen itself.</summary>
         public Pen DrawingPen

@@ -1152,5 +1152,25 @@ namespace Renritia.Common.Resources {
                 return ResourceManager.GetString("SYNC_SCROLL", resourceCulture);
             }
         }
+
+        /// <summary>
+        /// The numbers 0 and 1 as the audit screen uses them (table and column index, first
+        /// offset, one row deleted).
+        /// </summary>
+        public static int ZeroValue
+        {
+            get
+            {
+                return int.Parse(ResourceManager.GetString("ZeroValue", resourceCulture));
+            }
+        }
+
+        public static int OneValue
+        {
+            get
+            {
+                return int.Parse(ResourceManager.GetString("OneValue", resourceCulture));
+            }
+        }
     }
 }
