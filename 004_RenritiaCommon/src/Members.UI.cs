@@ -49,6 +49,16 @@ namespace Renritia.Common
         public static bool IsShowMultiTempCompartment = false;
 
         /// <summary>
+        /// The element, by its abbreviation or its name, is one of the multi-temp parameters
+        /// (Enumerations.MultiTempParameters): it belongs to compartment 2 or 3.
+        /// </summary>
+        public static bool IsMultiTempParameter(string abbreviation, string name)
+        {
+            System.Collections.Generic.List<string> parameters = new Enumerations().MultiTempParameters;
+            return parameters.Contains(abbreviation) || parameters.Contains(name);
+        }
+
+        /// <summary>
         /// The text views show the setpoints at every row.
         /// </summary>
         public static bool IsSyncSetpoints = false;

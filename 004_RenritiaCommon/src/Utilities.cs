@@ -18,7 +18,7 @@ namespace Renritia.Common
         /// The culture numbers are read and written in: the model files and the ini file use a
         /// decimal point whatever the user's settings.
         /// </summary>
-        public static readonly CultureInfo culture = new CultureInfo("en-US");
+        public static CultureInfo culture = new CultureInfo("en-US");
 
         #region Settings kept in the ini file (IniFileHandler)
         /// <summary>

@@ -261,7 +261,7 @@ namespace Renritia.UI
                 User.SuccessMessage = MessageResource.AddUserSuccess;
                 result = ProfileManager.AddUser( user );
                 // The audit entry is written whatever AddUser returned.
-                AuditHandler.AuditLog( Privileges.Add_User.ToString(), ( int ) Privileges.Add_User );
+                AuditHandler.AuditLog( Privileges.AddUser.ToString(), ( int ) Privileges.AddUser );
             }
             else
             {
@@ -275,7 +275,7 @@ namespace Renritia.UI
                 User.SuccessMessage = MessageResource.UserModified;
                 result = ProfileManager.ModifyUser( user, editUserId );
                 // The audit entry is written whatever ModifyUser returned.
-                AuditHandler.AuditLog( Privileges.Modify_User.ToString(), ( int ) Privileges.Modify_User );
+                AuditHandler.AuditLog( Privileges.EditUser.ToString(), ( int ) Privileges.EditUser );
             }
 
             // A result of 0 is treated as failure, and any other value as success.
@@ -620,7 +620,7 @@ namespace Renritia.UI
             // 
             this.validationproviderAddUser.ErrorProvider = this.errorProviderAddUser;
             this.validationproviderAddUser.RulesetName = "UserValidation";
-            this.validationproviderAddUser.SourceTypeName = "Zenith.Common.User,Common";
+            this.validationproviderAddUser.SourceTypeName = "Renritia.Common.User,Renritia.Common";
             // 
             // errorProviderAddUser
             // 

@@ -872,7 +872,7 @@ namespace Renritia.UI
                 DataGridViewTextBoxCell cellAuditOperation = new DataGridViewTextBoxCell();
                 // Rows whose stored operation equals Privileges.ViewAudit are shown with
                 // ConstantResource.DownloadUSBPCCard instead.
-                if (dr["audit_operation"].ToString() == Privileges.ViewAudit.ToString())
+                if (dr["audit_operation"].ToString() == Privileges.DownloadUSBPCCard.ToString())
                 {
                     cellAuditOperation.Value = ConstantResource.DownloadUSBPCCard;
                 }

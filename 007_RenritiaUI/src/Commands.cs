@@ -59,7 +59,7 @@ namespace Renritia.UI
 
                 if (ControllerAdapter.ActiveController != null)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         if (GetDataLinkInfo() == false)
                         {
@@ -68,7 +68,7 @@ namespace Renritia.UI
                                 MessageBox.Show(MessageResource.DataLinkNotConnected_SetDataTime, ControlResource.SetDateTime_Text,
                                    MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
-                            else if (commandWindowName == CommandWindow.TripStart)
+                            else if (commandWindowName == CommandWindow.EnterTripStart)
                             {
                                 MessageBox.Show(MessageResource.DataLinkNotConnected_TripStart, ControlResource.EnterTripStartComment_Text,
                                    MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -135,7 +135,7 @@ namespace Renritia.UI
                 ControllerAdapter.setActiveControllerNull();
                 if (ControllerAdapter.ActiveController != null)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         if (GetDataLinkInfo() == true)
                         {
@@ -162,7 +162,7 @@ namespace Renritia.UI
                         sectionDateTime = ControllerAdapter.ActiveController.GetTime();
                         dateProcessor = LoadMicroprocessorDate();
                     }
-                    else if (CommandWindow.TripStart == formName)
+                    else if (CommandWindow.EnterTripStart == formName)
                     {
                         this.DisableSetDateTimeControls();
 
@@ -238,7 +238,7 @@ namespace Renritia.UI
                 Localize();
                 // The same format drives the user date picker, the PC date text and the controller
                 // date text, so all three show dates alike.
-                if (Members.DateUnit.Equals(Renritia.Common.Enumerations.Date.TimeFormat))
+                if (Members.DateUnit.Equals(Renritia.Common.Enumerations.Date.DDMMYYYY))
                 {
                     dateFormat = MessageResource.DDMMYYYYFormatForParsing;
                 }
@@ -269,7 +269,7 @@ namespace Renritia.UI
                         }
                     }
                 }
-                if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth
+                if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth
                     || MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
                 {
                     // Bluetooth and IC connections restrict user dates to 2009–2099.
@@ -378,7 +378,7 @@ namespace Renritia.UI
                         else
                         {
                             // Get the SetDateTime section again (only if connection type is not bluetooth)
-                            if (Members.ConnectionType != ConnectionType.bluetooth)
+                            if (Members.ConnectionType != ConnectionType.BlueTooth)
                             {
                                 // Non-bluetooth connections re-read the time section so the
                                 // display reflects the controller after a set. Over bluetooth the
@@ -413,7 +413,7 @@ namespace Renritia.UI
                         }
                         if (success)
                         {
-                            if (Members.ConnectionType != ConnectionType.bluetooth)
+                            if (Members.ConnectionType != ConnectionType.BlueTooth)
                             {
                                 int dateYearOffset = 0;
                                 int dateMonthOffset = 0;
@@ -440,7 +440,7 @@ namespace Renritia.UI
                                         dateYearOffset = 1900;
                                     }
                                 }
-                                else if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL)
+                                else if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                                 {
                                     dateMonthOffset = 0;
                                     if (datYear < 80)
@@ -479,7 +479,7 @@ namespace Renritia.UI
                             this.txtPCDateTime.Text = DateTime.Now.ToString("hh:mm tt");
                         }
                     }
-                    else if (CommandWindow.TripStart == commandWindowName)
+                    else if (CommandWindow.EnterTripStart == commandWindowName)
                     {
                         if (ControllerAdapter.ActiveController.IsPreTripInitiated())
                         {
@@ -519,7 +519,7 @@ namespace Renritia.UI
                         MessageBox.Show(MessageResource.UnitIsInPreTrip, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL && IsDataLinkConnected)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && IsDataLinkConnected)
                     {
                         CMessage theMessage = new CMessage();
                         theMessage.table = 3;
@@ -577,7 +577,7 @@ namespace Renritia.UI
                         {
                             DateTime dteTemp = this.dtUserDate.Value.Date;
                             DateTime dteNewTime = Convert.ToDateTime(dteTemp.ToString(ConstantResource.DateFormat1) + " " + this.dtUserTime.Value.ToString(ConstantResource.TimeFormat));
-                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth || MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
+                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth || MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
                             {
                                 // Checked before anything is sent. A rejected date leaves the
                                 // controller and the audit log untouched.
@@ -593,7 +593,7 @@ namespace Renritia.UI
                         {
                             DateTime dateTime = DateTime.Now;
                             this.sectionDateTime = SetDateTime(dateTime);
-                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth || MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
+                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth || MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
                             {
                                 if (dateTime.Year < 2009)
                                 {
@@ -716,7 +716,7 @@ namespace Renritia.UI
                             {
                                 uiContext.Control = this.txtComment;
                                 uiContext.Element = elementComment;
-                                Utilities.ExecuteFunction(EnumFunction.ValidateMaxLen, uiContext);
+                                Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                             }
                             if (this.txtComment.Tag != null)
                             {
@@ -731,7 +731,7 @@ namespace Renritia.UI
                                     elementComment.Value = this.txtComment.Text.Trim();
                                     // Over bluetooth the comment section goes through SetInfo; on
                                     // other connections it goes through SetComment.
-                                    if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth)
+                                    if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth)
                                     {
                                         ControllerAdapter.ActiveController.SetInfo(this.sectionTripComment);
                                     }
@@ -752,7 +752,7 @@ namespace Renritia.UI
                         {
                             uiContext.Control = this.txtComment;
                             uiContext.Element = elementComment;
-                            Utilities.ExecuteFunction(EnumFunction.ValidateMaxLen, uiContext);
+                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                         }
                         if (this.txtComment.Tag != null)
                         {
@@ -760,7 +760,7 @@ namespace Renritia.UI
                             MessageBox.Show(MessageResource.ValidateErrorMessage, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL && IsDataLinkConnected)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && IsDataLinkConnected)
                         {
                             // DataLink comment frame: byte 0 is 11, byte 1 is the text length plus
                             // 2, and the characters start at byte 2. For "ABC" the frame is [11,
@@ -798,7 +798,7 @@ namespace Renritia.UI
                             MessageBox.Show(MessageResource.TripCommentCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         
-                        AuditHandler.AuditLog(Privileges.TripStart.ToString(), (int)Privileges.TripStart);
+                        AuditHandler.AuditLog(Privileges.CommandTripStart.ToString(), (int)Privileges.CommandTripStart);
                         this.txtComment.Text = string.Empty;
                         this.lblCommentLength.Text = string.Empty;
                     }
@@ -854,7 +854,7 @@ namespace Renritia.UI
                         {
                             uiContext.Control = this.txtComment;
                             uiContext.Element = elementComment;
-                            Utilities.ExecuteFunction(EnumFunction.ValidateMaxLen, uiContext);
+                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                         }
                         if (this.txtComment.Tag != null)
                         {
@@ -871,7 +871,7 @@ namespace Renritia.UI
                                 // section, so the comment is in place when the trip starts.
                                 ControllerAdapter.ActiveController.SetComment(this.sectionTripComment);;
                             }
-                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth)
+                            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth)
                             {
                                 ControllerAdapter.ActiveController.SetInfo(this.sectionTripStart);
                             }
@@ -889,7 +889,7 @@ namespace Renritia.UI
                     {
                         uiContext.Control = this.txtComment;
                         uiContext.Element = elementComment;
-                        Utilities.ExecuteFunction(EnumFunction.ValidateMaxLen, uiContext);
+                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                     }
                     if (this.txtComment.Tag != null)
                     {
@@ -902,7 +902,7 @@ namespace Renritia.UI
                     // the DataLink path, which sends raw frames instead of this section.
                     elementEventNumber.Value = "9";
 
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL && IsDataLinkConnected)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && IsDataLinkConnected)
                     {
                         CMessage message = new CMessage();
                         message.table = 4;
@@ -947,7 +947,7 @@ namespace Renritia.UI
                         ControllerAdapter.ActiveController.SetTripStart(this.sectionTripStart);
                         MessageBox.Show(MessageResource.TripStartCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
-                    AuditHandler.AuditLog(Privileges.TripStart.ToString(), (int)Privileges.TripStart);
+                    AuditHandler.AuditLog(Privileges.CommandTripStart.ToString(), (int)Privileges.CommandTripStart);
                     this.txtComment.Text = string.Empty;
                     this.lblTripCommentLength.Text = string.Empty;
                 }
@@ -992,7 +992,7 @@ namespace Renritia.UI
                     }
                     // The pre-trip section is fetched and written back through SetInfo without
                     // changes.
-                    ISection sectionPreTrip = ControllerAdapter.ActiveController.GetInfo(SectionName.PreTrip, true);
+                    ISection sectionPreTrip = ControllerAdapter.ActiveController.GetInfo(SectionName.InitiatePreTrip, true);
                     ControllerAdapter.ActiveController.SetInfo(sectionPreTrip);
                     MessageBox.Show(MessageResource.PreTripInitiateCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -1085,7 +1085,7 @@ namespace Renritia.UI
                     {
                         uiContext.ControlMapper.Add(this.lblCommentLength.Name, this.lblCommentLength);
                     }
-                    Utilities.ExecuteFunction(EnumFunction.ValidateMaxLen, uiContext);
+                    Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                 }
                 if (this.txtComment.Tag != null)
                 {
@@ -1137,7 +1137,7 @@ namespace Renritia.UI
             {
                 this.Text = ControlResource.SetDateTime_Text;
             }
-            else if (CommandWindow.TripStart == commandWindowName)
+            else if (CommandWindow.EnterTripStart == commandWindowName)
             {
                 this.Text = ControlResource.EnterTripStartComment_Text;
             }
@@ -1189,7 +1189,7 @@ namespace Renritia.UI
         {
             int intYear = 0;
             int intMonth = 0;
-            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.bluetooth)
+            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth)
             {
                 // Bluetooth takes the full four-digit year and a 1–12 month. The read side applies
                 // no offsets for bluetooth either.
@@ -1258,7 +1258,7 @@ namespace Renritia.UI
                 this.btnManualDefrost.Enabled = enable;
                 // The controls are already enabled at this point; the message only tells the user
                 // the link is down.
-                if (enable && MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL && !IsDataLinkConnected)
+                if (enable && MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && !IsDataLinkConnected)
                 {
                     MessageBox.Show(MessageResource.DataLinkNotConnected_SetDataTime, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -1273,7 +1273,7 @@ namespace Renritia.UI
                 this.btnTripStart.Enabled = enable;
                 this.txtComment.Enabled = enable;
                 this.btnComment.Enabled = enable;
-                if (enable && MessageAdapter.m_enum_MessageType == enum_MessageType.DATALINKPROTOCOL && !IsDataLinkConnected)
+                if (enable && MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && !IsDataLinkConnected)
                 {
                     MessageBox.Show(MessageResource.DataLinkNotConnected_TripStart, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;

@@ -194,7 +194,7 @@ namespace Renritia.UI
                         {
                             dataGridView.Rows[number].Visible = true;
                             dataGridView.Rows[number].ReadOnly = true;
-                            dataGridView.Rows[number].DefaultCellStyle = SetForeColor(true, EnumForeColor.Blue);
+                            dataGridView.Rows[number].DefaultCellStyle = SetForeColor(true, EnumForeColor.Red);
                         }
                     }
                 }
@@ -766,12 +766,12 @@ namespace Renritia.UI
                                                 if (item.ToString() == "ON" && cnf26.ToString() == "ON" && element.Text == "Air Flow")
                                                 {
                                                     dgvFunctional.Rows[rows.Index].ReadOnly = true;
-                                                    dgvFunctional.Rows[rows.Index].DefaultCellStyle = SetForeColor(true, EnumForeColor.Blue);
+                                                    dgvFunctional.Rows[rows.Index].DefaultCellStyle = SetForeColor(true, EnumForeColor.Red);
                                                 }
                                                 else
                                                 {
                                                     dgvFunctional.Rows[rows.Index].ReadOnly = false;
-                                                    dgvFunctional.Rows[rows.Index].DefaultCellStyle = SetForeColor(false, EnumForeColor.Blue);
+                                                    dgvFunctional.Rows[rows.Index].DefaultCellStyle = SetForeColor(false, EnumForeColor.Red);
                                                 }
                                             }
                                         }

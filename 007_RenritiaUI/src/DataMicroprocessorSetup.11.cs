@@ -184,7 +184,7 @@ namespace Renritia.UI
             // AlreadyExecuted is cleared so the temperature setting rule runs for this click. It
             // is set again afterwards so the same row is not processed twice.
             row.AlreadyExecuted = false;
-            Utilities.ExecuteFunction(EnumFunction.TempSettingRule, uiContext);
+            Utilities.ExecuteFunction(EnumFunction.OnClick, uiContext);
             row.AlreadyExecuted = true;
 
             if ((objDataGridViewCheckBoxCell).Checked)
@@ -263,7 +263,7 @@ namespace Renritia.UI
                     // before the lookup. An unknown key gives null, and then Convert stays off.
                     ProviderSettings providerSetting = controllerManagerSection.Providers[this.cbModelNumber.SelectedItem.ToString().Replace('*', 'N')];
 
-                    if (providerSetting != null && providerSetting.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                    if (providerSetting != null && providerSetting.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                     {
                         if (providerSetting.Parameters["ConvertModel"] != null && !string.IsNullOrEmpty(providerSetting.Parameters["ConvertModel"].ToString()))
                         {
@@ -286,7 +286,7 @@ namespace Renritia.UI
                 {
                     ProviderSettings providerSetting = controllerManagerSection.Providers[this.cbModelNumber.SelectedItem.ToString().Replace('*', 'N')];
 
-                    if (providerSetting != null && providerSetting.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                    if (providerSetting != null && providerSetting.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                     {
                         if (providerSetting.Parameters["ConvertModel"] != null && !string.IsNullOrEmpty(providerSetting.Parameters["ConvertModel"].ToString()))
                         {
@@ -378,7 +378,7 @@ namespace Renritia.UI
                 errorTable = new Hashtable();
                 // Zen message types only carry configuration and functional parameters, so only
                 // those two grids are checked.
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Zen)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
                 {
                     result = this.ValidateDataGrid(dgvConfiguration, errorTable)
                         && this.ValidateDataGrid(dgvFunctional, errorTable);
@@ -539,19 +539,19 @@ namespace Renritia.UI
                 if (cbModelNumber.SelectedItem.ToString() == "16 Configs" || cbModelNumber.SelectedItem.ToString() == "32 Configs")
                 {
                     tmpConfig = (ISection)iSections[SectionName.Configuration];
-                    tmpFunc = (ISection)iSections[SectionName.Function];
+                    tmpFunc = (ISection)iSections[SectionName.Functional];
                     if (SetupModes == EnumSetupModes.Reeferlink)
                     {
                         if (isDataLinkConnected)
                         {
-                            LoadDataGrid(dgvSensors, iSections[SectionName.Sensor] as ISection);
-                            LoadDataGrid(dgvEvents, iSections[SectionName.Event] as ISection);
-                            LoadDataGrid(dgvIntervals, iSections[SectionName.Interval] as ISection);
+                            LoadDataGrid(dgvSensors, iSections[SectionName.Sensors] as ISection);
+                            LoadDataGrid(dgvEvents, iSections[SectionName.Events] as ISection);
+                            LoadDataGrid(dgvIntervals, iSections[SectionName.Intervals] as ISection);
                             // The combined grid is filled from three sections in turn, so rows are
                             // appended rather than replaced: events, then sensors, then intervals.
-                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Event] as ISection);
-                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensor] as ISection);
-                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Interval] as ISection);
+                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
+                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                            LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
                         }
                         else if (!isDataLinkConnected && SetupModes != EnumSetupModes.File)
                         {
@@ -560,16 +560,16 @@ namespace Renritia.UI
                     }
                     else if (this.SetupModes == EnumSetupModes.File)
                     {
-                        LoadDataGrid(dgvSensors, iSections[SectionName.Sensor] as ISection);
-                        LoadDataGrid(dgvEvents, iSections[SectionName.Event] as ISection);
-                        LoadDataGrid(dgvIntervals, iSections[SectionName.Interval] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Event] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensor] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Interval] as ISection);
+                        LoadDataGrid(dgvSensors, iSections[SectionName.Sensors] as ISection);
+                        LoadDataGrid(dgvEvents, iSections[SectionName.Events] as ISection);
+                        LoadDataGrid(dgvIntervals, iSections[SectionName.Intervals] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
                     }
 
                     LoadDataGrid(dgvConfiguration, iSections[SectionName.Configuration] as ISection);
-                    LoadDataGrid(dgvFunctional, iSections[SectionName.Function] as ISection);
+                    LoadDataGrid(dgvFunctional, iSections[SectionName.Functional] as ISection);
                     tcSetupDetails.TabPages.Remove(tpPrinter);
                     tcSetupDetails.TabPages.Remove(tpCustomMessages);
                 }
@@ -592,7 +592,7 @@ namespace Renritia.UI
                     List<ChildElement> lstSensors = MasterXMLReader.GetDependencyParametersWithDisplayOrder("DisplayOrderSensorsDependency");
 
                     tmpConfig = (ISection)iSections[SectionName.Configuration];
-                    tmpFunc = (ISection)iSections[SectionName.Function];
+                    tmpFunc = (ISection)iSections[SectionName.Functional];
                     ISectionElement[] cElements = null;
                     ISectionElement[] fElements = null;
                     if (tmpConfig != null)
@@ -635,9 +635,9 @@ namespace Renritia.UI
                         }
                     }
                     ISectionElement[] snsrElements = null;
-                    if (iSections != null && iSections.Count > 0 && iSections[SectionName.Sensor] != null)
+                    if (iSections != null && iSections.Count > 0 && iSections[SectionName.Sensors] != null)
                     {
-                        snsrElements = ((ISection)iSections[SectionName.Sensor]).GetSectionElements();
+                        snsrElements = ((ISection)iSections[SectionName.Sensors]).GetSectionElements();
                         if (snsrElements != null)
                         {
                             foreach (ISectionElement senSorElement in snsrElements)
@@ -658,14 +658,14 @@ namespace Renritia.UI
                     // Display orders are assigned above, before the grids are filled. A grid
                     // loaded first would not see them.
                     LoadDataGrid(dgvConfiguration, iSections[SectionName.Configuration] as ISection);
-                    LoadDataGrid(dgvFunctional, iSections[SectionName.Function] as ISection);
-                    LoadDataGrid(dgvMeters, iSections[SectionName.Meter] as ISection);
-                    LoadDataGrid(dgvSensors, iSections[SectionName.Sensor] as ISection);
-                    LoadDataGrid(dgvEvents, iSections[SectionName.Event] as ISection);
-                    LoadDataGrid(dgvIntervals, iSections[SectionName.Interval] as ISection);
-                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Event] as ISection);
-                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensor] as ISection);
-                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Interval] as ISection);
+                    LoadDataGrid(dgvFunctional, iSections[SectionName.Functional] as ISection);
+                    LoadDataGrid(dgvMeters, iSections[SectionName.Meters] as ISection);
+                    LoadDataGrid(dgvSensors, iSections[SectionName.Sensors] as ISection);
+                    LoadDataGrid(dgvEvents, iSections[SectionName.Events] as ISection);
+                    LoadDataGrid(dgvIntervals, iSections[SectionName.Intervals] as ISection);
+                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
+                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                    LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
                     LoadDataGrid(dgvCustomMessages, iSections[SectionName.CustomMessages] as ISection);
 
                     if (Members.ConnectionType == ConnectionType.CAN && this.SetupModes == EnumSetupModes.Reeferlink)

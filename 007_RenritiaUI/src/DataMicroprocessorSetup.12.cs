@@ -26,7 +26,7 @@ namespace Renritia.UI
         private void CheckVisibilityOfDataGrids()
         {
             // Removed pages still exist as objects, so LocalizeTabPage can still set their text.
-            if (SetupModes == EnumSetupModes.MicroprocessorSetup)
+            if (SetupModes == EnumSetupModes.DataMicroprocessorSetup)
             {
                 tcSetupDetails.TabPages.Remove(tpFunctional);
                 tcSetupDetails.TabPages.Remove(tpPrinter);
@@ -110,7 +110,7 @@ namespace Renritia.UI
 
             // The mode blocks below run after the general pass, so they override the
             // UseForAllIntellisets visibility it set.
-            if (SetupModes == EnumSetupModes.MicroprocessorSetup)
+            if (SetupModes == EnumSetupModes.DataMicroprocessorSetup)
             {
 
                 if (dgvConfiguration.Columns.Count > 0)
@@ -462,7 +462,7 @@ namespace Renritia.UI
         /// </summary>
         private void LoadSectionValues()
         {
-            if ((MessageAdapter.m_enum_MessageType == enum_MessageType.Standard) && (SetupModes == EnumSetupModes.Road_Side_Mode_Setup))
+            if ((MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD) && (SetupModes == EnumSetupModes.Road_Side_Mode_Setup))
             {
                 {
                     if (IsDataLinkConnected())

@@ -398,7 +398,7 @@ namespace Renritia.UI
                                                     // Temperatures are converted only when the user's
                                                     // unit is Fahrenheit. Celsius values are shown as
                                                     // stored.
-                                                    if (Members.TemperatureUnit == Enumerations.Temperature.Fahrenheit)
+                                                    if (Members.TemperatureUnit == Enumerations.Temperature.FAHRENHEIT)
                                                     {
 
                                                         // The compressor restart offset has its own

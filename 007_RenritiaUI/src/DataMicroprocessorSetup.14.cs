@@ -31,7 +31,7 @@ namespace Renritia.UI
 
             // Copy mode skips validation and the grid entirely and only duplicates the settings
             // file on disk.
-            if (SetupModes == EnumSetupModes.Copy_Intelliset)
+            if (SetupModes == EnumSetupModes.ViewCopyIntelliset)
             {
                 SaveFileDialog lclsvfile = new SaveFileDialog();
                 lclsvfile.Title = MessageResource.CopyIntelliset;
@@ -149,7 +149,7 @@ namespace Renritia.UI
                     if (strSavedFilePath == "" || strSavedFilePath.Contains(Common.Utilities.glCommonFolderLocationString + "\\SETTINGS\\Advance\\") || strSavedFilePath.Contains(Common.Utilities.glCommonFolderLocationString + "\\SETTINGS\\APX\\")
                     || strSavedFilePath.Contains(Common.Utilities.glCommonFolderLocationString + "\\Settings\\Advance\\") || strSavedFilePath.Contains(Common.Utilities.glCommonFolderLocationString + "\\Settings\\APX\\"))
                     {
-                        if (currentModelType == enum_MessageType.Advance)
+                        if (currentModelType == enum_MessageType.ADVANCED)
                         {
                             lclsvfile.InitialDirectory = Common.Utilities.glCommonFolderLocationString + "\\SETTINGS\\Advance\\";
                         }
@@ -220,11 +220,11 @@ namespace Renritia.UI
                             DataMicroprocessorSetup.DotSetFileName = strSavedFilePath;
                         }
                         IsDataGridEdited = false;
-                        AuditHandler.AuditLog(Privileges.ConfigurationSaved.ToString(), (int)Privileges.ConfigurationSaved);
+                        AuditHandler.AuditLog(Privileges.SaveConfiguration.ToString(), (int)Privileges.SaveConfiguration);
 
                         // Only these four modes show a confirmation. Copy_Intelliset never gets
                         // here because of the early return above.
-                        if (EnumSetupModes.DataMicroprocessor.ToString() == setupMode.ToString())
+                        if (EnumSetupModes.DataMicroprocessorSetup.ToString() == setupMode.ToString())
                         {
                             MessageBox.Show(MessageResource.SaveSuccesfullMessage, ControlResource.DataMicroprocessorSetup, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -348,7 +348,7 @@ namespace Renritia.UI
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         public void btnClose_Click(object sender, System.EventArgs e)
         {
-            if ((tcSetupDetails.SelectedTab == tpMeters) && (SetupModes == EnumSetupModes.DataMicroprocessor) && (MessageAdapter.m_enum_MessageType == enum_MessageType.Standard))
+            if ((tcSetupDetails.SelectedTab == tpMeters) && (SetupModes == EnumSetupModes.DataMicroprocessorSetup) && (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD))
             {
                 try
                 {
@@ -376,7 +376,7 @@ namespace Renritia.UI
             }
             else
             {
-                if (SetupModes != EnumSetupModes.Copy_Intelliset)
+                if (SetupModes != EnumSetupModes.ViewCopyIntelliset)
                 {
                     // Cancel keeps the form open and is recorded in DialogResultCancel.
                     if (IsSaveDataGrid(true) == DialogResult.Cancel)
@@ -517,7 +517,7 @@ namespace Renritia.UI
             try
             {
                 // A close during a DataMicroprocessor refresh is refused outright.
-                if (setupMode == EnumSetupModes.DataMicroprocessor && bRefreshButtonClicked)
+                if (setupMode == EnumSetupModes.DataMicroprocessorSetup && bRefreshButtonClicked)
                 {
                     e.Cancel = true;
                     return;
@@ -526,7 +526,7 @@ namespace Renritia.UI
                 {
                     // isRestartMessage stops the restart warning and DLOverrideRestart from
                     // running a second time when btnClose_Click has already done them.
-                    if ((MessageAdapter.m_enum_MessageType == enum_MessageType.Standard) && (SetupModes == EnumSetupModes.DataMicroprocessor) && (ControllerAdapter.ActiveController != null) && (tcSetupDetails.SelectedTab == tpMeters) && (!isRestartMessage))
+                    if ((MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD) && (SetupModes == EnumSetupModes.DataMicroprocessorSetup) && (ControllerAdapter.ActiveController != null) && (tcSetupDetails.SelectedTab == tpMeters) && (!isRestartMessage))
                     {
                         MessageBox.Show(MessageResource.WarningForStdControllerRestart, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         StandardMessageType.DLOverrideRestart();
@@ -537,7 +537,7 @@ namespace Renritia.UI
                 {
                 }
 
-                if (setupMode != EnumSetupModes.Copy_Intelliset)
+                if (setupMode != EnumSetupModes.ViewCopyIntelliset)
                 {
                     DialogResult dr = IsSaveDataGrid(true);
                     // Stops here if the user declined or the close was already cancelled, so
@@ -665,17 +665,17 @@ namespace Renritia.UI
                 setting = Config.Providers[selectedModelNumber];
                 if (setting != null)
                 {
-                    if (setting.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                    if (setting.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                     {
-                        currentModelType = enum_MessageType.Advance;
+                        currentModelType = enum_MessageType.ADVANCED;
                     }
-                    else if (setting.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                    else if (setting.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                     {
                         currentModelType = enum_MessageType.ZenithStar;
                     }
-                    else if (setting.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                    else if (setting.Type == "Renritia.DataLink.SummitSettingsStratergy")
                     {
-                        currentModelType = enum_MessageType.Standard;
+                        currentModelType = enum_MessageType.STANDARD;
                     }
                 }
             }
@@ -766,7 +766,7 @@ namespace Renritia.UI
 
                 Renritia.Common.Utilities.gliCurrModelNumber = cbModelNumber.SelectedIndex;
 
-                if (setupMode == EnumSetupModes.DataMicroprocessor)
+                if (setupMode == EnumSetupModes.DataMicroprocessorSetup)
                 {
                     Renritia.Common.Members.CurrReeferLiveModel = this.selectedModelNumber;
                 }

@@ -643,7 +643,7 @@ namespace Renritia.UI
                 // context pointing at the whole row.
                 this.uiContext.Element = this.uiContext.ElementMapper[cTag.Name];
                 ISectionElement mainSectionElement = this.uiContext.Element;
-                Utilities.ExecuteFunction(EnumFunction.UpdateElement, this.uiContext);
+                Utilities.ExecuteFunction(EnumFunction.OnValueChange, this.uiContext);
 
                 // The comparison ignores case. Change flags are set only when the shown value
                 // really differs from the edited one.

@@ -96,7 +96,7 @@ namespace Renritia.UI
                                                     {
                                                         if ((sectionelement.Name == "RangeProtectMinTemp") | (sectionelement.Name == "RangeProtectMaxTemp"))
                                                         {
-                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Celcius)
+                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                                                             {
                                                                 ConvertRangeProtectTemperature(sectionelement.Value, ref Valuestring);
                                                                 ConvertRangeProtectTemperature(sectionelement.DefaultValue, ref defaultString);
@@ -108,7 +108,7 @@ namespace Renritia.UI
                                                                 double.TryParse(maxString, out maximumValue);
                                                                 double.TryParse(defaultString, out defaultValue);
                                                             }
-                                                            else if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                            else if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                                             {
                                                                 sectionelement.Unit = "°F";
                                                                 ConvertRangeProtectTemperature(sectionelement.Value, ref Valuestring);
@@ -225,7 +225,7 @@ namespace Renritia.UI
                                                             // after the clamp, so range checking and clamping
                                                             // use the stored figures and only the report is
                                                             // shown in °F.
-                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                                             {
                                                                 if (sectionelement.Name == "CompressorRestartOffset")
                                                                 {
@@ -307,7 +307,7 @@ namespace Renritia.UI
                                                                     // numbers are in.
                                                                     if (sectionelement.Unit == "°F" || sectionelement.Unit == "°C")
                                                                     {
-                                                                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                                                             sectionelement.Unit = "°F";
                                                                         else
                                                                             sectionelement.Unit = "°C";
@@ -834,7 +834,7 @@ namespace Renritia.UI
                         {
                             uiContext.Control = dataGridView.Rows[e.RowIndex];
                             uiContext.Element = element;
-                            Utilities.ExecuteFunction(EnumFunction.CreateFunction, uiContext);
+                            Utilities.ExecuteFunction(EnumFunction.OnClick, uiContext);
                         }
                     }
                 }
@@ -933,7 +933,7 @@ namespace Renritia.UI
 
                     // The device operations window is looked up by its full type name in the
                     // parent MainForm's dock manager.
-                    ToolWindow offlineStorageDeviceOperations = ((MainForm)this.ParentForm).MainDockManager.ToolWindows["Zenith.UI.OfflineStorageDeviceOperations"];
+                    ToolWindow offlineStorageDeviceOperations = ((MainForm)this.ParentForm).MainDockManager.ToolWindows["Renritia.UI.OfflineStorageDeviceOperations"];
 
                     (offlineStorageDeviceOperations.Controls[0] as OfflineStorageDeviceOperations).IntellisetWriteInfo = UIManager.CurrentDevice;
 

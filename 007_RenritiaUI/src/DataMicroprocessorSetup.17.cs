@@ -36,7 +36,7 @@ namespace Renritia.UI
             {
                 // Models on the advanced strategy are written only in advanced USB mode, and other
                 // models only outside it. A mismatch shows an error and returns -1.
-                if (controllerSetting.Providers[selectedModelNumber].Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                if (controllerSetting.Providers[selectedModelNumber].Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                 {
                     this.Cursor = Cursors.Arrow;
                     if (Utilities.glblnIsAdvanceUSBOperation)
@@ -177,7 +177,7 @@ namespace Renritia.UI
 
             this.Cursor = Cursors.Arrow;
             // The audit entry is made only on paths that reach this line.
-            AuditHandler.AuditLog(Enumerations.Privileges.Microprocessor_Setup_Save.ToString(), (int)Enumerations.Privileges.Microprocessor_Setup_Save);
+            AuditHandler.AuditLog(Enumerations.Privileges.DataMicroprocessorSetupInfoSave.ToString(), (int)Enumerations.Privileges.DataMicroprocessorSetupInfoSave);
             return 0;
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace Renritia.UI
             ControllerManagerSectionHandler controllerSetting = ConfigurationManager.GetSection("SettingsStrategy") as ControllerManagerSectionHandler;
             if (!string.IsNullOrEmpty(selectedModelNumber))
             {
-                if (controllerSetting.Providers[selectedModelNumber].Type != "Zenith.DataLink.AdvancedSettingsStrategy")
+                if (controllerSetting.Providers[selectedModelNumber].Type != "Renritia.DataLink.AdvancedSettingsStrategy")
                 {
                     string strMode = setupMode.ToString();
                     if (string.Compare(setupMode.ToString().ToLower(), "intelliset") == 0)
@@ -298,7 +298,7 @@ namespace Renritia.UI
             // With no current device the path comes back unchanged.
             if (UIManager.CurrentDevice != null)
             {
-                if (UIManager.CurrentDevice.deviceType == enum_OfflineDevice.enum_CONNECT_TYPE_USB)
+                if (UIManager.CurrentDevice.deviceType == enum_OfflineDevice.USB)
                 {
                     FileInfo lobjFileInfo = new FileInfo(strPath);
                     // With L the device ID length and N the name length, this cuts off the
@@ -360,7 +360,7 @@ namespace Renritia.UI
 
                         if (provider != null)
                         {
-                            if (provider.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                            if (provider.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                             {
                             }
                         }
@@ -368,7 +368,7 @@ namespace Renritia.UI
                 }
                 // The meter warnings and controller restart apply only to a local DataLink session
                 // with an active controller.
-                if ((SetupModes == Renritia.Common.Enumerations.EnumSetupModes.Local) && (MessageAdapter.m_enum_MessageType == enum_MessageType.DataLink) && (ControllerAdapter.ActiveController != null))
+                if ((SetupModes == Renritia.Common.Enumerations.EnumSetupModes.Local) && (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD) && (ControllerAdapter.ActiveController != null))
                 {
                     //change meters logic for existing S,S2,V and V2 controller and Reefercommander
                     #region Old Views logic
@@ -410,7 +410,7 @@ namespace Renritia.UI
                             MessageBox.Show(Renritia.Common.Resources.MessageResource.WarningForStdControllerRestart, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             StandardMessageType.DLOverrideRestart();
                         }
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.DataLink && tcSetupDetails.SelectedTab == tpFunctional)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && tcSetupDetails.SelectedTab == tpFunctional)
                         {
                             Object tab = tsFunctional.SelectedTab;
 

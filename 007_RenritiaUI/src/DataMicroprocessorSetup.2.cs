@@ -88,12 +88,12 @@ namespace Renritia.UI
                                     // sections.
                                     if (this.isDataLinkConnected)
                                         SendDLSensorSections();
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
                                 }
                                 else
                                 {
                                     if (objReeferSetupLiveSend.hourMetersOnlyChecked)
-                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
+                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
                                     if (objReeferSetupLiveSend.datarecorderOnlyChecked && this.isDataLinkConnected)
                                         SendDLSensorSections();
                                 }
@@ -104,15 +104,15 @@ namespace Renritia.UI
                                 {
                                     if (this.isDataLinkConnected)
                                         SendDLSensorSections();
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
                                 }
                                 else
                                 {
                                     if (objReeferSetupLiveSend.configOnlyChecked)
-                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
+                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
                                     if (objReeferSetupLiveSend.funcOnlyChecked)
-                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
+                                        ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
                                     if (objReeferSetupLiveSend.datarecorderOnlyChecked && this.isDataLinkConnected)
                                         SendDLSensorSections();
                                 }
@@ -120,30 +120,30 @@ namespace Renritia.UI
                         }
                         else if (isActiveControllerAvailable && Members.ConnectionType == ConnectionType.WIRELESS)
                         {
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
                             //Clear OperatingMode Value
-                            (iSections[SectionName.FunctionalParameter] as Section).UpdateSectionElement("OperatingMode", "0");
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
+                            (iSections[SectionName.Functional] as Section).UpdateSectionElement("OperatingMode", "0");
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
                             ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomMessages]);
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.IntellisetParameters]);
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomerAlarmNotification]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Sensors]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Events]);
                         }
                         else if (isActiveControllerAvailable && MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                         {
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
                             //Clear OperatingMode Value
-                            (iSections[SectionName.FunctionalParameter] as Section).UpdateSectionElement("OperatingMode", "0");
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
+                            (iSections[SectionName.Functional] as Section).UpdateSectionElement("OperatingMode", "0");
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
                             ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomMessages]);
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomerAlarmNotification]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Events]);
 
                             // Collects only RemoteSensor elements whose value is "3". They are
                             // sent as a separate IntellisetParameters section after the full
                             // section.
                             ArrayList sensorArrayList = new ArrayList();
-                            foreach (object obj in (iSections[SectionName.IntellisetParameters] as ISection).GetSectionElements())
+                            foreach (object obj in (iSections[SectionName.Sensors] as ISection).GetSectionElements())
                             {
                                 SectionElement element = null;
                                 element = (SectionElement)obj;
@@ -157,12 +157,12 @@ namespace Renritia.UI
                             }
                             ISection sensorConfigSection = new Section();
                             sensorConfigSection.SetSectionElements(sensorArrayList);
-                            sensorConfigSection.Name = SectionName.IntellisetParameters.ToString();
+                            sensorConfigSection.Name = SectionName.Sensors.ToString();
                             // The flag is set only around the full IntellisetParameters send and
                             // cleared before the filtered section goes out, so the second send is
                             // made with the flag off.
                             Members.isSensorConfig = true;
-                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.IntellisetParameters]);
+                            ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Sensors]);
                             Members.isSensorConfig = false;
                             ControllerAdapter.ActiveController.SetInfo(sensorConfigSection);
                         }
@@ -177,28 +177,28 @@ namespace Renritia.UI
                             }
                             if (objReeferSetupLiveSend.cbAllData.Checked)
                             {
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
                                 // These pauses run on the UI thread, 1500 + 1500 + 1000 ms = 4 s
                                 // here. The form does not repaint while they run.
                                 Thread.Sleep(1500);
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.IntellisetParameters]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Sensors]);
                                 Thread.Sleep(1500);
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ContinuousSensors]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Intervals]);
                                 Thread.Sleep(1000);
-                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomerAlarmNotification]);
+                                ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Events]);
                                 ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.AlarmNotificationInformation]);
                                 ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomMessages]);
                             }
                             else
                             {
                                 if (objReeferSetupLiveSend.cbHourMeterData.Checked)
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.HourMetersandViewRecords]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Meters]);
                                 if (objReeferSetupLiveSend.cbConfigData.Checked)
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ConfigurationAndSetpoint]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Configuration]);
                                 if (objReeferSetupLiveSend.cbFunctionalData.Checked)
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.FunctionalParameter]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Functional]);
                                 if (objReeferSetupLiveSend.cbCustomMessageData.Checked)
                                 {
                                     ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomMessages]);
@@ -209,11 +209,11 @@ namespace Renritia.UI
                                     // chosen. Here CustomerAlarmNotification goes out with the
                                     // data recorder sections, not with All Data's alarm group.
                                     Thread.Sleep(1500);
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.IntellisetParameters]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Sensors]);
                                     Thread.Sleep(1500);
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.ContinuousSensors]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Intervals]);
                                     Thread.Sleep(1000);
-                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.CustomerAlarmNotification]);
+                                    ControllerAdapter.ActiveController.SetInfo((ISection)iSections[SectionName.Events]);
                                 }
                             }
                         }
@@ -240,7 +240,7 @@ namespace Renritia.UI
 
                         // The audit entry is written only when validation passed and the sends
                         // completed.
-                        AuditHandler.AuditLog(Privileges.SaveSetup.ToString(), (int)Privileges.SaveSetup);
+                        AuditHandler.AuditLog(Privileges.DataMicroprocessorSetupInfoSend.ToString(), (int)Privileges.DataMicroprocessorSetupInfoSend);
                         ShowStatusMessage("Done");
                     }
                     else
@@ -352,13 +352,13 @@ namespace Renritia.UI
             switch (compartment)
             {
 
-                case COMPARTMENT.Zero:
+                case COMPARTMENT.COMPARTMENT1:
                     compartmentName = "C1";
                     break;
-                case COMPARTMENT.One:
+                case COMPARTMENT.COMPARTMENT2:
                     compartmentName = "C2";
                     break;
-                case COMPARTMENT.Two:
+                case COMPARTMENT.COMPARTMENT3:
                     compartmentName = "C3";
                     break;
             }
@@ -416,9 +416,9 @@ namespace Renritia.UI
                     dgvEventsAndIntervals.Rows.Clear();
                     if (dgvEventsAndIntervals.Rows.Count <= 0)
                     {
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.ContinuousSensors] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.IntellisetParameters] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.CustomerAlarmNotification] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
                         ReLoadDisplayAllDataRecorder();
                     }
                 }
@@ -622,9 +622,9 @@ namespace Renritia.UI
 
                         // The combined data recorder grid is filled while isBrowseClicked is still
                         // true, after LoadSettings has run.
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.ContinuousSensors] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.IntellisetParameters] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.CustomerAlarmNotification] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
                         isBrowseClicked = false;
 
                         Intelliset.strCopy = null;

@@ -50,7 +50,7 @@ namespace Renritia.UI
                         {
                             return;
                         }
-                        Utilities.glblnViewCopyIntelliset = this.SetupModes == EnumSetupModes.INTELLIVIEW_COPY ? true : false;
+                        Utilities.glblnViewCopyIntelliset = this.SetupModes == EnumSetupModes.ViewCopyIntelliset ? true : false;
                         PropertyHandlers.blnLoadIntelliset = true;
                         // File.Open with only a FileMode opens for read and write, which fails on
                         // a read-only file.
@@ -156,7 +156,7 @@ namespace Renritia.UI
                         {
                             cbLocations.Enabled = cbControllerType.Enabled = false;
                         }
-                        if (this.SetupModes != EnumSetupModes.INTELLIVIEW_COPY)
+                        if (this.SetupModes != EnumSetupModes.ViewCopyIntelliset)
                         {
                             cbModelFamily.Enabled = cbModelNumber.Enabled = !(isActiveControllerAvailable);
                         }
@@ -164,11 +164,11 @@ namespace Renritia.UI
                         // All three sections load into the same events grid, in this order.
                         LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.OPERATING_MODES] as ISection);
                         LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.SAFETIES] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.DEFROST] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Defrost] as ISection);
                         isBrowseClicked = false;
                         Intelliset.strCopy = null;
 
-                        if (this.SetupModes == EnumSetupModes.INTELLIVIEW_COPY)
+                        if (this.SetupModes == EnumSetupModes.ViewCopyIntelliset)
                         {
                             if (txtSettingsFileName.Text.Trim().Length > 0 && File.Exists(txtSettingsFileName.Text))
                             {
@@ -291,7 +291,7 @@ namespace Renritia.UI
                 IsDataGridEdited = false;
             }
             //refresh the screen only when the focus is Intelliset tab
-            if (SetupModes == EnumSetupModes.INTELLISET && IsIntellisetGridEdited == true)
+            if (SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited == true)
             {
                 IsIntellisetGridEdited = false;
             }
@@ -299,7 +299,7 @@ namespace Renritia.UI
             {
                 hasErrors = false;
                 IsDataGridEdited = false;
-                if (SetupModes == EnumSetupModes.INTELLISET && IsIntellisetGridEdited == true)
+                if (SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited == true)
                 {
                     IsIntellisetGridEdited = false;
                 }
@@ -388,12 +388,12 @@ namespace Renritia.UI
                         if (uiContext.ElementMapper.ContainsKey(tag.Name))
                         {
                             uiContext.Element = uiContext.ElementMapper[tag.Name];
-                            Utilities.ExecuteFunction(EnumFunction.UI_EVENT_HANDLER, uiContext);
+                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                             // Only the first element handled in this pass runs with a clean
                             // context.
                             uiContext.CleanContext = false;
                             //CR53 Change Highlight the out of range params in red,CR286 Color Black instead of red
-                            if (outOfRangeIntellisetValues != null && outOfRangeIntellisetValues.Count > 0 && setupMode != EnumSetupModes.INTELLIVIEW_COPY)
+                            if (outOfRangeIntellisetValues != null && outOfRangeIntellisetValues.Count > 0 && setupMode != EnumSetupModes.ViewCopyIntelliset)
                             {
                                 string intellisetCheck = "";
                                 {
@@ -421,7 +421,7 @@ namespace Renritia.UI
                                         {
                                             if (outOfRangeDictionary.Key.ToString() == uiContext.Element.Text)
                                             {
-                                                (uiContext.Control as DataGridViewRow).DefaultCellStyle = SetForeColor(true, EnumForeColor.Black);                                                
+                                                (uiContext.Control as DataGridViewRow).DefaultCellStyle = SetForeColor(true, EnumForeColor.Red);                                                
                                                 break;
                                             }
                                         }
@@ -582,7 +582,7 @@ namespace Renritia.UI
             float temp_Value = 0;
             if (null != eleValue)
             {
-                if (Members.TemperatureUnit == Temperature.Fahrenheit)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     float tempValue;
                     if (float.TryParse(eleValue, System.Globalization.NumberStyles.Number, Utilities.culture, out tempValue))
@@ -611,7 +611,7 @@ namespace Renritia.UI
             float tempValue;
             if (null != eleMinMaxValue)
             {
-                if (Members.TemperatureUnit == Temperature.Fahrenheit)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     if (float.TryParse(eleMinMaxValue, System.Globalization.NumberStyles.Number, Utilities.culture, out tempValue))
                     {
@@ -640,7 +640,7 @@ namespace Renritia.UI
                 float.TryParse(value, System.Globalization.NumberStyles.Number, Utilities.culture, out degree);
 
                 MasterXMLReader masterXmlReader = new MasterXMLReader();
-                if (Members.TemperatureUnit == Temperature.Fahrenheit)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     if (isDelta)
                     {

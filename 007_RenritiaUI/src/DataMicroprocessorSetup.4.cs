@@ -110,7 +110,7 @@ namespace Renritia.UI
                                         // even when the element has no limits.
                                         uiContext.Control = dgv.Rows[e.RowIndex];
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                 }
                                 else
@@ -146,7 +146,7 @@ namespace Renritia.UI
                                         // present.
                                         uiContext.Control = dgv.Rows[e.RowIndex];
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                 }
                                 else
@@ -201,7 +201,7 @@ namespace Renritia.UI
                                     }
                                     uiContext.Control = dgv.Rows[e.RowIndex];
                                     uiContext.Element = element;
-                                    Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                    Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                 }
                                 else
                                 {
@@ -228,7 +228,7 @@ namespace Renritia.UI
                                     }
                                     uiContext.Control = dgv.Rows[e.RowIndex];
                                     uiContext.Element = element;
-                                    Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                    Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                 }
                                 else
                                 {
@@ -256,7 +256,7 @@ namespace Renritia.UI
                                         }
                                         uiContext.Control = dgv.Rows[e.RowIndex];
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else
                                     {
@@ -296,7 +296,7 @@ namespace Renritia.UI
                                         }
                                         uiContext.Control = dgv.Rows[e.RowIndex];
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else
                                     {
@@ -365,7 +365,7 @@ namespace Renritia.UI
                                     }
                                     uiContext.Control = dgv.Rows[e.RowIndex];
                                     uiContext.Element = element;
-                                    Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                    Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                 }
                                 else
                                 {
@@ -431,7 +431,7 @@ namespace Renritia.UI
                                 cell.Value = mOriginalValue;
                                 cell.ErrorText = string.Empty;
                                 cell.DataGridView.RefreshEdit();
-                                Utilities.ExecuteFunction(EnumFunction.ValidateControl, uiContext);
+                                Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                             }
                             bSetTheOriginalValue = true;
                             this.Focus();

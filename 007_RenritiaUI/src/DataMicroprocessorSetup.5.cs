@@ -187,7 +187,7 @@ namespace Renritia.UI
                         // The row style follows the inverse of the include-on-card check box.
                         if (dgv.Columns[e.ColumnIndex] == dgv.Columns[SecondColumnName])
                         {
-                            dgv.Rows[e.RowIndex].DefaultCellStyle = SetForeColor(!currentEditedCellValue, EnumForeColor.Black);
+                            dgv.Rows[e.RowIndex].DefaultCellStyle = SetForeColor(!currentEditedCellValue, EnumForeColor.Red);
                         }
                         // The combined grid mirrors the Events, Sensors and Intervals grids. Rows
                         // are matched on the element label, the grids are searched in that order,

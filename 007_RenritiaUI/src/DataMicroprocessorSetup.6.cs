@@ -232,7 +232,7 @@ namespace Renritia.UI
                         {
                             // Controllers on the enumeration-table strategy report a raw model
                             // number. It is turned into its Vector display name before the lookup.
-                            if ((ControllerAdapter.ActiveController.Strategy).ToString() == "Zenith.DataLink.EnumnerationTableStrategy")
+                            if ((ControllerAdapter.ActiveController.Strategy).ToString() == "Renritia.DataLink.EnumnerationTableStrategy")
                                 lvstrActiveModelNumber = _objReader.GetDisplayModelName(ControllerAdapter.ActiveController.ActualModelNumber, "Vector");
                             else
                                 lvstrActiveModelNumber = ControllerAdapter.ActiveController.ActualModelNumber;
@@ -354,15 +354,15 @@ namespace Renritia.UI
                     t3 = config.Providers[m];
                     if (t3 != null)
                     {
-                        if (t3.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                        if (t3.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                         {
                             currentModelType = enum_MessageType.DACmessage;
                         }
-                        else if (t3.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                        else if (t3.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                         {
                             currentModelType = enum_MessageType.DGRmessage;
                         }
-                        else if (t3.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                        else if (t3.Type == "Renritia.DataLink.SummitSettingsStratergy")
                         {
                             currentModelType = enum_MessageType.DGHmessage;
                         }

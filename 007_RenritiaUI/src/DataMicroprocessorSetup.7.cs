@@ -105,7 +105,7 @@ namespace Renritia.UI
             List<string> cntlobj = GetControllerTypeInformation();
             cbControllerType.Items.AddRange(cntlobj.ToArray());
 
-            if (Members.ConnectionType == ConnectionType.Zenith)
+            if (Members.ConnectionType == ConnectionType.CAN)
             {
                 //as per TFS-838: on clicking EDIT FILE button from Main menu screen, in configure unit screen the combo box is empty
 
@@ -140,7 +140,7 @@ namespace Renritia.UI
                 if (SetupModes == EnumSetupModes.DataMicroprocessorSetupWitoutHeader ||
                     SetupModes == EnumSetupModes.DataMicroprocessorAlarmReset) 
                 {
-                    if (Utilities.gliCurrModelFamily == (int)ModelFamily.StandardMicro)
+                    if (Utilities.gliCurrModelFamily == (int)ModelFamily.Standard)
                     {
                         SelectModel_PCCard spcc = new SelectModel_PCCard();
                         spcc.ShowDialog();
@@ -254,26 +254,26 @@ namespace Renritia.UI
                 //as per TFS-838:handled issue SELECT Model by default when cliked file from main this will not apply
                 
                 //as per TFS: 838 while clicking the Edit file button In main menu, we should retain the old settings 
-                if (UIManager.FromEditFileBtnClick && Utilities.gliCurrModelFamily == (int)ModelFamily.StandardMicro)
+                if (UIManager.FromEditFileBtnClick && Utilities.gliCurrModelFamily == (int)ModelFamily.Standard)
                 {
                     if (SetupModes == EnumSetupModes.DataMicroprocessorSetupWitoutHeader ||
                         SetupModes == EnumSetupModes.DataMicroprocessorAlarmReset)
                     {
                         // In these modes, editing a file replaces Standard Micro, which is not in
                         // the family list, with Ultra before the family is selected below.
-                        Utilities.gliCurrModelFamily = (int)ModelFamily.Ultra;
+                        Utilities.gliCurrModelFamily = (int)ModelFamily.UltraUltima;
                     }
                 }
 
                 // Without Edit File, the user is told about the default and Ultra is selected.
                 // Returning here skips the family selection at the end.
-                if (!UIManager.FromEditFileBtnClick && Utilities.gliCurrModelFamily == (int)ModelFamily.StandardMicro)
+                if (!UIManager.FromEditFileBtnClick && Utilities.gliCurrModelFamily == (int)ModelFamily.Standard)
                 {
                     if (SetupModes == EnumSetupModes.DataMicroprocessorSetupWitoutHeader ||
                         SetupModes == EnumSetupModes.DataMicroprocessorAlarmReset)
                     {
                         MessageBox.Show(MessageResource.DefaultFamilyDisplay, ControlResource.DataMicroprocessorSetup, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        cbModelFamily.SelectedIndex = (int)ModelFamily.Ultra;
+                        cbModelFamily.SelectedIndex = (int)ModelFamily.UltraUltima;
                         // Model Number should be always reset.
                         return;
                     }
@@ -328,7 +328,7 @@ namespace Renritia.UI
                 }
                 else if (MessageAdapter.m_enum_MessageType == enum_MessageType.ConfigurationDetails_WithoutEvapConfigurations) 
                 {
-                    if (Members.ConnectionType == ConnectionType.Zenith)
+                    if (Members.ConnectionType == ConnectionType.CAN)
                     {
                         section = ControllerAdapter.ActiveController.GetInfo(SectionName.Configuration, true);
                     }
@@ -593,7 +593,7 @@ namespace Renritia.UI
                                     {
                                         parameterValue = cell.Value.ToString();
                                     }
-                                    else if (Members.TemperatureUnit == Temperature.Fahrenheit)
+                                    else if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                     {
                                         // Convert to Celsius
                                         float actualValue = float.Parse(parameterValue, Utilities.culture);
@@ -857,7 +857,7 @@ namespace Renritia.UI
                     {
                         uiContext.Element = element;
                         uiContext.Control = row;
-                        Utilities.ExecuteFunction(EnumFunction.GetUpdate, uiContext);
+                        Utilities.ExecuteFunction(EnumFunction.OnSave, uiContext);
                     }
 
                     // This matches only an entry of exactly "70" on a °F element, and then

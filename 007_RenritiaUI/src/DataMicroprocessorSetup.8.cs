@@ -121,7 +121,7 @@ namespace Renritia.UI
                                         // Calculation runs whether or not the range check failed.
                                         // The row is flagged if ErrorText is set after both, so an
                                         // error from either one counts.
-                                        Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                             errorRows.Add(valueCell.RowIndex);
                                     }
@@ -222,7 +222,7 @@ namespace Renritia.UI
                                             uiContext.Control = dataGridViewRow;
                                             uiContext.Element = tmpElement;
                                         }
-                                        Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                             errorRows.Add(valueCell.RowIndex);
 
@@ -297,7 +297,7 @@ namespace Renritia.UI
                                         }
                                         uiContext.Control = dataGridViewRow;
                                         uiContext.Element = tmpElement;
-                                        Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                             errorRows.Add(valueCell.RowIndex);
                                     }
@@ -335,7 +335,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = dataGridViewRow;
                                             uiContext.Element = tmpElement;
-                                            Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                             if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                                 errorRows.Add(valueCell.RowIndex);
 
@@ -384,7 +384,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = dataGridViewRow;
                                             uiContext.Element = tmpElement;
-                                            Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                             if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                                 errorRows.Add(valueCell.RowIndex);
                                         }
@@ -421,7 +421,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = dataGridViewRow;
                                             uiContext.Element = tmpElement;
-                                            Utilities.ExecuteFunction(EnumFunction.Calculation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                             if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                                 errorRows.Add(valueCell.RowIndex);
                                         }
@@ -554,11 +554,11 @@ namespace Renritia.UI
             AuditHandler.Trace("Enter: SetForeColor");
             DataGridViewCellStyle tmpStyle = new DataGridViewCellStyle();
             tmpStyle.ForeColor = setColor ? Color.Red : Color.Black;
-            if (color == EnumForeColor.MAXMIN)
+            if (color == EnumForeColor.LightGray)
                 tmpStyle.ForeColor = setColor ? Color.Gray : Color.Black;
-            else if (color == EnumForeColor.NEW)
+            else if (color == EnumForeColor.Green)
                 tmpStyle.ForeColor = setColor ? Color.Green : Color.Black;
-            else if (color == EnumForeColor.COMPRESSOR)
+            else if (color == EnumForeColor.Brown)
                 tmpStyle.ForeColor = setColor ? Color.Brown : Color.Black;
             tmpStyle.BackColor = Color.LightGray;
             AuditHandler.Trace("Exit: SetForeColor");

@@ -298,7 +298,7 @@ namespace Renritia.UI
                                                     // shown for the rest. In EuropeRussia it is hidden
                                                     // for all of them. Other regions keep the element's
                                                     // own setting.
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.Americas.ToString() && gladenList.Contains(selectedModelNumber) &&
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString() && gladenList.Contains(selectedModelNumber) &&
                                                         sectionElement.Name == "DFAirSwitchInstalled")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
@@ -310,7 +310,7 @@ namespace Renritia.UI
                                                             sectionElement.Visible = true;
                                                         }
                                                     }
-                                                    else if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && gladenList.Contains(selectedModelNumber) &&
+                                                    else if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && gladenList.Contains(selectedModelNumber) &&
                                                              sectionElement.Name == "DFAirSwitchInstalled")
                                                     {
                                                         sectionElement.Visible = false;
@@ -344,7 +344,7 @@ namespace Renritia.UI
                                                     // Only DefaultValue changes here, so a value already
                                                     // read for the element is kept. DefaultValue is used
                                                     // only when Value is null.
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString())
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString())
                                                     {
                                                         if (sectionElement.Name == "CoolantSensorShutdown" || sectionElement.Name == "HighEngineTempShutdown")
                                                         {
@@ -386,7 +386,7 @@ namespace Renritia.UI
 
                                                     }
 
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString())
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString())
                                                     {
                                                         if (sectionElement.Name == "SolarpanelConfig")
                                                         {
@@ -399,7 +399,7 @@ namespace Renritia.UI
                                                     // "0-NONE". In EuropeRussia those same four are
                                                     // removed and the rest kept. Both match on option
                                                     // text.
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.Americas.ToString() && selectedModelNumber.StartsWith("TDD"))
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString() && selectedModelNumber.StartsWith("TDD"))
                                                     {
                                                         if (sectionElement.Name == "C1Evap" || sectionElement.Name == "C2Evap" || sectionElement.Name == "C3Evap")
                                                         {
@@ -407,7 +407,7 @@ namespace Renritia.UI
                                                             sectionElement.Enumeration = sectionElementEnum.ToArray();
                                                         }
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && selectedModelNumber.StartsWith("TDD"))
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && selectedModelNumber.StartsWith("TDD"))
                                                     {
                                                         if (sectionElement.Name == "C1Evap" || sectionElement.Name == "C2Evap" || sectionElement.Name == "C3Evap")
                                                         {
@@ -797,7 +797,7 @@ namespace Renritia.UI
                                                     // Americas and key 11 in EuropeRussia.
                                                     if (sSelectedModelFamily == "SUPRA MT")
                                                     {
-                                                        if (selectedLocation == Renritia.Common.Enumerations.Region.Americas.ToString() && sectionElement.Name == "C1Evap")
+                                                        if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString() && sectionElement.Name == "C1Evap")
                                                         {
                                                             sectionElement.DefaultValue = "13";
                                                         }
@@ -805,13 +805,13 @@ namespace Renritia.UI
                                                     }
                                                     if (sSelectedModelFamily == "SUPRA MT")
                                                     {
-                                                        if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "C1Evap")
+                                                        if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "C1Evap")
                                                         {
                                                             sectionElement.DefaultValue = "11";
                                                         }
 
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.Americas.ToString() &&
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString() &&
                                                    sectionElement.Name == "S/SCompartmentMode")
                                                     {
                                                         // The "2" may be anywhere in the number. For
@@ -826,7 +826,7 @@ namespace Renritia.UI
                                                     // For NDK378 numbers, Americas hides OperatingMode.
                                                     // EuropeRussia instead sets OperatingMode and the
                                                     // defaults below.
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.Americas.ToString() &&
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.NAO.ToString() &&
                                                    sectionElement.Name == "OperatingMode")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
@@ -834,35 +834,35 @@ namespace Renritia.UI
                                                             sectionElement.Visible = false;
                                                         }
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "OperatingMode")
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "OperatingMode")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
                                                         {
                                                             sectionElement.DefaultValue = "0";
                                                         }
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "Decimal")
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "Decimal")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
                                                         {
                                                             sectionElement.DefaultValue = "1";
                                                         }
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "8HrAdditionalData")
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "8HrAdditionalData")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
                                                         {
                                                             sectionElement.DefaultValue = "0";
                                                         }
                                                     }
-                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "HighSpeedPulldown")
+                                                    if (selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "HighSpeedPulldown")
                                                     {
                                                         if (selectedModelNumber.StartsWith("NDK378"))
                                                         {
                                                             sectionElement.DefaultValue = "1";
                                                         }
                                                     }
-                                                    if( selectedLocation == Renritia.Common.Enumerations.Region.EuropeRussia.ToString() && sectionElement.Name == "PerishMinOffTime")
+                                                    if( selectedLocation == Renritia.Common.Enumerations.Region.EMEA.ToString() && sectionElement.Name == "PerishMinOffTime")
                                                     {
                                                         if(selectedModelNumber.StartsWith("NDK378"))
                                                         {
@@ -1070,7 +1070,7 @@ namespace Renritia.UI
                                                         }
 
                                                         int rowNo = dataGridView.Rows.Add();
-                                                        dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(false, EnumForeColor.Black);
+                                                        dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(false, EnumForeColor.Red);
                                                         dataGridView.Rows[rowNo].DefaultCellStyle = this.SetBackColor(false);
 
                                                         //Op Range Lockout parameters must be visible always.
@@ -1101,14 +1101,14 @@ namespace Renritia.UI
 
                                                             if (sectionElement.Name == "Range2MinimumTemp")
                                                             {
-                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                                                 {
                                                                     sectionElement.Value = "30.0";
                                                                 }
                                                             }
                                                             if (sectionElement.Name == "Range2MaximumTemp")
                                                             {
-                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                                                 {
                                                                     sectionElement.Value = "30.0";
                                                                 }
@@ -1141,7 +1141,7 @@ namespace Renritia.UI
                                                             if (!(sectionElement.RangeProtectEnable) && sectionElement.Name != "RangeProtectMinTemp" && sectionElement.Name != "RangeProtectMaxTemp")
                                                             {
                                                                 dataGridView.Rows[rowNo].ReadOnly = true;
-                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Gray);
+                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                             }
                                                         }
                                                         else
@@ -1149,7 +1149,7 @@ namespace Renritia.UI
                                                             if (!sectionElement.Enable)
                                                             {
                                                                 dataGridView.Rows[rowNo].ReadOnly = true;
-                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Gray);
+                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                             }
                                                         }
                                                         // While range protect is active, every listed
@@ -1163,7 +1163,7 @@ namespace Renritia.UI
                                                                 if (name == sectionElement.Name && sectionElement.Name != "RangeProtectMinTemp" && sectionElement.Name != "RangeProtectMaxTemp")
                                                                 {
                                                                     dataGridView.Rows[rowNo].ReadOnly = true;
-                                                                    dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Gray);
+                                                                    dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                                 }
                                                             }
                                                         }
@@ -1186,7 +1186,7 @@ namespace Renritia.UI
                                                             // point, so handlers receive it.
                                                             uiContext.Element = sectionElement;
                                                             uiContext.Control = dataGridView.Rows[rowNo];
-                                                            Utilities.ExecuteFunction(EnumFunction.MicroProcSetup, uiContext);
+                                                            Utilities.ExecuteFunction(EnumFunction.OnShow, uiContext);
                                                         }
 
                                                         // Maintenance rows outside dgvMeters get an
@@ -1223,7 +1223,7 @@ namespace Renritia.UI
                                                             else
                                                             {
                                                                 dgvChkBoxWriteOnCard.Value = false;
-                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Black);
+                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Red);
                                                             }
                                                             dataGridView.Rows[rowNo].Cells[colIncludeOnCard] = dgvChkBoxWriteOnCard;
                                                             dataGridView.Rows[rowNo].Cells[colUseForAllIntellisets].ReadOnly = true;
@@ -1571,7 +1571,7 @@ namespace Renritia.UI
                                                             else
                                                             {
                                                                 dataGridView.Rows[rowNo].DefaultCellStyle = this.SetBackColor(false);
-                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Gray);
+                                                                dataGridView.Rows[rowNo].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                                 try
                                                                 {
                                                                     if (dataGridView == dgvConfiguration)
@@ -1629,7 +1629,7 @@ namespace Renritia.UI
                                                                                 // display unit is Celsius. The four FreshProtect
                                                                                 // names pass true to ConvertTemperature, and every
                                                                                 // other temperature passes false.
-                                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Celsius)
+                                                                                if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                                                                                 {
                                                                                     float tempVal = 0;
 

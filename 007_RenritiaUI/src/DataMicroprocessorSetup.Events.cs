@@ -88,7 +88,7 @@ namespace Renritia.UI
                 // no demo and an active controller. The finally block uses it to decide whether
                 // the screen stays read-only.
                 isConnected = false;
-                if (Members.InstalledApplicationType == ApplicationType.TTLite)
+                if (Members.InstalledApplicationType == ApplicationType.SelbeRelLite)
                 {
                     LoadTabsforTTLite();
                 }
@@ -98,7 +98,7 @@ namespace Renritia.UI
                 }
                 LoadModelDetails();
                 Utilities.glblnViewCopyIntelliset = false;
-                if (SetupModes == EnumSetupModes.ViewCopy)
+                if (SetupModes == EnumSetupModes.ViewCopyIntelliset)
                 {
                     Utilities.glblnViewCopyIntelliset = true;
                     OpenSetfile(UIManager.DotSetFileName);
@@ -930,7 +930,7 @@ namespace Renritia.UI
                     ((MainForm)(this.ParentForm)).UpdatePortStatus();
                     // The CAN menu is toggled only when the message type is not DL. A stand-alone
                     // connection disables it.
-                    if (MessageAdapter.m_enum_MessageType != DataLink.enum_MessageType.enumDLMessageType)
+                    if (MessageAdapter.m_enum_MessageType != DataLink.enum_MessageType.STANDARD)
                     {
                         if (Members.ConnectionType == ConnectionType.StandAlone)
                             ((MainForm)(this.ParentForm)).EnableCANMenuItemAndQuickLinkStatus(false);
@@ -953,7 +953,7 @@ namespace Renritia.UI
                 ReLoadDisplayAllDataRecorder();
 
                 // Meter values are read only for DL messages with an active controller.
-                if (MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.enumDLMessageType && ControllerAdapter.ActiveController != null)
+                if (MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.STANDARD && ControllerAdapter.ActiveController != null)
                 {
                     GetDLMetersValues();
                 }

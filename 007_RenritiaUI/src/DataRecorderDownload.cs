@@ -249,22 +249,22 @@ namespace Renritia.UI
             ControllerAdapter.setActiveControllerNull();
             if (ControllerAdapter.ActiveController != null)
             {
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                 {
                     DL_UNIT_INFO unitInfo = new DL_UNIT_INFO();
                     GetDLUnitInfo(ref unitInfo);
                     return;
                 }
                 AuditHandler.Trace("Fetching Microprocessor Information from Controller");
-                if (Members.ConnectionType == ConnectionType.CON_CAN)
+                if (Members.ConnectionType == ConnectionType.CAN)
                 {
                     //Fetching controller info from CAN
                     CANSectionMapper canMapper = new Renritia.CANManager.CANSectionMapper();
-                    microprocessorInfo = canMapper.GetSectionInfo(SectionName.CONTROLLER_NAME, ControllerAdapter.ActiveController.FileName);
+                    microprocessorInfo = canMapper.GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
                 }
                 else
                 {
-                    microprocessorInfo = ControllerAdapter.ActiveController.GetInfo(SectionName.CONTROLLER_NAME, true);
+                    microprocessorInfo = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
                 }
                 MasterXMLReader masterReader = new MasterXMLReader();
                 string modelFamily = "Vector";
@@ -335,7 +335,7 @@ namespace Renritia.UI
             if (ControllerAdapter.ActiveController != null)
             {
                 Download download = DownloadManager.Download;
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                 {
                     StandardDownloadStratergy datalink = new StandardDownloadStratergy();
                     download.LoadRecorderInfo(null);
@@ -343,9 +343,9 @@ namespace Renritia.UI
                     lastRecord = download.LastRecord;
                     lastTripStart = download.LastTripStart;
                 }
-                else if (Members.ConnectionType != ConnectionType.CON_CAN)
+                else if (Members.ConnectionType != ConnectionType.CAN)
                 {
-                    recorderInfo = ControllerAdapter.ActiveController.GetInfo(SectionName.RECORDER_INFO, true);
+                    recorderInfo = ControllerAdapter.ActiveController.GetInfo(SectionName.RecorderInfo, true);
                     if (recorderInfo != null)
                     {
                         download.LoadRecorderInfo(recorderInfo);
@@ -367,12 +367,12 @@ namespace Renritia.UI
             AuditHandler.Trace("Enter: LoadDataRecorderInfo");
             if (ControllerAdapter.ActiveController != null)
             {
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                 {
                     ReadDLheader(new DL_DATACORDER_HEADER());
                     return;
                 }
-                else if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeCAN)
+                else if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
                 {
                     ISectionElement intervalSection;
                     intervalSection = Utilities.GetSectionElement(ControllerAdapter.ActiveController.GetInfo(SectionName.DATALOGGER, true), "LoggingInterval");
@@ -503,8 +503,8 @@ namespace Renritia.UI
         {
             AuditHandler.Trace("Enter: LoadLastDownloadTime");
             // Datalink and CAN skip this; other connections run type 7 in a modal status dialog.
-            if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink ||
-                    Members.ConnectionType == ConnectionType.CON_CAN)
+            if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD ||
+                    Members.ConnectionType == ConnectionType.CAN)
                 return;
 
             Download lastDownload = DownloadManager.Download;
@@ -522,12 +522,12 @@ namespace Renritia.UI
         /// </summary>
         private void LoadTripStarts()
         {
-            if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+            if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
             {
                 GetDLTripStarts();
                 return;
             }
-            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeCAN)
+            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
             {
                 AuditHandler.Trace("Enter: LoadTripStarts");
                 Download lastTripStart = DownloadManager.Download;
@@ -641,7 +641,7 @@ namespace Renritia.UI
                     this.gbRecorderInformation.Enabled = false;
                     this.gbUnitInformation.Enabled = false;
 
-                    if (Members.ConnectionType == ConnectionType.CON_CAN)
+                    if (Members.ConnectionType == ConnectionType.CAN)
                     {
                         gbRecorderInformation.Visible = false;
                     }
@@ -656,7 +656,7 @@ namespace Renritia.UI
                 {
                     isAllowedUnitModelNo = true;
 
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         if (GetDataLinkInfo())
                         {
@@ -696,11 +696,11 @@ namespace Renritia.UI
                             return;
                         }
                     }
-                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeAPX)
+                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     {
                         // Bug 597861 - disable Commission and Download screens for commission and download cases for CAN devices.
 
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             // APX over a non-CAN connection is refused: only Close stays enabled,
                             // and isNotSupported is set once the box is acknowledged.
@@ -746,12 +746,12 @@ namespace Renritia.UI
                     dtpStartDate.Format = DateTimePickerFormat.Custom;
                     dtpStartDate.CustomFormat = dateFormat;
 
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         rbSinceLastDownloadEvent.Text = ControlResource.DataRecorderDownload_rbSinceLstDwnldReserved_Text;
                         rbSinceLastDownloadEvent.Enabled = false;
                     }
-                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeCAN)
+                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
                     {
                         rbSinceLastDownloadEvent.Text = rbSinceLastDownloadEvent.Text = ControlResource.DataRecorderDownload_rbSinceLastDownloadEvent_Text;
                         rbSinceLastDownloadEvent.Enabled = true;
@@ -772,7 +772,7 @@ namespace Renritia.UI
 
                     gbRecorderInformation.Visible = false;
 
-                    if (Members.ConnectionType != ConnectionType.CON_CAN)
+                    if (Members.ConnectionType != ConnectionType.CAN)
                     {
 
                         txtFirstRecord.Text = firstRecord.ToString(dateFormat);
@@ -859,7 +859,7 @@ namespace Renritia.UI
                 // Runs after every path, including early returns and exceptions. On CAN the
                 // remaining choices are relabelled: rbSinceLastDownloadEvent as Quick_Download and
                 // rbByTrip as DataRecorderDownload_7Days.
-                if (Members.ConnectionType == ConnectionType.CON_CAN)
+                if (Members.ConnectionType == ConnectionType.CAN)
                 {
                     rbByDate.Visible = false;
                     lblStartDate.Visible = false;
@@ -918,7 +918,7 @@ namespace Renritia.UI
                     myData = null;
                     Download actualDownload = DownloadManager.Download;
 
-                    if (Members.ConnectionType != ConnectionType.CON_CAN)
+                    if (Members.ConnectionType != ConnectionType.CAN)
                     {
                         /// raised when .dcx file downloading gets completed
                         actualDownload.StartDate = localStartDate;
@@ -951,13 +951,13 @@ namespace Renritia.UI
                     }
                     else if (rbByTrip.Checked)
                     {
-                        if ((!TripChanged()) && Members.ConnectionType != ConnectionType.CON_CAN)
+                        if ((!TripChanged()) && Members.ConnectionType != ConnectionType.CAN)
                         {
                             MessageBox.Show(MessageResource.NoTripAvailable, ControlResource.DataRecorderDownload,
                                MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             actualDownload.StartDate = DateTime.ParseExact(cmbTripStarts.SelectedItem.ToString().Trim(), dateFormat + " HH:mm:ss", Utilities.culture);
                         }
@@ -969,13 +969,13 @@ namespace Renritia.UI
                     else if (rbLast30days.Checked)
                     {
 
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             uint unmanagedstartDate = Utilities.UnmanagedDateTimeConvertor(lastRecord) - SECONDS_PER_30_DAYS;
                             actualDownload.StartDate = Utilities.ManagedDateTimeConvertor(unmanagedstartDate);
                         }
                     }
-                    else if (rbSinceLastDownloadEvent.Checked && Members.ConnectionType != ConnectionType.CON_CAN)
+                    else if (rbSinceLastDownloadEvent.Checked && Members.ConnectionType != ConnectionType.CAN)
                     {
                         if (!actualDownload.isLastDownload)
                         {
@@ -986,7 +986,7 @@ namespace Renritia.UI
                         actualDownload.StartDate = actualDownload.LastDownload;
                     }
 
-                    if (Members.ConnectionType != ConnectionType.CON_CAN)
+                    if (Members.ConnectionType != ConnectionType.CAN)
                     {
                         // SwRevisionPack is assigned only in LoadMicroprocessorData, from
                         // SoftwareRevision. On datalink, or when that element is missing, it is
@@ -999,7 +999,7 @@ namespace Renritia.UI
                     // download SINCE_LAST_DOWNLOAD. Anything else keeps the DLG_TRIP default.
                     if (rbAllData.Checked)
                     {
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             actualDownload.DataDownloadType = 3;
                         }
@@ -1029,13 +1029,13 @@ namespace Renritia.UI
                     }
                     else if (rbByTrip.Checked)
                     {
-                        if ((!TripChanged()) && Members.ConnectionType != ConnectionType.CON_CAN)
+                        if ((!TripChanged()) && Members.ConnectionType != ConnectionType.CAN)
                         {
                             MessageBox.Show(MessageResource.NoTripAvailable, ControlResource.DataRecorderDownload,
                                MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             actualDownload.StartDate = DateTime.ParseExact(cmbTripStarts.SelectedItem.ToString().Trim(), dateFormat + " HH:mm:ss", Utilities.culture);
                             // dtpEndDate holds the trip end as TripChanged set it before
@@ -1052,7 +1052,7 @@ namespace Renritia.UI
                     }
                     else if (rbLast30days.Checked)
                     {
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             actualDownload.EndDate = lastRecord;
                             uint unmanagedstartDate = Utilities.UnmanagedDateTimeConvertor(lastRecord) - SECONDS_PER_30_DAYS;
@@ -1066,7 +1066,7 @@ namespace Renritia.UI
                     }
                     else if (rbSinceLastDownloadEvent.Checked)
                     {
-                        if (Members.ConnectionType != ConnectionType.CON_CAN)
+                        if (Members.ConnectionType != ConnectionType.CAN)
                         {
                             if (!actualDownload.isLastDownload)
                             {
@@ -1090,7 +1090,7 @@ namespace Renritia.UI
                     // all data and by trip skip them. An end before the first record means no
                     // data. An end before the start is refused. A start before the first record is
                     // moved up to firstRecord.
-                    if (Members.ConnectionType != ConnectionType.CON_CAN)
+                    if (Members.ConnectionType != ConnectionType.CAN)
                     {
                         uint unmanagedFirstRecord = Utilities.UnmanagedDateTimeConvertor(firstRecord);
                         uint unmanagedStartDate = Utilities.UnmanagedDateTimeConvertor(actualDownload.StartDate);
@@ -1118,13 +1118,13 @@ namespace Renritia.UI
 
                     // GetDLRecordRange reads Download.StartDate and EndDate, so it must run after
                     // both passes above have set them.
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         GetDLRecordRange();
                     }
 
                     DataDownloadStatus downloadStatus = null;
-                    if (Members.ConnectionType == ConnectionType.CON_CAN)
+                    if (Members.ConnectionType == ConnectionType.CAN)
                     {
                         downloadStatus = new DataDownloadStatus();
                         // The default folder is created before the browser opens on it. Cancelling
@@ -1159,7 +1159,7 @@ namespace Renritia.UI
                     }
                 }
                 // Runs on datalink only, after the download. A validation return above skips it.
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink && ControllerAdapter.ActiveController != null)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD && ControllerAdapter.ActiveController != null)
                 {
                     StandardMessageType.ChangeBaudRateAfterDownLoad();
                 }
@@ -1205,7 +1205,7 @@ namespace Renritia.UI
             {
                 // CAN downloads take the file name from UIManager.DCXFileName; other connections
                 // use the name kept by ShowSaveDialog. An empty name shows NoDownloadsFound.
-                if (Members.ConnectionType == ConnectionType.CON_CAN)
+                if (Members.ConnectionType == ConnectionType.CAN)
                     DCXFileName = UIManager.DCXFileName;
                 if (!String.IsNullOrEmpty(DCXFileName))
                 {
@@ -1274,7 +1274,7 @@ namespace Renritia.UI
             {
                 if (rbSinceLastDownloadEvent.Checked)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.m_enum_MessageTypeDatalink)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         // On datalink the last download point is set to firstRecord and marked
                         // present, so "since last download" starts at the first record.
@@ -1285,7 +1285,7 @@ namespace Renritia.UI
                         lastDownload.LastDownload = firstRecord;
                         return;
                     }
-                    else if (Members.ConnectionType == ConnectionType.CON_CAN)
+                    else if (Members.ConnectionType == ConnectionType.CAN)
                     {
                         return;
                     }
@@ -1316,7 +1316,7 @@ namespace Renritia.UI
         {
             try
             {
-                if (Members.ConnectionType == ConnectionType.CON_CAN)
+                if (Members.ConnectionType == ConnectionType.CAN)
                 {
                     return;
                 }
@@ -1339,7 +1339,7 @@ namespace Renritia.UI
             try
             {
                 AuditHandler.Trace("Enter: rbAllData_CheckedChanged");
-                if (rbAllData.Checked && !(Members.ConnectionType == ConnectionType.CON_CAN))
+                if (rbAllData.Checked && !(Members.ConnectionType == ConnectionType.CAN))
                 {
                     // With record dates never loaded these assignments throw, and the exception is
                     // only logged.
@@ -1361,7 +1361,7 @@ namespace Renritia.UI
             {
                 if (rbByTrip.Checked)
                 {
-                    if (Members.ConnectionType == ConnectionType.CON_CAN)
+                    if (Members.ConnectionType == ConnectionType.CAN)
                     {
                         cmbTripStarts.Visible = false;
                     }

@@ -281,14 +281,14 @@ namespace Renritia.UI
                     eventDisableDatalinkRelatedMenuItems(true);
                     lblDateFormat.Enabled = true;
                     //DataLink Code
-                    if (MessageAdapter.m_enum_MessageType != enum_MessageType.StandardMessageType)
+                    if (MessageAdapter.m_enum_MessageType != enum_MessageType.STANDARD)
                     {
                         Application.DoEvents();// Added to avoid not responding issue                     
                         tcSensors.TabPages.Remove(tpAlarms);
                         this.btn_ResetAlarms.Visible = false;
                     }
 
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.StandardMessageType)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         bool blnTransSuceeded = GetDLSensorInformation();
                         if (blnTransSuceeded)
@@ -446,7 +446,7 @@ namespace Renritia.UI
                 if (element.Name == "Year")
                 {
                     int year;
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH_COMMUNICATIONS)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
                     {
                         year = Convert.ToInt32(element.Value);
                     }
@@ -461,7 +461,7 @@ namespace Renritia.UI
                 else if (element.Name == "Month")
                 {
                     int month;
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH_COMMUNICATIONS)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
                     {
                         month = Convert.ToInt16(element.Value);                       
                     }
@@ -638,7 +638,7 @@ namespace Renritia.UI
                 AuditHandler.Trace("Fetching DataRecorder Information from Controller");
                 // Four sections are read in turn. UpdateDateTime later needs both the
                 // ControllerTime and the MicroInfo sections.
-                m_DataRecSection = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.DataRecorder, false);
+                m_DataRecSection = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.Sensors, false);
                 AuditHandler.Trace("End of Fetching DataRecorder Information from Controller");
 
                 if (this.parentThread.IsAlive)
@@ -653,7 +653,7 @@ namespace Renritia.UI
                 if (this.parentThread.IsAlive)
                     Application.DoEvents();// Added to avoid not responding issue
 
-                m_DtTmSection = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.ControllerTime, false);
+                m_DtTmSection = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.DateTime, false);
 
                
                 if (this.parentThread.IsAlive)
@@ -700,7 +700,7 @@ namespace Renritia.UI
             Dictionary<string, ISectionElement> sensorSection = new Dictionary<string, ISectionElement>();
             // Remote sensor statuses are refreshed only for ZENITH_COMMUNICATIONS with a known
             // model; otherwise the values from an earlier call are reused.
-            if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH_COMMUNICATIONS)
+            if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH)
             {
                 MicroprocessorMonitor mpMonitor = new MicroprocessorMonitor();
                 if (!string.IsNullOrEmpty(Members.CurrOnLineModelNo))
@@ -833,7 +833,7 @@ namespace Renritia.UI
                                 {
                                     m_uiContext.Element = element;
                                     m_uiContext.Control = dataGridView.Rows[iRecNum];
-                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.ReadWrite, m_uiContext);
+                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.OnShow, m_uiContext);
 
                                 }
                                 if (dataGridView.Rows[iRecNum].Cells[dgvDataValues].Value == null)
@@ -1150,7 +1150,7 @@ namespace Renritia.UI
         /// </summary>
         private void PopulateSection()
         {
-            m_DataRecSection = SectionReader.GetSection(Enumerations.SectionName.DataRecorder, ControllerAdapter.ActiveController.FileName, true);
+            m_DataRecSection = SectionReader.GetSection(Enumerations.SectionName.Sensors, ControllerAdapter.ActiveController.FileName, true);
             ISectionElement[] Elementz = m_DataRecSection.GetSectionElements();
             // Element index maps to device slots. Indexes 0–4 take localSensors[0..4] and indexes
             // 7–14 take networkSensors[0..7], so element 9 reads networkSensors[2]. Every other

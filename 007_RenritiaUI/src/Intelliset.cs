@@ -347,7 +347,7 @@ namespace Renritia.UI
                     currentNode.Remove();
 
                     this.settingsAdapter.Setup.DeleteIntelliset(currentNode.Text);
-                    AuditHandler.AuditLog(Privileges.DeleteIntelliset.ToString(),(int)Privileges.DeleteIntelliset);
+                    AuditHandler.AuditLog(Privileges.DeleteIntelliSet.ToString(),(int)Privileges.DeleteIntelliSet);
                 }
             }
             catch (Exception ex)
@@ -377,7 +377,7 @@ namespace Renritia.UI
                 }
                 // The audit entry is written when editing opens, whether or not a name is accepted
                 // later.
-                AuditHandler.AuditLog(Privileges.EditIntelliset.ToString(),(int)Privileges.EditIntelliset);
+                AuditHandler.AuditLog(Privileges.RenameIntelliSet.ToString(),(int)Privileges.RenameIntelliSet);
             }
             catch (Exception ex)
             {
@@ -842,7 +842,7 @@ namespace Renritia.UI
                 }
                 // Reset the range protect flag when a new intelliset is added
                 Renritia.Common.Utilities.glblnRangeProtectLoaded = false;
-                AuditHandler.AuditLog(Privileges.AddIntelliset.ToString(), (int)Privileges.AddIntelliset);
+                AuditHandler.AuditLog(Privileges.AddIntelliSet.ToString(), (int)Privileges.AddIntelliSet);
             }
             catch (Exception ex)
             {
@@ -905,7 +905,7 @@ namespace Renritia.UI
 
                     Renritia.Common.Utilities.glblnRangeProtectLoaded = false;
 
-                    AuditHandler.AuditLog(Privileges.AddIntelliset.ToString(), (int)Privileges.AddIntelliset);
+                    AuditHandler.AuditLog(Privileges.AddIntelliSet.ToString(), (int)Privileges.AddIntelliSet);
                 }
             }
             catch (Exception ex)
@@ -941,7 +941,7 @@ namespace Renritia.UI
                 }
                 // Reset the range protect flag when a new intelliset is added
                 Renritia.Common.Utilities.glblnRangeProtectLoaded = false;
-                AuditHandler.AuditLog(Privileges.AddIntelliset.ToString(), (int)Privileges.AddIntelliset);
+                AuditHandler.AuditLog(Privileges.AddIntelliSet.ToString(), (int)Privileges.AddIntelliSet);
             }
             catch (Exception ex)
             {
@@ -2401,7 +2401,7 @@ namespace Renritia.UI
                 }
                 // Reset the range protect flag when a new intelliset is added
                 Renritia.Common.Utilities.glblnRangeProtectLoaded = false;
-                AuditHandler.AuditLog(Privileges.AddIntelliset.ToString(), (int)Privileges.AddIntelliset);
+                AuditHandler.AuditLog(Privileges.AddIntelliSet.ToString(), (int)Privileges.AddIntelliSet);
             }
             catch (Exception ex)
             {

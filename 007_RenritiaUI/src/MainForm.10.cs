@@ -50,7 +50,7 @@ namespace Renritia.UI
 
             // These three installed types skip the logon dialog. Of the app types below, only 04
             // then signs in, with the built-in account.
-            if (Members.InstalledApplicationType != ApplicationType.REEFERLOGGER && Members.InstalledApplicationType != ApplicationType.THERMOGUARD && Members.InstalledApplicationType != ApplicationType.TTLITE)
+            if (Members.InstalledApplicationType != ApplicationType.REEFERLOGGER && Members.InstalledApplicationType != ApplicationType.THERMOGUARD && Members.InstalledApplicationType != ApplicationType.SelbeRelLite)
             {
                 LogOn logon = new LogOn();
                 logon.ShowDialog();
@@ -168,7 +168,7 @@ namespace Renritia.UI
                         //Get key of the ToolWindow
                         string keyType = ((TabbedMdiWindow)dockManager.ToolWindows[i]).Key.ToString();
                         //If the ToolWindow is quicklink , then instantiate the relevent user control and add it to the mainform.
-                        if (keyType == "Zenith.UI.QuickLink" || keyType == "Zenith.UI.Reports_QuickLinks")
+                        if (keyType == "Renritia.UI.QuickLink" || keyType == "Renritia.UI.Reports_QuickLinks")
                         {
                             ToolWindow tool = dockManager.ToolWindows[i];
                             //Get the key of the ToolWindow
@@ -176,7 +176,7 @@ namespace Renritia.UI
                             BaseForm bf = null;
                             Type currentFormType = null;
                             //If it is quicklink get its type
-                            if ((strKey == "Zenith.UI.QuickLink" & appType != "02") || (strKey == "Zenith.UI.Reports_QuickLinks" && appType != "03"))
+                            if ((strKey == "Renritia.UI.QuickLink" & appType != "02") || (strKey == "Renritia.UI.Reports_QuickLinks" && appType != "03"))
                             {
                                 currentFormType = Type.GetType(strKey);
                                 //Instantiate the quicklink control.
@@ -189,7 +189,7 @@ namespace Renritia.UI
                             {
                                 // A quick link that this app type does not use is disposed, and
                                 // i-- revisits the shifted index.
-                                if (appType == "03" || (strKey == "Zenith.UI.QuickLink" & appType == "02"))
+                                if (appType == "03" || (strKey == "Renritia.UI.QuickLink" & appType == "02"))
                                 {
                                     tool.Dispose();
                                     i--;
@@ -282,15 +282,15 @@ namespace Renritia.UI
             bool reportsQuicklinkwasNull = false;
             // The main quick link is ensured for every app type but 02. The reports quick link is
             // always ensured, then removed below if the role lacks the privilege.
-            if (!(dockManager.ToolWindows.Contains("Zenith.UI.QuickLink")) && appType != "02")
+            if (!(dockManager.ToolWindows.Contains("Renritia.UI.QuickLink")) && appType != "02")
             {
                 //Always Quicklink is the first ToolWindow that will load in the Mainform
-                LoadQuickLinks("Zenith.UI.QuickLink");
+                LoadQuickLinks("Renritia.UI.QuickLink");
             }
-            if (!(dockManager.ToolWindows.Contains("Zenith.UI.Reports_QuickLinks")))
+            if (!(dockManager.ToolWindows.Contains("Renritia.UI.Reports_QuickLinks")))
             {
                 //If Reports Quicklink is closed
-                LoadQuickLinks("Zenith.UI.Reports_QuickLinks");
+                LoadQuickLinks("Renritia.UI.Reports_QuickLinks");
                 reportsQuicklinkwasNull = true;
             }
             // The splash is a shared instance. After this Dispose it cannot be shown again.
@@ -581,7 +581,7 @@ namespace Renritia.UI
                             dockOne.Close();
                             bf = new DataMicroprocessorSetup(EnumSetupModes.ReeferSetupLive); ;
                         }
-                        else if (keyType == "Zenith.UI.Commands")
+                        else if (keyType == "Renritia.UI.Commands")
                         {
                             dockOne = dockManager.ToolWindows[i];
                             dockOne.Close();
@@ -616,7 +616,7 @@ namespace Renritia.UI
                                 }
                             }
                         }
-                        else if (keyType == "Zenith.UI.SetNewMicroHours")
+                        else if (keyType == "Renritia.UI.SetNewMicroHours")
                         {
                             dockOne = dockManager.ToolWindows[i];
                             dockOne.Close();
@@ -632,13 +632,13 @@ namespace Renritia.UI
                             bf = (BaseForm)System.Activator.CreateInstance(Type.GetType(keyType));
                             
                         }
-                        else if (keyType == "Zenith.UI.MicroprocessorInfo")
+                        else if (keyType == "Renritia.UI.MicroprocessorInfo")
                         {
                             dockOne = dockManager.ToolWindows[i];
                             dockOne.Close();
                             bf = (BaseForm)System.Activator.CreateInstance(Type.GetType(keyType));
                         }
-                        else if ((keyType == "Zenith.UI.AuditManagement") && !Utilities.blnIsAuditEnabled)
+                        else if ((keyType == "Renritia.UI.AuditManagement") && !Utilities.blnIsAuditEnabled)
                         {
                             dockOne = dockManager.ToolWindows[i];
                             dockOne.Close();
@@ -706,15 +706,15 @@ namespace Renritia.UI
                                 {
                                     ((TabbedMdiWindow)dockOne).Closed += new TabbedMdiWindowEventHandler(this.OnReeferLiveClosing);
                                 }
-                                else if (keyType == "Zenith.UI.MicroprocessorInfo")
+                                else if (keyType == "Renritia.UI.MicroprocessorInfo")
                                 {
                                     ((TabbedMdiWindow)dockOne).Closed += new TabbedMdiWindowEventHandler(this.OnMicroprocessorInfoClosed);
                                 }
-                                else if (keyType == "Zenith.UI.SetNewMicroHours")
+                                else if (keyType == "Renritia.UI.SetNewMicroHours")
                                 {
                                     ((TabbedMdiWindow)dockOne).Closed += new TabbedMdiWindowEventHandler(this.OnSetNewMicroClosed);
                                 }
-                                else if (keyType == "Zenith.UI.Commands")
+                                else if (keyType == "Renritia.UI.Commands")
                                 {
                                     ((TabbedMdiWindow)dockOne).Closed += new TabbedMdiWindowEventHandler(this.OnCommandClosed);
                                 }
@@ -735,11 +735,11 @@ namespace Renritia.UI
                         // These keys were filled by the first pass or belong to the quick links,
                         // so they are skipped here.
                         if ((keyType == "ReeferSetupLive") 
-                            ||  (keyType == "Zenith.UI.Commands") 
-                            ||  (keyType == "Zenith.UI.SetNewMicroHours") 
-                            ||  (keyType == "Zenith.UI.MicroprocessorInfo") 
-                            ||  (keyType == "Zenith.UI.QuickLink") 
-                            ||  (keyType == "Zenith.UI.Reports_QuickLinks"))
+                            ||  (keyType == "Renritia.UI.Commands") 
+                            ||  (keyType == "Renritia.UI.SetNewMicroHours") 
+                            ||  (keyType == "Renritia.UI.MicroprocessorInfo") 
+                            ||  (keyType == "Renritia.UI.QuickLink") 
+                            ||  (keyType == "Renritia.UI.Reports_QuickLinks"))
                         {
                             continue;
                         }
@@ -793,7 +793,7 @@ namespace Renritia.UI
                                     form = "Configuration";
                                 }
                             }
-                            else if (keyType == "Zenith.UI.Intelliset")
+                            else if (keyType == "Renritia.UI.Intelliset")
                             {
                                 form = "IntelliSet";
                             }

@@ -8,7 +8,7 @@ namespace Renritia.UI
             var toolWindowObj = new ActiproSoftware.UIStudio.Dock.ToolWindow();
 
             var type = System.Type.GetType(className);
-            if (className == "Zenith.UI.QuickLink" || className == "Zenith.UI.Reports_QuickLinks")
+            if (className == "Renritia.UI.QuickLink" || className == "Renritia.UI.Reports_QuickLinks")
             {
                 baseForm = (BaseForm)System.Activator.CreateInstance(type, this);
             }
@@ -89,31 +89,31 @@ namespace Renritia.UI
                         {
                             case "01":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.TTTTS;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelView;
                                     break;
                                 }
 
                             case "02":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.TTTTR;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.BRIRORENView;
                                     break;
                                 }
 
                             case "03":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.TTECTMS;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelDealer;
                                     break;
                                 }
 
                             case "04":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.TTMPTT;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelLite;
                                     break;
                                 }
 
                             case "05":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SMART_VIEWER;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelEngineering;
                                     Renritia.Common.User.CurrentUserId = 121; // set default user id to demo user
                                     Renritia.Common.User.CurrentRoleId = 1;
                                     break;
@@ -121,7 +121,7 @@ namespace Renritia.UI
 
                             case "06":
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SMART_ANALYZER;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelSupraPreInspection;
                                     Renritia.Common.User.CurrentUserId = 121; // set default user id to demo user
                                     Renritia.Common.User.CurrentRoleId = 6;
                                     break;
@@ -129,7 +129,7 @@ namespace Renritia.UI
 
                             default:
                                 {
-                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.TTTTS;
+                                    Renritia.Common.Members.InstalledApplicationType = Renritia.Common.Enumerations.ApplicationType.SelbeRelView;
                                     break;
                                 }
                         }
@@ -145,7 +145,7 @@ namespace Renritia.UI
             }
 
             LoadIcon(this);
-            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTTTS)
+            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelView)
             {
                 ApexNotifyIcon.Icon = new System.Drawing.Icon(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("Zenith.UI.TV.ico"));
             }
@@ -157,7 +157,7 @@ namespace Renritia.UI
 
         public static void LoadIcon(object obj)
         {
-            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTTTS)
+            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelView)
             {
                 ((System.Windows.Forms.Form)obj).Icon = new System.Drawing.Icon(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("Zenith.UI.TV.ico"));
             }
@@ -228,7 +228,7 @@ namespace Renritia.UI
             lstOnlineScreens.Add(typeof(SupraPreInspection).FullName);
             lstOnlineScreens.Add(typeof(ComponentTestMode).FullName);
             lstOnlineScreens.Add(typeof(ServiceMode).FullName);
-            lstOnlineScreens.Add("Zenith.UI.AuditManagement");
+            lstOnlineScreens.Add("Renritia.UI.AuditManagement");
 
             // Get the list of popup screen names list to check and not process when popup screen is focused after processing the views
             lstPopUpScreens = new System.Collections.Generic.List<string>();
@@ -301,7 +301,7 @@ namespace Renritia.UI
 
         public void UpdatePortStatus()
         {
-            if (Renritia.Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CANIII)
+            if (Renritia.Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)
             {
                 sBPort.Text = Renritia.Common.Members.CANChannel;
             }
@@ -424,7 +424,7 @@ namespace Renritia.UI
                 if (Renritia.Common.Utilities.glblnAppInDemoMode == true)
                 {
                     // Update the demo mode only for SetupOffline and IntelliSet form else hide the demo status text
-                    if (key == "Zenith.UI.Intelliset" || key == "CreateEditDotSetFile")
+                    if (key == "Renritia.UI.Intelliset" || key == "CreateEditDotSetFile")
                     {
                         UpdateDemoStatusNew(false);
                     }
@@ -729,7 +729,7 @@ namespace Renritia.UI
             System.Windows.Forms.Application.DoEvents();
 
             // Clear the title bar text and make it show the application name only
-            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTECTMS || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTMPTT || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SMART_VIEWER)
+            if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelDealer || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelLite || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelEngineering)
             {
                 Text = UIManager.AppName;
             }
@@ -739,7 +739,7 @@ namespace Renritia.UI
             }
 
             // Hide the Multi temp compartment menu and reset to the default value for ZDX and PPR files
-            if (Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.ZDX || Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.PPR)
+            if (Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.Renritia || Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.PPR)
             {
                 Renritia.Common.Members.IsMultiTempDownload = false;
                 menuItemShowMultiTempCompartments.Checked = true;
@@ -758,7 +758,7 @@ namespace Renritia.UI
                 {
                     ExitReports(sender, e); // Closing the old file,  When you open another file
                 }
-                else if (System.IO.Path.GetExtension(strExecutablePath).ToUpper() == ".ZDX" && Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.ZDX && Renritia.Document.CData.DCXFileOpened == true)
+                else if (System.IO.Path.GetExtension(strExecutablePath).ToUpper() == ".ZDX" && Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.Renritia && Renritia.Document.CData.DCXFileOpened == true)
                 {
                     ExitReports(sender, e); // Closing the old file,  When you open another file
                 }
@@ -796,7 +796,7 @@ namespace Renritia.UI
                 // Downloadfile pop up
                 var obj = new Reports_OpenDCX(this, downloadFileName);
 
-                if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTECTMS || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TTMPTT || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SMART_VIEWER)
+                if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelDealer || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelLite || Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelEngineering)
                 {
                     Text = string.Format("{0} : {1}", UIManager.AppName, downloadFileName);
                 }

@@ -362,7 +362,7 @@ namespace Renritia.UI
             // ShowDialog blocks until the user closes it.
             if (dockManager.ToolWindows["EventInfoWindow"] == null)
             {
-                Reports_EventsInfo eventsInfo = new Reports_EventsInfo(EventInfoWindow.EventWindow, this);
+                Reports_EventsInfo eventsInfo = new Reports_EventsInfo(EventInfoWindow.EventInfo, this);
                 eventsInfo.FormBorderStyle = FormBorderStyle.FixedDialog;
                 eventsInfo.MinimizeBox = false;
                 eventsInfo.MaximizeBox = false;
@@ -559,7 +559,7 @@ namespace Renritia.UI
             {
                 this.UpdateView("AllSensors");
             }
-            if (UIManager.dataFilter != DataFilter.Point)
+            if (UIManager.dataFilter != DataFilter.LegendPropChanged)
             {
                 // Cleared before the text views rebuild, so they start from an empty search list.
                 CData.ClearSensorSearchFieldList();
@@ -601,16 +601,16 @@ namespace Renritia.UI
             Reports_GraphView graphView = dockManager.ToolWindows[graphType].Controls[0] as Reports_GraphView;
             switch (UIManager.dataFilter)
             {
-                case DataFilter.Sensors:
+                case DataFilter.SensorFilter:
                     graphView.UpdateSensorView();
                     break;
-                case DataFilter.Events:
+                case DataFilter.EventFilter:
                     graphView.UpdateEventView();
                     break;
                 case DataFilter.DateRange:
                     graphView.UpdateDateRangeView();
                     break;
-                case DataFilter.Point:
+                case DataFilter.LegendPropChanged:
                     graphView.UpdateLegendPropChanged();
                     break;
                 default:

@@ -50,7 +50,7 @@ namespace Renritia.UI
                     ((tabQuickLink.Controls[0] as Reports_QuickLinks)).EnableDisableQuicklinkItems(false);
                 }
 
-                UIManager.dataFilter = DataFilter.None;
+                UIManager.dataFilter = DataFilter.NoFilter;
 
                 // Pages are closed before the search lists and CData are cleared and disposed
                 // below.
@@ -197,7 +197,7 @@ namespace Renritia.UI
                 // Because this is in finally, Engineering installs always end with engineering
                 // mode and auditing on. This overrides both the values read from the file and the
                 // fallbacks above.
-                if (Members.InstalledApplicationType == ApplicationType.Engineering)
+                if (Members.InstalledApplicationType == ApplicationType.SelbeRelEngineering)
                 {
                     Utilities.blnIsEngineeringMode = true;
                     Utilities.blnIsAuditEnabled = true;

@@ -634,7 +634,7 @@ namespace Renritia.UI
             horizontalToolStripMenuItem.Enabled = value;
             verticalToolStripMenuItem.Enabled = value;
             // This block added to avoid Maintenance form and other buttons appear in TRUview
-            if (Members.InstalledApplicationType == ApplicationType.TRUvIEW)
+            if (Members.InstalledApplicationType == ApplicationType.BRIRORENView)
             {
                 // In the TRUview edition these items are hidden whatever value is. Nothing here
                 // shows them again.
@@ -737,19 +737,19 @@ namespace Renritia.UI
                 Members.IconsOnOff = bool.Parse(dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.IconsOnOff.ToString() + "'")[0][ConstantResource.PCDataType].ToString());
                 dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.CommandOptions.ToString() + "'");
                 UIManager.ReportsName = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.FalconSiteType.ToString() + "'")[0][ConstantResource.PCDataType].ToString();
-                Members.PortID = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.Comport.ToString() + "'")[0][ConstantResource.PCDataType].ToString();
+                Members.PortID = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.COMPORT.ToString() + "'")[0][ConstantResource.PCDataType].ToString();
                 DataRow[] connType = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.ConnectionType.ToString() + "'");
                 if (connType != null && connType.Length > 0)
                 {
                     // A stored 0 means DataLink and any other number means ComPort. This value is
                     // read from column 1 by position, not by column name.
-                    Members.ConnectionType = Convert.ToInt32(connType[0][1]) == 0 ? ConnectionType.DataLink : ConnectionType.ComPort;
+                    Members.ConnectionType = Convert.ToInt32(connType[0][1]) == 0 ? ConnectionType.Serial : ConnectionType.CAN;
                 }
                 else
                 {
-                    Members.ConnectionType = ConnectionType.DataLink;
+                    Members.ConnectionType = ConnectionType.Serial;
                 }
-                DataRow[] pcCanChannel = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.PCCanChannel.ToString() + "'");
+                DataRow[] pcCanChannel = dsLocalSetupData.Tables[0].Select(ConstantResource.PCDataName + " = '" + ApplicationSettings.CANChannel.ToString() + "'");
                 if (pcCanChannel != null && pcCanChannel.Length > 0)
                 {
                     Members.CANChannel = pcCanChannel[0][1].ToString();

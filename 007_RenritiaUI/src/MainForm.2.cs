@@ -97,8 +97,8 @@ namespace Renritia.UI
          {
              try
              {
-                 ToolWindow windowReport = dockManager.ToolWindows["Zenith.UI.Reports_QuickLinks"];
-                 ToolWindow quickLink = dockManager.ToolWindows["Zenith.UI.QuickLink"];
+                 ToolWindow windowReport = dockManager.ToolWindows["Renritia.UI.Reports_QuickLinks"];
+                 ToolWindow quickLink = dockManager.ToolWindows["Renritia.UI.QuickLink"];
                  // The handler is removed before it is added, so DriverNotFound stays subscribed
                  // exactly once however often this dock or style event fires. Removing a delegate
                  // that is not subscribed does nothing.
@@ -792,7 +792,7 @@ namespace Renritia.UI
                     ControllerAdapter.setActiveControllerNull();
                     if (ControllerAdapter.ActiveController != null)
                     {
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.Zenith || MessageAdapter.m_enum_MessageType == enum_MessageType.Advance)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.ZENITH || MessageAdapter.m_enum_MessageType == enum_MessageType.ADVANCED)
                         {
                             MessageBox.Show(MessageResource.OverrideMessageForRenritiaANDAdvanced, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             UpdateDefaultStatus();

@@ -126,13 +126,13 @@ namespace Renritia.UI {
 				foreach (ActiproSoftware.UIStudio.Dock.ToolWindow toolWindow in toolWindowCollection)
 				{
 					if (toolWindow.Key == "ReeferSetupLive" //Reefer Setup Live
-						|| toolWindow.Key == "Zenith.UI.Commands"//Monitor Microprocessor CCN
-						|| toolWindow.Key == "Zenith.UI.SetNewMicroHours"//Set New Micro Hours
-						|| toolWindow.Key == "Zenith.UI.MicroprocessorOverride"//Override Control System
-						|| toolWindow.Key == "Zenith.UI.MicroprocessorInfo"//Set Micro Information
-						|| toolWindow.Key == "Zenith.UI.DataRecorderDownload"//DataRecorder Download Live
-						|| toolWindow.Key == "Zenith.UI.MicroprocessorMonitor"//Monitor Microprocessor CCN
-						|| toolWindow.Key == "Zenith.UI.DataRecorderMonitor")//Monitor Data Recorder Live
+						|| toolWindow.Key == "Renritia.UI.Commands"//Monitor Microprocessor CCN
+						|| toolWindow.Key == "Renritia.UI.SetNewMicroHours"//Set New Micro Hours
+						|| toolWindow.Key == "Renritia.UI.MicroprocessorOverride"//Override Control System
+						|| toolWindow.Key == "Renritia.UI.MicroprocessorInfo"//Set Micro Information
+						|| toolWindow.Key == "Renritia.UI.DataRecorderDownload"//DataRecorder Download Live
+						|| toolWindow.Key == "Renritia.UI.MicroprocessorMonitor"//Monitor Microprocessor CCN
+						|| toolWindow.Key == "Renritia.UI.DataRecorderMonitor")//Monitor Data Recorder Live
 					{
 						IsAnyFormOpened = true;
 						break;
@@ -160,7 +160,7 @@ namespace Renritia.UI {
 				}
 
 				// Set before PCSetUp is built, because the dialog receives this form.
-				if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.TrueView) {
+				if (Renritia.Common.Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.BRIRORENView) {
 					isTrueView = true;
 					isTrueViewConnectionMode = true;
 				}
@@ -206,7 +206,7 @@ namespace Renritia.UI {
 						{
 							System.Windows.Forms.MessageBox.Show(string.Format(Renritia.Common.Resources.MessageResource.ValidationForPCSetUpScreen, message), UIManager.TrimAppName(UIManager.AppName), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 							foreach (ActiproSoftware.UIStudio.Dock.ToolWindow toolWindow in toolWindowCollection) {
-								if (toolWindow.Key == "ReeferSetupLive" || toolWindow.Key == "Zenith.UI.Commands" || toolWindow.Key == "Zenith.UI.SetNewMicroHours" || toolWindow.Key == "Zenith.UI.MicroprocessorOverride" || toolWindow.Key == "Zenith.UI.MicroprocessorInfo" || toolWindow.Key == "Zenith.UI.DataRecorderDownload" || toolWindow.Key == "Zenith.UI.MicroprocessorMonitor" || toolWindow.Key == "Zenith.UI.DataRecorderMonitor")
+								if (toolWindow.Key == "ReeferSetupLive" || toolWindow.Key == "Renritia.UI.Commands" || toolWindow.Key == "Renritia.UI.SetNewMicroHours" || toolWindow.Key == "Renritia.UI.MicroprocessorOverride" || toolWindow.Key == "Renritia.UI.MicroprocessorInfo" || toolWindow.Key == "Renritia.UI.DataRecorderDownload" || toolWindow.Key == "Renritia.UI.MicroprocessorMonitor" || toolWindow.Key == "Renritia.UI.DataRecorderMonitor")
 								{
 									toolWindow.Close();
 									break;
@@ -217,13 +217,13 @@ namespace Renritia.UI {
 					else if (dockManager.ToolWindows.Count > 2) {
 						//When COM Port, port and channel are unchanged, when selecting PC Setup all Online screens should be restarted Defect #886
 						ActiproSoftware.UIStudio.Dock.ToolWindow _preWindow = null;
-						if (dockManager.ToolWindows["Zenith.UI.MicroprocessorInfo"] != null) {
+						if (dockManager.ToolWindows["Renritia.UI.MicroprocessorInfo"] != null) {
 							message = "Set Micro Information";
 						}
-						else if (dockManager.ToolWindows["Zenith.UI.Commands"] != null) {
+						else if (dockManager.ToolWindows["Renritia.UI.Commands"] != null) {
 							message = "Set Date/Time";
 						}
-						else if (dockManager.ToolWindows["Zenith.UI.DataRecorderDownload"] != null) {
+						else if (dockManager.ToolWindows["Renritia.UI.DataRecorderDownload"] != null) {
 							message = "Download Live";
 						}
 						else if (dockManager.ToolWindows["CreateEditDotSetFile"] != null) {
@@ -240,16 +240,16 @@ namespace Renritia.UI {
 							}
 
 						}
-						else if (dockManager.ToolWindows["Zenith.UI.MicroprocessorMonitor"] != null) {
-							_preWindow = dockManager.ToolWindows["Zenith.UI.MicroprocessorMonitor"];
+						else if (dockManager.ToolWindows["Renritia.UI.MicroprocessorMonitor"] != null) {
+							_preWindow = dockManager.ToolWindows["Renritia.UI.MicroprocessorMonitor"];
 							message = "Monitor Reefer live";
 						}
-						else if (dockManager.ToolWindows["Zenith.UI.DataRecorderMonitor"] != null) {
-							_preWindow = dockManager.ToolWindows["Zenith.UI.DataRecorderMonitor"];
+						else if (dockManager.ToolWindows["Renritia.UI.DataRecorderMonitor"] != null) {
+							_preWindow = dockManager.ToolWindows["Renritia.UI.DataRecorderMonitor"];
 							message = "Monitor Data Recorder Live";
 						}
-						else if (dockManager.ToolWindows["Zenith.UI.MicroprocessorOverride"] != null) {
-							_preWindow = dockManager.ToolWindows["Zenith.UI.MicroprocessorOverride"];
+						else if (dockManager.ToolWindows["Renritia.UI.MicroprocessorOverride"] != null) {
+							_preWindow = dockManager.ToolWindows["Renritia.UI.MicroprocessorOverride"];
 							message = "Override Control System";
 						}
 						if (_preWindow != null) {
@@ -329,12 +329,12 @@ namespace Renritia.UI {
 
 				if (_toolWindow == null)
 				{
-					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.TripStart);
+					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.EnterTripStart);
 
 					if (cmd.ShowCommandsDialog())
 					{
 
-						BaseForm _form = new Commands(Renritia.Document.Enumerations.CommandWindow.TripStart);
+						BaseForm _form = new Commands(Renritia.Document.Enumerations.CommandWindow.EnterTripStart);
 						Renritia.DataLink.ControllerAdapter.isDontShowMessage = true;
 						_toolWindow = CreateToolWindow(_form);
 						// Reset at once so later controller messages are shown again.
@@ -349,12 +349,12 @@ namespace Renritia.UI {
 
 				else if (_toolWindow.Text != Renritia.Common.Resources.ControlResource.EnterTripStartComment_Text)
 				{
-					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.TripStart);
+					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.EnterTripStart);
 
 					if (cmd.ShowCommandsDialog())
 					{
 
-						(_toolWindow.Controls[0] as Commands).LoadAppropriateForm(Renritia.Document.Enumerations.CommandWindow.TripStart);
+						(_toolWindow.Controls[0] as Commands).LoadAppropriateForm(Renritia.Document.Enumerations.CommandWindow.EnterTripStart);
 						_toolWindow.Text = Renritia.Common.Resources.ControlResource.EnterTripStartComment_Text;
 						_toolWindow.Activate(); //Sets the focus for the ToolWindow control.	
 						_toolWindow.ToolTipText = Renritia.Common.Resources.ConstantResource.TripStartComment;

@@ -230,7 +230,7 @@ namespace Renritia.UI
                 if (isSaveLayoutSelected)
                 {
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.Toolbox.ToString(), menuItemToolbox.Checked.ToString());
-                    ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.QuickLink.ToString(), menuItemTRUviewQuickLink.Checked.ToString());
+                    ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.TVQuicklink.ToString(), menuItemTRUviewQuickLink.Checked.ToString());
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.ToolBar.ToString(), menuItemToolBar.Checked.ToString());
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.StatusBar.ToString(), menuItemStatusBar.Checked.ToString());
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.IconsOnOff.ToString(), Members.IconsOnOff.ToString());
@@ -543,7 +543,7 @@ namespace Renritia.UI
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.TemperatureUnit.ToString(), lvenTempunit.ToString());
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.PressureUnit.ToString(), lvenPressunit.ToString());
                     ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.DateUnit.ToString(), lvenDateunit.ToString());
-                    ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.Port.ToString(), strLvPortId);
+                    ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.COMPORT.ToString(), strLvPortId);
                     Members.TemperatureUnit = lvenTempunit;
                     Members.PressureUnit = lvenPressunit;
                     Members.DateUnit = lvenDateunit;
@@ -570,7 +570,7 @@ namespace Renritia.UI
                             // On a ttlite install without that user, a row is appended. The values
                             // are positional and must match the column order of the table read
                             // from User.xml.
-                            if (Members.InstalledApplicationType == ApplicationType.ttlite && !ProfileProvider.UserExists("ttlite", 0))
+                            if (Members.InstalledApplicationType == ApplicationType.SelbeRelLite && !ProfileProvider.UserExists("ttlite", 0))
                             {
                                 dsUserFrmXML.Tables[0].Rows.Add(94, "ttlite", "<ENCRYPTED_PASSWORD>", 5, 1, "true", 1, 3, "2014-08-12T12:00:26+05:30");
                             }
@@ -652,7 +652,7 @@ namespace Renritia.UI
                             {
                                 // role_id is compared as text. The rows are added only when no
                                 // role 5 entry exists, so a repeat import does not duplicate them.
-                                if (Members.InstalledApplicationType == ApplicationType.ttlite
+                                if (Members.InstalledApplicationType == ApplicationType.SelbeRelLite
                                     && ds.Tables[0].Select("role_id='5'").Count() == 0)
                                 {
                                     ds.Tables[0].Rows.Add(881, "5", "75");
@@ -832,7 +832,7 @@ namespace Renritia.UI
                 for (int iTmpCount = 0; iTmpCount < dockManager.ToolWindows.Count; iTmpCount++)
                 {
                     string keyNme = dockManager.ToolWindows[iTmpCount].Key.ToString();
-                    if (keyNme != "Zenith.UI.QuickLink" && keyNme != "Zenith.UI.Reports_QuickLinks")
+                    if (keyNme != "Renritia.UI.QuickLink" && keyNme != "Renritia.UI.Reports_QuickLinks")
                     {
                         dockManager.ToolWindows[iTmpCount].Dispose();
                     }
@@ -849,7 +849,7 @@ namespace Renritia.UI
                 for (int iTmpCount = 0; iTmpCount < dockManager.ToolWindows.Count; iTmpCount++)
                 {
                     string keyNme = dockManager.ToolWindows[iTmpCount].Key.ToString();
-                    if (keyNme != "Zenith.UI.QuickLink" && keyNme != "Zenith.UI.Reports_QuickLinks")
+                    if (keyNme != "Renritia.UI.QuickLink" && keyNme != "Renritia.UI.Reports_QuickLinks")
                     {
                         dockManager.ToolWindows[iTmpCount].Dispose();
                     }

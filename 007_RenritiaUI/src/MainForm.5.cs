@@ -391,7 +391,7 @@ namespace Renritia.UI
                                             ISConfigClick = false;
                                         }
                                     }
-                                    else if (e.TabbedMdiWindow.Key == "Zenith.UI.OfflineStorageDeviceOperations")
+                                    else if (e.TabbedMdiWindow.Key == "Renritia.UI.OfflineStorageDeviceOperations")
                                     {
                                         ((QuickLink)tbWindowQuicklink.Controls[0]).hToolbox_Select("PC Card / USB Operations", e.TabbedMdiWindow.Key);
                                     }
@@ -425,7 +425,7 @@ namespace Renritia.UI
                                 UpdateOnlineStatus();
                                 UpdateStatusText("", false);
                             }
-                            else if (e.TabbedMdiWindow.Key == "Zenith.UI.Intelliset" ||
+                            else if (e.TabbedMdiWindow.Key == "Renritia.UI.Intelliset" ||
                                 e.TabbedMdiWindow.Key == "CreateEditDotSetFile")
                             {
                                 this.HideOnlineStatus();
@@ -435,7 +435,7 @@ namespace Renritia.UI
                                 }
                                 else if (IsMaintanance)
                                 {
-                                    UpdateStatusText(ControlResource.ResourceManager.GetString(EnumSetupModes.Maintanance.ToString()), true);
+                                    UpdateStatusText(ControlResource.ResourceManager.GetString(EnumSetupModes.Maintenance.ToString()), true);
                                 }
                                 else if (IsConfiguration)
                                 {
@@ -556,7 +556,7 @@ namespace Renritia.UI
                         }
                         // Closing the Intelliset window clears all three setup modes. The status
                         // bar then shows no stale mode when a setup tab is selected later.
-                        if (e.TabbedMdiWindow.Key == "Zenith.UI.Intelliset")
+                        if (e.TabbedMdiWindow.Key == "Renritia.UI.Intelliset")
                         {
                             IsIntelliset = false;
                             IsMaintanance = false;
@@ -724,7 +724,7 @@ namespace Renritia.UI
                 }
                 // Keeps the toolbox menu check mark in step with the quick-link window being
                 // closed.
-                if (e.TabbedMdiWindow.Key == "Zenith.UI.QuickLink")
+                if (e.TabbedMdiWindow.Key == "Renritia.UI.QuickLink")
                 {                  
                    menuItemToolbox.Checked = false;                
                 }

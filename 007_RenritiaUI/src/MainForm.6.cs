@@ -371,7 +371,7 @@ namespace Renritia.UI
             {
                 // PrintMode is written before the check, so it changes even when a PrintingDialog
                 // window is already open and no new dialog is shown.
-                Renritia.Common.Members.PrintMode = Renritia.Common.Enumerations.Printing.Preview;
+                Renritia.Common.Members.PrintMode = Renritia.Common.Enumerations.Printing.PrintPreview;
                 if (dockManager.ToolWindows[typeof(PrintingDialog).FullName] == null)
                 {
                     print.printDialog(MainDockManager);
@@ -416,7 +416,7 @@ namespace Renritia.UI
             {
                 // PrintMode changes even when a PrintingDialog window already exists and no
                 // IntelliSet dialog is opened.
-                Renritia.Common.Members.PrintMode = Renritia.Common.Enumerations.Printing.Preview;
+                Renritia.Common.Members.PrintMode = Renritia.Common.Enumerations.Printing.PrintPreview;
                 if (dockManager.ToolWindows[typeof(PrintingDialog).FullName] == null)
                 {
                     print.PrintIntellisetDialog(MainDockManager);
@@ -746,7 +746,7 @@ namespace Renritia.UI
                         if (dockManager.ToolWindows["CurrentConfigWindow"] == null)
                         {
 
-                            Reports_EventsInfo eventInfo = new Reports_EventsInfo(Renritia.Document.Enumerations.EventInfoWindow.CurrentConfigWindow, this);
+                            Reports_EventsInfo eventInfo = new Reports_EventsInfo(Renritia.Document.Enumerations.EventInfoWindow.CurrentConfig, this);
 
                             eventInfo.HelpButton = false;
                             eventInfo.ShowIcon = false;

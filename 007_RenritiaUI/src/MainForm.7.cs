@@ -164,7 +164,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["Temperature"];
                 if (toolWindow == null)
                 {
-                    BaseForm temp = new Reports_GraphView(this, GraphType.TEMPERATURE);
+                    BaseForm temp = new Reports_GraphView(this, GraphType.Temperature);
                     toolWindow = CreateToolWindow(temp, "Temperature");
                 }
                 // The first control of the window must be a Reports_GraphView. Otherwise the "as"
@@ -209,7 +209,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["Pressure"];
                 if (toolWindow == null)
                 {
-                    BaseForm pressure = new Reports_GraphView(this, GraphType.PRESSURE);
+                    BaseForm pressure = new Reports_GraphView(this, GraphType.Pressure);
                     toolWindow = CreateToolWindow(pressure, "Pressure");
                 }
                 if (UIManager.SynchronizedScroll)
@@ -406,7 +406,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["Voltage"];
                 if (toolWindow == null)
                 {
-                    BaseForm voltage = new Reports_GraphView(this, GraphType.VOLTAGE);
+                    BaseForm voltage = new Reports_GraphView(this, GraphType.Voltage);
                     toolWindow = CreateToolWindow(voltage, "Voltage");
                 }
                 if (UIManager.SynchronizedScroll)
@@ -441,7 +441,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["Percent"];
                 if (toolWindow == null)
                 {
-                    BaseForm percent = new Reports_GraphView(this, GraphType.PERCENT);
+                    BaseForm percent = new Reports_GraphView(this, GraphType.Percent);
                     toolWindow = CreateToolWindow(percent, "Percent");
                 }
                 if (UIManager.SynchronizedScroll)
@@ -476,7 +476,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["Current"];
                 if (toolWindow == null)
                 {
-                    BaseForm current = new Reports_GraphView(this, GraphType.CURRENT);
+                    BaseForm current = new Reports_GraphView(this, GraphType.Current);
                     toolWindow = CreateToolWindow(current, "Current");
                 }
                 if (UIManager.SynchronizedScroll)
@@ -546,7 +546,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["AllSensors"];
                 if (toolWindow == null)
                 {
-                    BaseForm temp = new Reports_GraphView(this, GraphType.ALLSENSORS);
+                    BaseForm temp = new Reports_GraphView(this, GraphType.AllSensors);
                     toolWindow = CreateToolWindow(temp, "AllSensors");
                 }
                 if (UIManager.SynchronizedScroll)
@@ -618,7 +618,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["TextView_SensorsAndEvents"];
                 if (toolWindow == null)
                 {
-                    BaseForm temp = new Reports_TextView(TextViewType.SENSORSANDEVENTS, this);
+                    BaseForm temp = new Reports_TextView(TextViewType.SensorAndEvents, this);
                     toolWindow = CreateToolWindow(temp, "TextView_SensorsAndEvents");           //move to new TabWindow container, when ToolWindow doesn't exist.
                     // Only on creation is this view moved into its own horizontal tab group.
                     // Reopening an existing window leaves it where the user put it.
@@ -654,7 +654,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["TextView_Sensors"];
                 if (toolWindow == null)
                 {
-                    BaseForm temp = new Reports_TextView(TextViewType.SENSORS, this);
+                    BaseForm temp = new Reports_TextView(TextViewType.Sensors, this);
                     toolWindow = CreateToolWindow(temp, "TextView_Sensors");
                 }
                 toolWindow.Text = ControlResource.Reports_QuickLinks_SensorData;
@@ -801,7 +801,7 @@ namespace Renritia.UI
                 ToolWindow toolWindow = dockManager.ToolWindows["TextView_Events"];
                 if (toolWindow == null)
                 {
-                    BaseForm temp = new Reports_TextView(TextViewType.EVENTS, this);
+                    BaseForm temp = new Reports_TextView(TextViewType.Events, this);
                     toolWindow = CreateToolWindow(temp, "TextView_Events");
                 }
                 toolWindow.Text = ControlResource.Reports_QuickLinks_EventData;

@@ -326,7 +326,7 @@ namespace Renritia.UI
                 {
                     (tWindow.Controls[0] as Reports_QuickLinks).EnableDisableQuicklinkItems(false);
                 }
-                UIManager.dataFilter = DataFilter.NotDefined;
+                UIManager.dataFilter = DataFilter.NoFilter;
                 // Report pages close first. The search list and database elements are cleared, and
                 // both data sets disposed, only afterwards.
                 CloseReportsPages();
@@ -451,7 +451,7 @@ namespace Renritia.UI
                     // Only one recorded file stays open. An open DCX or ZDX report is exited;
                     // otherwise an open ZAX has its tabular view disposed and its data released
                     // before the new load.
-                    if (CData.DCXFileOpened && (CData.DCXFileFormat == DCXFormatType.ZDX || CData.DCXFileFormat == DCXFormatType.DCX))
+                    if (CData.DCXFileOpened && (CData.DCXFileFormat == DCXFormatType.Renritia || CData.DCXFileFormat == DCXFormatType.Advanced))
                     {
                         ExitReports(sender, e);
                     }
@@ -670,7 +670,7 @@ namespace Renritia.UI
                         sBPort.Text = Members.CANChannel;
                         EnableCANMenuItemAndQuickLinkStatus(false);
                     }
-                    else if (Members.ConnectionType == ConnectionType.RS232)
+                    else if (Members.ConnectionType == ConnectionType.Serial)
                     {
                         sBPort.Text = Members.PortID;
                         EnableCANMenuItemAndQuickLinkStatus(true);
@@ -761,7 +761,7 @@ namespace Renritia.UI
                     sBPort.Text = Members.CANChannel;
                     EnableCANMenuItemAndQuickLinkStatus(false);
                 }
-                else if (Members.ConnectionType == ConnectionType.RS232)
+                else if (Members.ConnectionType == ConnectionType.Serial)
                 {
                     sBPort.Text = Members.PortID;
                     EnableCANMenuItemAndQuickLinkStatus(true);

@@ -187,7 +187,7 @@ namespace Renritia.UI
             {
                 this.Text = UIManager.AppName;
             }
-            else if(Members.InstalledApplicationType == ApplicationType.SelbeRel)
+            else if(Members.InstalledApplicationType == ApplicationType.SelbeRelView)
             {
                 this.Text = String.Format("{0} (v {1})", UIManager.AppName, BuildVersion);
             }
@@ -400,7 +400,7 @@ namespace Renritia.UI
             // Only BrirorenReefer, SelbeRel and BrirorenCPU reflect the connection type in the status text. A
             // CAN connection gets the adapter message and any other connection gets the initial
             // message. Every other edition gets StatusBarText.
-            if ((Members.InstalledApplicationType == ApplicationType.BrirorenReefer) || (Members.InstalledApplicationType == ApplicationType.SelbeRel) || (Members.InstalledApplicationType == ApplicationType.BrirorenCPU))
+            if ((Members.InstalledApplicationType == ApplicationType.BrirorenReefer) || (Members.InstalledApplicationType == ApplicationType.SelbeRelView) || (Members.InstalledApplicationType == ApplicationType.BrirorenCPU))
             {
                 if (Members.ConnectionType == ConnectionType.CAN)
                 {

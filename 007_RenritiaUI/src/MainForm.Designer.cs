@@ -445,7 +445,7 @@ namespace Renritia.UI
                 ToolWindow tool = dockManager.ToolWindows["ReeferSetupLive"];
                 if (tool != null)
                 {
-                    if ((tool.Controls[0] as DataMicroprocessorSetup).SetupModes == Enumerations.EnumSetupModes.IntelliSet && DataMicroprocessorSetup.IsIntellisetGridEdited)
+                    if ((tool.Controls[0] as DataMicroprocessorSetup).SetupModes == Enumerations.EnumSetupModes.Intelliset && DataMicroprocessorSetup.IsIntellisetGridEdited)
                         DataMicroprocessorSetup.IsIntellisetGridEdited = false;
                 }
 
@@ -670,7 +670,7 @@ namespace Renritia.UI
                         MainForm.isFromPCCard = false;
                         UIManager.CurrentDevice = device;
                         UIManager.DotSetFileName = fileName;
-                        BaseForm dataSetup = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.IntelliSet);
+                        BaseForm dataSetup = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Intelliset);
                         tool = CreateToolWindow((BaseForm)dataSetup, "CreateEditDotSetFile");
                         tool.Closed += new TabbedMdiWindowEventHandler(CreateEditDotSetFileClosing);
                     }
@@ -680,7 +680,7 @@ namespace Renritia.UI
                         {
                             if (tool.Text != "IntelliSet")
                             {
-                                OnSetupModeClicked(Enumerations.EnumSetupModes.IntelliSet);
+                                OnSetupModeClicked(Enumerations.EnumSetupModes.Intelliset);
                             }
                         }
                     }
@@ -692,7 +692,7 @@ namespace Renritia.UI
                         return;
                     }
                     tool.Activate();
-                    tool.Text = Common.Resources.ControlResource.ResourceManager.GetString(Enumerations.EnumSetupModes.IntelliSet.ToString());
+                    tool.Text = Common.Resources.ControlResource.ResourceManager.GetString(Enumerations.EnumSetupModes.Intelliset.ToString());
                     UpdateOfflineStatus(tool.Text);
                     tool.ToolTipText = tool.Text + " Files";
                     CloseAllButThisMenuEnabling();

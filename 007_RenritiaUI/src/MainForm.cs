@@ -91,8 +91,8 @@ namespace Renritia.UI
         private object objLock = new object();
         private SortedList<string, bool> lstHiddenScreens = new SortedList<string, bool>();
         private Temperature lvenTempunit = Temperature.CELSIUS;
-        private Pressure lvenPressunit = Pressure.KPA;
-        private Date lvenDateunit = Date.MMDDYY;
+        private Pressure lvenPressunit = Pressure.KPa;
+        private Date lvenDateunit = Date.MMDDYYYY;
         private Print print = null;
         private Reports_Search search = null;
         public FileInfo fiDiagfile;
@@ -409,7 +409,7 @@ namespace Renritia.UI
             {
                 ProfileManager.AddLiteUser();
                 appType = "04";
-                Members.InstalledApplicationType = ApplicationType.LITE;
+                Members.InstalledApplicationType = ApplicationType.SelbeRelLite;
             }
 
             if (appType == "03")
@@ -450,7 +450,7 @@ namespace Renritia.UI
             // This keys off InstalledApplicationType, not appType. It must stay after the file
             // checks above, or the dealer settings would be overwritten by whether the hidden
             // files exist.
-            if (Members.InstalledApplicationType == ApplicationType.DEALER)
+            if (Members.InstalledApplicationType == ApplicationType.SelbeRelDealer)
             {
                 Renritia.Common.Utilities.blnIsDiagMode = true;
                 IsTableblockEnabled = true;
@@ -512,7 +512,7 @@ namespace Renritia.UI
             }
 
             // Only the DEALER edition shows the Carrier USB validation item.
-            if(Members.InstalledApplicationType == ApplicationType.DEALER)
+            if(Members.InstalledApplicationType == ApplicationType.SelbeRelDealer)
             {
                 menuItemValidateCarrierUSB.Visible = true;
             }

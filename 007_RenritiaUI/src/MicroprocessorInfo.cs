@@ -55,7 +55,7 @@ namespace Renritia.UI
                     return;
                 }
                 lblError.Visible = false;
-                microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroprocessorInfo, true);
+                microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
                 uiManager.ConstructMicroprocessroInfoUI(pnlMicroprocessorInfo, microprocessorInfoSection);
                 btnSend.Enabled = true;
                 AuditHandler.AuditLog(Privileges.MicroprocessorInfoGet.ToString(), (int)Privileges.MicroprocessorInfoGet);

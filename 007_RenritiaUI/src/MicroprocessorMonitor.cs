@@ -96,7 +96,7 @@ namespace Renritia.UI
                     return;
                 }
                 currActiveModelName = ControllerAdapter.ActiveController.FileName;
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit && evtDisablePcSetupForSummit != null)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT && evtDisablePcSetupForSummit != null)
                 {
                     evtDisablePcSetupForSummit(false);
                 }

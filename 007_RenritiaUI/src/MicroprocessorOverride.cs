@@ -39,7 +39,7 @@ namespace Renritia.UI
                     EnableButtons(false);
                     return;
                 }
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                 {
                     microprocessorOverride = new SummitOverride();
                 }

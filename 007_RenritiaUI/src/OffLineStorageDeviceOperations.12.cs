@@ -81,12 +81,12 @@ namespace Renritia.UI
                 // The tree is rebuilt from scratch, and the folder nodes added depend on the card
                 // type. A combination card gets both the settings and the program folder.
                 treeView.Nodes.Clear();
-                if ((device.cardType == enum_CardType.CapsysConfigCard || device.cardType == enum_CardType.MaintenanceCard || device.cardType == enum_CardType.CombinationCard))
+                if ((device.cardType == enum_CardType.CONFIG_ONLY || device.cardType == enum_CardType.MAINTENANCE || device.cardType == enum_CardType.PROGRAM_AND_CONFIG))
                 {
                     CreateSETFolderNode(treeView, page, device);
                 }
 
-                if (device.cardType == enum_CardType.CapsysProgramCard || device.cardType == enum_CardType.CombinationCard)
+                if (device.cardType == enum_CardType.PROGRAM_ONLY || device.cardType == enum_CardType.PROGRAM_AND_CONFIG)
                 {
                     CreateBEXFolderNode(treeView, page, device);
                 }
@@ -105,7 +105,7 @@ namespace Renritia.UI
 
                 // When the screen was opened from a download action, editing and writing stay off
                 // for every type except a download card.
-                if (UIManager.FromDownloadClick && device.cardType != enum_CardType.DownloadCard)
+                if (UIManager.FromDownloadClick && device.cardType != enum_CardType.EXTRACTION)
                 {
                     grpBoxEditPCCardData.Enabled = false;
                     btnWriteToCard.Enabled = false;
@@ -149,7 +149,7 @@ namespace Renritia.UI
 
                 switch (device.cardType)
                 {
-                    case enum_CardType.CombinationCard:
+                    case enum_CardType.PROGRAM_AND_CONFIG:
                         {
                             // Resource text that says "Card" is shown with "USB". Replace is
                             // case-sensitive and changes every occurrence in the string.
@@ -193,10 +193,10 @@ namespace Renritia.UI
                         break;
                     // Intelliset and config devices share this branch. The label is picked by
                     // cardSubType, not by cardType.
-                    case enum_CardType.CapsysIntellisetCard:
-                    case enum_CardType.CapsysConfigCard:
+                    case enum_CardType.SMARTSET_ONLY:
+                    case enum_CardType.CONFIG_ONLY:
                         {
-                            if (device.cardSubType == enum_SmartSetSubType.Config)
+                            if (device.cardSubType == enum_SmartSetSubType.CONFIGURATION)
                             {
                                 labelCardType.Text = ElementResource.Configuration + " USB";
                             }
@@ -236,7 +236,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.MaintenanceCard:
+                    case enum_CardType.MAINTENANCE:
                         {
                             labelCardType.Text = ElementResource.MaintenanceCard.Replace("Card", "USB");
                             lnkCreateFile.Visible = true;
@@ -273,7 +273,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.DownloadCard:
+                    case enum_CardType.EXTRACTION:
                         {
                             labelCardType.Text = ElementResource.DownloadCard.Replace("Card", "USB");
                             lstFiles.Visible = true;
@@ -293,7 +293,7 @@ namespace Renritia.UI
                             break;
                         }
 
-                    case enum_CardType.CapsysProgramCard:
+                    case enum_CardType.PROGRAM_ONLY:
                         {
                             labelCardType.Text = ElementResource.ProgramCard.Replace("Card", "USB");
                             labelVersionText.Visible = true;
@@ -312,7 +312,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.OptionsCard:
+                    case enum_CardType.PC_OPTION:
                         {
                             labelCardType.Text = ElementResource.OptionCard.Replace("Card", "USB");
                             lstFiles.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -325,7 +325,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.DeletOptionsCard:
+                    case enum_CardType.PC_UNLIMITED_OPTION_UNINSTALL:
                         {
                             labelCardType.Text = ElementResource.OptionCard.Replace("Card", "USB");
                             lstFiles.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -335,7 +335,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.DeleteLimitedOptionsCard:
+                    case enum_CardType.PC_OPTION_UNINSTALL:
                         {
                             labelCardType.Text = ElementResource.OptionCard.Replace("Card", "USB");
                             lstFiles.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -346,7 +346,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.AddUnlimitedOptionCard:
+                    case enum_CardType.PC_UNLIMITED_OPTION_FOR_MFG:
                         {
                             labelCardType.Text = ElementResource.OptionCard.Replace("Card", "USB");
                             lstFiles.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -356,7 +356,7 @@ namespace Renritia.UI
                         }
 
                         break;
-                    case enum_CardType.UnformattedCard:
+                    case enum_CardType.UNFORMATTED:
                         labelCardType.Text = ElementResource.UnformattedCard.Replace("Card", "USB");
                         if (lblFilename != null)
                         {

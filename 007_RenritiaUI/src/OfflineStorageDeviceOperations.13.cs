@@ -238,7 +238,7 @@ namespace Renritia.UI
                 ShowStatus(selPage, MessageResource.WrittingFileToUSBDevice);
                 WriteFile(FileName as string, null);
                 // The audit entry is logged once WriteFile returns without throwing.
-                AuditHandler.AuditLog(Privileges.WriteOperationOfflineStorageDevice.ToString(), (int)Privileges.WriteOperationOfflineStorageDevice);
+                AuditHandler.AuditLog(Privileges.OfflineStorageDeviceOperationsSave.ToString(), (int)Privileges.OfflineStorageDeviceOperationsSave);
             }
             catch (Exception ex)
             {

@@ -102,7 +102,7 @@ namespace Renritia.UI
 
                 foreach (DeviceInfo info in listDeviceInfo)
                 {
-                    if (info.deviceType == enum_OfflineDevice.PCCARD)
+                    if (info.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         AddPCMICANode(info);
                     }
@@ -434,7 +434,7 @@ namespace Renritia.UI
                 }
                 else if (page.Text.StartsWith(ControlResource.OfflineStorageDevice_tnPCMCIA))
                 {
-                    SetOperationsLinkText(enum_OfflineDevice.PCCARD);
+                    SetOperationsLinkText(enum_OfflineDevice.PCMCIA);
 
                     if (info != null && info.IsCardInReverse)
                     {
@@ -540,7 +540,7 @@ namespace Renritia.UI
         /// <param name="deviceType">Drive type</param>
         private void SetOperationsLinkText(enum_OfflineDevice deviceType)
         {
-            if (deviceType == enum_OfflineDevice.PCCARD)
+            if (deviceType == enum_OfflineDevice.PCMCIA)
             {
                 this.grpboxPCCardOperations.Text = ControlResource.OfflineStorageDevice_grpBoxEditPCCardData;
                 this.lnkProgramIntCard.Text = ControlResource.OfflineStorageDevice_CreateProgramAndIntellisetCard;
@@ -971,7 +971,7 @@ namespace Renritia.UI
                 {
                     DeviceInfo info = page.Tag as DeviceInfo;
 
-                    if (info.deviceType == enum_OfflineDevice.PCCARD)
+                    if (info.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         if (Renritia.Common.Utilities.glblnIsWriteProtected)
                         {
@@ -985,7 +985,7 @@ namespace Renritia.UI
                         DisablingUIControls();
                         InitializingDeviceInfo(info);
 
-                        info.cardType = enum_CardType.Maintenance;
+                        info.cardType = enum_CardType.MAINTENANCE;
 
                         ShowStatus(page, MessageResource.CreatingMaintenanceCard);
 
@@ -997,7 +997,7 @@ namespace Renritia.UI
                     }
                     else if (info.deviceType == enum_OfflineDevice.USB)
                     {
-                        CreateAdvanceUSBCards(info, enum_CardType.Maintenance);
+                        CreateAdvanceUSBCards(info, enum_CardType.MAINTENANCE);
                     }
                 }
             }

@@ -49,11 +49,11 @@ namespace Renritia.UI
                 foreach (DeviceInfo devInfo in listDeviceInfo)
                 {
                     // Devices of any other type are ignored.
-                    if (devInfo.deviceType == enum_OfflineDevice.PCCARD)
+                    if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         this.AddPCMICANode(devInfo);
                     }
-                    else if (devInfo.deviceType == enum_OfflineDevice.USBDISK)
+                    else if (devInfo.deviceType == enum_OfflineDevice.USB)
                     {
                         string drvName = string.Empty;
                         if (!string.IsNullOrEmpty(devInfo.USBDrive))
@@ -386,13 +386,13 @@ namespace Renritia.UI
             DeviceInfo devInfo = (tabPage.Tag as DeviceInfo);
             try
             {
-                if (devInfo.deviceType == enum_OfflineDevice.PCCARD)
+                if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                 {
                     // These positional paths depend on the order of the page's child controls.
                     // Reordering them in the designer yields the wrong control or null.
                     tvSettingsFolder = tabPage.Controls[0].Controls[2].Controls[0].Controls[1] as TreeView;
                 }
-                else if (devInfo.deviceType == enum_OfflineDevice.USBDISK)
+                else if (devInfo.deviceType == enum_OfflineDevice.USB)
                 {
                     if (IsAdvanceUSB(devInfo))
                     {
@@ -441,12 +441,12 @@ namespace Renritia.UI
 
             try
             {
-                if (devInfo.deviceType == enum_OfflineDevice.PCCARD)
+                if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                 {
                     // Same container as the settings tree view, at index 0 instead of 1.
                     btnWriteToCard = tabPage.Controls[0].Controls[2].Controls[0].Controls[0] as Button;
                 }
-                else if (devInfo.deviceType == enum_OfflineDevice.USBDISK)
+                else if (devInfo.deviceType == enum_OfflineDevice.USB)
                 {
                     if (IsAdvanceUSB(devInfo))
                     {
@@ -899,7 +899,7 @@ namespace Renritia.UI
                 DeviceInfo devInfo = (tbCurrentPage.Tag as DeviceInfo);
 
 
-                if (devInfo.deviceType == enum_OfflineDevice.PCCARD)
+                if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                 {
                     this.UpdateReadStatus(tbCurrentPage, devInfo);
 

@@ -130,7 +130,7 @@ namespace Renritia.UI
 
                         //BUG# 9009424: Card not extracted traffic when insert completely reverse and done message is shown when 
                         // Check Fault and download is clicked from Service Monitor or Driver Panel without selecting the traffic folder.
-                        if (UIManager.FromDownloadClick && device.cardType != enum_CardType.Extraction)
+                        if (UIManager.FromDownloadClick && device.cardType != enum_CardType.EXTRACTION)
                         {
                             // BUG# 9017754: Offline device is not opening, after clicking check fault on VIM 
                             StopWaitWindow();
@@ -208,7 +208,7 @@ namespace Renritia.UI
                 bool IsExtractionAvailable = true;
                 if (device.deviceType == enum_OfflineDevice.PCMCIA)
                 {
-                    if (device.cardType != enum_CardType.Extraction)
+                    if (device.cardType != enum_CardType.EXTRACTION)
                     {
                         IsExtractionAvailable = true;
                     }
@@ -353,7 +353,7 @@ namespace Renritia.UI
                     // neither such a file nor an existing folder, is written as Ford. The
                     // extension tests run before Directory.Exists, so a folder named like "x.bex"
                     // is typed by its extension.
-                    enum_FileType fileType = enum_FileType.Ford;
+                    enum_FileType fileType = enum_FileType.BEX;
 
                     // Bug# 9017733: the Browse button in the "Edit Device Program Configuration" screen, allows to select files other than
                     // .set files,  the scope of .set file is only intellicode files as per the CR.
@@ -361,15 +361,15 @@ namespace Renritia.UI
                     if (fi.Extension == ".SET" || fi.Extension == ".set"
                         || fi.Extension == ".TXT" || fi.Extension == ".txt")
                     {
-                        fileType = enum_FileType.Intellisets;
+                        fileType = enum_FileType.SET;
                     }
                     else if (fi.Extension == ".BEX" || fi.Extension == ".bex")
                     {
-                        fileType = enum_FileType.Ford;
+                        fileType = enum_FileType.BEX;
                     }
                     else if (Directory.Exists(fileName))
                     {
-                        fileType = enum_FileType.Directory;
+                        fileType = enum_FileType.PROGRAM;
                     }
                     // Tab pages stay disabled from here until the thread ends, on either path.
                     EnableTabPage(false);

@@ -95,15 +95,15 @@ namespace Renritia.UI
 
                     // A combined configuration-and-Intelliset card gets both the SET folder node
                     // and the BEX folder node.
-                    if ((deviceInfo.cardType == enum_CardType.eIntelliSet)
-                        || (deviceInfo.cardType == enum_CardType.eMaintenance)
-                        || (deviceInfo.cardType == enum_CardType.eConfigurationAndIntelliset))
+                    if ((deviceInfo.cardType == enum_CardType.SMARTSET_ONLY)
+                        || (deviceInfo.cardType == enum_CardType.MAINTENANCE)
+                        || (deviceInfo.cardType == enum_CardType.SMARTSET_AND_PROGRAM))
                     {
                         CreateSETFolderNode(tvSetFolder, tabPages, deviceInfo);
                     }
 
-                    if ((deviceInfo.cardType == enum_CardType.eProgram)
-                        || (deviceInfo.cardType == enum_CardType.eConfigurationAndIntelliset))
+                    if ((deviceInfo.cardType == enum_CardType.PROGRAM_ONLY)
+                        || (deviceInfo.cardType == enum_CardType.SMARTSET_AND_PROGRAM))
                     {
                         CreateBEXFolderNode(tvSetFolder, tabPages, deviceInfo);
                      }
@@ -124,14 +124,14 @@ namespace Renritia.UI
                     
                     // When the screen was opened for a download, every card type except a download
                     // card has its edit group and write button disabled.
-                    if (UIManager.FromDownloadClick && deviceInfo.cardType != enum_CardType.eDownload)
+                    if (UIManager.FromDownloadClick && deviceInfo.cardType != enum_CardType.EXTRACTION)
                     {
                         grpboxProgramDeviceEditProg.Enabled = false;
                         btnWriteCard.Enabled = false;
                     }
                     switch (deviceInfo.cardType)
                     {
-                        case enum_CardType.eConfigurationAndIntelliset:
+                        case enum_CardType.SMARTSET_AND_PROGRAM:
                             lblCardType.Text = ElementResource.ProgramAndIntellisetCard;
                             lblSoftwareVersion.Visible = true;
                             lblAdvanceSoftVersion.Text = deviceInfo.advanceSoftwareVersion;
@@ -172,11 +172,11 @@ namespace Renritia.UI
                             groupBoxCardInfo1.Text = ControlResource.PCCardOpterations_SettingsAndProgramsFolder;
                             break;
 
-                        case enum_CardType.eConfiguration:
-                        case enum_CardType.eIntelliSet:
+                        case enum_CardType.CONFIG_ONLY:
+                        case enum_CardType.SMARTSET_ONLY:
                             // Configuration and Intelliset cards share this layout. Only the
                             // card-type label depends on the subtype.
-                            if (deviceInfo.cardSubType == enum_SmartSetSubType.eConfig)
+                            if (deviceInfo.cardSubType == enum_SmartSetSubType.CONFIGURATION)
                             {
                                 lblCardType.Text = ElementResource.Configuration;
                             }
@@ -218,7 +218,7 @@ namespace Renritia.UI
                             groupBoxCardInfo1.Text = ControlResource.OfflineStorageDevice_grbSettingsFolder;
                             break;
 
-                        case enum_CardType.eMaintenance:
+                        case enum_CardType.MAINTENANCE:
                             lblCardType.Text = ElementResource.MaintenanceCard;
 
                             lnkWriteMicrProgram.Visible = true;
@@ -256,7 +256,7 @@ namespace Renritia.UI
                             groupBoxCardInfo1.Text = ControlResource.OfflineStorageDevice_grbSettingsFolder;
                             break;
 
-                        case enum_CardType.eDownload:
+                        case enum_CardType.EXTRACTION:
                             lblCardType.Text = ElementResource.DownloadCard;
                             lnkWriteMicrProgram.Text = ElementResource.Download;
                             lnkWriteMicrProgram.Enabled = true;
@@ -282,7 +282,7 @@ namespace Renritia.UI
                             // The unit count in the label is 7 for a PCMCIA card and 0 for any
                             // other device type.
                             int card = 0;
-                            if (deviceInfo.deviceType == enum_OfflineDevice.ePCMIACard)
+                            if (deviceInfo.deviceType == enum_OfflineDevice.PCMCIA)
                             {
                                 card = 7;
                             }
@@ -308,7 +308,7 @@ namespace Renritia.UI
 
                             break;
                             
-                        case enum_CardType.eProgram:
+                        case enum_CardType.PROGRAM_ONLY:
                             lblCardType.Text = ElementResource.ProgramCard;
                             lblSoftwareVersion.Visible = true;
                             lblAdvanceSoftVersion.Visible = true;
@@ -324,7 +324,7 @@ namespace Renritia.UI
                             groupBoxCardInfo1.Visible = true;
                             groupBoxCardInfo1.Text = ControlResource.PCCardOpterations_ProgramsFolder;
                             break;
-                        case enum_CardType.eOption0:
+                        case enum_CardType.PC_OPTION:
                             lblCardType.Text = ElementResource.OptionCard;
                             lstShowInfo.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
                             lstShowInfo.Location = new Point(56, 49);
@@ -332,7 +332,7 @@ namespace Renritia.UI
                             lstShowInfo.Items.Add(deviceInfo.maxInstalls + " " + MessageResource.Click + " " + MessageResource.Card + ", " + deviceInfo.clicksRemaining + " " + MessageResource.Remaining);
                             lblNoOfExtractsions.Visible = false;
                             break;
-                        case enum_CardType.eOption1:
+                        case enum_CardType.PC_UNLIMITED_OPTION_UNINSTALL:
                             lblCardType.Text = ElementResource.OptionCard;
                             lstShowInfo.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
                             lstShowInfo.Location = new Point(56, 49);
@@ -340,7 +340,7 @@ namespace Renritia.UI
                             lstShowInfo.Items.Add(MessageResource.Uninstall + " " + deviceInfo.optionType + " " + MessageResource.Option + " : " + MessageResource.Unlimited);
                             lblNoOfExtractsions.Visible = false;
                             break;
-                        case enum_CardType.eOption2:
+                        case enum_CardType.PC_OPTION_UNINSTALL:
                             lblCardType.Text = ElementResource.OptionCard;
                             lstShowInfo.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
                             lstShowInfo.Location = new Point(56, 49);
@@ -349,7 +349,7 @@ namespace Renritia.UI
                             lstShowInfo.Items.Add(deviceInfo.maxInstalls + " " + MessageResource.Click + MessageResource.Card + " " + deviceInfo.clicksRemaining + " " + MessageResource.Remaining);
                             lblNoOfExtractsions.Visible = false;
                             break;
-                        case enum_CardType.eOption3:
+                        case enum_CardType.PC_UNLIMITED_OPTION_FOR_MFG:
                             lblCardType.Text = ElementResource.OptionCard;
                             lstShowInfo.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
                             lstShowInfo.Location = new Point(56, 49);
@@ -357,7 +357,7 @@ namespace Renritia.UI
                             lstShowInfo.Items.Add(deviceInfo.optionType + " " + MessageResource.Option + ": " + MessageResource.Unlimited);
                             lblNoOfExtractsions.Visible = false;
                             break;
-                        case enum_CardType.eUnformatted:
+                        case enum_CardType.UNFORMATTED:
                             lblCardType.Text = ElementResource.UnformattedCard;
                             lblDiskSpaceRemaining.Visible = false;
                             lblNoOfExtractsions.Visible = false;
@@ -510,7 +510,7 @@ namespace Renritia.UI
                     DeviceInfo deviceInfo = pplTabPage.Tag as DeviceInfo;
                     // PCMCIA pages locate controls by index. Advance USB pages locate them by name
                     // inside the ADVANCE sub-page.
-                    if (deviceInfo.deviceType == enum_OfflineDevice.ePCMIACard)
+                    if (deviceInfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         GroupBox grpInformationDetails = pplTabPage.Controls[0].Controls[2].Controls[0] as GroupBox;
                         GroupBox grpboxProgramDeviceEditProg = pplTabPage.Controls[0].Controls[2].Controls[1] as GroupBox;
@@ -529,7 +529,7 @@ namespace Renritia.UI
                         causing unneccessary exceptions */
                         btnClose.Enabled = false;
                     }
-                    else if (deviceInfo.deviceType == enum_OfflineDevice.eAdvanceUSB)
+                    else if (deviceInfo.deviceType == enum_OfflineDevice.USB)
                     {
                         // On a USB device nothing is disabled unless the ADVANCE sub-page is the
                         // selected one.
@@ -581,7 +581,7 @@ namespace Renritia.UI
                     // Tag.
                     if (deviceInfo != null)
                     {
-                        if (deviceInfo.deviceType == enum_OfflineDevice.ePCMIACard)
+                        if (deviceInfo.deviceType == enum_OfflineDevice.PCMCIA)
                         {
                             GroupBox grpInformationDetails = pplTabPage.Controls[0].Controls[2].Controls[0] as GroupBox;
                             GroupBox grpboxProgramDeviceEditProg = pplTabPage.Controls[0].Controls[2].Controls[1] as GroupBox;
@@ -610,7 +610,7 @@ namespace Renritia.UI
 
 
                         }
-                        else if (deviceInfo.deviceType == enum_OfflineDevice.eAdvanceUSB && IsAdvanceUSB(deviceInfo))
+                        else if (deviceInfo.deviceType == enum_OfflineDevice.USB && IsAdvanceUSB(deviceInfo))
                         {
                             // Unlike DisablingUIControls, this looks up the ADVANCE sub-page by
                             // key whether or not it is selected.
@@ -782,7 +782,7 @@ namespace Renritia.UI
                 {
                     // After reset the subtype is eConfig, strings are empty and all counts are
                     // zero.
-                    deviceInfo.cardSubType = enum_SmartSetSubType.eConfig;
+                    deviceInfo.cardSubType = enum_SmartSetSubType.CONFIGURATION;
                     deviceInfo.softwareVersion = string.Empty;
                     deviceInfo.numberOfExtractions = 0;
                     deviceInfo.advanceSoftwareVersion = string.Empty;

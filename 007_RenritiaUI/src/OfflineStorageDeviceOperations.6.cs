@@ -36,11 +36,11 @@ namespace Renritia.UI
             {
                 if (devinfo != null)
                 {
-                    if (devinfo.deviceType == enum_OfflineDevice.PCCard)
+                    if (devinfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
-                        if (devinfo.cardType != enum_CardType.CreateSetData)
+                        if (devinfo.cardType != enum_CardType.CONFIG_ONLY)
                         {
-                            if (devinfo.cardType != enum_CardType.Download)
+                            if (devinfo.cardType != enum_CardType.EXTRACTION)
                             {
                                 if ((((MainForm)ParentForm).DockManager.ToolWindows["CreateEditDotSetFile"] != null) && MainForm.isFromPCCard)
                                 {
@@ -134,7 +134,7 @@ namespace Renritia.UI
             }
             DeviceInfo devInfo = tabStrip1.Pages[tabStrip1.SelectedPage.Key].Tag as DeviceInfo;
             // A failed card-type check clears the edit flags before returning.
-            if (!CheckForCurrentCardType(devInfo, enum_CardType.CreateIntelliSetData))
+            if (!CheckForCurrentCardType(devInfo, enum_CardType.SMARTSET_ONLY))
             {
                 // Edit File Button Click
                 UIManager.FromEditFileBtnClick = false;
@@ -144,7 +144,7 @@ namespace Renritia.UI
 
             // Creation starts only when the card is not already of this type. The called handler
             // ignores its sender and event arguments.
-            if (devInfo.cardType != enum_CardType.CreateIntelliSetData)
+            if (devInfo.cardType != enum_CardType.SMARTSET_ONLY)
             {
                 // Create Intelliset Option.
                 lnkCrtIntCard_LinkClicked(null, null);
@@ -160,7 +160,7 @@ namespace Renritia.UI
                 return;
             }
             DeviceInfo devInfo = tabStrip1.Pages[tabStrip1.SelectedPage.Key].Tag as DeviceInfo;
-            if (!CheckForCurrentCardType(devInfo, enum_CardType.CreateSetAndPLDData))
+            if (!CheckForCurrentCardType(devInfo, enum_CardType.PROGRAM_AND_CONFIG))
             {
                 // Edit File Button Click
                 UIManager.FromEditFileBtnClick = false;
@@ -169,7 +169,7 @@ namespace Renritia.UI
             }
 
             // Creation starts only when the card is not already of this type.
-            if (devInfo.cardType != enum_CardType.CreateSetAndPLDData)
+            if (devInfo.cardType != enum_CardType.PROGRAM_AND_CONFIG)
             {
                 // Create Maintenance Option.
                 lnkMaintCard_LinkClicked(null, null);
@@ -192,7 +192,7 @@ namespace Renritia.UI
                 {
                     Renritia.DataLink.DeviceInfo devInfo = tabPage.Tag as Renritia.DataLink.DeviceInfo;
 
-                    if ((devInfo.deviceType == enum_OfflineDevice.PCCard))
+                    if ((devInfo.deviceType == enum_OfflineDevice.PCMCIA))
                     {
                         // The write-protect check covers only PC cards; the USB path goes straight
                         // to CreateAdvanceUSBCards.
@@ -213,15 +213,15 @@ namespace Renritia.UI
                         // alive until it ends.
                         this.DisablingUIControls();
                         this.InitializingDeviceInfo(devInfo);
-                        devInfo.cardType = enum_CardType.CreateIntelliSetData;
+                        devInfo.cardType = enum_CardType.SMARTSET_ONLY;
                         // Show Status
                         this.ShowStatus(tabPage, Resources.MessageResource.CreatingIntellisetCard);
                         Thread thread = new Thread(CreateWorkerThread);
                         thread.Start(tabPage);
                     }
-                    else if (devInfo.deviceType == enum_OfflineDevice.USBDevice)
+                    else if (devInfo.deviceType == enum_OfflineDevice.USB)
                     {
-                        CreateAdvanceUSBCards(devInfo, enum_CardType.CreateIntelliSetData);                        
+                        CreateAdvanceUSBCards(devInfo, enum_CardType.SMARTSET_ONLY);                        
                     }
                 }                
             }
@@ -304,7 +304,7 @@ namespace Renritia.UI
                 {
                     Renritia.DataLink.DeviceInfo devInfo = tabPage.Tag as Renritia.DataLink.DeviceInfo;
 
-                    if (devInfo.deviceType == enum_OfflineDevice.PCCard)
+                    if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         if (Utilities.glblnIsWriteProtected)
                         {
@@ -317,15 +317,15 @@ namespace Renritia.UI
                         }
                         this.DisablingUIControls();
                         this.InitializingDeviceInfo(devInfo);
-                        devInfo.cardType = enum_CardType.CreateSetData;
+                        devInfo.cardType = enum_CardType.CONFIG_ONLY;
                         // Show Status
                         this.ShowStatus(tabPage, Resources.MessageResource.CreatingProgramCard);
                         Thread thread = new Thread(CreateWorkerThread);
                         thread.Start(tabPage);
                     }
-                    else if (devInfo.deviceType == enum_OfflineDevice.USBDevice)
+                    else if (devInfo.deviceType == enum_OfflineDevice.USB)
                     {
-                        CreateAdvanceUSBCards(devInfo, enum_CardType.CreateSetData);
+                        CreateAdvanceUSBCards(devInfo, enum_CardType.CONFIG_ONLY);
                     }                                       
                 }
             }            
@@ -350,7 +350,7 @@ namespace Renritia.UI
                 if (tabPage != null)
                 {
                     Renritia.DataLink.DeviceInfo devInfo = tabPage.Tag as Renritia.DataLink.DeviceInfo;
-                    if (devInfo.deviceType == enum_OfflineDevice.PCCard)
+                    if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         if (Utilities.glblnIsWriteProtected)
                         {
@@ -363,15 +363,15 @@ namespace Renritia.UI
                         }
                         this.DisablingUIControls();
                         this.InitializingDeviceInfo(devInfo);
-                        devInfo.cardType = enum_CardType.Download;
+                        devInfo.cardType = enum_CardType.EXTRACTION;
                         // Show Status
                         this.ShowStatus(tabPage, Resources.MessageResource.CreatingExtractionCard);
                         Thread thread = new Thread(CreateWorkerThread);
                         thread.Start(tabPage);
                     }
-                    else if (devInfo.deviceType == enum_OfflineDevice.USBDevice)
+                    else if (devInfo.deviceType == enum_OfflineDevice.USB)
                     {
-                        CreateAdvanceUSBCards(devInfo, enum_CardType.Download);
+                        CreateAdvanceUSBCards(devInfo, enum_CardType.EXTRACTION);
                     }
                 }
             }
@@ -396,7 +396,7 @@ namespace Renritia.UI
                 {
                     DeviceInfo devInfo = tabPage.Tag as DeviceInfo;                    
 
-                    if (devInfo.deviceType == enum_OfflineDevice.PCCard)
+                    if (devInfo.deviceType == enum_OfflineDevice.PCMCIA)
                     {
                         if (Utilities.glblnIsWriteProtected)
                         {
@@ -415,7 +415,7 @@ namespace Renritia.UI
                         Thread thread = new Thread(CreateWorkerThread);
                         thread.Start(tabPage);
                     }
-                    else if (devInfo.deviceType == enum_OfflineDevice.USBDevice)
+                    else if (devInfo.deviceType == enum_OfflineDevice.USB)
                     {
                         CreateAdvanceUSBCards(devInfo, enum_CardType.CreateSetAndIntelliSetData);
                     }
@@ -590,7 +590,7 @@ namespace Renritia.UI
                         // on this path.
                         devinfo.advanceNumberOfExtractions = 0;
                         this.DisablingUIControls();
-                        devinfo.cardType = enum_CardType.Download;
+                        devinfo.cardType = enum_CardType.EXTRACTION;
 
                         // Show Status
                         this.ShowStatus(tabPage, Resources.MessageResource.ErasingCardData);
@@ -695,7 +695,7 @@ namespace Renritia.UI
                 {
                     // A failed subtype check clears the edit flags before returning, as the end of
                     // the handler would.
-                    if (!CheckForCurrentSmartSetSubType(deviceInfo, enum_SmartSetSubType.Intelliset))
+                    if (!CheckForCurrentSmartSetSubType(deviceInfo, enum_SmartSetSubType.INTELLISET))
                     {
                         // Edit File Button Click
                         UIManager.FromEditFileBtnClick = false;
@@ -713,7 +713,7 @@ namespace Renritia.UI
                 }
                 else if (lblMenu.Text.Contains(ElementResource.Configuration))
                 {
-                    if (!CheckForCurrentSmartSetSubType(deviceInfo, enum_SmartSetSubType.Configuration))
+                    if (!CheckForCurrentSmartSetSubType(deviceInfo, enum_SmartSetSubType.CONFIGURATION))
                     {
                         // Edit File Button Click
                         UIManager.FromEditFileBtnClick = false;
@@ -753,7 +753,7 @@ namespace Renritia.UI
                         Utilities.glblnIsAdvanceUSBOperation = true;
                     }
                     // Extraction data is always read in DCX format on this path.
-                    XDCXConverter.FileFormat = DCXFormatType.DCX;
+                    XDCXConverter.FileFormat = DCXFormatType.Advanced;
                     LoadPCCardDownloadScreen(deviceInfo, true);
                 }
                 else if (lblMenu.Text.Contains(ElementResource.Erase))
@@ -799,7 +799,7 @@ namespace Renritia.UI
                 toolWindow = CreateToolWindow(newForm);
 
 
-                if (devinfo.deviceType == enum_OfflineDevice.PCCard)
+                if (devinfo.deviceType == enum_OfflineDevice.PCMCIA)
                 {
                     toolWindow.Text = ControlResource.PCCardDownload;
                 }

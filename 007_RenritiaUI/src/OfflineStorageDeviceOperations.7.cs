@@ -149,7 +149,7 @@ namespace Renritia.UI
 
                     // Each card type gets its own file filter and start folder. The default folder
                     // is used when no earlier path is stored.
-                    if (device.cardType == enum_CardType.SmartSetOnly)
+                    if (device.cardType == enum_CardType.SMARTSET_ONLY)
                     {
                         openFileDialog1.Filter = ".SET File (*.set)|*.set|Bex files (*.bex)|*.bex";
                         if (string.IsNullOrEmpty(strSavedFilePath))
@@ -286,7 +286,7 @@ namespace Renritia.UI
                         File.Copy(strWriteFilePath, strTmpDir, true);
                         device.fileNames.Add(writeFileInfo.Name);
                     }
-                    else if (device.cardType == enum_CardType.SmartSetOnly && device != null && lstFiles != null)
+                    else if (device.cardType == enum_CardType.SMARTSET_ONLY && device != null && lstFiles != null)
                     {
                         if (device.fileNames != null || lstFiles.Items != null)
                         {

@@ -245,7 +245,7 @@ namespace Renritia.UI
                 pxImage.Location = new Point(73, 35);
                 pxImage.Size = new Size(113, 78);
             }
-            else if (devinfo.deviceType == enum_OfflineDevice.USBMassStorage)
+            else if (devinfo.deviceType == enum_OfflineDevice.USB)
             {
                 pxImage.Image = global::Renritia.UI.Properties.Resources.USB2_64x64;                           
                 pxImage.Location = new Point(73, 35);

@@ -179,7 +179,7 @@ namespace Renritia.UI
                         ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.TemperatureUnit.ToString(), ((Temperature)(byte)cbTemperature.SelectedIndex).ToString());
                         ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.PressureUnit.ToString(), ((Pressure)(byte)cbPressure.SelectedIndex).ToString());
                         ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.DateUnit.ToString(), ((Date)(byte)cbDate.SelectedIndex).ToString());
-                        ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.PortID.ToString(), cbPort.SelectedItem.ToString());
+                        ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.COMPORT.ToString(), cbPort.SelectedItem.ToString());
                         // Connection type is stored as "1" for CAN and "0" for serial. The region
                         // is stored as its list index under the key "Region".
                         ApplicationSettingsManager.UpdatePCSetupData(ApplicationSettings.ConnectionType.ToString(), (rbCAN.Checked) ? "1" : "0");
@@ -240,7 +240,7 @@ namespace Renritia.UI
                 }
 
                 // The audit entry is written whether or not anything changed.
-                AuditHandler.AuditLog(Privileges.PCSetup.ToString(), (int)Privileges.PCSetup);
+                AuditHandler.AuditLog(Privileges.PCSetUp.ToString(), (int)Privileges.PCSetUp);
                 Close();
             }
             catch (Exception ex)

@@ -39,7 +39,7 @@ namespace Renritia.UI
                     // as its first control.
                     Reports_GraphView control = dockManager.ToolWindows[document.Key.ToString()].Controls[0] as Reports_GraphView;
                     // For graph and text views, any PrintMode other than Direct means preview.
-                    if (Members.PrintMode == Enumerations.Printing.Direct )
+                    if (Members.PrintMode == Enumerations.Printing.Print )
                     {
                         control.PrintGraph(true);
                     }
@@ -64,7 +64,7 @@ namespace Renritia.UI
                         return;
                     }
 
-                    if (Members.PrintMode == Enumerations.Printing.Direct)
+                    if (Members.PrintMode == Enumerations.Printing.Print)
                     {
                         control.PrintText(true,mainForm.ExportEntireFile); 
                     }
@@ -91,11 +91,11 @@ namespace Renritia.UI
 
                         // Unlike the branches above, only Direct and Preview act here. Any other
                         // PrintMode prints nothing.
-                        if (Members.PrintMode == Enumerations.Printing.Direct)
+                        if (Members.PrintMode == Enumerations.Printing.Print)
                         {
                             control.PrintEntireTabularFile(mainForm.ExportEntireFile);
                         }
-                        else if (Members.PrintMode == Enumerations.Printing.Preview)
+                        else if (Members.PrintMode == Enumerations.Printing.PrintPreview)
                         {
                             //Print Preview
                             control.ShowPrintPreview(mainForm.ExportEntireFile);
@@ -118,11 +118,11 @@ namespace Renritia.UI
                         return;
                     }
                     Utilities.isZAXExport = true;
-                        if (Members.PrintMode == Enumerations.Printing.Direct)
+                        if (Members.PrintMode == Enumerations.Printing.Print)
                         {
                             control.PrintEntireTabularFile(mainForm.ExportEntireFile);
                         }
-                        else if (Members.PrintMode == Enumerations.Printing.Preview)
+                        else if (Members.PrintMode == Enumerations.Printing.PrintPreview)
                         {
                             //Print Preview
                             control.ShowPrintPreview(mainForm.ExportEntireFile);

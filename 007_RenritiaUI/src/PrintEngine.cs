@@ -165,7 +165,7 @@ namespace Renritia.UI
             processSection.setEnum(setup, format);
             printFormat.setEnum(setup, format);
 
-            if (Members.DateUnit == Common.Enumerations.Date.EUROPEAN)
+            if (Members.DateUnit == Common.Enumerations.Date.DDMMYYYY)
             {
                 // The stamp is taken once here and used in every page header.
                 dateTime = DateTime.Now.ToString("dd/MM/yyyy HH:mm tt");
@@ -174,7 +174,7 @@ namespace Renritia.UI
             {
                 dateTime = DateTime.Now.ToString("MM/dd/yyyy HH:mm tt");
             }
-            if (Members.PrintMode == Common.Enumerations.Printing.DIRECT_PRINT)
+            if (Members.PrintMode == Common.Enumerations.Printing.Print)
             {
                 PrintDialog pd = new PrintDialog();
                 // Chosen printer settings are copied back to this document before Print(), so the
@@ -197,7 +197,7 @@ namespace Renritia.UI
                     MessageBox.Show(except.Message, Common.Resources.ControlResource.PrintDialog_PrintText, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            else if (Members.PrintMode == Common.Enumerations.Printing.PRINT_PREVIEW)
+            else if (Members.PrintMode == Common.Enumerations.Printing.PrintPreview)
             {
                 dialog = new PrintPreviewDialog();
                 // Puts a custom button in place of the preview's first toolbar item, so printing

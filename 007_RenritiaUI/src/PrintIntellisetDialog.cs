@@ -134,7 +134,7 @@ namespace Renritia.UI
                 // flag overrides both modes.
                 if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.Print)
                     this.btnOk.Text = Renritia.Common.Resources.ControlResource.PrintDialog_PrintText;
-                else if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.Preview)
+                else if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.PrintPreview)
                     this.btnOk.Text = Renritia.Common.Resources.ControlResource.PrintDialog_PreviewText;
                 if (Renritia.Common.Members.IsSelbeRelExport)
                     this.btnOk.Text = "OK";
@@ -175,12 +175,12 @@ namespace Renritia.UI
                 return;
             }
             // Stays CurrentIntelliset if no option is checked.
-            Renritia.Common.Enumerations.IntellisetReportType currentreportType = Renritia.Common.Enumerations.IntellisetReportType.CurrentIntelliset;
+            Renritia.Common.Enumerations.IntellisetReportType currentreportType = Renritia.Common.Enumerations.IntellisetReportType.CurrentIntelliSet;
             try
             {
                 if (rbCurrentIntelliSet.Checked == true)
                 {
-                    currentreportType = Renritia.Common.Enumerations.IntellisetReportType.CurrentIntelliset;
+                    currentreportType = Renritia.Common.Enumerations.IntellisetReportType.CurrentIntelliSet;
                 }
                 else if (rbDealerWorksheet.Checked == true)
                 {
@@ -305,7 +305,7 @@ namespace Renritia.UI
                         break;
                 }
             }
-            if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.Preview)
+            if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.PrintPreview)
             {
                 switch (dockManager.SelectedDocument.Text)
                 {

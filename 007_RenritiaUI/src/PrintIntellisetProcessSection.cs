@@ -92,7 +92,7 @@ namespace Renritia.UI
                                         dgv.Rows[0].Cells["Value"].Tag = controlTag;
                                         uiContext.Element = element;
                                         uiContext.Control = dgv.Rows[0];
-                                        Utilities.ExecuteFunction(EnumFunction.Display, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnShow, uiContext);
                                     }
                                     UpdateCurrentSetFile(element, section);
                                 }
@@ -1006,15 +1006,15 @@ namespace Renritia.UI
                 
                 // The DataDisplaySettings section is printed under the Functional title, and its
                 // rows take the Functional layout.
-                s = hashintelliset[SectionName.DataDisplaySettings] as ISection;
-                sStd = stdIntelliset[SectionName.DataDisplaySettings] as ISection;
+                s = hashintelliset[SectionName.Functional] as ISection;
+                sStd = stdIntelliset[SectionName.Functional] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "135", "200", "200", "110");
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Events, ControlResource.Print_MySetting, ControlResource.Print_Locked);
                 ProcessIntellisetData(s, sStd);
 
-                s = hashintelliset[SectionName.Analogdisplay] as ISection;
-                sStd = stdIntelliset[SectionName.Analogdisplay] as ISection;
+                s = hashintelliset[SectionName.Meters] as ISection;
+                sStd = stdIntelliset[SectionName.Meters] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "350", "300", null,null);
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_Parameter, ControlResource.Print_MySetting, null, null);
@@ -1027,29 +1027,29 @@ namespace Renritia.UI
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Parameter, ControlResource.Print_MySetting, null);
                 ProcessIntellisetData(s, sStd);
 
-                s = hashintelliset[SectionName.Sensorlog] as ISection;
-                sStd = stdIntelliset[SectionName.Sensorlog] as ISection;
+                s = hashintelliset[SectionName.Sensors] as ISection;
+                sStd = stdIntelliset[SectionName.Sensors] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "135", "270", "245", null);
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Sensors, ControlResource.Print_MyLogging, null);
                 ProcessIntellisetData(s, sStd);
 
-                s = hashintelliset[SectionName.Eventlog] as ISection;
-                sStd = stdIntelliset[SectionName.Eventlog] as ISection;
+                s = hashintelliset[SectionName.Events] as ISection;
+                sStd = stdIntelliset[SectionName.Events] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "135", "270", "245", null);
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Events, ControlResource.Print_MyLogging, null);
                 ProcessIntellisetData(s, sStd);
 
-                s = hashintelliset[SectionName.DefineInterval] as ISection;
-                sStd = stdIntelliset[SectionName.DefineInterval] as ISection;
+                s = hashintelliset[SectionName.Intervals] as ISection;
+                sStd = stdIntelliset[SectionName.Intervals] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "135", "270", "245", null);
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Parameter, ControlResource.Print_MyLogging, null);
                 ProcessIntellisetData(s, sStd);
 
-                s = hashintelliset[SectionName.Message] as ISection;
-                sStd = stdIntelliset[SectionName.Message] as ISection;
+                s = hashintelliset[SectionName.CustomMessages] as ISection;
+                sStd = stdIntelliset[SectionName.CustomMessages] as ISection;
                 UpdateColumnWidthHeading(sectionInfo, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null);
                 UpdateColumnWidthHeading(sectionInfo, 1, "130", "270", "245", null);
                 UpdateColumnWidthHeading(sectionInfo, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Parameter, ControlResource.Print_Value, null);

@@ -121,7 +121,7 @@ namespace Renritia.UI
                                                     // what prints.
                                                     uiContext.Element = Element;
                                                     uiContext.Control = dgv.Rows[0];
-                                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.UPDATE, uiContext);
+                                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.OnShow, uiContext);
                                                 }
                                                 // Only blank worksheets and current set files
                                                 // produce intelliset rows. Other formats add nothing
@@ -1938,7 +1938,7 @@ namespace Renritia.UI
                                                     dgv.Rows[0].Cells["Value"].Tag = TagInfo;
                                                     uiContext.Element = Element;
                                                     uiContext.Control = dgv.Rows[0];
-                                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.UPDATE, uiContext);
+                                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.OnShow, uiContext);
                                                 }
                                                 // Blank worksheets go through UpdateBlankWorksheet.
                                                 // Saved-file and live-controller formats share
@@ -2070,10 +2070,10 @@ namespace Renritia.UI
                         if (this.isStandardIntelliset)
                         {
                             //for Configuration Section
-                            ISection iSection = intelliHash[Enumerations.SectionName.ConfigurationSection] as ISection;
+                            ISection iSection = intelliHash[Enumerations.SectionName.Configuration] as ISection;
                             // Paired with the same section of the standard intelliset so that
                             // flags can be copied by position.
-                            ISection stdiSection = standIntHash[Enumerations.SectionName.ConfigurationSection] as ISection;
+                            ISection stdiSection = standIntHash[Enumerations.SectionName.Configuration] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                             // Headings follow the worksheet columns: label, range, default, then
@@ -2082,8 +2082,8 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Functional Section
-                            iSection = intelliHash[Enumerations.SectionName.FunctionalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.FunctionalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Functional] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Functional] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                             // Functional worksheets split the same total width over five columns:
                             // 220 + 180 + 90 + 80 + 80 = 650.
@@ -2092,40 +2092,40 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Meters Section
-                            iSection = intelliHash[Enumerations.SectionName.MetersSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MetersSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Meters] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Meters] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_MySetting, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Sensors Section
-                            iSection = intelliHash[Enumerations.SectionName.SensorsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.SensorsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Sensors] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Sensors] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Events Section
-                            iSection = intelliHash[Enumerations.SectionName.EventsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.EventsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Events] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Events] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Intervals Section
-                            iSection = intelliHash[Enumerations.SectionName.IntervalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.IntervalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Intervals] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Intervals] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Messages
-                            iSection = intelliHash[Enumerations.SectionName.MessagesSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MessagesSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.CustomMessages] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.CustomMessages] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
@@ -2137,8 +2137,8 @@ namespace Renritia.UI
                         if (this.isStandardIntelliset)
                         {
                             //for Configuration Section
-                            ISection iSection = intelliHash[Enumerations.SectionName.ConfigurationSection] as ISection;
-                            ISection stdiSection = standIntHash[Enumerations.SectionName.ConfigurationSection] as ISection;
+                            ISection iSection = intelliHash[Enumerations.SectionName.Configuration] as ISection;
+                            ISection stdiSection = standIntHash[Enumerations.SectionName.Configuration] as ISection;
                             // The title row carries the intelliset name in col2.
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, intelliNames[i].ToString(), null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "80", "230", "175", "80");
@@ -2148,16 +2148,16 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Functional Section
-                            iSection = intelliHash[Enumerations.SectionName.FunctionalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.FunctionalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Functional] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Functional] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "230", "175", "80", "80");
                             updateColumnWidthHeading(row, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Events, ControlResource.Print_Setting, ControlResource.Print_MySetting, ControlResource.Print_Locked);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Meters Section
-                            iSection = intelliHash[Enumerations.SectionName.MetersSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MetersSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Meters] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Meters] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "310", "260", "80", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
@@ -2165,8 +2165,8 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Sensors Section
-                            iSection = intelliHash[Enumerations.SectionName.SensorsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.SensorsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Sensors] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Sensors] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "230", "255", "80", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null);
@@ -2174,24 +2174,24 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Events Section
-                            iSection = intelliHash[Enumerations.SectionName.EventsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.EventsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Events] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Events] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "230", "255", "80", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Intervals Section
-                            iSection = intelliHash[Enumerations.SectionName.IntervalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.IntervalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Intervals] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Intervals] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "230", "255", "80", null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Messages
-                            iSection = intelliHash[Enumerations.SectionName.MessagesSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MessagesSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.CustomMessages] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.CustomMessages] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "85", "295", "270", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_UseForAllIntellisets, ControlResource.Print_Parameter, ControlResource.Print_Value, null, null);
@@ -2200,8 +2200,8 @@ namespace Renritia.UI
                         else
                         {
                             //for Configuration Section
-                            ISection iSection = intelliHash[Enumerations.SectionName.ConfigurationSection] as ISection;
-                            ISection stdiSection = standIntHash[Enumerations.SectionName.ConfigurationSection] as ISection;
+                            ISection iSection = intelliHash[Enumerations.SectionName.Configuration] as ISection;
+                            ISection stdiSection = standIntHash[Enumerations.SectionName.Configuration] as ISection;
                             // Non-standard intellisets also get "new intelliset" in col3 of the
                             // title row, and use the three-column layout.
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, intelliNames[i].ToString(), "new intelliset", null, null);
@@ -2210,48 +2210,48 @@ namespace Renritia.UI
                             processIntellisetData(iSection, stdiSection);
 
                             //For Functional Section
-                            iSection = intelliHash[Enumerations.SectionName.FunctionalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.FunctionalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Functional] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Functional] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Meters Section
-                            iSection = intelliHash[Enumerations.SectionName.MetersSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MetersSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Meters] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Meters] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Sensors Section
-                            iSection = intelliHash[Enumerations.SectionName.SensorsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.SensorsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Sensors] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Sensors] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Events Section
-                            iSection = intelliHash[Enumerations.SectionName.EventsSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.EventsSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Events] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Events] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Log Intervals Section
-                            iSection = intelliHash[Enumerations.SectionName.IntervalSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.IntervalSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.Intervals] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.Intervals] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                             processIntellisetData(iSection, stdiSection);
 
                             //For Messages
-                            iSection = intelliHash[Enumerations.SectionName.MessagesSection] as ISection;
-                            stdiSection = standIntHash[Enumerations.SectionName.MessagesSection] as ISection;
+                            iSection = intelliHash[Enumerations.SectionName.CustomMessages] as ISection;
+                            stdiSection = standIntHash[Enumerations.SectionName.CustomMessages] as ISection;
                             updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null, null);
                             updateColumnWidthHeading(row, 1, "315", "335", null, null, null);
                             updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Value, null, null, null);
@@ -2266,49 +2266,49 @@ namespace Renritia.UI
                 if (this.format == printFormatType.BlankWorksheet)
                 {
                     //for Configuration Section
-                    ISection iSection = iSections[Enumerations.SectionName.ConfigurationSection] as ISection;
+                    ISection iSection = iSections[Enumerations.SectionName.Configuration] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_MySetting, null);
                     processSectionElements(iSection);
 
                     //For Functional Section
-                    iSection = iSections[Enumerations.SectionName.FunctionalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Functional] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "180", "90", "80", "80");
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_Locked, ControlResource.Print_MySetting);
                     processSectionElements(iSection);
 
                     //For Meters Section
-                    iSection = iSections[Enumerations.SectionName.MetersSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_MySetting, null);
                     processSectionElements(iSection);
 
                     //For Sensors Section
-                    iSection = iSections[Enumerations.SectionName.SensorsSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Sensors] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                     processSectionElements(iSection);
 
                     //For Log Events Section
-                    iSection = iSections[Enumerations.SectionName.EventsSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Events] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                     processSectionElements(iSection);
 
                     //For Log Intervals Section
-                    iSection = iSections[Enumerations.SectionName.IntervalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Intervals] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_DefaultVal, ControlResource.Print_MyLogging, null);
                     processSectionElements(iSection);
 
                     //For Messages
-                    iSection = iSections[Enumerations.SectionName.MessagesSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.CustomMessages] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
@@ -2317,7 +2317,7 @@ namespace Renritia.UI
                 else if (this.format == printFormatType.CurrentSetFile)
                 {
                     //for Configuration Section
-                    ISection iSection = iSections[Enumerations.SectionName.ConfigurationSection] as ISection;
+                    ISection iSection = iSections[Enumerations.SectionName.Configuration] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     // Headings follow UpdateConfigCurrentSetFile: label, range, value.
@@ -2325,7 +2325,7 @@ namespace Renritia.UI
                     processSectionElements(iSection);
 
                     //For Functional Section
-                    iSection = iSections[Enumerations.SectionName.FunctionalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Functional] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "230", "245", "100", "75", null);
                     // Functional adds the lock answer as a fourth column.
@@ -2333,28 +2333,28 @@ namespace Renritia.UI
                     processSectionElements(iSection);
 
                     //For Meters Section
-                    iSection = iSections[Enumerations.SectionName.MetersSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
                     processSectionElements(iSection);
 
                     //For Sensors Section
-                    iSection = iSections[Enumerations.SectionName.SensorsSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Sensors] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                     processSectionElements(iSection);
 
                     //For Log Events Section
-                    iSection = iSections[Enumerations.SectionName.EventsSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Events] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                     processSectionElements(iSection);
 
                     //For Log Intervals Section
-                    iSection = iSections[Enumerations.SectionName.IntervalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Intervals] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
@@ -2363,7 +2363,7 @@ namespace Renritia.UI
                     //For Messages
                     if (!(Members.CurrOfflineModelNo == "Standard 32" || Members.CurrOfflineModelNo == "Standard 16" || Members.CurrOnLineModelNo == "Standard 32" || Members.CurrOnLineModelNo == "Standard 16"))
                     {
-                        iSection = iSections[Enumerations.SectionName.MessagesSection] as ISection;
+                        iSection = iSections[Enumerations.SectionName.CustomMessages] as ISection;
                         updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMessages_Text, null, null, null, null);
                         updateColumnWidthHeading(row, 1, "315", "345", null, null, null);
                         updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, null, null, null);
@@ -2376,28 +2376,28 @@ namespace Renritia.UI
                     // present controller state.
                     updateActiveController();
                     //for Configuration Section
-                    ISection iSection = iSections[Enumerations.SectionName.ConfigurationSection] as ISection;
+                    ISection iSection = iSections[Enumerations.SectionName.Configuration] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
                     processSectionElements(iSection);
 
                     //For Functional Section
-                    iSection = iSections[Enumerations.SectionName.FunctionalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Functional] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "230", "245", "100", "75", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, ControlResource.Print_Locked, null);
                     processSectionElements(iSection);
 
                     //For Meters Section
-                    iSection = iSections[Enumerations.SectionName.MetersSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);
                     processSectionElements(iSection);
 
                     //For Options Section
-                    iSection = iSections[Enumerations.SectionName.OptionsSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Options] as ISection;
 
                     // Options appears only when the setup holds that section.
                     if (iSection != null)
@@ -2411,21 +2411,21 @@ namespace Renritia.UI
                     //For Sensors Section
                     if (((Members.CurrOnLineModelNo == "Standard 16" || Members.CurrOnLineModelNo == "Standard 32") && Members.IsDataLinkConnected) || DataLink.MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.Cond_Probe || DataLink.MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.IO_Messages)
                     {
-                        iSection = iSections[Enumerations.SectionName.SensorsSection] as ISection;
+                        iSection = iSections[Enumerations.SectionName.Sensors] as ISection;
                         updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbSensors_Text, null, null, null, null);
                         updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                         updateColumnWidthHeading(row, 2, ControlResource.Print_Sensors, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                         processSectionElements(iSection);
 
                         //For Log Events Section
-                        iSection = iSections[Enumerations.SectionName.EventsSection] as ISection;
+                        iSection = iSections[Enumerations.SectionName.Events] as ISection;
                         updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbEvents_Text, null, null, null, null);
                         updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                         updateColumnWidthHeading(row, 2, ControlResource.Print_Events, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
                         processSectionElements(iSection);
 
                         //For Log Intervals Section
-                        iSection = iSections[Enumerations.SectionName.IntervalSection] as ISection;
+                        iSection = iSections[Enumerations.SectionName.Intervals] as ISection;
                         updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbIntervals_Text, null, null, null, null);
                         updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                         updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Logging, ControlResource.Print_MyLogging, null, null);
@@ -2435,7 +2435,7 @@ namespace Renritia.UI
                     //For Messages
                     if (!(Members.CurrOnLineModelNo == "Standard 32" || Members.CurrOnLineModelNo == "Standard 16" || Members.CurrOfflineModelNo == "Standard 32" || Members.CurrOfflineModelNo == "Standard 16"))
                     {
-                        iSection = iSections[Enumerations.SectionName.MessagesSection] as ISection;
+                        iSection = iSections[Enumerations.SectionName.CustomMessages] as ISection;
 
                         if (iSection != null)
                         {
@@ -2453,18 +2453,18 @@ namespace Renritia.UI
                 if (this.format == printFormatType.BlankWorksheet)
                 {
                     //for Configuration Section
-                    ISection iSection = iSections[Enumerations.SectionName.ConfigurationSection] as ISection;
+                    ISection iSection = iSections[Enumerations.SectionName.Configuration] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_MySetting, null);
                     processSectionElements(iSection);
 
                     //For Functional Section
-                    iSection = iSections[Enumerations.SectionName.FunctionalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Functional] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "180", "90", "80", "80");
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_Locked, ControlResource.Print_MySetting);
-                    iSection = iSections[Enumerations.SectionName.MetersSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_MySetting, null);
@@ -2473,7 +2473,7 @@ namespace Renritia.UI
                 else if (this.format == printFormatType.CurrentSetFile)
                 {
                     //for Configuration Section
-                    ISection iSection = iSections[Enumerations.SectionName.ConfigurationSection] as ISection;
+                    ISection iSection = iSections[Enumerations.SectionName.Configuration] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbConfiguration_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "75", "230", "245", "100", null);
                     // Matches the Maintenance Configuration layout: include on card, label, range,
@@ -2482,13 +2482,13 @@ namespace Renritia.UI
                     processSectionElements(iSection);
 
                     //For Functional Section
-                    iSection = iSections[Enumerations.SectionName.FunctionalSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Functional] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "280", "295", "75", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_Locked, null, null);
 
                     //For Meters Section
-                    iSection = iSections[Enumerations.SectionName.MetersSection] as ISection;
+                    iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "185", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_MySetting, null, null);

@@ -126,15 +126,15 @@ namespace Renritia.UI
                     {
                         // The provider type name must match exactly; any other type leaves the
                         // result at 0.
-                        if (providers.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                        if (providers.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                         {
                             startVerison = enum_MessageType.ZAP_MESSAGE;
                         }
-                        else if (providers.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                        else if (providers.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                         {
                             startVerison = enum_MessageType.ZSM_MESSAGE;
                         }
-                        else if (providers.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                        else if (providers.Type == "Renritia.DataLink.SummitSettingsStratergy")
                         {
                             startVerison = enum_MessageType.SSM_MESSAGE;
                         }

@@ -104,7 +104,7 @@ namespace Renritia.UI
                 Localize();
                 if (Members.PrintMode == Enumerations.Printing.Print)
                     btnOk.Text = ControlResource.PrintDialog_PrintText;
-                else if (Members.PrintMode == Enumerations.Printing.Preview)
+                else if (Members.PrintMode == Enumerations.Printing.PrintPreview)
                     btnOk.Text = ControlResource.PrintDialog_PreviewText;
 
                 int i;

@@ -368,7 +368,7 @@ namespace Renritia.UI
 
             // The audit entry is written only if the update did not throw. Backup failures are
             // caught inside BackupUserTable and do not prevent it.
-            AuditHandler.AuditLog(Privileges.PRIVILEGES_MANAGE.ToString(), (int)Privileges.PRIVILEGES_MANAGE);
+            AuditHandler.AuditLog(Privileges.PrivilegeList.ToString(), (int)Privileges.PrivilegeList);
             
         }
 

@@ -230,7 +230,7 @@ namespace Renritia.UI
         /// </summary>
         private void LoadDefaultToolBox()
         {
-            DataSet dsData = Renritia.Framework.ProfileManager.GetSetting(SerializeType.Default);
+            DataSet dsData = Renritia.Framework.ProfileManager.GetSetting(SerializeType.DefaultToolBox);
             if (dsData != null && dsData.Tables[0].Rows.Count > 0)
             {
                 XmlDocument helpDocument1 = Utilities.ByteToXml((byte[])dsData.Tables[0].Rows[0][ConstantResource.Data]);

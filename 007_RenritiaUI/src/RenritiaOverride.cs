@@ -28,9 +28,9 @@ namespace Renritia.UI
         /// <returns>Section values</returns>
         public override Renritia.Common.ISection GetSectionInformation(Common.Enumerations.SectionName secName)
         {            
-            // The requested section is read with CustomRead and returned as the controller gives
-            // it.
-            return ControllerAdapter.ActiveController.GetInfo(secName, true, ZenithCommand.CustomRead );
+            // The requested section is read with ReadOverrideData and returned as the controller
+            // gives it.
+            return ControllerAdapter.ActiveController.GetInfo(secName, true, ZenithCommand.ReadOverrideData);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Renritia.UI
             {
                 // Any exception from the write is discarded, so the caller is not told whether the
                 // write reached the controller.
-                ControllerAdapter.ActiveController.SetInfo(secMicrOverride, ZenithCommand.CustomWrite);
+                ControllerAdapter.ActiveController.SetInfo(secMicrOverride, ZenithCommand.WriteOverrideData);
             }
             catch (System.Exception )
             {}

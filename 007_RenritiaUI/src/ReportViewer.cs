@@ -266,15 +266,15 @@ namespace Renritia.UI
                     // This must run before the Print methods, because it sets saSettingsAdapter
                     // and ModelNumber, which they use.
                     InitilalizeReportParameters();
-                    if (this.IntelliSetReportType == IntellisetReportType.COMMON_INTELLISET)
+                    if (this.IntelliSetReportType == IntellisetReportType.CurrentIntelliSet)
                     {
                         PrintCurrentIntelliSet();
                     }
-                    else if (this.IntelliSetReportType == IntellisetReportType.DEALER_WORKSHEET)
+                    else if (this.IntelliSetReportType == IntellisetReportType.DealerWorksheet)
                     {
                         PrintDealerWorksheet();
                     }
-                    else if(this.IntelliSetReportType == IntellisetReportType.CUSTOMER_WORKSHEET)
+                    else if(this.IntelliSetReportType == IntellisetReportType.CustomerWorksheet)
                     {
                         // The parameter list must exist before the customer worksheet is built,
                         // because ProcessElements filters against it.
@@ -559,17 +559,17 @@ namespace Renritia.UI
             // The selected document's caption is used in the title, and its value "Maintenance"
             // limits the sections printed.
             string fFileName = this.dmDockManager.SelectedDocument.Text;
-            if (this.IntelliSetReportType == IntellisetReportType.COMMON_INTELLISET)
+            if (this.IntelliSetReportType == IntellisetReportType.CurrentIntelliSet)
             {
                 this.ReportParameters = new Microsoft.Reporting.WinForms.ReportParameter[17];
                 this.strReportTitle = string.Format("{0} {1}", ControlResource.Print_Current ,fFileName);
             }
-            else if(this.IntelliSetReportType == IntellisetReportType.DEALER_WORKSHEET)
+            else if(this.IntelliSetReportType == IntellisetReportType.DealerWorksheet)
             {
                 this.strReportTitle = string.Format("{0} {1}",ControlResource.Print_DealerWorksheetfor,fFileName);
                 
             }
-            else if(this.IntelliSetReportType == IntellisetReportType.CUSTOMER_WORKSHEET)
+            else if(this.IntelliSetReportType == IntellisetReportType.CustomerWorksheet)
             {
                 this.strReportTitle = string.Format("{0} {1}", ControlResource.Print_CustomerWorksheet, fFileName);
             }
@@ -582,7 +582,7 @@ namespace Renritia.UI
             // Month comes first unless the date setting is DayMonthYear. "/" in a .NET custom
             // format is replaced by the current culture's date separator.
             string dateFormat = DateTime.Now.ToString("MM/dd/yyyy");
-            if ((Date)Members.DateUnit == Date.DayMonthYear)
+            if ((Date)Members.DateUnit == Date.DDMMYYYY)
             {
                 dateFormat = DateTime.Now.ToString("dd/MM/yyyy");
             }
@@ -611,7 +611,7 @@ namespace Renritia.UI
             this.ReportParameters[16] = new Microsoft.Reporting.WinForms.ReportParameter("Custom_Messages_Parameters", ControlResource.Print_CustomMessages);
 
             // Indices 17 to 21 exist only in the worksheet array.
-            if (this.IntelliSetReportType != IntellisetReportType.COMMON_INTELLISET)
+            if (this.IntelliSetReportType != IntellisetReportType.CurrentIntelliSet)
             {
                 this.ReportParameters[17] = new Microsoft.Reporting.WinForms.ReportParameter("Write_On_Card", ControlResource.Print_Write_On_Card);
                 this.ReportParameters[18] = new Microsoft.Reporting.WinForms.ReportParameter("Use_For_All_IntelliSets", ControlResource.Print_Use_For_All_IntelliSets);
@@ -1500,7 +1500,7 @@ namespace Renritia.UI
             }
 
             // Customer worksheet names must match CustomerWorkSheetParams exactly, including case.
-            if (this.IntelliSetReportType == IntellisetReportType.CUSTOMER_WORKSHEET && !this.CustomerWorkSheetParams.Contains(fISectionElement.Name))
+            if (this.IntelliSetReportType == IntellisetReportType.CustomerWorksheet && !this.CustomerWorkSheetParams.Contains(fISectionElement.Name))
             {
                 fElementText = null;
                 return;
@@ -2251,7 +2251,7 @@ namespace Renritia.UI
                 return;
             }
             //if the report is for preview of intelliset, dont include the "useforallintellisets" column 
-            if(this.IntelliSetReportType == IntellisetReportType.COMMON_INTELLISET) 
+            if(this.IntelliSetReportType == IntellisetReportType.CurrentIntelliSet) 
             {
                 blnIncludeUseForAllIntelliSet = false;
             }

@@ -336,7 +336,7 @@ namespace Renritia.UI
                     {
 
 
-                        CData.DateFilter.SetDateFilter(CData.StartDate, CData.EndDate, DateFilterType.DATE_RANGE);
+                        CData.DateFilter.SetDateFilter(CData.StartDate, CData.EndDate, DateFilterType.DateRange);
                         CData.ActualFromDate = CData.StartDate; 
                         CData.ActualToDate = CData.EndDate;
 
@@ -346,7 +346,7 @@ namespace Renritia.UI
 
                         // The filter is set in virtual time, and the actual bounds shown elsewhere
                         // are mapped back from it.
-                        CData.DateFilter.SetDateFilter(virtualstDate, virtualendDate, DateFilterType.DATE_RANGE);
+                        CData.DateFilter.SetDateFilter(virtualstDate, virtualendDate, DateFilterType.DateRange);
 
                         DateTime ActualstartDate;
 
@@ -400,7 +400,7 @@ namespace Renritia.UI
                 }
 
                 // The time filter mode is set whether or not the report screens are refreshed.
-                UIManager.dataFilter = Renritia.Document.Enumerations.DataFilter.TimeFilter;
+                UIManager.dataFilter = Renritia.Document.Enumerations.DataFilter.DateRange;
                 // Report screens are refreshed only when ValidateForm reports a change from the
                 // values at load.
                 bFormValidated = ValidateForm();
@@ -609,7 +609,7 @@ namespace Renritia.UI
         private void PopulateForm()
         {
             //Get the date format as per the current settings
-            if ((Renritia.Common.Enumerations.Date)(Members.DateUnit) == Renritia.Common.Enumerations.Date.DDMMYY)
+            if ((Renritia.Common.Enumerations.Date)(Members.DateUnit) == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 strDateFormat = "dd-MM-yyyy";
             else
                 strDateFormat = "MM-dd-yyyy";
@@ -666,7 +666,7 @@ namespace Renritia.UI
 
             
             //Populate Radio Buttons as per the current DateFilter
-            if (CData.DateFilter.DateFilterType == DateFilterType.NO_FILTER)
+            if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
             {
                 // The last date precedes the file start. The start picker moves back to the first
                 // listed date before it, and a warning names that date.
@@ -694,7 +694,7 @@ namespace Renritia.UI
 
                 radBtnDispEntireFile.Checked = true;
             }
-            else if (CData.DateFilter.DateFilterType == DateFilterType.DATE_RANGE)
+            else if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
             {
                 radioBtnDispByDtRange.Checked = true;
 

@@ -206,7 +206,7 @@ namespace Renritia.UI
                 }
                 // Writes to the current filter file, not to a file the user picks.
                 EventFilter.SaveFilterToFile(EventFilter.m_strFileName);
-                UIManager.dataFilter = DataFilter.Filter_1;
+                UIManager.dataFilter = DataFilter.EventFilter;
                 mainForm.RefreshReportScreens();
                 Cursor.Current = oCursor;
             }

@@ -36,7 +36,7 @@ namespace Renritia.UI
             double oldSPValue = 0;
             // The held value starts at 0, passed through ConvertTemperature when the display unit
             // is C, so the first step rises from that baseline.
-            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
             {
                 oldSPValue = CData.ConvertTemperature(oldSPValue);
             }
@@ -94,12 +94,12 @@ namespace Renritia.UI
                     // units plot as stored.
                     if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                     {
-                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                         {
                             newVal = CData.ConvertTemperature(newVal);
                         }
                     }
-                    else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.MM)
+                    else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                     {
                         newVal = CData.ConvertPressure(newVal);
                     }
@@ -326,12 +326,12 @@ namespace Renritia.UI
                         }
                         if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                         {
-                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                             {
                                 newVal = CData.ConvertTemperature(newVal);
                             }
                         }
-                        else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.MM)
+                        else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                         {
                             newVal = CData.ConvertPressure(newVal);
                         }
@@ -427,7 +427,7 @@ namespace Renritia.UI
         private double GetOldValueOfSetPoint(List<Field> fieldlist)
         {
             double oldSpValue = 0;
-            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
             {
                 oldSpValue = CData.ConvertTemperature(oldSpValue);
             }
@@ -454,13 +454,13 @@ namespace Renritia.UI
                 }
                 if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                 {
-                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                     {
                         spValue = CData.ConvertTemperature(spValue);
                         break;
                     }
                 }
-                else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.MM)
+                else if (fElement.Unit.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                 {
                     spValue = CData.ConvertPressure(spValue);
                     break;
@@ -617,7 +617,7 @@ namespace Renritia.UI
                                 if (temp != null)
                                 {
                                     double val = 0;
-                                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.C)
+                                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
                                     {
                                         if (!string.IsNullOrEmpty(temp.Value))
                                         {

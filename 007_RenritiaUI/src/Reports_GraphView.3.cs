@@ -36,7 +36,7 @@ namespace Renritia.UI
 
             // With a date filter, the auto range is the filter's span; otherwise it is the whole
             // logged period.
-            if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 fromDateTime = Renritia.Document.CData.DateFilter.FromDate;
                 toDateTime = Renritia.Document.CData.DateFilter.ToDate;
@@ -103,7 +103,7 @@ namespace Renritia.UI
             TimeSpan adjTimeSpan;
             // With a date filter, the axis shows exactly the filter range and only the label
             // increment is derived.
-            if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 tChart1.Chart.Axes.Bottom.SetMinMax(minDateTime, maxDateTime);
                 //increment
@@ -451,7 +451,7 @@ namespace Renritia.UI
                 DateTime fromDateTime = new DateTime();
                 DateTime toDateTime = new DateTime();
 
-                if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+                if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
                 {
                     fromDateTime = Renritia.Document.CData.DateFilter.FromDate;
                     toDateTime = Renritia.Document.CData.DateFilter.ToDate;
@@ -493,7 +493,7 @@ namespace Renritia.UI
             else if (XUserScale)
             {
                 DateTime fromDateTime = new DateTime();
-                if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+                if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
                     fromDateTime = Renritia.Document.CData.StartDate;
                 else
                     fromDateTime = Renritia.Document.CData.DateFilter.FromDate;
@@ -504,25 +504,25 @@ namespace Renritia.UI
                 {
                     // An int hour count converts to float, so this resolves to the three-argument
                     // AdjustTimeScale, which centres the window on the saved crosshair time.
-                    case Document.Enumerations.TimeScaleUserScale.TwelveHoursScale:
+                    case Document.Enumerations.TimeScaleUserScale.Twelve_HrsPerWin:
                         maxNoOfScrollWin = 1;
                         AdjustTimeScale(out fromDateTime, out toDateTime, 12);
                         break;
-                    case Document.Enumerations.TimeScaleUserScale.TwentyFourHoursScale:
+                    case Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin:
                         maxNoOfScrollWin = 1;
                         AdjustTimeScale(out fromDateTime, out toDateTime, 24);
                         break;
-                    case Document.Enumerations.TimeScaleUserScale.OneWeekScale:
+                    case Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin:
                         // maxNoOfScrollWin is one day divided by the window length in days, so one
                         // week gives 1/7.
                         maxNoOfScrollWin = 1f / 7;
                         AdjustTimeScale(out fromDateTime, out toDateTime, 7 * 24);
                         break;
-                    case Document.Enumerations.TimeScaleUserScale.OneMonthScale:
+                    case Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin:
                         maxNoOfScrollWin = 1f / 30;
                         AdjustTimeScale(out fromDateTime, out toDateTime, 30 * 24);
                         break;
-                    case Document.Enumerations.TimeScaleUserScale.OneandHalfMonth:
+                    case Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin:
                         maxNoOfScrollWin = 1f / 45;
                         AdjustTimeScale(out fromDateTime, out toDateTime, 45 * 24);
                         break;
@@ -542,7 +542,7 @@ namespace Renritia.UI
             else if (XUserInput)
             {
                 DateTime fromDateTime = new DateTime();
-                if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+                if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
                     fromDateTime = Renritia.Document.CData.StartDate;
                 else
                     fromDateTime = Renritia.Document.CData.DateFilter.FromDate;
@@ -573,7 +573,7 @@ namespace Renritia.UI
             double minX, maxX, limitX;
             // The right-hand limit is the filter end when a date filter is active; otherwise it is
             // the last logged time.
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
                 limitX = Renritia.Document.CData.EndDate.ToOADate();
             else
                 limitX = Renritia.Document.CData.DateFilter.ToDate.ToOADate();
@@ -615,7 +615,7 @@ namespace Renritia.UI
         private void SmallDecrement(out DateTime date, out DateTime newEndDate)
         {
             double minX, maxX, limitX;
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
                 limitX = Renritia.Document.CData.StartDate.ToOADate();
             else
                 limitX = Renritia.Document.CData.DateFilter.FromDate.ToOADate();
@@ -657,7 +657,7 @@ namespace Renritia.UI
         private void AdjustTimeScale(out DateTime date, out DateTime newEndDate, float userInputHours, int scrollValue)
         {
             double minX, maxX;
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 minX = Renritia.Document.CData.StartDate.ToOADate();
                 maxX = Renritia.Document.CData.EndDate.ToOADate();
@@ -751,7 +751,7 @@ namespace Renritia.UI
         private void AdjustTimeScale(out DateTime date, out DateTime newEndDate, float userInputHours)
         {
             DateTime minX, maxX;
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 minX = Renritia.Document.CData.StartDate;
                 date = Renritia.Document.CData.StartDate;
@@ -847,7 +847,7 @@ namespace Renritia.UI
         private void AdjustTimeScale(out DateTime date, out DateTime newEndDate, float userInputHours, DateTime syncDate)
         {
             DateTime minX, maxX;
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 minX = Renritia.Document.CData.StartDate;
                 date = Renritia.Document.CData.StartDate;
@@ -974,7 +974,7 @@ namespace Renritia.UI
 
 
             //fetching x axes values
-            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Renritia.Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 // AddMinutes throws ArgumentOutOfRangeException near DateTime.MaxValue; in that
                 // case the end is used unpadded.
@@ -1006,7 +1006,7 @@ namespace Renritia.UI
                 hasLinePlots = true;
                 string pString = "";
                 string pSecondString = "";
-                if (graphType == Renritia.Document.Enumerations.GraphType.PS)
+                if (graphType == Renritia.Document.Enumerations.GraphType.Pressure)
                 {
                     string[] strSensorSetline = strQuery.Split(new char[] { ',' },StringSplitOptions.RemoveEmptyEntries);
 
@@ -1053,7 +1053,7 @@ namespace Renritia.UI
             }
 
             //getting set point values
-            if ((graphType == Renritia.Document.Enumerations.GraphType.TS) || (graphType == Renritia.Document.Enumerations.GraphType.PS))
+            if ((graphType == Renritia.Document.Enumerations.GraphType.Temperature) || (graphType == Renritia.Document.Enumerations.GraphType.Pressure))
             {
                 bool checkTempRowMin = false;
                 bool checkTempRowMax = false;
@@ -1096,7 +1096,7 @@ namespace Renritia.UI
                 }
 
                 //conversion to the set units
-                if (Renritia.Common.Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.Fahrenheit)
+                if (Renritia.Common.Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                 {
                     // Only bounds that came from set points are converted to Fahrenheit here.
                     if (checkTempRowMax == true)
@@ -1114,7 +1114,7 @@ namespace Renritia.UI
                 if (hasLinePlots == true)
                 {
                     // Pressure bounds are converted unless the display unit is psi.
-                    if (Renritia.Common.Members.PressureUnit != Renritia.Common.Enumerations.Pressure.psi)
+                    if (Renritia.Common.Members.PressureUnit != Renritia.Common.Enumerations.Pressure.PSIG)
                     {
                         minYVal = Renritia.Document.CData.ConvertPressure(minYVal);
                         maxYVal = Renritia.Document.CData.ConvertPressure(maxYVal);
@@ -1139,7 +1139,7 @@ namespace Renritia.UI
                 tChart1.Chart.Axes.Left.SetMinMax(minYVal - scaleTolerance, maxYVal + scaleTolerance);
             }
 
-            if (graphType == Renritia.Document.Enumerations.GraphType.PS)
+            if (graphType == Renritia.Document.Enumerations.GraphType.Pressure)
             {
                 // The right axis of PS graphs is padded with scaleTolerance whatever its span.
                 tChart1.Chart.Axes.Right.SetMinMax(rightMinYVal - scaleTolerance, rightMaxYVal + scaleTolerance);

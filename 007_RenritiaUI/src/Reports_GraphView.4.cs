@@ -243,7 +243,7 @@ namespace Renritia.UI
             }
             // With no date filter, the full data span is padded by 5 minutes each side. For
             // example, data from 08:00 to 20:00 gives an axis from 07:55 to 20:05.
-            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.None)
+            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 XAutoScale = true;
                 XUserInput = false;
@@ -334,7 +334,7 @@ namespace Renritia.UI
                 PlotActualDate();
 
                 LabelXAxis();
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DMY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     strDisplayDateFormat = "dd-MM-yyyy HH:mm";
                 }
@@ -438,7 +438,7 @@ namespace Renritia.UI
                             lowerValue = cursorTool1.XValue - offsetRange;
                             higherValue = cursorTool1.XValue + offsetRange;
                         }
-                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.Week)
+                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin)
                         {
                             // Fixed half-widths are in days, plus a share of the window offset.
                             // For example, with both windows auto-hidden, Week gives 0.0505 +
@@ -446,17 +446,17 @@ namespace Renritia.UI
                             lowerValue = cursorTool1.XValue - 0.0505 - offsetForTimeScale / 6;
                             higherValue = cursorTool1.XValue + 0.0505 + offsetForTimeScale / 6;
                         }
-                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.Month)
+                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin)
                         {
                             lowerValue = cursorTool1.XValue - 0.1705 - offsetForTimeScale;
                             higherValue = cursorTool1.XValue + 0.1705 + offsetForTimeScale;
                         }
-                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.ThreeMnths)
+                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin)
                         {
                             lowerValue = cursorTool1.XValue - 0.2405 - offsetForTimeScale;
                             higherValue = cursorTool1.XValue + 0.2405 + offsetForTimeScale;
                         }
-                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.Day)
+                        else if (timeScale == Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin)
                         {
                             lowerValue = cursorTool1.XValue - 0.0095 - offsetForTimeScale / 35;
                             higherValue = cursorTool1.XValue + 0.0095 + offsetForTimeScale / 35;
@@ -489,7 +489,7 @@ namespace Renritia.UI
                 CData.GetActualDateForGraph(dt, out dtActual);
                 string strDate = "";
 
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.MDY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.MMDDYYYY)
                 {
                     strDate = dtActual.ToString("MM-dd-yyyy HH:mm");
                 }
@@ -555,7 +555,7 @@ namespace Renritia.UI
             CData.GetActualDateForGraph(dt, out dtActual);
             string strDate = "";
 
-            if (Members.DateUnit == Renritia.Common.Enumerations.Date.MDY)
+            if (Members.DateUnit == Renritia.Common.Enumerations.Date.MMDDYYYY)
             {
                 strDate = dtActual.ToString("MM-dd-yyyy HH:mm");
             }
@@ -823,7 +823,7 @@ namespace Renritia.UI
             SaveCrossHairPosition();
             DateTime fromDate = new DateTime();
             DateTime toDate = new DateTime();
-            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.None)
+            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 fromDate = CData.StartDate;
                 toDate = CData.EndDate;
@@ -848,19 +848,19 @@ namespace Renritia.UI
                 {
                     // Each preset spans a fixed number of hours: 12, 24, 168, 720 or 1080, around
                     // dateTime.
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Hour:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Twelve_HrsPerWin:
                         AdjustTimeScale(out fromDate, out toDate, 12, dateTime);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Day:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin:
                         AdjustTimeScale(out fromDate, out toDate, 24, dateTime);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Week:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin:
                         AdjustTimeScale(out fromDate, out toDate, 168, dateTime);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Month:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin:
                         AdjustTimeScale(out fromDate, out toDate, 720, dateTime);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.ThreeMnths:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin:
                         AdjustTimeScale(out fromDate, out toDate, 1080, dateTime);
                         break;
                 }
@@ -885,7 +885,7 @@ namespace Renritia.UI
             maxYVal = tChart1.Chart.Axes.Left.Maximum;
 
             double totalTimeScale = tChart1.Chart.Axes.Bottom.Maximum - tChart1.Chart.Axes.Bottom.Minimum;
-            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.None)
+            if (CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 // This counts whole visible spans from the start, not hours. For example, 3 days
                 // in with a 1-day span gives 3. It is then clamped to the scrollbar's range.

@@ -389,7 +389,7 @@ namespace Renritia.UI
             if (CData.VirtDateList.Count > 1)
             {
                 XUserScale = true;
-                XUserScaleValue = Renritia.Document.Enumerations.TimeScaleUserScale.OneDay;
+                XUserScaleValue = Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin;
                 TimeScaleClick();
             }
             else
@@ -655,7 +655,7 @@ namespace Renritia.UI
             {
                 switch (timeScale)
                 {
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Hours:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Twelve_HrsPerWin:
                         if (moveForward)
                         {
                             SmallIncrement(out startDateTime, out endDateTime);
@@ -665,7 +665,7 @@ namespace Renritia.UI
                             SmallDecrement(out startDateTime, out endDateTime);
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneDay:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin:
                         if (moveForward)
                         {
                             SmallIncrement(out startDateTime, out endDateTime);
@@ -675,7 +675,7 @@ namespace Renritia.UI
                             SmallDecrement(out startDateTime, out endDateTime);
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneWeek:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin:
                         if (moveForward)
                         {
                             SmallIncrement(out startDateTime, out endDateTime);
@@ -685,7 +685,7 @@ namespace Renritia.UI
                             SmallDecrement(out startDateTime, out endDateTime);
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneMonth:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin:
                         if (moveForward)
                         {
                             SmallIncrement(out startDateTime, out endDateTime);
@@ -695,7 +695,7 @@ namespace Renritia.UI
                             SmallDecrement(out startDateTime, out endDateTime);
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.SixWeeks:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin:
                         if (moveForward)
                         {
                             SmallIncrement(out startDateTime, out endDateTime);
@@ -763,7 +763,7 @@ namespace Renritia.UI
             {
                 switch (timeScale)
                 {
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Hours:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Twelve_HrsPerWin:
                         if (moveForward)
                         {
                             startDateTime = min.AddHours(12);
@@ -775,7 +775,7 @@ namespace Renritia.UI
                             endDateTime = min;
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneDay:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin:
                         if (moveForward)
                         {
                             startDateTime = min.AddHours(24);
@@ -787,7 +787,7 @@ namespace Renritia.UI
                             endDateTime = min;
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneWeek:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin:
                         if (moveForward)
                         {
                             startDateTime = min.AddDays(7);
@@ -799,7 +799,7 @@ namespace Renritia.UI
                             endDateTime = min;
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneMonth:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin:
                         if (moveForward)
                         {
                             startDateTime = min.AddDays(30);
@@ -811,7 +811,7 @@ namespace Renritia.UI
                             endDateTime = min;
                         }
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.SixWeeks:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin:
                         if (moveForward)
                         {
                             startDateTime = min.AddDays(45);
@@ -887,19 +887,19 @@ namespace Renritia.UI
                 {
                     // The spans are given in hours and match the large-scroll steps: 168 = 7 x 24,
                     // 720 = 30 x 24, 1080 = 45 x 24.
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.Hours:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Twelve_HrsPerWin:
                         AdjustTimeScale(out startDateTime, out endDateTime, 12f, e.NewValue);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneDay:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.TwentyFour_HrsPerWin:
                         AdjustTimeScale(out startDateTime, out endDateTime, 24f, e.NewValue);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneWeek:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Seven_DaysPerWin:
                         AdjustTimeScale(out startDateTime, out endDateTime, 168f, e.NewValue);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.OneMonth:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.Thirty_DaysPerWin:
                         AdjustTimeScale(out startDateTime, out endDateTime, 720f, e.NewValue);
                         break;
-                    case Renritia.Document.Enumerations.TimeScaleUserScale.SixWeeks:
+                    case Renritia.Document.Enumerations.TimeScaleUserScale.FortyFive_DaysPerWin:
                         AdjustTimeScale(out startDateTime, out endDateTime, 1080f, e.NewValue);
                         break;
                 }

@@ -23,7 +23,7 @@ namespace Renritia.UI
         private void UpdateScrollForTimeScale(double NoOfScrollWindows)
         {
             double NoOfXSeriesWindows;
-            if (CData.DateFilter.DateFilterType == DateFilterType.All)
+            if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                 NoOfXSeriesWindows = CData.EndDate.ToOADate() - CData.StartDate.ToOADate();
             else
                 NoOfXSeriesWindows = CData.DateFilter.ToDate.ToOADate() - CData.DateFilter.FromDate.ToOADate();
@@ -31,7 +31,7 @@ namespace Renritia.UI
             int totalWindows = 0;
             maxNoOfScrollWin = NoOfScrollWindows;
             int temIndex;
-            if (CData.DateFilter.DateFilterType != DateFilterType.All)
+            if (CData.DateFilter.DateFilterType != DateFilterType.AllDate)
             {
                 // temIndex is the number of whole visible windows between the data start and the
                 // filter start. It is subtracted so that only windows inside the filter are
@@ -55,7 +55,7 @@ namespace Renritia.UI
                 SetXMinMax(dtMinimum, dtMax);
                 SyncScroll(curCrossHairPos.ToOADate());
                 int xValue = 0;
-                if (CData.DateFilter.DateFilterType == DateFilterType.All)
+                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                     xValue = (int)((curCrossHairPos.ToOADate() - CData.StartDate.ToOADate()) / XScaleRange);
                 else
                     xValue = (int)((curCrossHairPos.ToOADate() - CData.DateFilter.FromDate.ToOADate()) / XScaleRange);
@@ -67,7 +67,7 @@ namespace Renritia.UI
                 return;
             }
             int scrollValue;
-            if (CData.DateFilter.DateFilterType == DateFilterType.All)
+            if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                 scrollValue = (int)((curCrossHairPos.ToOADate() - CData.StartDate.ToOADate()) / XScaleRange);
             else
                 scrollValue = (int)((curCrossHairPos.ToOADate() - CData.DateFilter.FromDate.ToOADate()) / XScaleRange);

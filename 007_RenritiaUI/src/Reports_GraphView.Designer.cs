@@ -192,7 +192,7 @@ namespace Renritia.UI
             Members.OnRaiseShowChartValuesEvent += new Members.ShowChartValues(Members_OnRaiseShowChartValuesEvent);
             Members.OnRaiseShowGraphGridLinesEvent += new Members.ShowGraphGridLines(Members_OnRaiseShowGraphGridLinesEvent);
 
-            lblDealerVersion.Visible = Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.Dealer;
+            lblDealerVersion.Visible = Members.InstalledApplicationType == Renritia.Common.Enumerations.ApplicationType.SelbeRelDealer;
 
         }
 
@@ -324,7 +324,7 @@ namespace Renritia.UI
                     glb_graph_title = Renritia.Common.Resources.ControlResource.Document_Enumeration_Current;
                     Tag = "Current";
                     break;
-                case GraphType.Percentage:
+                case GraphType.Percent:
                     glb_graph_title = Renritia.Common.Resources.ControlResource.Document_Enumeration_Percent;
                     Tag = "Percent";
                     break;
@@ -417,7 +417,7 @@ namespace Renritia.UI
             if (noOfSensors + noOfSetpoints < 2
                 || !setPointFound && !sensorFound
                 || minYVal == maxYVal
-                || graphType == GraphType.Percentage)
+                || graphType == GraphType.Percent)
             {
                 PlotLines();
             }

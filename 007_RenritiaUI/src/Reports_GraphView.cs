@@ -237,7 +237,7 @@ namespace Renritia.UI
 
         private void LabelYAxis()
         {
-            if (graphType != GraphType.Overlay)
+            if (graphType != GraphType.AllSensors)
             {
                 tChart1.Axes.Left.Title.Text = Get_Graph_Type();
 
@@ -247,11 +247,11 @@ namespace Renritia.UI
                     tChart1.Axes.Left.Title.Text += " (" + GetUnit() + ")";
                 }
             }
-            else if (graphType == GraphType.Overlay)
+            else if (graphType == GraphType.AllSensors)
             {
                 string temperatureunittext = "";
                 string pressureunittext = "";
-                if (Members.TemperatureUnit == Temperature.F)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     temperatureunittext = "°F";
                 }
@@ -265,11 +265,11 @@ namespace Renritia.UI
                         ControlResource.Document_Enumeration_Temperature,
                         temperatureunittext);
                 // Any pressure unit other than Bars or Kpa, InH2O included, is labelled psig.
-                if (Members.PressureUnit == Common.Enumerations.Pressure.Bars)
+                if (Members.PressureUnit == Common.Enumerations.Pressure.BARS)
                 {
                     pressureunittext = "bars";
                 }
-                else if (Members.PressureUnit == Common.Enumerations.Pressure.Kpa)
+                else if (Members.PressureUnit == Common.Enumerations.Pressure.KPa)
                 {
                     pressureunittext = "Kpa";
                 }
@@ -294,7 +294,7 @@ namespace Renritia.UI
             string text = "";
             if (graphType == GraphType.Temperature)
             {
-                if (Members.TemperatureUnit == Temperature.F)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     text = "°F";
                 }
@@ -305,11 +305,11 @@ namespace Renritia.UI
             }
             else if (graphType == GraphType.Pressure)
             {
-                if (Members.PressureUnit == Common.Enumerations.Pressure.Bars)
+                if (Members.PressureUnit == Common.Enumerations.Pressure.BARS)
                 {
                     text = "bars";
                 }
-                else if (Members.PressureUnit == Common.Enumerations.Pressure.Kpa)
+                else if (Members.PressureUnit == Common.Enumerations.Pressure.KPa)
                 {
                     text = "Kpa";
                 }
@@ -318,7 +318,7 @@ namespace Renritia.UI
                     text = "psig";
                 }
             }
-            else if (graphType == GraphType.Battery)
+            else if (graphType == GraphType.Voltage)
             {
                 text = "volt";
             }
@@ -326,7 +326,7 @@ namespace Renritia.UI
             {
                 text = "amps";
             }
-            else if (graphType == GraphType.RelativeHumidity)
+            else if (graphType == GraphType.Percent)
             {
                 text = "%";
             }
@@ -382,7 +382,7 @@ namespace Renritia.UI
         {
             int min = 0;
             int max = 0;
-            if (graphType == GraphType.RelativeHumidity)
+            if (graphType == GraphType.Percent)
             {
                 min = -10;
                 max = 100;
@@ -460,7 +460,7 @@ namespace Renritia.UI
             sensorFound = false;
             noOfSensors = 0;
 
-            if (graphType == GraphType.Overlay)
+            if (graphType == GraphType.AllSensors)
             {
                 // Overlay restarts the sensor enumeration from the first entry.
                 SensorFilter.SensorDicEnumerator = SensorFilter.SensorDic.GetEnumerator();
@@ -494,12 +494,12 @@ namespace Renritia.UI
                     // other pressure unit the acronym stands alone.
                     if (strSensor.Acronym == "ESBP")
                     {
-                        if (Members.PressureUnit == Common.Enumerations.Pressure.InH2O)
+                        if (Members.PressureUnit == Common.Enumerations.Pressure.PSIG)
                         {
                             LineObj[noOfSensors].Title = "ESBP(InH2O)";
                         }
-                        else if (Members.PressureUnit == Common.Enumerations.Pressure.Bars ||
-                            Members.PressureUnit == Common.Enumerations.Pressure.Kpa)
+                        else if (Members.PressureUnit == Common.Enumerations.Pressure.BARS ||
+                            Members.PressureUnit == Common.Enumerations.Pressure.KPa)
                         {
                             LineObj[noOfSensors].Title = "ESBP(kPa)";
                         }
@@ -522,7 +522,7 @@ namespace Renritia.UI
                     LineObj[noOfSensors].LinePen.Width = strSensor.LineWidth;
                     LineObj[noOfSensors].LinePen.Style = GetLineStyle(strSensor.LineStyle);
 
-                    if (graphType == GraphType.Overlay)
+                    if (graphType == GraphType.AllSensors)
                     {
                         // In Overlay these acronyms go on the right axis, which LabelYAxis titles
                         // as pressure and RPM. All other sensors use the left axis.
@@ -627,14 +627,14 @@ namespace Renritia.UI
                         // Value is a temperature reading.
                         if (element.Unit.ToLowerInvariant().Contains("°c"))
                         {
-                            if (Members.TemperatureUnit == Temperature.F)
+                            if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                             {
                                 value = CData.ConvertTemperature(value);
                             }
                         }
                         else if (element.Name == "EES Backpressure")
                         {
-                            if (Members.PressureUnit == Common.Enumerations.Pressure.InH2O)
+                            if (Members.PressureUnit == Common.Enumerations.Pressure.PSIG)
                             {
                                 if (element.Unit.ToUpper() == "KPA" || element.Unit.ToUpper() == "BARS")
                                 {
@@ -645,8 +645,8 @@ namespace Renritia.UI
                                 }
                                 value = Math.Round(value, 1);
                             }
-                            else if (Members.PressureUnit == Common.Enumerations.Pressure.Bars ||
-                                    Members.PressureUnit == Common.Enumerations.Pressure.Kpa)
+                            else if (Members.PressureUnit == Common.Enumerations.Pressure.BARS ||
+                                    Members.PressureUnit == Common.Enumerations.Pressure.KPa)
                             {
                                 if (element.Unit == "InH2O")
                                 {
@@ -659,7 +659,7 @@ namespace Renritia.UI
                         {
                             // ConvertPressure applies whenever the chosen unit is not InH2O, so
                             // psig readings stay as recorded for InH2O.
-                            if (Members.PressureUnit != Common.Enumerations.Pressure.InH2O)
+                            if (Members.PressureUnit != Common.Enumerations.Pressure.PSIG)
                             {
                                 value = CData.ConvertPressure(value);
                             }
@@ -736,14 +736,14 @@ namespace Renritia.UI
                         }
                         if (element.Unit.ToLowerInvariant().Contains("°c"))
                         {
-                            if (Members.TemperatureUnit == Temperature.F)
+                            if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                             {
                                 value = CData.ConvertTemperature(value);
                             }
                         }
                         else if (element.Unit.ToLowerInvariant().Contains("psig"))
                         {
-                            if (Members.PressureUnit != Common.Enumerations.Pressure.InH2O)
+                            if (Members.PressureUnit != Common.Enumerations.Pressure.PSIG)
                             {
                                 value = CData.ConvertPressure(value);
                             }

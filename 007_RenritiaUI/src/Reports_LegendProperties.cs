@@ -49,7 +49,7 @@ namespace Renritia.UI
             strSensors tstrSensor;
             // The acronym is what the series combo shows, so these dictionaries map a picked entry
             // back to its sensor name or setpoint number. A repeated acronym makes Add throw.
-            while (SensorFilter.GetNextEnableAndVisibleSensor(GraphType.temperatureSensor, out tstrSensor))
+            while (SensorFilter.GetNextEnableAndVisibleSensor(GraphType.Temperature, out tstrSensor))
             {
                 sensorIDDict.Add(tstrSensor.Acronym, tstrSensor.sensorName);
             }
@@ -179,7 +179,7 @@ namespace Renritia.UI
                 SetPointFilter.UpdateSetPointColorProperties(setPointFilterDict[comboBxSeries.Text.ToString()], newColor, newlinestyle, newSize);
             }
             // The filter mode is set before the refresh so that the redrawn screens use it.
-            UIManager.dataFilter = DataFilter.SelectedSensors;
+            UIManager.dataFilter = DataFilter.LegendPropChanged;
             mainForm.RefreshReportScreens();
         }
 

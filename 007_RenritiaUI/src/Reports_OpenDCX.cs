@@ -32,7 +32,7 @@ namespace Renritia.UI
         /// <summary>
         /// Set to Failed only when the file yields no dates and no fields.
         /// </summary>
-        private ReportsOpenStatus objStatus = ReportsOpenStatus.Successful;
+        private ReportsOpenStatus objStatus = ReportsOpenStatus.Success;
         public Reports_OpenDCX(MainForm mainForm, string fileName)
         {
             this.fileName = fileName;
@@ -46,7 +46,7 @@ namespace Renritia.UI
             {
                 // Runs for both the Cancel button and the failure path of ShowOpenDCX and
                 // ShowOpenZAX, where sender and e are null.
-                if (CDataZAX.DCXFileFormat == DCXFormatType.DAX && Utilities.checkFormat == DCXFormatType.DAX.ToString())
+                if (CDataZAX.DCXFileFormat == DCXFormatType.ZAX && Utilities.checkFormat == DCXFormatType.ZAX.ToString())
                 {
                     CDataZAX.RollbackTransaction();
 
@@ -63,7 +63,7 @@ namespace Renritia.UI
                             // After a rolled-back DAX load, quick links are disabled and are
                             // enabled again only when CData still holds a DCX file.
                             QuickLinks.EnableDisableQuicklinkItems(false);
-                            if (CData.DCXFileFormat == DCXFormatType.DCX)
+                            if (CData.DCXFileFormat == DCXFormatType.Advanced)
                             {
                                 QuickLinks.EnableDisableQuicklinkItems(true);
                             }
@@ -152,7 +152,7 @@ namespace Renritia.UI
                 }
             }
             strSensors strSensors = new strSensors();
-            while (SensorFilter.GetNextEnableSensorForSensorWindow(GraphType.ContinuousReportsGraph, out strSensors))
+            while (SensorFilter.GetNextEnableSensorForSensorWindow(GraphType.AllSensors, out strSensors))
             {
                 if (strSensors.bEnable && !strSensors.bVisible)
                 {
@@ -165,7 +165,7 @@ namespace Renritia.UI
 
         public void CheckErrorType()
         {
-            if (objStatus == ReportsOpenStatus.Failed)
+            if (objStatus == ReportsOpenStatus.InvalidFileFormat)
             {
                 MessageBox.Show(MessageResource.InvalidFileFormat1);
             }
@@ -213,12 +213,12 @@ namespace Renritia.UI
 
                 // A format is initialised only when the CData or CDataZAX format and
                 // Utilities.checkFormat agree. Otherwise conversion runs without Initialize.
-                if ((CData.DCXFileFormat == DCXFormatType.DCX) && (Utilities.checkFormat == DCXFormatType.DCX.ToString()))
+                if ((CData.DCXFileFormat == DCXFormatType.Advanced) && (Utilities.checkFormat == DCXFormatType.Advanced.ToString()))
                 {
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();
                 }
-                else if ((CDataZAX.DCXFileFormat == DCXFormatType.DAX) && (Utilities.checkFormat == DCXFormatType.DAX.ToString()))
+                else if ((CDataZAX.DCXFileFormat == DCXFormatType.ZAX) && (Utilities.checkFormat == DCXFormatType.ZAX.ToString()))
                 {
                     CDataZAX.Initialize(ref xdcxData);
                     CDataZAX.DateFilter.SetAllDateFilter();
@@ -228,7 +228,7 @@ namespace Renritia.UI
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();                    
                 }
-                else if ((CData.DCXFileFormat == DCXFormatType.LINK) && (Utilities.checkFormat == DCXFormatType.LINK.ToString()))
+                else if ((CData.DCXFileFormat == DCXFormatType.DataLink) && (Utilities.checkFormat == DCXFormatType.DataLink.ToString()))
                 {
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();
@@ -240,7 +240,7 @@ namespace Renritia.UI
                 // A file with no actual dates, no virtual dates and no fields counts as invalid.
                 // The dialog closes with bIsFileLoadedProperly false and objStatus becomes Failed,
                 // which ShowOpenDCX reports as an invalid format.
-                if (CDataZAX.DCXFileFormat == DCXFormatType.DAX)
+                if (CDataZAX.DCXFileFormat == DCXFormatType.ZAX)
                 {
                     if (CDataZAX.ActualDateList.Count == 0 && CDataZAX.VirtDateList.Count == 0 && xdcxData.XDCXFieldslist.Count == 0)
                     {
@@ -250,7 +250,7 @@ namespace Renritia.UI
                             this.Invoke(del, new object[] { o });
 
                         }
-                        objStatus = ReportsOpenStatus.Failed;
+                        objStatus = ReportsOpenStatus.InvalidFileFormat;
                         return;
                     }
                 }
@@ -261,7 +261,7 @@ namespace Renritia.UI
                         UpdateForm del3 = CloseStatus;
                         this.Invoke(del3, new object[] { o });
                     }
-                    objStatus = ReportsOpenStatus.Failed;
+                    objStatus = ReportsOpenStatus.InvalidFileFormat;
                     return;
                 }
             }

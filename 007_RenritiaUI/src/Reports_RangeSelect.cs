@@ -84,7 +84,7 @@ namespace Renritia.UI
       rbCurrentDate.Select();
 
       string strDateFormat;
-      if (Members.DateUnit == Date.DDMM)
+      if (Members.DateUnit == Date.DDMMYYYY)
       {
         strDateFormat = "dd-MM-yyyy";
         lblDtFormat.Text = ControlResource.DataRecMonitor_lblDateFormatMMDD;
@@ -114,7 +114,7 @@ namespace Renritia.UI
     private void ExportDataForZAX(string strDateFormat)
     {
       // For Date filter, show DateFilter values with option of selecting between "Start date - End dates", "Current date"
-      if (Renritia.Document.CDataZAX.DateFilter.DateFilterType == Document.Enumerations.DateFilterType.Date)
+      if (Renritia.Document.CDataZAX.DateFilter.DateFilterType == Document.Enumerations.DateFilterType.DateRange)
       {
         DateTime startDate;
         Renritia.Document.CDataZAX.GetActualDate(Renritia.Document.CDataZAX.DateFilter.FromDate, out startDate);
@@ -150,7 +150,7 @@ namespace Renritia.UI
     private void ExportDataForFilesExceptZAX(string strDateFormat)
     {
       // For Date filter, show DateFilter values with option of selecting between "Start date - End dates", "Current date"
-      if (Renritia.Document.CData.DateFilter.DateFilterType == Document.Enumerations.DateFilterType.Date)
+      if (Renritia.Document.CData.DateFilter.DateFilterType == Document.Enumerations.DateFilterType.DateRange)
       {
         DateTime startDate;
         Renritia.Document.CData.GetActualDate(Renritia.Document.CData.DateFilter.FromDate, out startDate);

@@ -1589,7 +1589,7 @@ namespace Renritia.UI
                         {
                             if (chkEvtSearchBackward.Checked)
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                                 {
                                     hightLightDateTime = CData.EndDate.ToOADate();
                                 }
@@ -1599,7 +1599,7 @@ namespace Renritia.UI
                             }
                             else
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                                 {
                                     hightLightDateTime = CData.StartDate.ToOADate();
                                 }
@@ -1632,7 +1632,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                         {
                             hightLightDateTime = CData.StartDate.ToOADate();
                         }
@@ -1693,7 +1693,7 @@ namespace Renritia.UI
                                 continue;
                             }
                         }
-                        if (CData.DateFilter.DateFilterType != DateFilterType.DateSelection)
+                        if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
                         {
                             if (fieldDateTime < CData.DateFilter.FromDate)
                             {
@@ -1973,7 +1973,7 @@ namespace Renritia.UI
                 {
                     if (ckbBackwardSearch.Checked)
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                         {
                             HighLightPosition = CData.EndDate.ToOADate();
                         }
@@ -1983,7 +1983,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                         {
                             HighLightPosition = CData.StartDate.ToOADate();
                         }
@@ -1995,7 +1995,7 @@ namespace Renritia.UI
             }
             else
             {
-                if (CData.DateFilter.DateFilterType == DateFilterType.DateSelection)
+                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                 {
                     HighLightPosition = CData.StartDate.ToOADate();
                 }

@@ -83,7 +83,7 @@ namespace Renritia.UI
             dgvReports_SensorFilter.Controls.Add(checkboxHeader);
 
             SensorFilter.SensorDicEnumerator = SensorDic.GetEnumerator();
-            while (SensorFilter.GetNextEnableSensorForSensorWindow(GraphType.SensorGraphType, out sensor))
+            while (SensorFilter.GetNextEnableSensorForSensorWindow(GraphType.AllSensors, out sensor))
             {
                 // Sensors that are not available are left out of the grid entirely.
                 if (sensor.bAvailable)
@@ -414,7 +414,7 @@ namespace Renritia.UI
                     SensorFilter.SaveFilterToFile(filterFilePath);
                 }
             }
-            else if (CData.DCXFileFormat == DCXFormatType.DCX)
+            else if (CData.DCXFileFormat == DCXFormatType.Advanced)
             {
                 string filterFilePath = Utilities.glCommonFolderLocationString + "\\temp\\defaultFilter.sen";
                 if (File.Exists(filterFilePath))
@@ -430,7 +430,7 @@ namespace Renritia.UI
 
             // This must be set before RefreshReportScreens so the refresh sees that the sensor
             // selection changed.
-            UIManager.dataFilter = DataFilter.SensorChanged;
+            UIManager.dataFilter = DataFilter.SensorFilter;
 
             mainForm.RefreshReportScreens();
             Cursor.Current = currentCursor;

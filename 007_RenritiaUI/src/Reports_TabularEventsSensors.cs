@@ -87,7 +87,7 @@ namespace Renritia.UI
 			// This tag is the key used for the DockManager tool-window lookup. It is also reported
 			// as the focused report and as the source passed to UpdateScroll.
 			this.Tag = "TextView_TabularView";
-			lblDealerVersion.Visible = Members.InstalledApplicationType == ApplicationType.Dealer;
+			lblDealerVersion.Visible = Members.InstalledApplicationType == ApplicationType.SelbeRelDealer;
 		}
 
 		[DllImport("shell32.dll", EntryPoint = "ShellExecute")]
@@ -102,7 +102,7 @@ namespace Renritia.UI
 		/// </summary>
 		private void SetVirtualCurrentDate()
 		{
-			if (CData.DateFilter.DateFilterType != DateFilterType.select_date_range)
+			if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
 			{
 				m_CurrentDate = CData.DateFilter.FromDate;
 				m_CurrentDateIndex = CData.GetIndexOfDate(CData.DateFilter.FromDate);
@@ -189,7 +189,7 @@ namespace Renritia.UI
 		private DateTime GetEndDate()
 		{
 			DateTime result = default(DateTime);
-			if (CData.DateFilter.DateFilterType == DateFilterType.select_date_range)
+			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
 			{
 				if (m_CurrentDateIndex == CData.VirtDateList.Count - 1)
 				{
@@ -227,7 +227,7 @@ namespace Renritia.UI
 				{
 					text += "°";
 				}
-				if (Members.TemperatureUnit == Temperature.celsius)
+				if (Members.TemperatureUnit == Temperature.CELSIUS)
 				{
 					text += "C";
 				}
@@ -238,15 +238,15 @@ namespace Renritia.UI
 			}
 			else if (sensorUnit.ToLowerInvariant().Contains("psig"))
 			{
-				if (Members.PressureUnit == Pressure.psig)
+				if (Members.PressureUnit == Pressure.PSIG)
 				{
 					text += "psig";
 				}
-				else if (Members.PressureUnit == Pressure.kpa)
+				else if (Members.PressureUnit == Pressure.KPa)
 				{
 					text += "kpa";
 				}
-				else if (Members.PressureUnit == Pressure.bar)
+				else if (Members.PressureUnit == Pressure.BARS)
 				{
 					text += "bars";
 				}
@@ -266,7 +266,7 @@ namespace Renritia.UI
 			// The displayed day comes from ActualDateList, while the starting row comes from
 			// VirtDateList through m_CurrentDate. Both are read at the same index.
 			DateTime dt = CData.ActualDateList[m_CurrentDateIndex];
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				tsbCurrentDate.Text = dt.ToString("dd-MM-yyyy");
 			}
@@ -333,22 +333,22 @@ namespace Renritia.UI
 					}
 					else if (empty2 == "ESBP")
 					{
-						if (Members.PressureUnit == Pressure.psig)
+						if (Members.PressureUnit == Pressure.PSIG)
 						{
 							text = "(InH2O)";
 						}
-						else if (Members.PressureUnit == Pressure.bar || Members.PressureUnit == Pressure.kpa)
+						else if (Members.PressureUnit == Pressure.BARS || Members.PressureUnit == Pressure.KPa)
 						{
 							text = "(kPa)";
 						}
 					}
 					else if (empty2 == "EFR" || empty2 == "ETFU")
 					{
-						if (Members.TemperatureUnit == Temperature.celsius)
+						if (Members.TemperatureUnit == Temperature.CELSIUS)
 						{
 							text = "(ltr)";
 						}
-						else if (Members.TemperatureUnit == Temperature.fahrenheit)
+						else if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
 						{
 							text = "(gal)";
 						}
@@ -565,7 +565,7 @@ namespace Renritia.UI
 									string value = tabularViewTable.Columns[k].DefaultValue.ToString();
 									if (value.Contains("°"))
 									{
-										if (Members.TemperatureUnit == Temperature.fahrenheit)
+										if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
 										{
 											result = CData.ConvertTemperature(result);
 										}
@@ -578,7 +578,7 @@ namespace Renritia.UI
 										// Anything at or above num3, rounded to one decimal, is
 										// shown as asterisks and still keeps the row.
 										float num3 = 4110.9272f;
-										if (Members.PressureUnit == Pressure.psig)
+										if (Members.PressureUnit == Pressure.PSIG)
 										{
 											if (value.ToUpper() == "KPA" || value.ToUpper() == "BARS")
 											{
@@ -592,7 +592,7 @@ namespace Renritia.UI
 												continue;
 											}
 										}
-										else if (Members.PressureUnit == Pressure.bar || Members.PressureUnit == Pressure.kpa)
+										else if (Members.PressureUnit == Pressure.BARS || Members.PressureUnit == Pressure.KPa)
 										{
 											// In bar or kPa mode, an InH2O source is divided by
 											// 4.0147. Results of 1024.0 or more are shown as
@@ -612,7 +612,7 @@ namespace Renritia.UI
 									}
 									else if (value.ToLowerInvariant().Contains("psig"))
 									{
-										if (Members.PressureUnit != Pressure.psig)
+										if (Members.PressureUnit != Pressure.PSIG)
 										{
 											result = CData.ConvertPressure(result);
 										}
@@ -621,7 +621,7 @@ namespace Renritia.UI
 									else if (value == "Liters/Hr" || value == "Gallon/Hr" || value == "Liters" || value == "Gallon")
 									{
 										float num4 = (float)result;
-										if (Members.TemperatureUnit == Temperature.celsius)
+										if (Members.TemperatureUnit == Temperature.CELSIUS)
 										{
 											dgv_TabEventsSensors[num2, rowIndex].Value = num4.ToString("0.0", Utilities.culture);
 										}
@@ -808,7 +808,7 @@ namespace Renritia.UI
 			double result2 = 0.0;
 			if (double.TryParse(SetpointValueString, out result2))
 			{
-				if (Members.TemperatureUnit == Temperature.fahrenheit)
+				if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
 				{
 					result2 = CData.ConvertTemperature(result2);
 				}
@@ -828,7 +828,7 @@ namespace Renritia.UI
 
 		private void UpdateNavigateButtonsForDate(DateTime date)
 		{
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				tsbStartDate.ToolTipText = MessageResource.Reports_TabularEventsSensors_ToolTipStartDate + ":" + CData.ActualStartDate.ToString("dd-MM-yyyy");
 				tsbEndDate.ToolTipText = MessageResource.Reports_TabularEventsSensors_ToolTipEndDate + ":" + CData.ActualEndDate.ToString("dd-MM-yyyy");
@@ -840,7 +840,7 @@ namespace Renritia.UI
 			}
 			// In date range mode the navigation buttons are limited only by the ends of
 			// ActualDateList.
-			if (CData.DateFilter.DateFilterType == DateFilterType.select_date_range)
+			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
 			{
 				tsbRight.Enabled = true;
 				tsbEndDate.Enabled = true;
@@ -856,7 +856,7 @@ namespace Renritia.UI
 				else
 				{
 					DateTime dateTime;
-					if (Members.DateUnit == Date.ddMMMyyyy)
+					if (Members.DateUnit == Date.DDMMYYYY)
 					{
 						ToolStripButton toolStripButton = tsbLeft;
 						dateTime = CData.ActualDateList[num - 1];
@@ -878,7 +878,7 @@ namespace Renritia.UI
 				else
 				{
 					DateTime dateTime;
-					if (Members.DateUnit == Date.ddMMMyyyy)
+					if (Members.DateUnit == Date.DDMMYYYY)
 					{
 						ToolStripButton toolStripButton3 = tsbRight;
 						dateTime = CData.ActualDateList[num + 1];
@@ -916,7 +916,7 @@ namespace Renritia.UI
 			{
 				DateTime dateTime = CData.ActualDateList[m_CurrentDateIndex - 1];
 				tsbLeft.Enabled = true;
-				if (Members.DateUnit == Date.ddMMMyyyy)
+				if (Members.DateUnit == Date.DDMMYYYY)
 				{
 					tsbLeft.ToolTipText = ControlResource.Reports_TextView_TsbPrevDay + dateTime.ToString("dd-MM-yy");
 				}
@@ -929,7 +929,7 @@ namespace Renritia.UI
 			{
 				DateTime dateTime = CData.ActualDateList[m_CurrentDateIndex + 1];
 				tsbRight.Enabled = true;
-				if (Members.DateUnit == Date.ddMMMyyyy)
+				if (Members.DateUnit == Date.DDMMYYYY)
 				{
 					tsbRight.ToolTipText = ControlResource.Reports_TextView_TsbNextDay + dateTime.ToString("dd-MM-yy");
 				}
@@ -958,7 +958,7 @@ namespace Renritia.UI
 			{
 				CData.GetActualDateForGraph(CData.DateFilter.ToDate, out dateTime3);
 			}
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				if (dateTime2 != DateTime.MinValue)
 				{
@@ -969,7 +969,7 @@ namespace Renritia.UI
 			{
 				tsbStartDate.ToolTipText = ControlResource.Reports_TextView_TsbStartDate + dateTime2.ToString("MM-dd-yy");
 			}
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				if (dateTime3 != DateTime.MinValue)
 				{
@@ -1103,7 +1103,7 @@ namespace Renritia.UI
 
 		private void DisplayDateRange(string text, StreamWriter sw, bool entireFile, DateTime startDate, DateTime endDate)
 		{
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				if (entireFile)
 				{
@@ -1204,7 +1204,7 @@ namespace Renritia.UI
 				sw.WriteLine(text3);
 			}
 			string text4;
-			if (Members.DateUnit == Date.ddMMMyyyy)
+			if (Members.DateUnit == Date.DDMMYYYY)
 			{
 				text4 = "dd/MM/yy";
 			}
@@ -1216,7 +1216,7 @@ namespace Renritia.UI
 			{
 				DateTime result = default(DateTime);
 				DateTime result2 = default(DateTime);
-				if (CData.DateFilter.DateFilterType != DateFilterType.select_date_range)
+				if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
 				{
 					CData.GetActualDate(CData.DateFilter.FromDate, out result);
 					CData.GetActualDate(CData.DateFilter.ToDate, out result2);
@@ -1279,7 +1279,7 @@ namespace Renritia.UI
 				// Appends to an existing file, encoded as Windows-1252.
 				streamWriter = new StreamWriter(exportFile, append: true, Encoding.GetEncoding("Windows-1252"));
 				string str;
-				if (Members.DateUnit == Date.ddMMMyyyy)
+				if (Members.DateUnit == Date.DDMMYYYY)
 				{
 					str = "dd/MM/yy";
 				}
@@ -1494,12 +1494,12 @@ namespace Renritia.UI
 									string arg = tabularViewTable.Columns[j].DefaultValue.ToString();
 									if (arg.Contains("°"))
 									{
-										if (Members.TemperatureUnit == Temperature.fahrenheit)
+										if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
 										{
 											result2 = CData.ConvertTemperature(result2);
 										}
 									}
-									else if (arg.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Pressure.psig)
+									else if (arg.ToLowerInvariant().Contains("psig") && Members.PressureUnit != Pressure.PSIG)
 									{
 										result2 = CData.ConvertPressure(result2);
 									}

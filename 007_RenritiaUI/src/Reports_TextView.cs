@@ -100,7 +100,7 @@ namespace Renritia.UI
         public Reports_TextView(Document.Enumerations.TextViewType textView, MainForm mainForm)
         {
             InitializeComponent();
-            lblDealerVersion.Visible = (Common.Members.InstalledApplicationType == ApplicationType.Dealer);
+            lblDealerVersion.Visible = (Common.Members.InstalledApplicationType == ApplicationType.SelbeRelDealer);
             this.mainForm = mainForm;
             m_textview = textView;
 
@@ -126,7 +126,7 @@ namespace Renritia.UI
             tsbStartDate.Enabled = false;
 
             hScrollBarRepTxt.Minimum = 0;
-            if (Members.DateUnit == Date.DD_MM_YY)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 this.tsbStartDate.ToolTipText = ControlResource.Reports_TextView_TsbStartDate + Document.CData.ActualStartDate.ToString("dd-MM-yyyy");
                 this.tsbEndDate.ToolTipText = ControlResource.Reports_TextView_TsbEndDate + Document.CData.ActualEndDate.ToString("dd-MM-yyyy");
@@ -138,7 +138,7 @@ namespace Renritia.UI
                 this.tsbEndDate.ToolTipText = ControlResource.Reports_TextView_TsbEndDate + Document.CData.ActualEndDate.ToString("MM-dd-yyyy");
             }
 
-            if (Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 int index = Document.CData.GetIndexOfDate(Document.CData.DateFilter.FromDate);
                 // Only m_CurrentDate moves to the filter's first day. The index stays 0 until
@@ -183,7 +183,7 @@ namespace Renritia.UI
             // Compartment state is cleared and configDateSet reset, so the highlight falls back to
             // the first row.
             configDateSet = false;
-            if (Document.CData.DateFilter.DateFilterType == DateFilterType.ONESHOT || Document.CData.DateFilter.DateFilterType == DateFilterType.RANGE)
+            if (Document.CData.DateFilter.DateFilterType == DateFilterType.ONESHOT || Document.CData.DateFilter.DateFilterType == DateFilterType.DateRange)
             {
                 m_CurrentDate = Document.CData.DateFilter.FromDate;
                 m_CurrentDateIndex = Document.CData.GetIndexOfDate(Document.CData.DateFilter.FromDate);
@@ -230,19 +230,19 @@ namespace Renritia.UI
                 Cursor.Current = Cursors.WaitCursor;
 
                 highlightedRowIndex = -1;
-                if (m_textview == TextViewType.TEXT_VIEW_EVENTS)
+                if (m_textview == TextViewType.Events)
                 {
                     // Tag names this tool window. The main form and DockManager look the window up
                     // by it, so it must be set before the load and before any sync call.
                     Tag = "TextView_Events";
                     LoadEventsData();
                 }
-                else if (m_textview == TextViewType.TEXT_VIEW_SENSORS)
+                else if (m_textview == TextViewType.Sensors)
                 {
                     Tag = "TextView_Sensors";
                     LoadSensorsData();
                 }
-                else if (m_textview == TextViewType.TEXT_VIEW_SENSORS_EVENTS)
+                else if (m_textview == TextViewType.SensorAndEvents)
                 {
                     Tag = "TextView_SensorsAndEvents";
                     LoadSesnorsEventsData();
@@ -288,17 +288,17 @@ namespace Renritia.UI
                 Cursor.Current = Cursors.WaitCursor;
 
                 highlightedRowIndex = -1;
-                if (m_textview == TextViewType.TEXT_VIEW_EVENTS)
+                if (m_textview == TextViewType.Events)
                 {
                     Tag = "TextView_Events";
                     LoadEventsData();
                 }
-                else if (m_textview == TextViewType.TEXT_VIEW_SENSORS)
+                else if (m_textview == TextViewType.Sensors)
                 {
                     Tag = "TextView_Sensors";
                     LoadSensorsData();
                 }
-                else if (m_textview == TextViewType.TEXT_VIEW_SENSORS_EVENTS)
+                else if (m_textview == TextViewType.SensorAndEvents)
                 {
                     Tag = "TextView_SensorsAndEvents";
                     LoadSesnorsEventsData();
@@ -341,7 +341,7 @@ namespace Renritia.UI
         {
             DateTime endDate;
 
-            if (Document.CData.DateFilter.DateFilterType == DateFilterType.NONE)
+            if (Document.CData.DateFilter.DateFilterType == DateFilterType.AllDate)
             {
                 if (m_CurrentDateIndex == Document.CData.VirtDateList.Count - 1)
                 {
@@ -410,7 +410,7 @@ namespace Renritia.UI
 
                     // GetEndDate may move m_CurrentDateIndex to the filter start, so it runs
                     // before anything below reads the index.
-                    df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.RANGE);
+                    df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.DateRange);
                     int count = Document.CData.GetDataByDate(out flds, df);
 
                     dgvTextView.Rows.Clear();
@@ -481,14 +481,14 @@ namespace Renritia.UI
                             if (!Members.isBtnSearchClicked && (Members.IsSyncSetpoints || Members.IsSyncCompartmentInfo || !Members.IsShowMultiTempCompartment))  //Search operation
                             {
 
-                                if ((fld.ID == "16" || fld.ID == "0" || fld.ID == "12" || fld.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                if ((fld.ID == "16" || fld.ID == "0" || fld.ID == "12" || fld.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                 {
                                     GetModelInfo(fld);
                                 }
 
                                 if (fld.ID == "16")
                                 {
-                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                         GetCompartmentInfo(fld, ref eventCompModel, ref sbcCompModel, ref vt2CompModel);
                                 }
                                 // The decimal flag is declared outside the loop, so a field
@@ -507,7 +507,7 @@ namespace Renritia.UI
                                             decimalDisplayFlagSetpoints = false;
                                         }
                                     }
-                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                     {
                                         if (fld.ID == "254" || fld.ID == "0" || fld.ID == "76" || fld.ID == "5")
                                         {
@@ -753,7 +753,7 @@ namespace Renritia.UI
                                         {
                                             if ((fld.ID == "254") || (fld.ID == "70") || (fld.ID == "87"))
                                             {
-                                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                                 {
                                                     if (tempControls[2] != null && !tempControls[2].EndsWith("Off") && fe.Name.Contains("3"))
                                                         dgvTextView.Rows[rowIndex].Visible = true;
@@ -789,7 +789,7 @@ namespace Renritia.UI
                             // The compartment text goes on the last row added for field "16".
                             if (Members.IsMultiTempDownload && Members.IsSyncCompartmentInfo && fld.ID == "16")
                             {
-                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                 {
                                     DataGridViewTextBoxCell eventCompCell = new DataGridViewTextBoxCell();
                                     string eventTempComp = "";
@@ -855,7 +855,7 @@ namespace Renritia.UI
                     // that runs parallel to VirtDateList.
                     actDate = Document.CData.ActualDateList[m_CurrentDateIndex];
 
-                    if (Members.DateUnit == Date.DD_MM_YY)
+                    if (Members.DateUnit == Date.DDMMYYYY)
                         tsbCurrentDate.Text = actDate.ToString("dd-MM-yyyy");
                     else
                         tsbCurrentDate.Text = actDate.ToString("MM-dd-yyyy");
@@ -882,7 +882,7 @@ namespace Renritia.UI
         /// </summary>
         private void GetModelInfo(Document.Field field)
         {
-            if ((field.ID == "16" || field.ID == "0" || field.ID == "12" || field.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+            if ((field.ID == "16" || field.ID == "0" || field.ID == "12" || field.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
             {
                 List<Document.Field> flds;
                 Document.CData.GetModelInfoZDX(out flds, Convert.ToDateTime(field.VirtualDateTime).ToOADate());
@@ -909,7 +909,7 @@ namespace Renritia.UI
         /// </summary>
         private void GetCompartmentInfo(Document.Field field, ref bool tempControl1Present, ref bool tempControl2Present, ref bool tempControl3Present)
         {
-            if (field.ID == "16" && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+            if (field.ID == "16" && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
             {
                 List<Document.Field> flds;
                 Document.CData.GetCompartmentInfoZDX(out flds, Convert.ToDateTime(field.VirtualDateTime).ToOADate());
@@ -963,7 +963,7 @@ namespace Renritia.UI
         {
             if (Members.IsSyncSetpoints)
             {
-                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                 {
                     if ((field.ID == "254") || (field.ID == "0") || (field.ID == "76") || (field.ID == "5"))
                     {
@@ -1044,7 +1044,7 @@ namespace Renritia.UI
                 List<Document.Field> flds;
                 Document.DateFilter df = new Document.DateFilter();
 
-                df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.RANGE);
+                df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.DateRange);
 
                 int count = Document.CData.GetSensorDataByDate(out flds, df);
 
@@ -1139,7 +1139,7 @@ namespace Renritia.UI
                 }
                 actDate = Document.CData.ActualDateList[m_CurrentDateIndex];
 
-                if (Members.DateUnit == Date.DD_MM_YY)
+                if (Members.DateUnit == Date.DDMMYYYY)
                     tsbCurrentDate.Text = actDate.ToString("dd-MM-yyyy");
                 else
                     tsbCurrentDate.Text = actDate.ToString("MM-dd-yyyy");
@@ -1167,7 +1167,7 @@ namespace Renritia.UI
                 List<Document.Field> flds;
                 Document.DateFilter df = new Document.DateFilter();
 
-                df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.RANGE);
+                df.SetDateFilter(m_CurrentDate, GetEndDate(), DateFilterType.DateRange);
 
                 int count = 0;
                 // DCX files use the query that also returns event "70".
@@ -1208,14 +1208,14 @@ namespace Renritia.UI
                                 if (!Members.isBtnSearchClicked && Members.IsSyncCompartmentInfo)  //Search operation
                                 {
 
-                                    if ((fld.ID == "16" || fld.ID == "0" || fld.ID == "12" || fld.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                    if ((fld.ID == "16" || fld.ID == "0" || fld.ID == "12" || fld.ID == "76") && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                     {
                                         GetModelInfo(fld);
                                     }
 
                                     if (fld.ID == "16")
                                     {
-                                        if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                        if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                             GetCompartmentInfo(fld, ref eventCompModel, ref sbcCompModel, ref vt2CompModel);
                                     }
                                 }
@@ -1263,7 +1263,7 @@ namespace Renritia.UI
 
                                 if (Members.IsMultiTempDownload && Members.IsSyncCompartmentInfo && fld.ID == "16")
                                 {
-                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                    if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                     {
                                         DataGridViewTextBoxCell eventCompCell = new DataGridViewTextBoxCell();
                                         string eventTempComp = "";
@@ -1326,7 +1326,7 @@ namespace Renritia.UI
                 }
                 actDate = Document.CData.ActualDateList[m_CurrentDateIndex];
 
-                if (Members.DateUnit == Date.DD_MM_YY)
+                if (Members.DateUnit == Date.DDMMYYYY)
                     tsbCurrentDate.Text = actDate.ToString("dd-MM-yyyy");
                 else
                     tsbCurrentDate.Text = actDate.ToString("MM-dd-yyyy");
@@ -1366,7 +1366,7 @@ namespace Renritia.UI
             // Without a filter, every button starts enabled and is switched off at the ends of the
             // file. With a filter, all start disabled and are switched on inside the filter's
             // range.
-            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 tsbRight.Enabled = true;
                 tsbEndDate.Enabled = true;
@@ -1385,7 +1385,7 @@ namespace Renritia.UI
                 {
                     // Tooltips name the neighbouring day with a two-digit year, replacing the
                     // four-digit text set in the constructor.
-                    if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                    if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                         tsbLeft.ToolTipText = ControlResource.Reports_TextView_TsbPrevDay + Document.CData.ActualDateList[curindex - 1].ToString("dd-MM-yy");
                     else
                         tsbLeft.ToolTipText = ControlResource.Reports_TextView_TsbPrevDay + Document.CData.ActualDateList[curindex - 1].ToString("MM-dd-yy");
@@ -1400,7 +1400,7 @@ namespace Renritia.UI
                 }
                 else
                 {
-                    if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                    if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                         tsbRight.ToolTipText = ControlResource.Reports_TextView_TsbNextDay + Document.CData.ActualDateList[curindex + 1].ToString("dd-MM-yy");
                     else
                         tsbRight.ToolTipText = ControlResource.Reports_TextView_TsbNextDay + Document.CData.ActualDateList[curindex + 1].ToString("MM-dd-yy");
@@ -1429,7 +1429,7 @@ namespace Renritia.UI
                     Document.CData.GetActualDateForGraph(Document.CData.DateFilter.ToDate, out todate);
                 }
 
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     if (frmdate != DateTime.MinValue) tsbStartDate.ToolTipText = ControlResource.Reports_TextView_TsbStartDate + frmdate.ToString("dd-MM-yy");
                 }
@@ -1438,7 +1438,7 @@ namespace Renritia.UI
                     if (frmdate != DateTime.MinValue) tsbStartDate.ToolTipText = ControlResource.Reports_TextView_TsbStartDate + frmdate.ToString("MM-dd-yy");
                 }
 
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     if (todate != DateTime.MinValue) tsbEndDate.ToolTipText = ControlResource.Reports_TextView_TsbEndDate + todate.ToString("dd-MM-yy");
                 }
@@ -1476,7 +1476,7 @@ namespace Renritia.UI
                     actualDate = Document.CData.ActualDateList[m_CurrentDateIndex - 1];
                     tsbLeft.Enabled = true;
                 }
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     tsbLeft.ToolTipText = ControlResource.Reports_TextView_TsbPrevDay + actualDate.ToString("dd-MM-yy");
                     tsbStartDate.ToolTipText = ControlResource.Reports_TextView_TsbStartDate + frmdate.ToString("dd-MM-yy");
@@ -1499,7 +1499,7 @@ namespace Renritia.UI
                     actualDate = Document.CData.ActualDateList[m_CurrentDateIndex + 1];
                     tsbRight.Enabled = true;
                 }
-                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DD_MM_YY)
+                if (Members.DateUnit == Renritia.Common.Enumerations.Date.DDMMYYYY)
                 {
                     tsbEndDate.ToolTipText = ControlResource.Reports_TextView_TsbEndDate + todate.ToString("dd-MM-yy");
                     tsbRight.ToolTipText = ControlResource.Reports_TextView_TsbNextDay + actualDate.ToString("dd-MM-yy");
@@ -1640,7 +1640,7 @@ namespace Renritia.UI
             isbusy = true;
             tempControls = new string[4];
             ActivateCurrentWindow();
-            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
             {
                 m_CurrentDateIndex = 0;
             }
@@ -1668,7 +1668,7 @@ namespace Renritia.UI
                 return;
             isbusy = true;
             ActivateCurrentWindow();
-            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.NONE)
+            if (Document.CData.DateFilter.DateFilterType == Renritia.Document.Enumerations.DateFilterType.AllDate)
                 m_CurrentDateIndex = Document.CData.VirtDateList.Count - 1;
             else
                 m_CurrentDateIndex = Document.CData.GetIndexOfDate(Document.CData.DateFilter.ToDate);
@@ -1916,7 +1916,7 @@ namespace Renritia.UI
                 // the start date appears in the title.
                 if (ExportEntireFile)
                 {
-                    if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+                    if (Renritia.Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
                     {
                         tempStDate = Renritia.Document.CData.DateFilter.FromDate;
                         tempEdDate = Renritia.Document.CData.DateFilter.ToDate;
@@ -1938,7 +1938,7 @@ namespace Renritia.UI
                 // prevActualDate is built without zero padding, so day 5 of month 3 gives "5-3-"
                 // plus the year. It becomes the first printed header's date until a "New Day:"
                 // line replaces it.
-                if (Members.DateUnit == Date.DD_MM_YY)
+                if (Members.DateUnit == Date.DDMMYYYY)
                     prevActualDate = VirtualSDate.Day.ToString() + "-" + VirtualSDate.Month.ToString() + "-" + VirtualSDate.Year.ToString();
                 else
                     prevActualDate = VirtualSDate.Month.ToString() + "-" + VirtualSDate.Day.ToString() + "-" + VirtualSDate.Year.ToString();
@@ -1965,9 +1965,9 @@ namespace Renritia.UI
                 // heading.
                 DateTime prevActDate = new DateTime();
 
-                df.SetDateFilter(tempStDate, tempEdDate, DateFilterType.RANGE);
+                df.SetDateFilter(tempStDate, tempEdDate, DateFilterType.DateRange);
 
-                if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS_EVENTS)
+                if (m_textview == Document.Enumerations.TextViewType.SensorAndEvents)
                 {
                     DisplayDateRange("Sensors & Events", strwr, ExportEntireFile, VirtualSDate, VirtualEDate);
 
@@ -2000,7 +2000,7 @@ namespace Renritia.UI
                             {
                                 strwr.WriteLine();
                             }
-                            if (Members.DateUnit == Date.DD_MM_YY)
+                            if (Members.DateUnit == Date.DDMMYYYY)
                             {
                                 if (isExportingtoPDF)
                                 {
@@ -2095,7 +2095,7 @@ namespace Renritia.UI
                         }
                     }
                 }
-                else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS)
+                else if (m_textview == Document.Enumerations.TextViewType.Sensors)
                 {
                     DisplayDateRange("Sensors", strwr, ExportEntireFile, VirtualSDate, VirtualEDate);
 
@@ -2127,7 +2127,7 @@ namespace Renritia.UI
                             {
                                 strwr.WriteLine();
                             }
-                            if (Members.DateUnit == Date.DD_MM_YY)
+                            if (Members.DateUnit == Date.DDMMYYYY)
                             {
                                 if (isExportingtoPDF)
                                 {
@@ -2199,7 +2199,7 @@ namespace Renritia.UI
                         }
                     }
                 }
-                else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_EVENTS)
+                else if (m_textview == Document.Enumerations.TextViewType.Events)
                 {
                     DisplayDateRange("Events", strwr, ExportEntireFile, VirtualSDate, VirtualEDate);
 
@@ -2239,7 +2239,7 @@ namespace Renritia.UI
                             {
                                 strwr.WriteLine();
                             }
-                            if (Members.DateUnit == Date.DD_MM_YY)
+                            if (Members.DateUnit == Date.DDMMYYYY)
                             {
                                 if (isExportingtoPDF)
                                 {
@@ -2358,7 +2358,7 @@ namespace Renritia.UI
         /// </summary>
         private void DisplayDateRange(string text, StreamWriter sw, bool entireFile, DateTime startDate, DateTime endDate)
         {
-            if (Members.DateUnit == Date.DD_MM_YY)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 if (entireFile)
                 {
@@ -2491,7 +2491,7 @@ namespace Renritia.UI
                             // && binds tighter than ||. Fields "254" and "4" always, and "8" and
                             // "72" only in ZDX files, must also contain senAlrmName in their row
                             // text.
-                            if ((fld.ID == "254") || (fld.ID == "4") || (((fld.ID == "8") || (fld.ID == "72"))) && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                            if ((fld.ID == "254") || (fld.ID == "4") || (((fld.ID == "8") || (fld.ID == "72"))) && Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                             {
                                 if (!(dgvTextView.Rows[i].Cells[0].Value.ToString().Contains(senAlrmName)))
                                 {
@@ -2510,7 +2510,7 @@ namespace Renritia.UI
                             }
                             else if ((fld.ID == "70") || (fld.ID == "87"))
                             {
-                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.ZDX)
+                                if (Document.CData.DCXFileFormat == Document.Enumerations.DCXFormatType.Renritia)
                                 {
                                     // Valve names from the caller are mapped to the short labels
                                     // used in the row text before matching.
@@ -2699,7 +2699,7 @@ namespace Renritia.UI
                                 // for "8" and "72" in ZDX files, the first element's value must
                                 // also equal SubSearchText, unless the field has no elements.
                                 if (fld.Type == SearchType && fld.ID == SearchText &&
-                                    (((SearchText != "4") && (((SearchText != "8") && (SearchText != "72")) || Document.CData.DCXFileFormat != Document.Enumerations.DCXFormatType.ZDX)) ||
+                                    (((SearchText != "4") && (((SearchText != "8") && (SearchText != "72")) || Document.CData.DCXFileFormat != Document.Enumerations.DCXFormatType.Renritia)) ||
                                     (fld.Element == null || fld.Element.Length == 0 || fld.Element[0].Value == SubSearchText)))
                                 {
                                     DateTime tempHighlightDate = Convert.ToDateTime(((Document.Field)dgvTextView.Rows[i].Tag).ActualDateTime);
@@ -2974,7 +2974,7 @@ namespace Renritia.UI
         {
             string line = null;
             string dateFormat;
-            if (Members.DateUnit == Date.DD_MM_YY)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 dateFormat = "dd-MM-yyyy";
             }
@@ -3198,17 +3198,17 @@ namespace Renritia.UI
 
             yPos = topMargin + count * printFont.GetHeight(e.Graphics);
 
-            if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS_EVENTS)
+            if (m_textview == Document.Enumerations.TextViewType.SensorAndEvents)
             {
                 // prevActualDate holds the day of the last "New Day:" line read on earlier pages,
                 // or the export's start day before any such line.
                 line = "Sensors and Events for " + prevActualDate;
             }
-            else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_EVENTS)
+            else if (m_textview == Document.Enumerations.TextViewType.Events)
             {
                 line = "Events for " + prevActualDate;
             }
-            else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS)
+            else if (m_textview == Document.Enumerations.TextViewType.Sensors)
             {
                 line = "Sensors for " + prevActualDate;
             }
@@ -3330,7 +3330,7 @@ namespace Renritia.UI
                         if (!String.IsNullOrEmpty(strArray[strArray.Length - 1]) && DateTime.TryParse(strArray[strArray.Length - 1], out date))
                         {
                             string dateFormat;
-                            if (Members.DateUnit == Date.DD_MM_YY)
+                            if (Members.DateUnit == Date.DDMMYYYY)
                             {
                                 dateFormat = "dd-MM-yyyy";
                             }
@@ -3484,13 +3484,13 @@ namespace Renritia.UI
             tslblFilePath.Text = ControlResource.Reports_TextView_TslblFilPath;
             switch (m_textview)
             {
-                case Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS_EVENTS:
+                case Document.Enumerations.TextViewType.SensorAndEvents:
                     this.Text = ControlResource.Reports_TextView_FrmSensorsEvents;
                     break;
-                case Document.Enumerations.TextViewType.TEXT_VIEW_EVENTS:
+                case Document.Enumerations.TextViewType.Events:
                     this.Text = ControlResource.Reports_TextView_FrmEvents;
                     break;
-                case Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS:
+                case Document.Enumerations.TextViewType.Sensors:
                     this.Text = ControlResource.Reports_TextView_FrmSensors;
                     break;
             }
@@ -3521,7 +3521,7 @@ namespace Renritia.UI
                     e.NewValue = Document.CData.VirtDateList.Count;
 
                 DateTime curdate = Document.CData.ActualDateList[e.NewValue];
-                if (Members.DateUnit == Date.DD_MM_YY)
+                if (Members.DateUnit == Date.DDMMYYYY)
                     tsbCurrentDate.Text = curdate.ToString("dd-MM-yyyy");
                 else
                     tsbCurrentDate.Text = curdate.ToString("MM-dd-yyyy");
@@ -3587,7 +3587,7 @@ namespace Renritia.UI
 
                 if (ExportEntireFile)
                 {
-                    if (Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.NONE)
+                    if (Document.CData.DateFilter.DateFilterType != Renritia.Document.Enumerations.DateFilterType.AllDate)
                     {
                         tempStDate = Document.CData.DateFilter.FromDate;
                         tempEdDate = Document.CData.DateFilter.ToDate;
@@ -3607,7 +3607,7 @@ namespace Renritia.UI
                     tempEdDate = GetEndDate();
                     Document.CData.GetActualDate(tempStDate, out VirtualSDate);
                 }
-                if (Members.DateUnit == Date.DD_MM_YY)
+                if (Members.DateUnit == Date.DDMMYYYY)
                     prevActualDate = VirtualSDate.Day.ToString() + "-" + VirtualSDate.Month.ToString() + "-" + VirtualSDate.Year.ToString();
                 else
                     prevActualDate = VirtualSDate.Month.ToString() + "-" + VirtualSDate.Day.ToString() + "-" + VirtualSDate.Year.ToString();
@@ -3698,14 +3698,14 @@ namespace Renritia.UI
             DateTime actDate;
             DateTime prevActDate = new DateTime();
 
-            df.SetDateFilter(virtualStartDate, virtualEndDate, DateFilterType.RANGE);
+            df.SetDateFilter(virtualStartDate, virtualEndDate, DateFilterType.DateRange);
 
             ArrayList objAl = new ArrayList();
 
             Dictionary<string, ArrayList> objHTemp = new Dictionary<string, ArrayList>();
             string curSheetName = string.Empty;
 
-            if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS_EVENTS)
+            if (m_textview == Document.Enumerations.TextViewType.SensorAndEvents)
             {
                 int count = Document.CData.GetDataByDateForExcel(out flds, df);
 
@@ -3725,7 +3725,7 @@ namespace Renritia.UI
                             objAl = new ArrayList();
                         }
                         prevActDate = actDate;
-                        if (Members.DateUnit == Date.DD_MM_YY)
+                        if (Members.DateUnit == Date.DDMMYYYY)
                             curSheetName = prevActDate.ToString("dd-MM-yyyy");
                         else
                             curSheetName = prevActDate.ToString("MM-dd-yyyy");
@@ -3779,7 +3779,7 @@ namespace Renritia.UI
                     }
                 }
             }
-            else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_SENSORS)
+            else if (m_textview == Document.Enumerations.TextViewType.Sensors)
             {
 
                 int count = Document.CData.GetSensorDataByDate(out flds, df);
@@ -3798,7 +3798,7 @@ namespace Renritia.UI
                             objAl = new ArrayList();
                         }
                         prevActDate = actDate;
-                        if (Members.DateUnit == Date.DD_MM_YY)
+                        if (Members.DateUnit == Date.DDMMYYYY)
                             curSheetName = prevActDate.ToString("dd-MM-yyyy");
                         else
                             curSheetName = prevActDate.ToString("MM-dd-yyyy");
@@ -3833,7 +3833,7 @@ namespace Renritia.UI
                     }
                 }
             }
-            else if (m_textview == Document.Enumerations.TextViewType.TEXT_VIEW_EVENTS)
+            else if (m_textview == Document.Enumerations.TextViewType.Events)
             {
                 int count = Document.CData.GetEventsDataByDate(out flds, df);
 
@@ -3851,7 +3851,7 @@ namespace Renritia.UI
                             objAl = new ArrayList();
                         }
                         prevActDate = actDate;
-                        if (Members.DateUnit == Date.DD_MM_YY)
+                        if (Members.DateUnit == Date.DDMMYYYY)
                             curSheetName = prevActDate.ToString("dd-MM-yyyy");
                         else
                             curSheetName = prevActDate.ToString("MM-dd-yyyy");

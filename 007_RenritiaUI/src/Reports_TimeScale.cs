@@ -87,19 +87,19 @@ namespace Renritia.UI
                     // These indexes follow the order of the items added in Localize.
                     switch (graphView.XUserScaleValue)
                     {
-                        case TimeScaleUserScale.HoursWindow12:
+                        case TimeScaleUserScale.Twelve_HrsPerWin:
                             listBoxUserScale.SelectedIndex = 0;
                             break;
-                        case TimeScaleUserScale.HoursWindow24:
+                        case TimeScaleUserScale.TwentyFour_HrsPerWin:
                             listBoxUserScale.SelectedIndex = 1;
                             break;
-                        case TimeScaleUserScale.DaysWindow7:
+                        case TimeScaleUserScale.Seven_DaysPerWin:
                             listBoxUserScale.SelectedIndex = 2;
                             break;
-                        case TimeScaleUserScale.DaysWindow30:
+                        case TimeScaleUserScale.Thirty_DaysPerWin:
                             listBoxUserScale.SelectedIndex = 3;
                             break;
-                        case TimeScaleUserScale.DaysWindow45:
+                        case TimeScaleUserScale.FortyFive_DaysPerWin:
                             listBoxUserScale.SelectedIndex = 4;
                             break;
                         default:
@@ -349,29 +349,29 @@ namespace Renritia.UI
         {
             // If there is no selection (Text is empty) or nothing matches, the result stays at the
             // 12-hour window.
-            TimeScaleUserScale value = TimeScaleUserScale.HoursWindow12;
+            TimeScaleUserScale value = TimeScaleUserScale.Twelve_HrsPerWin;
             // Matching is by substring of the item text built in Localize, so both the count and
             // the unit word must appear. The hours items are tested before "7", and each test
             // requires the unit word, so "12" and "24" cannot be taken for a days window.
             if (scale.Contains("12") && scale.Contains(ControlResource.Reports_TimeScale_HoursWindow))
             {
-                value = TimeScaleUserScale.HoursWindow12;
+                value = TimeScaleUserScale.Twelve_HrsPerWin;
             }
             else if (scale.Contains("24") && scale.Contains(ControlResource.Reports_TimeScale_HoursWindow))
             {
-                value = TimeScaleUserScale.HoursWindow24;
+                value = TimeScaleUserScale.TwentyFour_HrsPerWin;
             }
             else if (scale.Contains("7") && scale.Contains(ControlResource.Reports_TimeScale_DaysWindow))
             {
-                value = TimeScaleUserScale.DaysWindow7;
+                value = TimeScaleUserScale.Seven_DaysPerWin;
             }
             else if (scale.Contains("30") && scale.Contains(ControlResource.Reports_TimeScale_DaysWindow))
             {
-                value = TimeScaleUserScale.DaysWindow30;
+                value = TimeScaleUserScale.Thirty_DaysPerWin;
             }
             else if (scale.Contains("45") && scale.Contains(ControlResource.Reports_TimeScale_DaysWindow))
             {
-                value = TimeScaleUserScale.DaysWindow45;
+                value = TimeScaleUserScale.FortyFive_DaysPerWin;
             }
 
             return value;

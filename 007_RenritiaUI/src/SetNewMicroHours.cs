@@ -110,7 +110,7 @@ namespace Renritia.UI
                 if (Utilities.glblnAppInDemoMode) //as per old code
                 {
                     string[] arrayMicroHours = new[] { "Engine Protect Hours", "Engine Sleep Hours", "Total Engine Hours", "Switch On Protect Hours", "Switch On Sleep Hours", "Total Switch On Hours",  "High Speed Hours", "Clutch Cycles", "Start Cycles" };
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APXType)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     { this.lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_APX_Text; }
                     else
                     { this.lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_Text; }
@@ -171,7 +171,7 @@ namespace Renritia.UI
                     Utilities.glblnIsDataLink = false;
 
                     //Added for new Summit Controller
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                     {
                         //read the Stndardmeter
                         if (GetDataLinkInfo())
@@ -210,7 +210,7 @@ namespace Renritia.UI
                     }
                     else //for older controllers
                     {
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.APXType)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                         { lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_APX_Text; }
                         else
                         { lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_Text; }
@@ -233,7 +233,7 @@ namespace Renritia.UI
                     // Without a controller, the same placeholder grid as demo mode is built.
                     string[] arrayMicroHours = new[] { "Engine Protect Hours", "Engine Sleep Hours", "Total Engine Hours", "Switch On Protect Hours", "Switch On Sleep Hours", "Total Switch On Hours", "High Speed Hours", "Clutch Cycles", "Start Cycles" };
 
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APXType)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     { this.lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_APX_Text; }
                     else
                     { this.lblNotes.Text = ControlResource.SetNewMicroHours_lblNotes_Text; }
@@ -383,7 +383,7 @@ namespace Renritia.UI
             try
             {
                 StandardMessageType.DLOverrideAndShutdownForRead();
-                GetSectionValues(Enumerations.SectionName.StanadardMeter);
+                GetSectionValues(Enumerations.SectionName.Meters);
             }
             catch (Exception ex)
             {
@@ -444,7 +444,7 @@ namespace Renritia.UI
                         if (!hasError)
                         {
                             // Only the standard meter section is written.
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.StanadardMeter] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
                             MessageBox.Show(new Form { TopMost = true }, MessageResource.SendDataCompleted, MessageResource.SetNewMicroHours, MessageBoxButtons.OK, MessageBoxIcon.Information); this.ShowStatusMessage("Done");
                             this.ShowStatusMessage("Refreshing Data....");
                             // Reloads so the grid shows what the controller now holds.
@@ -512,7 +512,7 @@ namespace Renritia.UI
                 AuditHandler.Trace("Enter: btnClose_Click");
                
 
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                 {
                     MessageBox.Show(MessageResource.WarningForStdControllerRestart, MessageResource.SetNewMicroHours, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     StandardMessageType.DLOverrideRestart();
@@ -656,7 +656,7 @@ namespace Renritia.UI
                                     // element placed in the context.
                                     uiContext.Control = dgv.Rows[e.RowIndex];
                                     uiContext.Element = element;
-                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.Validate, uiContext);
+                                    Utilities.ExecuteFunction(Enumerations.EnumFunction.OnValueChange, uiContext);
                                 }
                             }
                         }
@@ -684,7 +684,7 @@ namespace Renritia.UI
                 // The default "00" means a value without minutes passes the 0 to 59 check below.
                 string minutes = "00";
 
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                 {
                     if (element.Name == "DieselHours" || element.Name == "StandbyHours" || element.Name == "IdleHours" || element.Name == "SwitchOnHours")
                     {
@@ -735,7 +735,7 @@ namespace Renritia.UI
                     hasError = true;
                 }
                 #region For SMM hour meters
-                if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                 {
                     if (element.Name == "DieselHours" || element.Name == "StandbyHours" || element.Name == "IdleHours" || element.Name == "SwitchOnHours")
                     {
@@ -868,7 +868,7 @@ namespace Renritia.UI
                             {
                                 { dgvc.Value = dgvc.EditedFormattedValue?.ToString() + " " + element.Unit; }
                             }
-                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                             {
                                 if (element.Name == "DieselHours" || element.Name == "StandbyHours" || element.Name == "IdleHours" || element.Name == "SwitchOnHours")
                                 {
@@ -915,7 +915,7 @@ namespace Renritia.UI
         {
             AuditHandler.Trace("Enter: SetNewMicroHours_LoadSectionValues");
 
-            GetSectionValues(Enumerations.SectionName.StanadardMeter);
+            GetSectionValues(Enumerations.SectionName.Meters);
             
 
             AuditHandler.Trace("Exit: SetNewMicroHours_LoadSectionValues");
@@ -981,9 +981,9 @@ namespace Renritia.UI
             // The flag is cleared before the grid is built. Summit grids get the full validation
             // pass, and the others get PerformValidations.
             Utilities.isTimerReachedMax = false;
-            LoadDataGrid(this.dgvMicroHours, iSections[Enumerations.SectionName.StanadardMeter] as ISection);
+            LoadDataGrid(this.dgvMicroHours, iSections[Enumerations.SectionName.Meters] as ISection);
 
-            if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+            if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
             {
                 PerformValidationsForSummitOrRhonda(this.dgvMicroHours);
             }
@@ -1059,7 +1059,7 @@ namespace Renritia.UI
                         uiContext.ControlMapper.Add(btnSend.Name, btnSend);
                     }
 
-                    Utilities.ExecuteFunction(Enumerations.EnumFunction.Validate, uiContext);
+                    Utilities.ExecuteFunction(Enumerations.EnumFunction.OnValueChange, uiContext);
                 }
             }
         }
@@ -1094,13 +1094,13 @@ namespace Renritia.UI
                             uiContext.ControlMapper.Add(btnSend.Name, btnSend);
                         }
 
-                        Utilities.ExecuteFunction(Enumerations.EnumFunction.Validate, uiContext);
+                        Utilities.ExecuteFunction(Enumerations.EnumFunction.OnValueChange, uiContext);
                     }
 
                 }
                 else
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APXType)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     {
                         if (dgv[0, i].Value != null)
                         {
@@ -1209,7 +1209,7 @@ namespace Renritia.UI
                         // GetDataGrid skips null cells, so such an element keeps its value.
                         if (element.Value != null)
                         {
-                            if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                            if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                             {
                                 // Summit input is capped at 5 characters when
                                 // glblnIsRhondaConnected is set, and at 8 otherwise. Eight
@@ -1241,7 +1241,7 @@ namespace Renritia.UI
                         {
                             uiContext.Element = element;
                             uiContext.Control = dataGridView.Rows[itemIndex];
-                            Utilities.ExecuteFunction(Enumerations.EnumFunction.Load, uiContext);
+                            Utilities.ExecuteFunction(Enumerations.EnumFunction.OnShow, uiContext);
                         }
 
                         // element.ReadOnly is recomputed on every load from timer expiry. On
@@ -1259,7 +1259,7 @@ namespace Renritia.UI
                             element.ReadOnly = false;                            
                         }
 
-                        if(MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                        if(MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                         {
                             if (element.Name == "SwitchOnHours")
                             { element.ReadOnly = true; }
@@ -1342,7 +1342,7 @@ namespace Renritia.UI
                             {
                                 uiContext.Element = element;
                                 uiContext.Control = row;
-                                Utilities.ExecuteFunction(Enumerations.EnumFunction.Save, uiContext);
+                                Utilities.ExecuteFunction(Enumerations.EnumFunction.OnSave, uiContext);
                             }
                         }
                     }
@@ -1376,7 +1376,7 @@ namespace Renritia.UI
             {
                 if (ControllerAdapter.ActiveController != null)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                     {
                         GetDLMetersValues();
                     }
@@ -1430,11 +1430,11 @@ namespace Renritia.UI
 
                 if (ControllerAdapter.ActiveController != null)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APXType)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     {
                         return true;
                     }
-                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                    else if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                     {
                         return true;
 
@@ -1487,7 +1487,7 @@ namespace Renritia.UI
             {
                 if (ControllerAdapter.ActiveController != null)
                 {
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.Summit)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.SUMMIT)
                     {
                         if (GetDataLinkInfo())//If no error , the flasg is set in the controller
                         {

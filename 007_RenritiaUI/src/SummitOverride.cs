@@ -85,7 +85,7 @@ namespace Renritia.UI
         public override ISection GetSectionInformation(Enumerations.SectionName secName)
         {
             // Get first readcommand
-            ISection section1 = (ISection)SectionReader.GetSection(Common.Enumerations.SectionName.MicroprocessorOverrideElementRead, ModelNumber, true);
+            ISection section1 = (ISection)SectionReader.GetSection(Common.Enumerations.SectionName.ReadOverrideElementsCommand, ModelNumber, true);
             // Only the read-command element goes into a fresh section, so the controller returns
             // just that one value.
             ISectionElement elmRc = Renritia.Common.Utilities.GetSectionElement(section1, "OverrideElementsReadCommand");
@@ -300,7 +300,7 @@ namespace Renritia.UI
                     }
 
                     //Update the value of the outgoing message
-                    ISectionElement overrideElementsWriteCommand = Renritia.Common.Utilities.GetSectionElement(SectionReader.GetSection(Common.Enumerations.SectionName.MicroprocessorOverrideElementWrite, ModelNumber, true), "OverrideElementsWriteCommand");
+                    ISectionElement overrideElementsWriteCommand = Renritia.Common.Utilities.GetSectionElement(SectionReader.GetSection(Common.Enumerations.SectionName.WriteOverrideElementsCommand, ModelNumber, true), "OverrideElementsWriteCommand");
                     
                     // The packed word is sent as a decimal string. For example, bits 0 and 9 set
                     // give "513".

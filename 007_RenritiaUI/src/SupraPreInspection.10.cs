@@ -138,7 +138,7 @@ namespace Renritia.UI
 
                                             // Table validation runs whether or not the range check
                                             // above set an error.
-                                            Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         }
                                     }
                                     else if (element.Value != ControlResource.NotApplicable)
@@ -169,7 +169,7 @@ namespace Renritia.UI
                                         uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                         uiContext.Element = element;
 
-                                        Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else
                                     {
@@ -237,7 +237,7 @@ namespace Renritia.UI
                                         uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                         uiContext.Element = element;
 
-                                        Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else if ((!(element.Name.Equals("CityPiekStart") || element.Name.Equals("CityPiekEnd") || element.Name.Equals("CityPiekStartHEV") || element.Name.Equals("CityPiekEndHEV"))))
                                     {
@@ -263,7 +263,7 @@ namespace Renritia.UI
                                         uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                         uiContext.Element = element;
 
-                                        Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else if (element.Value != ControlResource.NotApplicable)
                                     {
@@ -294,7 +294,7 @@ namespace Renritia.UI
                                             uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                             uiContext.Element = element;
 
-                                            Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         }
                                         else if (element.Value != ControlResource.NotApplicable)
                                         {
@@ -342,7 +342,7 @@ namespace Renritia.UI
                                             uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                             uiContext.Element = element;
 
-                                            Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         }
                                         else if (element.Value != ControlResource.NotApplicable)
                                         {
@@ -419,7 +419,7 @@ namespace Renritia.UI
                                         uiContext.Control = ((DataGridView)(sender)).Rows[e.RowIndex];
                                         uiContext.Element = element;
 
-                                        Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                     }
                                     else if (element.Value != ControlResource.NotApplicable)
                                     {
@@ -484,7 +484,7 @@ namespace Renritia.UI
                                     editingDataGridViewCell.ErrorText = string.Empty;
                                     editingDataGridViewCell.DataGridView.RefreshEdit();
 
-                                    Utilities.ExecuteFunction(EnumFunction.TableValidation, uiContext);
+                                    Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                 }
                                 bSetTheOriginalValue = true;
                                 this.Focus();

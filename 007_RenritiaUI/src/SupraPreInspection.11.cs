@@ -138,7 +138,7 @@ namespace Renritia.UI
                         {
                             // The style call receives true when the Include on Card box has just
                             // been cleared.
-                            dgv.Rows[e.RowIndex].DefaultCellStyle = SetForeColor(!isValueChanged, EnumForeColor.None);
+                            dgv.Rows[e.RowIndex].DefaultCellStyle = SetForeColor(!isValueChanged, EnumForeColor.Red);
                         }
                         // An edit in the combined grid is copied, both value and use-for-all flag,
                         // to the first row with the same element name. The search goes through
@@ -678,7 +678,7 @@ namespace Renritia.UI
 
             // Button states are set only after the file and controller state above is known.
             EnableDisableButtonSetting();
-            if (Members.ConnectionType == Common.Enumerations.ConnectionType.STAND_ALONE)
+            if (Members.ConnectionType == Common.Enumerations.ConnectionType.StandAlone)
             {
                 ShowStatusMessage("Ready");
             }
@@ -687,7 +687,7 @@ namespace Renritia.UI
                 ShowStatusMessage(intellisetLoaded + " Loaded");
             }
 
-            if (Members.ConnectionType == Common.Enumerations.ConnectionType.STAND_ALONE && SetupModes == Common.Enumerations.EnumSetupModes.Setup)
+            if (Members.ConnectionType == Common.Enumerations.ConnectionType.StandAlone && SetupModes == Common.Enumerations.EnumSetupModes.Setup)
             {
                 tcSetupDetails.TabPages.Remove(tpPrinter);
             }
@@ -741,7 +741,7 @@ namespace Renritia.UI
                     // AdvancedSettingsStrategy with a non-empty ConvertModel parameter. The lookup
                     // replaces '*' with 'N', so "AB*" is looked up as "ABN".
                     ProviderSettings settings = sectionHandler.Providers[modelforCAN.Replace('*', 'N')] as ProviderSettings;
-                    if (settings != null && settings.Type == "Zenith.DataLink.AdvancedSettingsStrategy" && settings.Parameters["ConvertModel"] != null
+                    if (settings != null && settings.Type == "Renritia.DataLink.AdvancedSettingsStrategy" && settings.Parameters["ConvertModel"] != null
                        && !string.IsNullOrEmpty(settings.Parameters["ConvertModel"].ToString()))
                     {
                         btnConvertZenDotSet.Enabled = true;
@@ -759,7 +759,7 @@ namespace Renritia.UI
                 if (modelforCAN != null)
                 {
                     ProviderSettings settings = sectionHandler.Providers[modelforCAN.Replace('*', 'N')] as ProviderSettings;
-                    if (settings != null && settings.Type == "Zenith.DataLink.AdvancedSettingsStrategy" && settings.Parameters["ConvertModel"] != null
+                    if (settings != null && settings.Type == "Renritia.DataLink.AdvancedSettingsStrategy" && settings.Parameters["ConvertModel"] != null
                        && !string.IsNullOrEmpty(settings.Parameters["ConvertModel"].ToString()))
                     {
                         btnConvertZenDotSet.Enabled = true;

@@ -63,7 +63,7 @@ namespace Renritia.UI
             float tempInCelcius = 0;
             if (eleValue != null)
             {
-                if (Members.TemperatureUnit == Temperature.ѰF)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     float tempInFarneheit = 0;
                     if (float.TryParse(eleValue, NumberStyles.Number, Utilities.culture, out tempInFarneheit))
@@ -103,7 +103,7 @@ namespace Renritia.UI
             float farenheitValue;
             if (eleMinMaxValue != null)
             {
-                if (Members.TemperatureUnit == Temperature.ѰF)
+                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     // Min and max are already in Celsius, so they skip the divide-by-3 step and
                     // are only scaled. For example, -30 becomes 1.8 * -30 + 32 = -22. In any other
@@ -180,7 +180,7 @@ namespace Renritia.UI
                                                 // element is never reported.
                                                 if (ele.Name == "RangeProtectMinTemp" || ele.Name == "RangeProtectMaxTemp")
                                                 {
-                                                    if (Members.TemperatureUnit == Temperature.ßC)
+                                                    if (Members.TemperatureUnit == Temperature.CELSIUS)
                                                     {
                                                         ConvertRangeProtectTemperature(ele.Value, ref valStr);
 
@@ -196,7 +196,7 @@ namespace Renritia.UI
                                                         double.TryParse(maxStr, out max);
                                                         double.TryParse(defStr, out def);
                                                     }
-                                                    else if (Members.TemperatureUnit == Temperature.ѰF)
+                                                    else if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                     {
                                                         // The unit is changed on the element itself, so the
                                                         // report and later code see °F.
@@ -291,7 +291,7 @@ namespace Renritia.UI
                                                             ele.Value = ele.MaxValue;
                                                         }
 
-                                                        if (Members.TemperatureUnit == Temperature.ѰF)
+                                                        if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                         {
                                                             // The RangeProtect temperatures were already
                                                             // converted above and carry unit °F. They match none
@@ -378,7 +378,7 @@ namespace Renritia.UI
                                                             // after the scan.
                                                             if (ele.Unit == "°F" || ele.Unit == "°C")
                                                             {
-                                                                if (Members.TemperatureUnit == Temperature.ѰF)
+                                                                if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                                 {
                                                                     ele.Unit = "°F";
                                                                 }
@@ -481,7 +481,7 @@ namespace Renritia.UI
           
             // On a data link, the link is probed first. Sensors, events and intervals are read
             // only if it answers, and Configuration and Functional are read either way.
-            if (MessageAdapter.m_enum_MessageType == enum_MessageType.DataLink &&
+            if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD &&
                 this.SetupModes == EnumSetupModes.actual)
             {
                 //In the case of Datalink, sensor section is different from other finction.
@@ -495,7 +495,7 @@ namespace Renritia.UI
                     GetHeaderAndSensorInfo();
                     GetDLSensorSectionValues(SectionName.DataLinkSensor);
                     GetDLEventsSectionValues(SectionName.Events);
-                    GetDLIntervalValue(SectionName.Interval);
+                    GetDLIntervalValue(SectionName.Intervals);
                 }
                 // This path does not load Meters, CustomMessage or AlarmPrint.
                 GetSectionValues(SectionName.Configuration);
@@ -516,8 +516,8 @@ namespace Renritia.UI
                 GetSectionValues(SectionName.Functional);
                 GetSectionValues(SectionName.Meters);
                 GetSectionValues(SectionName.DataLinkSensor);
-                GetSectionValues(SectionName.Interval);
-                GetSectionValues(SectionName.CustomMessage);
+                GetSectionValues(SectionName.Intervals);
+                GetSectionValues(SectionName.CustomMessages);
             }
             else
             {
@@ -526,8 +526,8 @@ namespace Renritia.UI
                 GetSectionValues(SectionName.Meters);
                 GetSectionValues(SectionName.DataLinkSensor);
                 GetSectionValues(SectionName.Events);
-                GetSectionValues(SectionName.Interval);
-                GetSectionValues(SectionName.CustomMessage);
+                GetSectionValues(SectionName.Intervals);
+                GetSectionValues(SectionName.CustomMessages);
                 GetSectionValues(SectionName.AlarmPrint);
             }
 
@@ -545,7 +545,7 @@ namespace Renritia.UI
             if (isActiveControllerAvailable && hasSettingsFileLoaded == false)
             {
                 // Populate the values from the controller.
-                m_IntervalSection = SectionReader.GetSection(Common.Enumerations.SectionName.Interval, ControllerAdapter.ActiveController.FileName, true);
+                m_IntervalSection = SectionReader.GetSection(Common.Enumerations.SectionName.Intervals, ControllerAdapter.ActiveController.FileName, true);
 
                 foreach (ISectionElement setting in m_IntervalSection.GetSectionElements())
                 {
@@ -711,7 +711,7 @@ namespace Renritia.UI
                     }
                 }
                 //To map with datarecord section 
-                m_DataRecSection = SectionReader.GetSection(SectionName.DataRecorder, ControllerAdapter.ActiveController.FileName, true);
+                m_DataRecSection = SectionReader.GetSection(SectionName.Sensors, ControllerAdapter.ActiveController.FileName, true);
 
                 //Loop through every elements in data record section and check the sensor mapping
                 ISectionElement[] settings = m_DataRecSection.GetSectionElements();
@@ -1054,7 +1054,7 @@ namespace Renritia.UI
             tempDataLinkSensor.qualCommConfig = Convert.ToByte(0);
 
             //To Update the interval based on the selection
-            ISection IntervalEle = (iSections[SectionName.Interval] as ISection);
+            ISection IntervalEle = (iSections[SectionName.Intervals] as ISection);
             if (IntervalEle != null)
             {
                 foreach (ISectionElement setting in IntervalEle.GetSectionElements())

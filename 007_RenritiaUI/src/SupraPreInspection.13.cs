@@ -490,13 +490,13 @@ namespace Renritia.UI
             // Compartments other than the three listed give an empty string.
             switch (compartment)
             {
-                case Enumerations.COMPARTMENT.Compartment1:
+                case Enumerations.COMPARTMENT.COMPARTMENT1:
                     val = "C1";
                     break;
-                case Enumerations.COMPARTMENT.Compartment2:
+                case Enumerations.COMPARTMENT.COMPARTMENT2:
                     val = "C2";
                     break;
-                case Enumerations.COMPARTMENT.Compartment3:
+                case Enumerations.COMPARTMENT.COMPARTMENT3:
                     val = "C3";
                     break;
             }
@@ -867,7 +867,7 @@ namespace Renritia.UI
                         {
                             this.uiContext.Control = sendingGrid.Rows[e.RowIndex];
                             this.uiContext.Element = element;
-                            Utilities.ExecuteFunction(Common.Enumerations.EnumFunction.OnValidateConfigurationIntegerValues, uiContext);
+                            Utilities.ExecuteFunction(Common.Enumerations.EnumFunction.OnValueChange, uiContext);
                         }
                     }
                 }

@@ -384,7 +384,7 @@ namespace Renritia.UI
                 //issue 11682 moved after element assignment
                 ISectionElement curElement = uiContext.Element;
 
-                Utilities.ExecuteFunction(EnumFunction.GetDisplayValue, uiContext);
+                Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
 
                 //issue 11227: if original value is changed, field value changed is set to true for all the dependant intersets in the ElementMap dict.
                 //issue 11682 if element value change it should update FVC in elements mapped to it in isElementReadOnlyOrEditable dep element.
@@ -857,7 +857,7 @@ namespace Renritia.UI
 
                         //11.0.0.5022 - 11/28/08 - 11011 - Check if this is setting the viewmode to true and System Lock Out
                         //  Intelliset Load Blocked. Set to True to disable intelliset load.
-                        Utilities.glblnViewCopyIntelliset = (SetupModes == EnumSetupModes.ViewCopy);
+                        Utilities.glblnViewCopyIntelliset = (SetupModes == EnumSetupModes.ViewCopyIntelliset);
 
                         // Set to True for Intelliset Load During File Load Event
                         Common.PropertyHandlers.blnLoadIntelliset = true;
@@ -961,7 +961,7 @@ namespace Renritia.UI
                         isBrowseClicked = false;
                         Intelliset.strCopy = null;  // Fix for issue 11272
 
-                        if (SetupModes == EnumSetupModes.ViewCopy)
+                        if (SetupModes == EnumSetupModes.ViewCopyIntelliset)
                         {
 
                             // In view/copy mode, Save is enabled only when the named file still

@@ -65,17 +65,17 @@ namespace Renritia.UI
                 provider = config.Providers[selectedModelNumber];
                 if (provider != null)
                 {
-                    if (provider.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                    if (provider.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                     {
-                        currentModelType = enum_MessageType.MSG_ADV;
+                        currentModelType = enum_MessageType.ADVANCED;
                     }
-                    else if (provider.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                    else if (provider.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                     {
-                        currentModelType = enum_MessageType.MSG_ZENITH;
+                        currentModelType = enum_MessageType.ZENITH;
                     }
-                    else if (provider.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                    else if (provider.Type == "Renritia.DataLink.SummitSettingsStratergy")
                     {
-                        currentModelType = enum_MessageType.MSG_SUMMIT;
+                        currentModelType = enum_MessageType.SUMMIT;
                     }
                 }
             }

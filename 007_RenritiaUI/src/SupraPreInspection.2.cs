@@ -84,7 +84,7 @@ namespace Renritia.UI
                     }
                     // Standard messages skip the time section and write the six time fields
                     // straight to table 3, block 1, offset 0.
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.Standard)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                     {
                         CMessage message = new CMessage();
                         message.table = 3;
@@ -152,7 +152,7 @@ namespace Renritia.UI
                     }
                     // The audit entry and confirmation are reached only after the write returned
                     // without an exception.
-                    AuditHandler.AuditLog(Enumerations.Privileges.SendDateTime.ToString(), (int)Enumerations.Privileges.SendDateTime);
+                    AuditHandler.AuditLog(Enumerations.Privileges.SetDateTime.ToString(), (int)Enumerations.Privileges.SetDateTime);
                     MessageBox.Show(MessageResource.DateTimeCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     // Re-reads the controller clock so the display shows what the controller now
                     // holds.
@@ -301,7 +301,7 @@ namespace Renritia.UI
                                 yearOffset = 2000;
                                 monthOffset = 0;
                             }
-                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.Advanced)
+                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.ADVANCED)
                             {
                                 monthOffset = 1;
                                 // Two-digit years below 80 are read as 20xx, and others as 19xx.
@@ -309,7 +309,7 @@ namespace Renritia.UI
                                 // for Standard.
                                 yearOffset = year < 80 ? 2000 : 1900;
                             }
-                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.Standard)
+                            else if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                             {
                                 monthOffset = 0;
                                 yearOffset = year < 80 ? 2000 : 1900;
@@ -393,7 +393,7 @@ namespace Renritia.UI
                         ControllerFileName = ControllerAdapter.ActiveController.FileName;
                         GetDataGrid();
                         ShowStatusMessage("Sending Data....");
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.Standard)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                         {
                             ReeferSetupLiveSend sendDialog = new ReeferSetupLiveSend(tcSetupDetails.SelectedTab.Text);
                             sendDialog.ShowDialog();
@@ -420,13 +420,13 @@ namespace Renritia.UI
                                         // other sections.
                                         SendDLSensorSections();
                                     }
-                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
+                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
                                 }
                                 else
                                 {
                                     if (sendDialog.hourMetersOnlyChecked)
                                     {
-                                        ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
+                                        ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
                                     }
                                     if (sendDialog.datarecorderOnlyChecked && isDataLinkConnected)
                                     {
@@ -464,24 +464,24 @@ namespace Renritia.UI
                             ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Configuration] as ISection);
                             (iSections[Enumerations.SectionName.Functional] as Section).UpdateSectionElement("OperatingMode", "0");
                             ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Functional] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessage] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorder] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderLogging] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessages] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Sensors] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Intervals] as ISection);
                         }
                         else if (isActiveControllerAvailable && MessageAdapter.m_enum_MessageType == enum_MessageType.Extended)
                         {
                             ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Configuration] as ISection);
                             (iSections[Enumerations.SectionName.Functional] as Section).UpdateSectionElement("OperatingMode", "0");
                             ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Functional] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessage] as ISection);
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderLogging] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessages] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Intervals] as ISection);
                             // Collects the DataRecorder elements named "RemoteSensor…" whose value
                             // is "3". They are sent as a separate DataRecorder section after the
                             // full one.
                             ArrayList remoteSensorElements = new ArrayList();
-                            foreach (object item in (iSections[Enumerations.SectionName.DataRecorder] as ISection).GetSectionElements())
+                            foreach (object item in (iSections[Enumerations.SectionName.Sensors] as ISection).GetSectionElements())
                             {
                                 ISectionElement element = (SectionElement)item;
                                 if (element.Name.Contains("RemoteSensor") && element.Value == "3")
@@ -491,11 +491,11 @@ namespace Renritia.UI
                             }
                             ISection remoteSensorSection = new Section();
                             remoteSensorSection.SetSectionElements(remoteSensorElements);
-                            remoteSensorSection.Name = Enumerations.SectionName.DataRecorder.ToString();
+                            remoteSensorSection.Name = Enumerations.SectionName.Sensors.ToString();
                             // The flag is set only for the full DataRecorder send and cleared
                             // before the remote-sensor subset goes out.
                             Members.isSensorConfig = true;
-                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorder] as ISection);
+                            ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Sensors] as ISection);
                             Members.isSensorConfig = false;
                             ControllerAdapter.ActiveController.SetInfo(remoteSensorSection);
                         }
@@ -509,26 +509,26 @@ namespace Renritia.UI
                             }
                             if (sendDialog.cbAllData.Checked)
                             {
-                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
+                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
                                 ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Configuration] as ISection);
                                 ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Functional] as ISection);
                                 // The pauses between the recorder sections total four seconds and
                                 // block the UI thread. Keep them with their sections if the order
                                 // changes.
                                 Thread.Sleep(1500);
-                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorder] as ISection);
+                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Sensors] as ISection);
                                 Thread.Sleep(1500);
                                 ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderSetup] as ISection);
                                 Thread.Sleep(1000);
-                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderLogging] as ISection);
+                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Intervals] as ISection);
                                 ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Intelliset] as ISection);
-                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessage] as ISection);
+                                ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessages] as ISection);
                             }
                             else
                             {
                                 if (sendDialog.cbHourMeterData.Checked)
                                 {
-                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.HourMeter] as ISection);
+                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Meters] as ISection);
                                 }
                                 if (sendDialog.cbConfigData.Checked)
                                 {
@@ -540,18 +540,18 @@ namespace Renritia.UI
                                 }
                                 if (sendDialog.cbCustomMessageData.Checked)
                                 {
-                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessage] as ISection);
+                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.CustomMessages] as ISection);
                                 }
                                 if (sendDialog.cbDataRecorderData.Checked)
                                 {
                                     // The same pauses are used when only recorder data is chosen,
                                     // including one before the first recorder section.
                                     Thread.Sleep(1500);
-                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorder] as ISection);
+                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Sensors] as ISection);
                                     Thread.Sleep(1500);
                                     ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderSetup] as ISection);
                                     Thread.Sleep(1000);
-                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.DataRecorderLogging] as ISection);
+                                    ControllerAdapter.ActiveController.SetInfo(iSections[Enumerations.SectionName.Intervals] as ISection);
                                 }
                             }
                         }
@@ -576,7 +576,7 @@ namespace Renritia.UI
                             MessageBox.Show(MessageResource.SetupInfoSentSuccess, ControlResource.DataMicroprocessorSetup, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         // The audit entry is written only after a complete send.
-                        AuditHandler.AuditLog(Enumerations.Privileges.SendSetupInformation.ToString(), (int)Enumerations.Privileges.SendSetupInformation);
+                        AuditHandler.AuditLog(Enumerations.Privileges.DataMicroprocessorSetupInfoSend.ToString(), (int)Enumerations.Privileges.DataMicroprocessorSetupInfoSend);
                         ShowStatusMessage("Done");
                     }
                     else

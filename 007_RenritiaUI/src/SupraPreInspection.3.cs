@@ -113,7 +113,7 @@ namespace Renritia.UI
                     CANSectionMapper objCANSectionMapper = new CANSectionMapper();
                     // The section is named MicroprocessorInfo only on the CAN path; the direct
                     // SetInfo path receives it unnamed.
-                    iSection.Name = SectionName.MicroprocessorInfo.ToString();
+                    iSection.Name = SectionName.MicroInfo.ToString();
                     objCANSectionMapper.SetSectionInfo(iSection, null);
                 }
                 else
@@ -202,7 +202,7 @@ namespace Renritia.UI
                     // Closing from the Meters tab of a live standard-message controller warns and
                     // then overrides the restart. isRestartMessage keeps a second close attempt on
                     // the same screen from repeating it.
-                    if ((MessageAdapter.m_enum_MessageType == enum_MessageType.StandardMessage) && (this.SetupModes == EnumSetupModes.DataMicroprocessorSetup) && (ControllerAdapter.ActiveController != null) && (this.tcSetupDetails.SelectedTab == this.tpMeters) && (isRestartMessage == false))
+                    if ((MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD) && (this.SetupModes == EnumSetupModes.DataMicroprocessorSetup) && (ControllerAdapter.ActiveController != null) && (this.tcSetupDetails.SelectedTab == this.tpMeters) && (isRestartMessage == false))
                     {
                         MessageBox.Show(MessageResource.WarningForStdControllerRestart, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         DL_StandardMessageType.DLOverrideRestart();
@@ -283,7 +283,7 @@ namespace Renritia.UI
          DialogResult result = DialogResult.None;
 
         // if any cell is edited - yes then save and no close
-        if (IsDataGridEdited ||  (SetupModes == EnumSetupModes.IntelliSet && IsIntellisetGridEdited))
+        if (IsDataGridEdited ||  (SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited))
         {
             if (!isLoading)
             {
@@ -298,7 +298,7 @@ namespace Renritia.UI
                 {
                     this.hasErrors = false;
                     IsDataGridEdited = false;
-                    if (SetupModes == EnumSetupModes.IntelliSet && IsIntellisetGridEdited)
+                    if (SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited)
                     {
                         IsIntellisetGridEdited = false;
                     }
@@ -307,7 +307,7 @@ namespace Renritia.UI
             // Cleared here as well, so a prompt suppressed during loading does not come back on
             // the next close.
             IsDataGridEdited = false;
-            if (SetupModes == EnumSetupModes.IntelliSet && IsIntellisetGridEdited)
+            if (SetupModes == EnumSetupModes.Intelliset && IsIntellisetGridEdited)
            {
                IsIntellisetGridEdited = false;
            }
@@ -352,7 +352,7 @@ namespace Renritia.UI
                         providerSettings = controllerManagerSectionHandler.Providers[this.selectedModelNumber];
                     }
                 }
-                if (this.SetupModes == EnumSetupModes.DataMicroprocessorSetup && MessageAdapter.m_enum_MessageType == enum_MessageType.StandardMessage)
+                if (this.SetupModes == EnumSetupModes.DataMicroprocessorSetup && MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                 {
                     if (ControllerAdapter.ActiveController != null)
                     {
@@ -393,7 +393,7 @@ namespace Renritia.UI
                                     DL_StandardMessageType.DLOverrideRestart();
                                 }
                             }
-                            if (MessageAdapter.m_enum_MessageType == enum_MessageType.StandardMessage)
+                            if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                             {
                                 if (this.tcSetupDetails.SelectedTab == this.tpFunctional) // Functional
                                 {
@@ -506,8 +506,8 @@ namespace Renritia.UI
              // and loaded into the grid. The caller has already warned about this shutdown.
              DL_StandardMessageType.DLOverrideAndShutdownForRead();
 
-            GetSectionValues(SectionName.GDPSetupMeters);
-            LoadDataGrid(this.dgvMeters, this.iSections[SectionName.GDPSetupMeters] as ISection);
+            GetSectionValues(SectionName.Meters);
+            LoadDataGrid(this.dgvMeters, this.iSections[SectionName.Meters] as ISection);
         }
 
         /// <summary>
@@ -600,7 +600,7 @@ namespace Renritia.UI
                                                 val1 = ((SectionElement)_iSectionElement).GetEnumValue(_iSectionElement.Value);
                                                 val2 = ((SectionElement)_iSectionElement1).GetEnumValue(_iSectionElement1.Value);
                                             }
-                                            else if (Members.TemperatureUnit == Enumerations.Temperature.Fahrenheit)// Fahrenheit
+                                            else if (Members.TemperatureUnit == Enumerations.Temperature.FAHRENHEIT)// Fahrenheit
                                             {
                                                 { 
                                                     // The compressor restart offset has its own
@@ -872,12 +872,12 @@ namespace Renritia.UI
                                 && (dgvFunctional.Rows[i].Cells[1].Value.ToString() == LanguageElementResource.GetOtherLanguageText("Air Flow")))
                             {
                                 dgvFunctional.Rows[i].ReadOnly = true;
-                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(true, EnumForeColor.GrayedText);
+                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(true, EnumForeColor.LightGray);
                             }
                             else if ((dgvFunctional.Rows[i].Cells["dgvFunctionalElement"] != null) && (dgvFunctional.Rows[i].Cells["dgvFunctionalElement"].Tag != null) && (dgvFunctional.Rows[i].Cells["dgvFunctionalElement"].Tag.ToString() != "Heading"))
                             {
                                 dgvFunctional.Rows[i].ReadOnly = false;
-                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(false, EnumForeColor.GrayedText);
+                                dgvFunctional.Rows[i].DefaultCellStyle = SetForeColor(false, EnumForeColor.LightGray);
                             }
                         }
                     }

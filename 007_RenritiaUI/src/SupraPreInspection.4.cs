@@ -78,9 +78,9 @@ namespace Renritia.UI
                     dgvEventsAndIntervals.Rows.Clear();
                     if (dgvEventsAndIntervals.Rows.Count <= 0)
                     {
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_EVENT] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_SENSORS] as ISection);
-                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_INTERVAL] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                        LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
                         ReLoadDisplayAllDataRecorder();
                     }
                 }
@@ -118,7 +118,7 @@ namespace Renritia.UI
                     {
                         Members.isSensorConfig = true;
                         configuration = ControllerAdapter.ActiveController.GetInfo(sectionName, true);
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.AIRGARD && sectionName == SectionName.REC_SENSORS)
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.AIRGARD && sectionName == SectionName.Sensors)
                         {
                             // The AirGard sensor section is read a second time with isSensorConfig
                             // false so it can be compared with the read above. The flag must be
@@ -207,8 +207,8 @@ namespace Renritia.UI
                 List<ChildElement> funelements = MasterXMLReader.GetDependencyParametersWithDisplayOrder("DisplayOrderFunctionalDependency");
                 List<ChildElement> sensorElements = MasterXMLReader.GetDependencyParametersWithDisplayOrder("DisplayOrderSensorsDependency");
 
-                tmpConfig = (ISection)iSections[SectionName.CONFIG];
-                tmpFunc = (ISection)iSections[SectionName.FUNC];
+                tmpConfig = (ISection)iSections[SectionName.Configuration];
+                tmpFunc = (ISection)iSections[SectionName.Functional];
 
                 ISectionElement[] configsectionElements = null;
                 ISectionElement[] fucsectionElements = null;
@@ -259,9 +259,9 @@ namespace Renritia.UI
 
                 ISectionElement[] recSensorSections = null;
                 if (iSections != null && iSections.Count > 0
-                    && iSections[SectionName.REC_SENSORS] != null)
+                    && iSections[SectionName.Sensors] != null)
                 {
-                    recSensorSections = ((ISection)iSections[SectionName.REC_SENSORS]).GetSectionElements();
+                    recSensorSections = ((ISection)iSections[SectionName.Sensors]).GetSectionElements();
 
                     if (recSensorSections != null)
                     {
@@ -283,17 +283,17 @@ namespace Renritia.UI
 
                 // Display orders are assigned above, before the grids are filled, so each grid is
                 // built in that order.
-                LoadDataGrid(dgvConfiguration, iSections[SectionName.CONFIG] as ISection);
-                LoadDataGrid(dgvFunctional, iSections[SectionName.FUNC] as ISection);
-                LoadDataGrid(dgvMeters, iSections[SectionName.METERS] as ISection);
-                LoadDataGrid(dgvSensors, iSections[SectionName.REC_SENSORS] as ISection);
-                LoadDataGrid(dgvEvents, iSections[SectionName.REC_EVENT] as ISection);
-                LoadDataGrid(dgvIntervals, iSections[SectionName.REC_INTERVAL] as ISection);
+                LoadDataGrid(dgvConfiguration, iSections[SectionName.Configuration] as ISection);
+                LoadDataGrid(dgvFunctional, iSections[SectionName.Functional] as ISection);
+                LoadDataGrid(dgvMeters, iSections[SectionName.Meters] as ISection);
+                LoadDataGrid(dgvSensors, iSections[SectionName.Sensors] as ISection);
+                LoadDataGrid(dgvEvents, iSections[SectionName.Events] as ISection);
+                LoadDataGrid(dgvIntervals, iSections[SectionName.Intervals] as ISection);
                 // Display All Parameters are also to be populated.
-                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_EVENT] as ISection);
-                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_SENSORS] as ISection);
-                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.REC_INTERVAL] as ISection);
-                LoadDataGrid(dgvCustomMessages, iSections[SectionName.CUSTOM_MESSAGE] as ISection);
+                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Events] as ISection);
+                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Sensors] as ISection);
+                LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Intervals] as ISection);
+                LoadDataGrid(dgvCustomMessages, iSections[SectionName.CustomMessages] as ISection);
                 // Disable custom messages tab in connected mode
                 if (Members.ConnectionType == ConnectionType.CAN && SetupModes == EnumSetupModes.USEROFF)
                 {

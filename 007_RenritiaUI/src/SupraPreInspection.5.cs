@@ -125,11 +125,11 @@ namespace Renritia.UI
                                 // SwitchOn and PM1 to PM5.
                                 if (this.SetupModes != EnumSetupModes.PMAndSensor || element.Maintenance)
                                 {
-                                    if (this.SetupModes != EnumSetupModes.SensorCalibration || !this.isActiveControllerAvailable || ((element.ShowInAsEnum & ShowInAs.SensorCalibration) == ShowInAs.SensorCalibration))
+                                    if (this.SetupModes != EnumSetupModes.SensorCalibration || !this.isActiveControllerAvailable || ((element.ShowInAsEnum & ShowIn.SensorCalibration) == ShowIn.SensorCalibration))
                                     {
-                                        if (this.SetupModes != EnumSetupModes.SensorCalibration || this.isActiveControllerAvailable || ((element.ShowInAsEnum & ShowInAs.ReceiverCalibration) == ShowInAs.ReceiverCalibration))
+                                        if (this.SetupModes != EnumSetupModes.SensorCalibration || this.isActiveControllerAvailable || ((element.ShowInAsEnum & ShowIn.ReceiverCalibration) == ShowIn.ReceiverCalibration))
                                         {
-                                            if ((this.SetupModes != EnumSetupModes.PreInspection && this.SetupModes != EnumSetupModes.Logging && this.SetupModes != EnumSetupModes.PMAndSensor && this.SetupModes != EnumSetupModes.Programmer) || (element.ShowInAsEnum & ShowInAs.PreInspection) == ShowInAs.PreInspection)
+                                            if ((this.SetupModes != EnumSetupModes.PreInspection && this.SetupModes != EnumSetupModes.Logging && this.SetupModes != EnumSetupModes.PMAndSensor && this.SetupModes != EnumSetupModes.Programmer) || (element.ShowInAsEnum & ShowIn.PreInspection) == ShowIn.PreInspection)
                                             {
                                                 if (!(this.SetupModes == EnumSetupModes.SensorCalibration) || !rbCurrentConfiguration.Visible || (!(element.Name == "Engine") && !(element.Name == "Standby") && !(element.Name == "SwitchOn") && !(element.Name == "PM1") && !(element.Name == "PM2") && !(element.Name == "PM3") && !(element.Name == "PM4") && !(element.Name == "PM5")))
                                                 {
@@ -340,7 +340,7 @@ namespace Renritia.UI
                                                             }
                                                         }
                                                         int rowindex = dataGridView.Rows.Add();
-                                                        dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: false, EnumForeColor.Black);
+                                                        dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(false, EnumForeColor.Red);
                                                         dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(false);
                                                         // Range protect rows are always shown, even in the
                                                         // configuration and functional grids where other
@@ -370,11 +370,11 @@ namespace Renritia.UI
                                                             {
                                                                 element.Value = "1";
                                                             }
-                                                            if (element.Name == "Range2MinimumTemp" && Members.TemperatureUnit == Temperature.Celsius)
+                                                            if (element.Name == "Range2MinimumTemp" && Members.TemperatureUnit == Temperature.CELSIUS)
                                                             {
                                                                 element.Value = "30.0";
                                                             }
-                                                            if (element.Name == "Range2MaximumTemp" && Members.TemperatureUnit == Temperature.Celsius)
+                                                            if (element.Name == "Range2MaximumTemp" && Members.TemperatureUnit == Temperature.CELSIUS)
                                                             {
                                                                 element.Value = "30.0";
                                                             }
@@ -401,13 +401,13 @@ namespace Renritia.UI
                                                             if (!element.RangeProtectEnable && element.Name != "RangeProtectMinTemp" && element.Name != "RangeProtectMaxTemp")
                                                             {
                                                                 dataGridView.Rows[rowindex].ReadOnly = true;
-                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Gray);
+                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                             }
                                                         }
                                                         else if (!element.Enable)
                                                         {
                                                             dataGridView.Rows[rowindex].ReadOnly = true;
-                                                            dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Gray);
+                                                            dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                         }
                                                         //Rang Protect
                                                         if (this.blnRangeProtectActive && rangeProtectParams != null)
@@ -418,7 +418,7 @@ namespace Renritia.UI
                                                                 if (value3 == element.Name && element.Name != "RangeProtectMinTemp" && element.Name != "RangeProtectMaxTemp")
                                                                 {
                                                                     dataGridView.Rows[rowindex].ReadOnly = true;
-                                                                    dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Gray);
+                                                                    dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                                 }
                                                             }
                                                         }
@@ -437,7 +437,7 @@ namespace Renritia.UI
                                                         {
                                                             uiContext.Element = element;
                                                             uiContext.Control = dataGridView.Rows[rowindex];
-                                                            Utilities.ExecuteFunction(EnumFunction.Init, uiContext);
+                                                            Utilities.ExecuteFunction(EnumFunction.OnShow, uiContext);
                                                         }
                                                         // Maintenance elements in every grid except the
                                                         // meters get a write-to-card tick box. Other
@@ -482,7 +482,7 @@ namespace Renritia.UI
                                                                 // An unticked write-to-card row gets the black fore
                                                                 // style, which replaces the style set before it.
                                                                 writeOnCardCheckBoxCell.Value = false;
-                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Black);
+                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.Red);
                                                             }
                                                             dataGridView.Rows[rowindex].Cells[columnIncludeOnCardName] = writeOnCardCheckBoxCell;
                                                             dataGridView.Rows[rowindex].Cells[columnUseForAllIntellisetsName].ReadOnly = true;
@@ -793,7 +793,7 @@ namespace Renritia.UI
                                                             else
                                                             {
                                                                 dataGridView.Rows[rowindex].DefaultCellStyle = this.SetBackColor(false);
-                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(isChange: true, EnumForeColor.Gray);
+                                                                dataGridView.Rows[rowindex].DefaultCellStyle = this.SetForeColor(true, EnumForeColor.LightGray);
                                                                 try
                                                                 {
                                                                     if (dataGridView == dgvConfiguration)
@@ -840,7 +840,7 @@ namespace Renritia.UI
                                                                         // then rounded to one decimal. ToString uses the
                                                                         // current culture, so the "-21.8" match at 674
                                                                         // expects a dot as the decimal separator.
-                                                                        if (Members.TemperatureUnit == Temperature.Fahrenheit)
+                                                                        if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                                         {
                                                                             float tempVal = 0f;
                                                                             tempVal = ((!(element.Name == "FreshProtectCont") && !(element.Name == "FreshProtectStartStop")) ? ConvertTemperature(element, ref temp2, false) : ConvertTemperature(element, ref temp2, true));

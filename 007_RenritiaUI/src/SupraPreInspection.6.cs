@@ -283,7 +283,7 @@ namespace Renritia.UI
                                         // context.
                                         uiContext.Control = row;
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         // The row counts as invalid when either the range check or
                                         // the checksum left error text on the cell.
                                         if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
@@ -397,7 +397,7 @@ namespace Renritia.UI
                                             uiContext.Control = row;
                                             uiContext.Element = element;
                                         }
-                                        Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                         {
                                             errorRows.Add(cell.RowIndex);
@@ -482,7 +482,7 @@ namespace Renritia.UI
 
                                         uiContext.Control = row; 
                                         uiContext.Element = element;
-                                        Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                         {
                                             errorRows.Add(cell.RowIndex);
@@ -518,7 +518,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = row;
                                             uiContext.Element = element;
-                                            Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
 
                                             if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                             {
@@ -566,7 +566,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = row;
                                             uiContext.Element = element;
-                                            Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
 
                                             if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                             {
@@ -600,7 +600,7 @@ namespace Renritia.UI
                                             }
                                             uiContext.Control = row;
                                             uiContext.Element = element;
-                                            Utilities.ExecuteFunction(EnumFunction.CalculateChecksum, uiContext);
+                                            Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
 
                                             if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                             {

@@ -159,7 +159,7 @@ namespace Renritia.UI
                                     {
                                         val1 = cell.Value.ToString();
                                     }
-                                    else if (Renritia.Common.Members.TemperatureUnit == Enumerations.Temperature.Fahrenheit)
+                                    else if (Renritia.Common.Members.TemperatureUnit == Enumerations.Temperature.FAHRENHEIT)
                                     {
                                         // Records are kept in Celsius: (F - 32) / 1.8, e.g. 41 °F
                                         // gives 5. float.Parse throws on text that is not a number
@@ -384,7 +384,7 @@ namespace Renritia.UI
                     {
                         uiContext.Element = element;
                         uiContext.Control = row;
-                        Utilities.ExecuteFunction(EnumFunction.Validate, uiContext);
+                        Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                     }
 
                     if (element.Name == "ProductShieldFreshTemp")
@@ -687,7 +687,7 @@ namespace Renritia.UI
                 float retValue;
                 float.TryParse(value, System.Globalization.NumberStyles.Number, Utilities.culture, out retValue);
                 MasterXMLReader masterXMLReader = new MasterXMLReader();
-                if (Renritia.Common.Members.TemperatureUnit == Enumerations.Temperature.Fahrenheit)
+                if (Renritia.Common.Members.TemperatureUnit == Enumerations.Temperature.FAHRENHEIT)
                 {
 
                     // A delta only scales: 5 °C difference gives 9 °F. An absolute value also
@@ -730,9 +730,9 @@ namespace Renritia.UI
             DataGridViewCellStyle style = new DataGridViewCellStyle();
 
             style.ForeColor = setColor ? Color.Red : Color.Black;
-            if (color == EnumForeColor.DisEnabled) style.ForeColor = setColor ? Color.Gray : Color.Black;
-            else if (color == EnumForeColor.Enabled) style.ForeColor = setColor ? Color.Green : Color.Black;
-            else if (color == EnumForeColor.Default) style.ForeColor = setColor ? Color.Brown : Color.Black;
+            if (color == EnumForeColor.LightGray) style.ForeColor = setColor ? Color.Gray : Color.Black;
+            else if (color == EnumForeColor.Green) style.ForeColor = setColor ? Color.Green : Color.Black;
+            else if (color == EnumForeColor.Brown) style.ForeColor = setColor ? Color.Brown : Color.Black;
             style.BackColor = Color.LightGray;
             AuditHandler.Trace("Exit: SetForeColor");
             return style;

@@ -126,12 +126,12 @@ namespace Renritia.UI
                                                     if (_cnf6.ToString() == "ON" && _cnf26.ToString() == "ON" && element.Text == "Air Flow")
                                                     {
                                                         dgvFunctional.Rows[dgRow.Index].ReadOnly = true;
-                                                        dgvFunctional.Rows[dgRow.Index].DefaultCellStyle = SetForeColor(true, EnumForeColor.CONTROLDISABLED);
+                                                        dgvFunctional.Rows[dgRow.Index].DefaultCellStyle = SetForeColor(true, EnumForeColor.LightGray);
                                                     }
                                                     else
                                                     {
                                                         dgvFunctional.Rows[dgRow.Index].ReadOnly = false;
-                                                        dgvFunctional.Rows[dgRow.Index].DefaultCellStyle = SetForeColor(false, EnumForeColor.CONTROLDISABLED);
+                                                        dgvFunctional.Rows[dgRow.Index].DefaultCellStyle = SetForeColor(false, EnumForeColor.LightGray);
                                                     }
                                                 }
                                             }
@@ -403,7 +403,7 @@ namespace Renritia.UI
                 {
                     // Include On Card shows for a standard intelliset except in DEFAULT mode.
                     // NO_FUNCTIONAL_CHANGE hides it again further down.
-                    dgvConfiguration.Columns[dgvConfiguration.Name + columnIncludeOnCard].Visible = setupMode != EnumSetupModes.DEFAULT;
+                    dgvConfiguration.Columns[dgvConfiguration.Name + columnIncludeOnCard].Visible = setupMode != EnumSetupModes.Default;
                     dgvConfiguration.Columns[dgvConfiguration.Name + columnUseForAllIntellisets].Visible = true;
                 }
 
@@ -485,7 +485,7 @@ namespace Renritia.UI
                 }
             }
 
-            if (SetupModes == EnumSetupModes.DEFAULT)
+            if (SetupModes == EnumSetupModes.Default)
             {
                 if (dgvConfiguration.Columns.Count > 0)
                     dgvConfiguration.Columns[dgvConfiguration.Name + columnUseForAllIntellisets].Visible = false;
@@ -565,7 +565,7 @@ namespace Renritia.UI
                     if (ct != null && uiContext.ElementMapper.ContainsKey(ct.Name))
                     {
                         uiContext.Element = uiContext.ElementMapper[ct.Name];
-                        Renritia.Common.Utilities.ExecuteFunction(EnumFunction.VALIDATE, uiContext);
+                        Renritia.Common.Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                         uiContext.CleanContext = false;
                         // outOfRangeIntellisetValues maps an intelliset name to element texts. A
                         // row is painted INTELLISET_RANGE_DIFFER when its element text is listed
@@ -589,7 +589,7 @@ namespace Renritia.UI
                                     {
                                         if (enumerator.Key.ToString() == uiContext.Element.Text)
                                         {
-                                            ((DataGridViewRow)uiContext.Control).DefaultCellStyle = SetForeColor(true, EnumForeColor.INTELLISET_RANGE_DIFFER);
+                                            ((DataGridViewRow)uiContext.Control).DefaultCellStyle = SetForeColor(true, EnumForeColor.Red);
                                             break;
                                         }
                                     }
@@ -981,11 +981,11 @@ namespace Renritia.UI
             string columnHeader = dataGridView.Name + columnParameter;
             if (dataGridView.Name != "dgvEventsAndIntervals") // To set the text of the "parameter" column of the dgvEventsAndIntervals dataGridView
             {
-                if (section.Name == SectionName.DATA_RECORDER_EVENTS.ToString())
+                if (section.Name == SectionName.Events.ToString())
                 {
                     dataGridView.Columns[columnHeader].HeaderText = "Events";
                 }
-                if (section.Name == SectionName.DATA_RECORDER_SENSORS.ToString())
+                if (section.Name == SectionName.Sensors.ToString())
                 {
                     dataGridView.Columns[columnHeader].HeaderText = "Sensors";
                 }

@@ -340,7 +340,7 @@ namespace Renritia.UI
             // ExecuteFunction runs with AlreadyExecuted false, and the flag is left true
             // afterwards.
             tag.AlreadyExecuted = false;
-            Utilities.ExecuteFunction(EnumFunction.Function_1010, uiContext);
+            Utilities.ExecuteFunction(EnumFunction.OnClick, uiContext);
             tag.AlreadyExecuted = true;
             // Unchecking restores a number: the stored value if there is one, otherwise the
             // mOriginalValue captured in dgv_CellEnter. The unit is appended only when missing, so
@@ -508,7 +508,7 @@ namespace Renritia.UI
                     if (strSavedFilePath == "" || strSavedFilePath.Contains(Utilities.glCommonFolderLocationString + "\\SETTINGS\\Advance\\") == true || strSavedFilePath.Contains(Utilities.glCommonFolderLocationString + "\\SETTINGS\\APX\\") == true
                         || strSavedFilePath.Contains(Utilities.glCommonFolderLocationString + "\\Settings\\Advance\\") == true || strSavedFilePath.Contains(Utilities.glCommonFolderLocationString + "\\Settings\\APX\\") == true)
                     {
-                        if (currentModelType == enum_MessageType.Advance)
+                        if (currentModelType == enum_MessageType.ADVANCED)
                         {
                             sfdSaveFileDlg.InitialDirectory = Utilities.glCommonFolderLocationString + @"\SETTINGS\Advance\";
                         }
@@ -574,7 +574,7 @@ namespace Renritia.UI
                         }
                         IsDataGridEdited = false;
 
-                        Common.AuditHandler.AuditLog(Privileges.SaveSettingsData.ToString(), (int)Privileges.SaveSettingsData);
+                        Common.AuditHandler.AuditLog(Privileges.DataMicroprocessorSetupInfoSave.ToString(), (int)Privileges.DataMicroprocessorSetupInfoSave);
 
                         // Communications mode returned earlier, so only these four modes get a
                         // message. Any other mode saves without one.

@@ -100,7 +100,7 @@ namespace Renritia.UI
         private bool IsCurbRATSet = false;
         private bool CheckIsNewIntelliset = false;
         private bool IsCnf27ON = false;
-        private enum_MessageType currentModelType = enum_MessageType.Standard;
+        private enum_MessageType currentModelType = enum_MessageType.STANDARD;
         private TextBox ctlDataGridTextBox = new TextBox();
         private System.ComponentModel.IContainer components;
 
@@ -306,7 +306,7 @@ namespace Renritia.UI
 			SupraHeadingToHide = new List<String>() { "SetPointAndRangeLock", "StartStopSetting", "AlarmSettings", "Meters", "SensorCalibrationOffsets", "AutoFreshAirSettings", "IntellisetAndProductShieldSettings", "EconomySettings", "TemperatureControlSettings", "Overrides", "RailSettings" };
 			#region Set DateFormat
 
-			if (Members.DateUnit == Date.US)
+			if (Members.DateUnit == Date.MMDDYYYY)
 			{
 				txtMicrprocessorDate.CustomFormat = "MM/dd/yyyy";
 				dtUserDate.CustomFormat = "MM/dd/yyyy";
@@ -322,7 +322,7 @@ namespace Renritia.UI
 
             SetupModes = EnumSetupModes.SetupMode;
 			
-			if (Members.InstalledApplicationType == ApplicationType.TTLite)
+			if (Members.InstalledApplicationType == ApplicationType.SelbeRelLite)
 			{
 				LoadTabsforTTLite();
 			}
@@ -441,7 +441,7 @@ namespace Renritia.UI
 				if (Members.ConnectionType == ConnectionType.CAN)
 				{
 					CANSectionMapper sectionMapper = new CANSectionMapper();
-					microprocessorInfo = sectionMapper.GetSectionInfo(SectionName.UnitInformation, ControllerAdapter.ActiveController.FileName);
+					microprocessorInfo = sectionMapper.GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
 
 					foreach (SectionElement se in microprocessorInfo.GetSectionElements())
 					{
@@ -513,7 +513,7 @@ namespace Renritia.UI
 			try
 			{
 				Localize();
-				if (Members.DateUnit.Equals(Date.EU))
+				if (Members.DateUnit.Equals(Date.DDMMYYYY))
 				{
 					dateFormat = MessageResource.DDMMYYYYFormatForParsing;
 				}

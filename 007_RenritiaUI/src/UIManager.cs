@@ -265,7 +265,7 @@ namespace Renritia.UI
         string modifiedRegion = string.Empty;
 
 
-        static DataFilter datafilter = DataFilter.None; // Need to use this inside SubSetEditForm.cs as there is no access to GUI object.
+        static DataFilter datafilter = DataFilter.NoFilter; // Need to use this inside SubSetEditForm.cs as there is no access to GUI object.
         /// <summary>
         /// Shared by all instances; set in cb_SelectedIndexChanged and read there for the C1Evap
         /// defaults.
@@ -393,7 +393,7 @@ namespace Renritia.UI
                 else
                 {
 
-                Section activeControllerMicroInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroprocessorInfo, true) as Section;
+                Section activeControllerMicroInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true) as Section;
 
                 Dictionary<string, SectionElement> sectionElements = new Dictionary<string, SectionElement>();
 
@@ -3508,23 +3508,23 @@ namespace Renritia.UI
                     case ApplicationType.BRIRORENView:
                         applicationName = ConstantResource.AppNameBRIRORENView;
                         break;
-                    case ApplicationType.SelbeRel_BRIRORENView:
+                    case ApplicationType.SelbeRelView:
                         applicationName = ConstantResource.AppNameSelbeRel + "  & BRIROREN-View";
                         break;
 
-                    case ApplicationType.SelbeRel_Dealer:
+                    case ApplicationType.SelbeRelDealer:
                         applicationName = ConstantResource.AppNameSelbeRelDealer + " (v " + BuildVersion + ") DEALER VERSION : NO COPYING OR DISTRIBUTION OUTSIDE FABRIKAM DEALER BUSINESSES";
                         break;
 
-                    case ApplicationType.SelbeRel_Lite:
+                    case ApplicationType.SelbeRelLite:
                         applicationName = ConstantResource.AppNameSelbeRelLite + " (v " + BuildVersion + ")";
                         break;
 
-                    case ApplicationType.SelbeRel_Enterprise:
+                    case ApplicationType.SelbeRelEngineering:
                         applicationName = ConstantResource.AppNameSelbeRel + " & BRIROREN-View " + "(v " + BuildVersion + ") Engineering Version : FABRIKAM Engineering use only";
                         break;
 
-                    case ApplicationType.SelbeRel_SupraS_PDI:
+                    case ApplicationType.SelbeRelSupraPreInspection:
                         applicationName = ConstantResource.AppNameSelbeRel + " & BRIROREN-View (v " + BuildVersion +  ") Supra S PDI Version";
                         break;
 

@@ -133,7 +133,7 @@ namespace Renritia.UI
                     {
                         this.PrintToFile(streamWriter);
 
-                        AuditHandler.AuditLog(Privileges.PRINT_USERS_TO_FILE.ToString(), (int)Privileges.PRINT_USERS_TO_FILE);
+                        AuditHandler.AuditLog(Privileges.PrintUsersToFile.ToString(), (int)Privileges.PrintUsersToFile);
                     }
                 }
             }
@@ -357,7 +357,7 @@ namespace Renritia.UI
 
                         if (ProfileManager.DeleteUser(Int32.Parse(dataGridViewCell.Value.ToString())) == 1)
                         {
-                            AuditHandler.AuditLog(Privileges.USER_DELETED.ToString(), (int)Privileges.USER_DELETED);
+                            AuditHandler.AuditLog(Privileges.DeleteUser.ToString(), (int)Privileges.DeleteUser);
                             ShowStatusMessage(MessageResource.UserDeletedSuccess);
                         }
                     }
@@ -507,7 +507,7 @@ namespace Renritia.UI
                     DateTime dt = DateTime.Parse(dataRow["updated_on"].ToString());
                     
                     string sDate = "";
-                    if (Members.DateUnit == Date.DayMonthYear)
+                    if (Members.DateUnit == Date.DDMMYYYY)
                     {
                         sDate = dt.ToString("dd/MM/yyyy hh:mm tt");
                     }
@@ -617,7 +617,7 @@ namespace Renritia.UI
                 {
                     this.LoadUsers();
 
-                    AuditHandler.AuditLog(Privileges.USER_DELETED.ToString(), (int)Privileges.USER_DELETED);
+                    AuditHandler.AuditLog(Privileges.DeleteUser.ToString(), (int)Privileges.DeleteUser);
                     ShowStatusMessage(MessageResource.UserDeletedSuccess);
                 }
             }

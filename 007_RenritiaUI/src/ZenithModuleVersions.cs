@@ -78,12 +78,12 @@ namespace Renritia.UI
                     string sActualModelNumber = ControllerAdapter.ActiveController.ActualModelNumber;
                     // Compared by full type name, so renaming or moving the strategy class sends
                     // every controller to the not-supported message.
-                    if (ControllerAdapter.ActiveController.Strategy.ToString() == "Zenith.DataLink.EnumnerationTableStrategy")
+                    if (ControllerAdapter.ActiveController.Strategy.ToString() == "Renritia.DataLink.EnumnerationTableStrategy")
                     {
                        
                             // Any connection type other than ETHERNET or USB falls through with no
                             // request and no message.
-                            if (Members.ConnectionType == ConnectionType.ETHERNET)
+                            if (Members.ConnectionType == ConnectionType.Ethernet)
                             {
                           
                                 CANSectionMapper CM = new CANSectionMapper();

@@ -54,7 +54,7 @@ namespace Renritia.UI.Dialog
                 // The test forces a wired connection; the caller's connection type is restored in
                 // finally, even if the test throws.
                 previousConnectionType = Members.ConnectionType;
-                Members.ConnectionType = Renritia.Common.Enumerations.ConnectionType.WIRED;
+                Members.ConnectionType = Renritia.Common.Enumerations.ConnectionType.Serial;
                 lblCommMsg.Text = string.Empty;
                 lblDataTrak.Text = string.Empty;
 

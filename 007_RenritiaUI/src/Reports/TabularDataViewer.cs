@@ -372,13 +372,13 @@ namespace Renritia.UI.Reports
             // The printed date uses a four-digit year, while the title uses two digits.
             string currentDateStr = DateTime.Now.ToString("MM/dd/yyyy");
 
-            if (Members.DateUnit == Date.dmy)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 currentDateStr = DateTime.Now.ToString("dd/MM/yyyy");
             }
             
             string format;
-            if (Members.DateUnit == Date.dmy)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 format = "dd/MM/yy";
             }
@@ -431,12 +431,12 @@ namespace Renritia.UI.Reports
             DateTime date;
             CDataZAX.GetExtractionInfo(out extractedFieldList, CDataZAX.EndDate.ToOADate());
             string currentDateStr = DateTime.Now.ToString("MM/dd/yyyy");
-            if (Members.DateUnit == Date.dmy)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 currentDateStr = DateTime.Now.ToString("dd/MM/yyyy");
             }
             string format;
-            if (Members.DateUnit == Date.dmy)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 format = "dd/MM/yy";
             }
@@ -496,7 +496,7 @@ namespace Renritia.UI.Reports
                     newUnit += "°";
                 }
 
-                if (Members.TemperatureUnit == Temperature.C)
+                if (Members.TemperatureUnit == Temperature.CELSIUS)
                 {
                     newUnit += "C";
                 }
@@ -511,11 +511,11 @@ namespace Renritia.UI.Reports
                 {
                     newUnit += "psig";
                 }
-                else if (Members.PressureUnit == Pressure.Kpa)
+                else if (Members.PressureUnit == Pressure.KPa)
                 {
                     newUnit += "kpa";
                 }
-                else if (Members.PressureUnit == Pressure.Bars)
+                else if (Members.PressureUnit == Pressure.BARS)
                 {
                     newUnit += "bars";
                 }
@@ -523,11 +523,11 @@ namespace Renritia.UI.Reports
             //Added for converting Fuel Units and sensor units
             else if (sensorUnit.ToLowerInvariant().Contains("liters") || sensorUnit.ToLowerInvariant().Contains("gallon"))
             {
-                if (Members.TemperatureUnit == Temperature.C)
+                if (Members.TemperatureUnit == Temperature.CELSIUS)
                 {
                     newUnit += "ltr";
                 }
-                else if (Members.TemperatureUnit == Temperature.F)
+                else if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                 {
                     newUnit += "gal";
                 }
@@ -914,7 +914,7 @@ namespace Renritia.UI.Reports
                             // first row of VirtDateList[5]. When ToDate is the last date, all rows
                             // are read. A date missing from VirtualDateRowDict makes the lookup
                             // throw, which fails the whole preview through the catch at the end.
-                            if (CData.DateFilter.DateFilterType == DateFilterType.FromTo || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
+                            if (CData.DateFilter.DateFilterType == DateFilterType.DateRange || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
                             {
                                 selectedIndex = CData.VirtualDateRowDict[CData.DateFilter.FromDate];
                                 int idx = CData.GetIndexOfDate(CData.DateFilter.ToDate);
@@ -953,7 +953,7 @@ namespace Renritia.UI.Reports
 
                             if (_previrewEntireFile)
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.FromTo)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                                 {
                                     if (date < CData.DateFilter.FromDate)
                                     {
@@ -1080,7 +1080,7 @@ namespace Renritia.UI.Reports
                                     if (sensorName == "Actual Date Time")
                                     {
                                         string selectedDateFormat;
-                                        if (Members.DateUnit == Date.dmy)
+                                        if (Members.DateUnit == Date.DDMMYYYY)
                                         {
                                             selectedDateFormat = "dd/MM/yy";
                                         }
@@ -1166,7 +1166,7 @@ namespace Renritia.UI.Reports
                                                 // recorded.
                                                 if (selectedValue.Contains("°"))
                                                 {
-                                                    if (Members.TemperatureUnit == Temperature.F)
+                                                    if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                     {
                                                         //Convert into Fahrenheit
                                                         val = CData.ConvertTemperature(val);
@@ -1191,7 +1191,7 @@ namespace Renritia.UI.Reports
                                                 {
                                                     float convertedvalue = (float)val;
                                                     //Convert into Gallon
-                                                    if (Members.TemperatureUnit != Temperature.C)
+                                                    if (Members.TemperatureUnit != Temperature.CELSIUS)
                                                     {
                                                         if (convertedvalue != -1)
                                                         {
@@ -1516,7 +1516,7 @@ namespace Renritia.UI.Reports
                         }
                         else
                         {
-                            if (CData.DateFilter.DateFilterType == DateFilterType.FromTo || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
+                            if (CData.DateFilter.DateFilterType == DateFilterType.DateRange || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
                             {
                                 selectedIndex = CData.VirtualDateRowDict[CData.DateFilter.FromDate];
                                 int idx = CData.GetIndexOfDate(CData.DateFilter.ToDate);
@@ -1548,7 +1548,7 @@ namespace Renritia.UI.Reports
 
                             if (_previrewEntireFile)
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.FromTo)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                                 {
                                     if (date < CData.DateFilter.FromDate)
                                         continue;
@@ -1645,7 +1645,7 @@ namespace Renritia.UI.Reports
                                     if (sensorName == "Actual Date Time")
                                     {
                                         string dateFormat;
-                                        if (Members.DateUnit == Date.dmy)
+                                        if (Members.DateUnit == Date.DDMMYYYY)
                                         {
                                             // Date and time share one cell, for example "dd/MM/yy
                                             // HH:mm" for day-first order.
@@ -1719,7 +1719,7 @@ namespace Renritia.UI.Reports
                                                 string selectedValue = tabularData.Columns[j2].DefaultValue.ToString();
                                                 if (selectedValue.Contains("°"))
                                                 {
-                                                    if (Members.TemperatureUnit == Temperature.F)
+                                                    if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
                                                     {
                                                         //Convert into Fahrenheit
                                                         val = CData.ConvertTemperature(val);
@@ -2398,7 +2398,7 @@ namespace Renritia.UI.Reports
                         }
                         else
                         {
-                            if (CData.DateFilter.DateFilterType == DateFilterType.FromTo || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
+                            if (CData.DateFilter.DateFilterType == DateFilterType.DateRange || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
                             {
                                 selectedIndex = CData.VirtualDateRowDict[CData.DateFilter.FromDate];
                                 int idx = CData.GetIndexOfDate(CData.DateFilter.ToDate);
@@ -2428,12 +2428,12 @@ namespace Renritia.UI.Reports
                                 string dt = dr["Date"].ToString();
                                 if (dt != "")
                                 {
-                                    if (Members.DateUnit == Date.dmy)
+                                    if (Members.DateUnit == Date.DDMMYYYY)
                                         parseDate = DateTime.ParseExact(dt, "dd-MM-yyyy", Utilities.culture);
                                     else
                                         parseDate = DateTime.ParseExact(dt, "MM-dd-yyyy", Utilities.culture);
 
-                                    if (CData.DateFilter.DateFilterType == DateFilterType.FromTo)
+                                    if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
                                     {
                                         if (parseDate < CData.DateFilter.FromDate)
                                             continue;
@@ -2447,7 +2447,7 @@ namespace Renritia.UI.Reports
                                 string dt = dr["Date"].ToString();
                                 if (dt != "")
                                 {
-                                    if (Members.DateUnit == Date.dmy)
+                                    if (Members.DateUnit == Date.DDMMYYYY)
                                         parseDate = DateTime.ParseExact(dt, "dd-MM-yyyy", Utilities.culture);
                                     else
                                         parseDate = DateTime.ParseExact(dt, "MM-dd-yyyy", Utilities.culture);
@@ -2504,7 +2504,7 @@ namespace Renritia.UI.Reports
                                     if (sensorName == "Date")
                                     {
                                         string dateFormat;
-                                        if (Members.DateUnit == Date.dmy)
+                                        if (Members.DateUnit == Date.DDMMYYYY)
                                         {
                                             dateFormat = "dd/MM/yy";
                                         }

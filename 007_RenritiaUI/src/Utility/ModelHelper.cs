@@ -37,17 +37,17 @@ namespace Renritia.UI.Utility
                     ps = cmsh.Providers[modelname];
                     if (ps != null)
                     {
-                        if (ps.Type == "Zenith.DataLink.AdvancedSettingsStrategy")
+                        if (ps.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
                         {
-                            currentModelType = ControlType.Advance.ToString();
+                            currentModelType = ControlType.ADVANCE.ToString();
                         }
-                        else if (ps.Type == "Zenith.DataLink.ZenithSettingsStrategy")
+                        else if (ps.Type == "Renritia.DataLink.ZenithSettingsStrategy")
                         {
-                            currentModelType = enum_MessageType.Zenith.ToString();
+                            currentModelType = enum_MessageType.ZENITH.ToString();
                         }
-                        else if (ps.Type == "Zenith.DataLink.SummitSettingsStratergy")
+                        else if (ps.Type == "Renritia.DataLink.SummitSettingsStratergy")
                         {
-                            currentModelType = enum_MessageType.Summit.ToString();
+                            currentModelType = enum_MessageType.SUMMIT.ToString();
                         }
                         // The indexer overwrites, so when two names map to the same key the later
                         // provider wins.
