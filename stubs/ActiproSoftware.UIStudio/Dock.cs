@@ -703,7 +703,7 @@ namespace ActiproSoftware.UIStudio.Dock
     #endregion
 
     /// <summary>Hosts tool windows and documents in its host form and keeps track of them.</summary>
-    public class DockManager : Component
+    public class DockManager : Component, ISupportInitialize
     {
         private ContainerControl host;
         private Panel documentArea;
@@ -717,6 +717,10 @@ namespace ActiproSoftware.UIStudio.Dock
         private XmlDocument layoutData;
 
         public DockManager() { }
+
+        // The designer code brackets its settings with these; nothing waits for the end.
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
 
         public DockManager(IContainer container)
         {
