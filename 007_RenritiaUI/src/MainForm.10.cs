@@ -477,7 +477,7 @@ namespace Renritia.UI
 
                 // The same step for the second filter file. A failure on the first file skips this
                 // one.
-                sourceFilePath = Utilities.glCommonFolderLocationString + "\\Database-Filter\\defaultFilter.sen"; ;
+                sourceFilePath = Utilities.glCommonFolderLocationString + "\\Database-Filter\\DefaultFilter.sen"; ;
                 tempFilePath = Utilities.glCommonFolderLocationString + "\\temp\\defaultFilter.sen";
                 //It will use only for first installer of 4.1. otherwise no need to execute.
                 if (System.IO.File.Exists(tempFilePath))

@@ -33,9 +33,9 @@ namespace Renritia.UI
         private void CheckMachineDomainName()
         {
             var DOMAIN_NAME = string.Empty;
-            var queryMachine = new System.Management.SelectQuery("Win32_ComputerSystem");
             try
             {
+                var queryMachine = new System.Management.SelectQuery("Win32_ComputerSystem");
                 using (var searcher = new System.Management.ManagementObjectSearcher(queryMachine))
                 {
                     foreach (System.Management.ManagementObject envVar in searcher.Get())

@@ -811,8 +811,8 @@ namespace Renritia.UI
 
             CheckLegendProperties();
 
-            // The form is hidden while it is maximised and given half a second, then shown again.
-            Visible = false;
+            // The form is maximised (before it is first shown: this runs in Load) and given half
+            // a second, then shown.
             WindowState = FormWindowState.Maximized;
             ZenithApplication.mainForm = this;
             Application.DoEvents();

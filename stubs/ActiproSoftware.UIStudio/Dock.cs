@@ -715,6 +715,7 @@ namespace ActiproSoftware.UIStudio.Dock
         private TabbedMdiWindow selectedDocument;
         private TabbedMdiContainer currentGroup;
         private XmlDocument layoutData;
+        private Panel parking;
 
         public DockManager() { }
 
@@ -981,6 +982,33 @@ namespace ActiproSoftware.UIStudio.Dock
             {
                 ToolWindows.items.Add(window);
             }
+            Park(window);
+        }
+
+        /// <summary>
+        /// Keeps a window that is not on view (hidden, or auto-hidden and not expanded) in a hidden
+        /// panel of the host, so that it stays in the host's control tree, as the windows of the
+        /// host do, and can marshal calls to the host's thread (Invoke).
+        /// </summary>
+        private void Park(ToolWindow window)
+        {
+            if (host == null || host.IsDisposed)
+            {
+                return;
+            }
+            if (window.Parent == null)
+            {
+                window.ToolWindowContainer.Controls.Add(window);
+            }
+            if (window.ToolWindowContainer.Parent == null)
+            {
+                if (parking == null)
+                {
+                    parking = new Panel { Visible = false };
+                    host.Controls.Add(parking);
+                }
+                parking.Controls.Add(window.ToolWindowContainer);
+            }
         }
 
         internal void Unregister(ToolWindow window)
@@ -1084,6 +1112,7 @@ namespace ActiproSoftware.UIStudio.Dock
                     break;
             }
             window.Visible = target != ToolWindowState.Hidden;
+            Park(window);
             window.OnDockStateChanged();
         }
 
@@ -1294,6 +1323,7 @@ namespace ActiproSoftware.UIStudio.Dock
             if (area.Expanded != null && area.Expanded != window)
             {
                 area.Popup.Controls.Remove(area.Expanded.ToolWindowContainer);
+                Park(area.Expanded);
             }
             area.Expanded = window;
             if (window.ToolWindowContainer.Parent != area.Popup)
