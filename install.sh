@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Install step of the program (run once, after the build):
 #   bash install.sh [common-folder]        (default: $HOME/Renritia)
-# It writes the registry key that the program reads at start (HKLM\SOFTWARE\Carrier\Application:
+# It writes the registry key that the program reads at start (the HKLM key Program.cs names:
 # ProductType, UserSharedFolderLocation; Mono keeps it in files) and lays out the common folder
 # as on a fresh install: the folders the program uses, Database-Filter with the empty settings and
 # audit databases and the default filter files, and the User.xml, UserSetup.xml and
