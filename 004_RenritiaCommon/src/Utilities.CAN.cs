@@ -30,14 +30,6 @@ namespace Renritia.Common
         public static Dictionary<SectionElement, string> iCustomViewItems = new Dictionary<SectionElement, string>();
 
         /// <summary>
-        /// Seconds since 1 January 1970 to a date.
-        /// </summary>
-        public static DateTime ManagedDateTimeConvertor(uint time)
-        {
-            return new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(time);
-        }
-
-        /// <summary>
         /// Seconds since 1 January 2009 (the controller clock) to a date.
         /// </summary>
         public static DateTime ZenithManagedDateTimeConvertor(uint time)

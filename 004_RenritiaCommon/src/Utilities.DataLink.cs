@@ -62,22 +62,6 @@ namespace Renritia.Common
         public static int MaintSize;
 
         /// <summary>
-        /// The characters of the text as bytes, one per character.
-        /// </summary>
-        public static byte[] StrToByteArray(string text)
-        {
-            return Encoding.ASCII.GetBytes(text);
-        }
-
-        /// <summary>
-        /// The bytes as text, one character per byte.
-        /// </summary>
-        public static string ByteToString(byte[] bytes)
-        {
-            return Encoding.ASCII.GetString(bytes);
-        }
-
-        /// <summary>
         /// The value in size bytes, least significant byte first.
         /// </summary>
         public static byte[] IntoByte(int value, int size)
@@ -102,14 +86,6 @@ namespace Renritia.Common
         }
 
         /// <summary>
-        /// A one-byte temperature: the value times 18, cut to a whole number, in size bytes.
-        /// </summary>
-        public static byte[] FloatTo1Byte(float value, int size)
-        {
-            return IntoByte((int)(value * 18), size);
-        }
-
-        /// <summary>
         /// A one-byte temperature: the value times 18, rounded, in size bytes.
         /// </summary>
         public static byte[] FloatTo1ByteWithRound(float value, int size)
@@ -118,17 +94,29 @@ namespace Renritia.Common
         }
 
         /// <summary>
-        /// True when both arrays hold the same bytes.
+        /// Two null arrays count as equal. One null array, or a length difference, counts as
+        /// unequal.
         /// </summary>
-        public static bool ByteArrayComparer(byte[] first, byte[] second)
+        public static bool ByteArrayComparer(byte[] fFirstVal, byte[] fSecondVal)
         {
-            if (first == null || second == null || first.Length != second.Length)
+            if ((fFirstVal == null && fSecondVal == null))
+            {
+                return true;
+            }
+
+            if ((fFirstVal == null || fSecondVal == null))
             {
                 return false;
             }
-            for (int i = 0; i < first.Length; i++)
+
+            if (fFirstVal.Length != fSecondVal.Length)
             {
-                if (first[i] != second[i])
+                return false;
+            }
+
+            for (int i = 0; (i < fSecondVal.Length); i = (i + 1))
+            {
+                if (fFirstVal[i] != fSecondVal[i])
                 {
                     return false;
                 }
@@ -136,39 +124,88 @@ namespace Renritia.Common
             return true;
         }
 
-        /// <summary>
-        /// The bytes as decimal numbers separated by commas, for example "1,2,255".
-        /// </summary>
-        public static string ConvertByteArrayToCommaSeparatedString(byte[] bytes)
+        /// Converts the float value to 1 byte.
+        /// To convert the float value into byte each element needs to be
+        /// multiplied by 18.
+        public static byte[] FloatTo1Byte(float value, int offset)
         {
-            StringBuilder text = new StringBuilder();
-            for (int i = 0; i < bytes.Length; i++)
+
+            byte[] valueBytes = new byte[offset];
+
+            for (int i = 0; i <= offset - 1; i++)
             {
-                if (i > 0)
-                {
-                    text.Append(',');
-                }
-                text.Append(bytes[i].ToString(culture));
+                //1 bit returns for 0.0555 decimal
+                valueBytes[i] = (byte)(value * 18);
             }
-            return text.ToString();
+            return valueBytes;
         }
 
         /// <summary>
-        /// The reverse of ConvertByteArrayToCommaSeparatedString.
+        /// Converts the Byte array to String
         /// </summary>
-        public static byte[] ConvertCommaDelimitedStringToByteArray(string text)
+        /// <param name="byteArayy">Input Byte Array</param>
+        /// <returns>String</returns>
+        public static string ByteToString(byte[] byteArayy)
         {
-            if (string.IsNullOrEmpty(text))
+            ASCIIEncoding parser = new ASCIIEncoding();
+            return parser.GetString(byteArayy);
+        }
+
+        /// <summary>
+        /// Converts the String to Byte array
+        /// </summary>
+        /// <param name="str">Input String</param>
+        /// <returns>Byte array</returns>
+        public static byte[] StrToByteArray(string str)
+        {
+            ASCIIEncoding enc = new ASCIIEncoding();
+            return enc.GetBytes(str);
+        }
+
+        public static uint RenritiaUnmanagedDateTimeConvertor(DateTime date)
+        {
+            // Same conversion as above, but counted from 1 January 2009 instead of 1970.
+            DateTime startTime = new DateTime(2009, 1, 1, 0, 0, 0, 0);
+            DateTime endTime = date;
+            return Convert.ToUInt32(Math.Abs((endTime - startTime).TotalSeconds));
+        }
+
+        public static DateTime ManagedDateTimeConvertor(uint time)
+        {
+            // Unix timestamp is seconds past epoch
+            System.DateTime dtDateTime = new DateTime(1970, 1, 1);
+             
+                dtDateTime = dtDateTime.AddSeconds(time)   ;
+                return dtDateTime;
+        }
+
+        public static byte[] ConvertCommaDelimitedStringToByteArray(string input)
+        {
+            // Every piece must parse as 0 to 255. An empty piece, such as the one after a trailing
+            // comma, makes Convert.ToByte throw.
+            string[] strArray = input.Split(',');
+            byte[] retValue = new byte[strArray.Length];
+
+            for (int i = 0; i < strArray.Length; i++)
             {
-                return new byte[0];
+                retValue[i] = Convert.ToByte( strArray[i]);
             }
-            string[] items = text.Split(',');
-            byte[] bytes = new byte[items.Length];
-            for (int i = 0; i < items.Length; i++)
+
+            return retValue;
+        }
+
+        public static string  ConvertByteArrayToCommaSeparatedString(byte[] input)
+        {
+            StringBuilder strBuilder = new StringBuilder();
+
+            for (int i = 0; i < input.Length; i++)
             {
-                bytes[i] = byte.Parse(items[i].Trim(), culture);
+                strBuilder.Append(input[i].ToString() + ",");                
             }
-            return bytes;
+
+            // Drops the trailing comma. For example, {1,2} gives "1,2". An empty array throws,
+            // because the Substring length becomes -1.
+            return strBuilder.ToString().Substring(0, strBuilder.ToString().Length - 1);
         }
 
         /// <summary>
@@ -241,15 +278,6 @@ namespace Renritia.Common
             diskInfo.UsedSpace = ToMegaBytes(drive.TotalSize - drive.TotalFreeSpace);
             diskInfo.VolumeLable = drive.VolumeLabel;
             return diskInfo;
-        }
-
-        /// <summary>
-        /// A date as the controller clock counts it: seconds since 1 January 2009 (the reverse of
-        /// ZenithManagedDateTimeConvertor).
-        /// </summary>
-        public static uint RenritiaUnmanagedDateTimeConvertor(DateTime time)
-        {
-            return (uint)(time - new DateTime(2009, 1, 1, 0, 0, 0)).TotalSeconds;
         }
 
         private static string ToMegaBytes(long bytes)
