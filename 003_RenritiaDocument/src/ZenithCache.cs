@@ -11,13 +11,21 @@ namespace Renritia.Document
         private static Dictionary<string, object> cache = new Dictionary<string, object>();
 
         /// <summary>
+        /// The store of this kind of cache.
+        /// </summary>
+        protected virtual Dictionary<string, object> Store
+        {
+            get { return cache; }
+        }
+
+        /// <summary>
         /// Stores the value under the key, replacing what was there.
         /// </summary>
         public void InsertToCache(string key, object value)
         {
-            lock (cache)
+            lock (Store)
             {
-                cache[key] = value;
+                Store[key] = value;
             }
         }
 
@@ -26,19 +34,19 @@ namespace Renritia.Document
         /// </summary>
         public object GetCache(string key)
         {
-            lock (cache)
+            lock (Store)
             {
                 object value;
-                cache.TryGetValue(key, out value);
+                Store.TryGetValue(key, out value);
                 return value;
             }
         }
 
         public void Flush()
         {
-            lock (cache)
+            lock (Store)
             {
-                cache.Clear();
+                Store.Clear();
             }
         }
     }
@@ -47,34 +55,13 @@ namespace Renritia.Document
     /// The same store for the .zax reports, kept apart so a .zax file and a .dcx file can be open
     /// together.
     /// </summary>
-    public class ZenithCacheZAX
+    public class ZenithCacheZAX : ZenithCache
     {
         private static Dictionary<string, object> cache = new Dictionary<string, object>();
 
-        public void InsertToCache(string key, object value)
+        protected override Dictionary<string, object> Store
         {
-            lock (cache)
-            {
-                cache[key] = value;
-            }
-        }
-
-        public object GetCache(string key)
-        {
-            lock (cache)
-            {
-                object value;
-                cache.TryGetValue(key, out value);
-                return value;
-            }
-        }
-
-        public void Flush()
-        {
-            lock (cache)
-            {
-                cache.Clear();
-            }
+            get { return cache; }
         }
     }
 }
