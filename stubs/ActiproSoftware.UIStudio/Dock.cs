@@ -1487,6 +1487,11 @@ namespace ActiproSoftware.UIStudio.Dock
 
         internal void OnWindowFocused(ToolWindow window)
         {
+            // Raised when the focus moves to a window, not when the focused one is activated again.
+            if (FocusedToolWindow == window)
+            {
+                return;
+            }
             FocusedToolWindow = window;
             WindowFocused?.Invoke(this, new TabbedMdiWindowEventArgs(window));
         }
