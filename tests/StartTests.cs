@@ -83,7 +83,7 @@ namespace Renritia.Tests
             setup.ApplicationBase = programFolder;
             setup.ConfigurationFile = Path.Combine(programFolder, "Renritia.UI.exe.config");
             AppDomain domain = AppDomain.CreateDomain("Renritia.UI", null, setup);
-            StartDriver driver = (StartDriver)domain.CreateInstanceFromAndUnwrap(typeof(StartDriver).Assembly.Location, typeof(StartDriver).FullName);
+            MainFormDriver driver = (MainFormDriver)domain.CreateInstanceFromAndUnwrap(typeof(MainFormDriver).Assembly.Location, typeof(MainFormDriver).FullName);
 
             StartResult result = driver.Run(Path.Combine(programFolder, "Renritia.UI.exe"), TestUser, "wrong", TestPassword);
 
@@ -118,6 +118,7 @@ namespace Renritia.Tests
                 Assert.True(process.WaitForExit(20000));
             }
             Assert.Contains(MessageResource.FileIsEmpty, driver.Answer(10));
+            Assert.True(MainFormDriver.Exit(driver));
         }
 
         /// <summary>Runs the README's install step into the temp folder.</summary>

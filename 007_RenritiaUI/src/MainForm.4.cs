@@ -212,10 +212,10 @@ namespace Renritia.UI
                 CData.ClearDatabaseElements();
                 CData.Dispose();
                 CDataZAX.Dispose();
-                // The layout is stored only when the current user has at least one setup id row.
-                // With none, the layout is not written.
+                // The layout is stored only when the current user has at least one setup id row
+                // and the layout is to be saved. Otherwise the layout is not written.
                 byte[] fLvWindowLayout = Utilities.XmlToByte(dockManager.ToolWindowLayoutData);
-                if (ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
+                if (isSaveLayoutSelected && ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
                 {
                     ProfileManager.UpdateSettings(UIManager.FormLayoutID, fLvWindowLayout);
                 }
@@ -305,12 +305,14 @@ namespace Renritia.UI
                     ApexNotifyIcon.Visible = false;
                 }
                 ApexNotifyIcon = null;
+                isApplicationExitCalled = true;
                 Application.Exit();
             }
             catch (Exception ex)
             {
                 AuditHandler.Trace(ex.Message);
                 // Any failure in the steps above still ends the application.
+                isApplicationExitCalled = true;
                 Application.Exit(); //Exit the application even if an exception occurs
             }
 

@@ -380,14 +380,20 @@ namespace Renritia.UI
         /// Disable Adapters in case of connect)
         /// </summary>
         /// <param name="e">Event Arguments</param>
+        private bool isApplicationExitCalled;
+
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             try
             {
                 // The Closing event handlers run first. The exit routine then runs with null
-                // sender and args, whatever e.Cancel holds.
+                // sender and args, whatever e.Cancel holds, unless it is already ending the
+                // application (Mono's Application.Exit raises the closing again).
                 base.OnClosing(e);
-                OnMenuItemExitClick(null, null);
+                if (!isApplicationExitCalled)
+                {
+                    OnMenuItemExitClick(null, null);
+                }
             }
             catch (Exception exception)
             {
