@@ -2,8 +2,9 @@
 # Install step of the program (run once, after the build):
 #   bash install.sh [common-folder]        (default: $HOME/Renritia)
 # It writes the registry key that the program reads at start (the HKLM key Program.cs names:
-# ProductType, UserSharedFolderLocation; Mono keeps it in files) and lays out the common folder
-# as on a fresh install: the folders the program uses, Database-Filter with the empty settings and
+# ProductType, UserSharedFolderLocation; Mono keeps it in files), the program's own entry under the
+# installed programs' Uninstall key of HKLM (System Information lists it), and lays out the common
+# folder as on a fresh install: the folders the program uses, Database-Filter with the empty settings and
 # audit databases and the default filter files, and the User.xml, UserSetup.xml and
 # PrivilegeInRole.xml that the first login imports (one user, sysadmin).
 # The sysadmin password (1 to 10 characters) is asked for, or taken from RENRITIA_SYSADMIN_PASSWORD.
@@ -72,6 +73,7 @@ cp "$dataaccess" "$work/"
 cat > "$work/Install.cs" <<'CS'
 using System;
 using System.IO;
+using System.Reflection;
 using System.Xml;
 using Microsoft.Win32;
 using Mono.Data.Sqlite;
@@ -86,6 +88,28 @@ static class Install
         {
             key.SetValue("ProductType", "01");
             key.SetValue("UserSharedFolderLocation", common);
+        }
+
+        // The program's own entry among the installed programs (the Uninstall key), with what an
+        // installer writes there: name, publisher, version, date (yyyyMMdd) and size in KB. A 64-bit
+        // Windows also has the key of the 32-bit programs, which the program reads as well.
+        string program = Path.Combine(root, "007_RenritiaUI/bin/Debug/net48");
+        long size = 0;
+        foreach (string file in Directory.GetFiles(program, "*", SearchOption.AllDirectories))
+        {
+            size += new FileInfo(file).Length;
+        }
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\BRIROREN-View"))
+        {
+            key.SetValue("DisplayName", "BRIROREN-View");
+            key.SetValue("Publisher", "Renritia");
+            key.SetValue("DisplayVersion", AssemblyName.GetAssemblyName(Path.Combine(program, "Renritia.UI.exe")).Version.ToString());
+            key.SetValue("InstallDate", DateTime.Now.ToString("yyyyMMdd"));
+            key.SetValue("EstimatedSize", (int)(size / 1024), RegistryValueKind.DWord);
+        }
+        if (Environment.Is64BitOperatingSystem)
+        {
+            Registry.LocalMachine.CreateSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall").Close();
         }
 
         string databases = Path.Combine(common, "Database-Filter");
