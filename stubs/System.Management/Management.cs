@@ -5,7 +5,7 @@
 // case), its attributes are the instance's properties, and an element nested in another is related
 // to it (GetRelated). A class that the file doesn't list has no instances; with no file there are
 // none. Win32_ComputerSystem is the one class not read from the file: it is this machine, with its
-// own name and DNS domain, and it is not part of a Windows domain.
+// own name and domain name, and it is not part of a Windows domain.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -174,7 +174,7 @@ namespace System.Management
             return new ManagementObject(element, properties);
         }
 
-        /// <summary>This machine: its name and DNS domain; no Windows domain has it as a member.</summary>
+        /// <summary>This machine: its name and domain name; no Windows domain has it as a member.</summary>
         private static ManagementObject ThisComputer()
         {
             Dictionary<string, object> properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
