@@ -407,10 +407,10 @@ namespace Renritia.Document
 					}					
 					CData.ActualEndDate = v_actualDate;
 					// Only one actual/virtual pair is added per calendar day, and none is added
-					// until the start record has been seen.
+					// before the start record, which the block below takes; its day begins with it.
 					if (virDate.Day != v_actualDate.Day || virDate.Year != v_actualDate.Year || virDate.Month != v_actualDate.Month)
 					{
-						if (!volatile_26_8)
+						if (!volatile_26_8 || !bPrevFieldIs142)
 						{
 							CData.ActualDateList.Add(v_actualDate);
 							CData.VirtDateList.Add(virtual_datetime);

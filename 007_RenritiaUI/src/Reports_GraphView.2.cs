@@ -35,8 +35,8 @@ namespace Renritia.UI
             bool bChangedFirstPoint = false;
             double oldSPValue = 0;
             // The held value starts at 0, passed through ConvertTemperature when the display unit
-            // is C, so the first step rises from that baseline.
-            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+            // is F, so the first step rises from that baseline.
+            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
             {
                 oldSPValue = CData.ConvertTemperature(oldSPValue);
             }
@@ -90,11 +90,11 @@ namespace Renritia.UI
                         newVal = Convert.ToDouble(fElement.Value, Renritia.Common.Utilities.culture);
                     }
                     // Values whose unit contains "°c" are converted only when the display unit is
-                    // C. "psig" values are converted for every pressure unit except MM. Other
+                    // F. "psig" values are converted for every pressure unit except MM. Other
                     // units plot as stored.
                     if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                     {
-                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+                        if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                         {
                             newVal = CData.ConvertTemperature(newVal);
                         }
@@ -326,7 +326,7 @@ namespace Renritia.UI
                         }
                         if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                         {
-                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+                            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                             {
                                 newVal = CData.ConvertTemperature(newVal);
                             }
@@ -427,7 +427,7 @@ namespace Renritia.UI
         private double GetOldValueOfSetPoint(List<Field> fieldlist)
         {
             double oldSpValue = 0;
-            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+            if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
             {
                 oldSpValue = CData.ConvertTemperature(oldSpValue);
             }
@@ -454,7 +454,7 @@ namespace Renritia.UI
                 }
                 if (fElement.Unit.ToLowerInvariant().Contains("°c"))
                 {
-                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                     {
                         spValue = CData.ConvertTemperature(spValue);
                         break;
@@ -607,7 +607,7 @@ namespace Renritia.UI
                             if (item.Name.Contains("Compartment") && item.Name.Contains("SetPtChanged"))
                             {
                                 // For a compartment setpoint change, the label becomes the new
-                                // setpoint. The value is converted when the display unit is C,
+                                // setpoint. The value is converted when the display unit is F,
                                 // rounded to one decimal and formatted with Utilities.culture.
                                 // Example: Compartment2SetPointTemp "4.26" with a '.' decimal
                                 // culture and no conversion gives "SP24.3", while compartment 1
@@ -617,7 +617,7 @@ namespace Renritia.UI
                                 if (temp != null)
                                 {
                                     double val = 0;
-                                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.CELSIUS)
+                                    if (Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                                     {
                                         if (!string.IsNullOrEmpty(temp.Value))
                                         {

@@ -1098,12 +1098,13 @@ namespace Renritia.UI
                 //conversion to the set units
                 if (Renritia.Common.Members.TemperatureUnit == Renritia.Common.Enumerations.Temperature.FAHRENHEIT)
                 {
-                    // Only bounds that came from set points are converted to Fahrenheit here.
-                    if (checkTempRowMax == true)
+                    // Bounds that came from set points are converted to Fahrenheit here, and on
+                    // the temperature graph those of the sensor lines too (all in °C).
+                    if (checkTempRowMax == true || graphType == Renritia.Document.Enumerations.GraphType.Temperature)
                     {
                         maxYVal = Renritia.Document.CData.ConvertTemperature(maxYVal);
                     }
-                    if (checkTempRowMin == true)
+                    if (checkTempRowMin == true || graphType == Renritia.Document.Enumerations.GraphType.Temperature)
                     {
                         minYVal = Renritia.Document.CData.ConvertTemperature(minYVal);
                     }

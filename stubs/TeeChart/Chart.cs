@@ -244,11 +244,12 @@ namespace Steema.TeeChart
             }
         }
 
+        /// <summary>The range between the two values, given in either order (callers pass both).</summary>
         public void SetMinMax(double min, double max)
         {
             Automatic = false;
-            minimum = min;
-            maximum = max;
+            minimum = Math.Min(min, max);
+            maximum = Math.Max(min, max);
             chart.Invalidate();
         }
 
