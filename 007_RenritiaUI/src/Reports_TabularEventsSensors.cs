@@ -1920,7 +1920,8 @@ namespace Renritia.UI
 			dgv_TabEventsSensors.ReadOnly = true;
 			dgv_TabEventsSensors.RowHeadersWidth = 20;
 			dgv_TabEventsSensors.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
-			dgv_TabEventsSensors.RowTemplate.Height = 15;
+			// A row as high as the text view's: Mono draws no cell text in a row lower than its font's line.
+			dgv_TabEventsSensors.RowTemplate.Height = 16;
 			dgv_TabEventsSensors.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			dgv_TabEventsSensors.Size = new System.Drawing.Size(954, 250);
 			dgv_TabEventsSensors.TabIndex = 1;

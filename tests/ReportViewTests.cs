@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.Document;
+using Renritia.UI;
+using Steema.TeeChart;
+using Steema.TeeChart.Styles;
+using Xunit;
+using Utilities = Renritia.Common.Utilities;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The report views of an opened .dcx (007): the temperature graph, the text views and the
+    /// tabular view, each built by the program's own view code from a small file made here.
+    /// </summary>
+    [Collection("Common folder")]
+    public class ReportViewTests : IDisposable
+    {
+        private static readonly DateTime Start = new DateTime(2024, 3, 4, 8, 0, 0);
+        private readonly string folder;
+
+        public ReportViewTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "ReportViewTests" + Guid.NewGuid().ToString("N"));
+            string filters = Path.Combine(folder, "Database-Filter");
+            Directory.CreateDirectory(filters);
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
+                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.blnIsDiagMode = false;
+            new ZenithCache().Flush();
+            Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.CELSIUS;
+            Open();
+        }
+
+        public void Dispose()
+        {
+            Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.CELSIUS;
+            CData.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>An advanced controller record: field id, seconds since 1970, length, payload.</summary>
+        private static byte[] Record(byte fieldId, int minutes, params byte[] payload)
+        {
+            List<byte> record = new List<byte> { fieldId };
+            record.AddRange(BitConverter.GetBytes((uint)(Start.AddMinutes(minutes) - new DateTime(1970, 1, 1)).TotalSeconds));
+            record.Add((byte)payload.Length);
+            record.AddRange(payload);
+            return record.ToArray();
+        }
+
+        /// <summary>Return and supply air in 1/32 degrees C.</summary>
+        private static byte[] Sensors(int minutes, double returnAir, double supplyAir)
+        {
+            return Record(254, minutes, new byte[] { 1 }.Concat(BitConverter.GetBytes((short)(returnAir * 32)))
+                .Concat(new byte[] { 2 }).Concat(BitConverter.GetBytes((short)(supplyAir * 32))).ToArray());
+        }
+
+        /// <summary>
+        /// Power up at 8:00 (model, 5 minute interval, set point 2.0 °C), readings every 5 to 15
+        /// minutes, the door opened at 8:10 and closed at 8:25; opened as the program does.
+        /// </summary>
+        private void Open()
+        {
+            byte[] powerUp = new byte[14];
+            Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 0);
+            powerUp[12] = 5;
+            powerUp[13] = 36;
+            string path = Path.Combine(folder, "unit.dcx");
+            File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 1), Sensors(15, 4.0, -1.0),
+                Sensors(25, 3.5, 1.5), Record(17, 25, 0), Sensors(35, 3.0, 2.0) }.SelectMany(r => r).ToArray());
+
+            XDCXData data = new XDCXData();
+            XDCXConverter converter = new XDCXConverter();
+            converter.InitializeDCXFile(path, string.Empty);
+            CData.Initialize(ref data);
+            CData.DateFilter.SetAllDateFilter();
+            converter.ConvertDCXtoXMLDCX(ref data);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static Reports_GraphView TemperatureGraph()
+        {
+            Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.FAHRENHEIT;
+            Reports_GraphView graph = new Reports_GraphView(null, Renritia.Document.Enumerations.GraphType.Temperature);
+            graph.Show();
+            return graph;
+        }
+
+        [Fact]
+        public void TemperatureGraph_AutoScale_SpansTheLinesInTheChosenUnit()
+        {
+            using (Reports_GraphView graph = TemperatureGraph())
+            {
+                Axis left = Field<TChart>(graph, "tChart1").Axes.Left;
+                // -1.0 °C and 4.0 °C are 30.2 °F and 39.2 °F.
+                Assert.True(left.Minimum < 30.2 && left.Maximum > 39.2, left.Minimum + ".." + left.Maximum);
+            }
+        }
+
+        [Fact]
+        public void TemperatureGraph_SetPoint_IsDrawnInTheChosenUnit()
+        {
+            using (Reports_GraphView graph = TemperatureGraph())
+            {
+                // 2.0 °C is 35.6 °F.
+                FastLine setPoint = Field<List<FastLine>>(graph, "LineSPObj")[0];
+                Assert.Contains(35.6, setPoint.YValues.Value.Take(setPoint.Count).Select(v => Math.Round(v, 1)));
+            }
+        }
+
+        [Fact]
+        public void TemperatureGraph_UserScale_KeepsLowAtTheBottom()
+        {
+            using (Reports_GraphView graph = TemperatureGraph())
+            {
+                graph.YAutoScale = false;
+                graph.YUserScale = true;
+                graph.YUpperLimit = 50;
+                graph.YLowerLimit = 20;
+                typeof(Reports_GraphView).GetMethod("SetYUserScale", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, null);
+
+                Axis left = Field<TChart>(graph, "tChart1").Axes.Left;
+                Assert.Equal(20, left.Minimum);
+                Assert.Equal(50, left.Maximum);
+            }
+        }
+
+        private static List<string> TextViewLines(Renritia.Document.Enumerations.TextViewType type)
+        {
+            using (Reports_TextView view = new Reports_TextView(type, null))
+            {
+                view.Show();
+                DataGridView grid = Field<DataGridView>(view, "dgvTextView");
+                return grid.Rows.Cast<DataGridViewRow>().Select(row => Convert.ToString(row.Cells["dgvTextViewValue"].Value)).ToList();
+            }
+        }
+
+        [Fact]
+        public void TextViews_ListThePowerUp()
+        {
+            foreach (Renritia.Document.Enumerations.TextViewType type in new[] { Renritia.Document.Enumerations.TextViewType.SensorAndEvents, Renritia.Document.Enumerations.TextViewType.Events })
+            {
+                List<string> lines = TextViewLines(type);
+                Assert.True(lines.Any(l => l.StartsWith("08:00") && l.Contains("NDP33LN6FBZ")), type + ": " + string.Join(" | ", lines));
+                Assert.Contains(lines, l => l.StartsWith("08:10") && l.Contains("Door Open"));
+            }
+        }
+
+        [Fact]
+        public void TabularView_ShowsTheReadingsAndEvents()
+        {
+            using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
+            {
+                view.Show();
+                DataGridView grid = Field<DataGridView>(view, "dgv_TabEventsSensors");
+                List<string> rows = grid.Rows.Cast<DataGridViewRow>()
+                    .Select(row => string.Join(";", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToList();
+                Assert.Equal("08:00;2.0;;;PU", rows[0]);
+                Assert.Equal("08:05;2.0;2.5;3.0;", rows[1]);
+
+                // The values are drawn: the 08:05 row's time cell holds dark text pixels.
+                using (Bitmap image = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(image, new Rectangle(Point.Empty, grid.Size));
+                    Rectangle cell = grid.GetCellDisplayRectangle(0, 1, false);
+                    Assert.Contains(Enumerable.Range(cell.Left, cell.Width).SelectMany(x => Enumerable.Range(cell.Top, cell.Height).Select(y => image.GetPixel(x, y))), c => c.GetBrightness() < 0.4);
+                }
+            }
+        }
+    }
+}
