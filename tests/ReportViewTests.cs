@@ -12,6 +12,7 @@ using Renritia.UI;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;
 using Xunit;
+using Enumerations = Renritia.Document.Enumerations;
 using Utilities = Renritia.Common.Utilities;
 
 namespace Renritia.Tests
@@ -94,7 +95,7 @@ namespace Renritia.Tests
         private static Reports_GraphView TemperatureGraph()
         {
             Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.FAHRENHEIT;
-            Reports_GraphView graph = new Reports_GraphView(null, Renritia.Document.Enumerations.GraphType.Temperature);
+            Reports_GraphView graph = new Reports_GraphView(null, Enumerations.GraphType.Temperature);
             graph.Show();
             return graph;
         }
@@ -138,7 +139,7 @@ namespace Renritia.Tests
             }
         }
 
-        private static List<string> TextViewLines(Renritia.Document.Enumerations.TextViewType type)
+        private static List<string> TextViewLines(Enumerations.TextViewType type)
         {
             using (Reports_TextView view = new Reports_TextView(type, null))
             {
@@ -151,7 +152,7 @@ namespace Renritia.Tests
         [Fact]
         public void TextViews_ListThePowerUp()
         {
-            foreach (Renritia.Document.Enumerations.TextViewType type in new[] { Renritia.Document.Enumerations.TextViewType.SensorAndEvents, Renritia.Document.Enumerations.TextViewType.Events })
+            foreach (Enumerations.TextViewType type in new[] { Enumerations.TextViewType.SensorAndEvents, Enumerations.TextViewType.Events })
             {
                 List<string> lines = TextViewLines(type);
                 Assert.True(lines.Any(l => l.StartsWith("08:00") && l.Contains("NDP33LN6FBZ")), type + ": " + string.Join(" | ", lines));
