@@ -775,6 +775,7 @@ namespace Renritia.UI
             this.cbPort.Name = "cbPort";
             this.cbPort.Size = new Size(199, 24);
             this.cbPort.TabIndex = 15;
+            this.cbPort.SelectedIndexChanged += new EventHandler(this.OnPortComboBoxSelectedIndexChanged);
             // 
             // lblPort
             // 
