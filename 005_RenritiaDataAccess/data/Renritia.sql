@@ -137,7 +137,7 @@ INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PressureUnit', '
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('DateUnit', 'MMDDYYYY');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('IconsOnOff', 'True');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('CommandOptions', '');
-INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('FalconSiteType', '');
+INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('FalconSiteType', 'BRIROREN-View');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('Comport', 'COM1');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('Port', 'COM1');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PortID', 'COM1');

@@ -66,7 +66,7 @@ namespace Renritia.UI
                 // The toolbar button name minus the ToolButtonName prefix gives the suffix of the
                 // menu item to click. Remove throws when the name is shorter than the prefix.
                 string fLvstrMenuItemtext = (sender as ToolStripButton).Name.Remove(0, ConstantResource.ToolButtonName.Length);
-                ToolStripItem[] fLvMenuItem = mainMenu.Items.Find(ConstantResource.MenuItem + fLvstrMenuItemtext, true);
+                ToolStripItem[] fLvMenuItem = FindMenuItems(mainMenu.Items, ConstantResource.MenuItem + fLvstrMenuItemtext);
                 if (fLvMenuItem != null && fLvMenuItem.Length >= 1)
                 {
                     (fLvMenuItem[0] as ToolStripMenuItem).PerformClick();

@@ -2,6 +2,7 @@
 
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -840,7 +841,7 @@ namespace Renritia.UI
             ToolStripItem[] findTest;
             // Menu items are named ConstantResource.MenuItem plus the privilege and are searched
             // through all submenus.
-            findTest = mainMenu.Items.Find(ConstantResource.MenuItem + privilege, true);
+            findTest = FindMenuItems(mainMenu.Items, ConstantResource.MenuItem + privilege);
             if (findTest != null && findTest.Length >= 1)
             {
                 ToolStripMenuItem findItem = findTest[0] as ToolStripMenuItem;
@@ -969,9 +970,26 @@ namespace Renritia.UI
         public bool InvokeMenuClickForPC(string privilege)
         {
             ToolStripItem[] findTest;
-            findTest = mainMenu.Items.Find(ConstantResource.MenuItem + privilege, true);
+            findTest = FindMenuItems(mainMenu.Items, ConstantResource.MenuItem + privilege);
             // Only reports whether a matching menu item exists; nothing is clicked.
             return findTest != null && findTest.Length >= 1;
+        }
+
+        /// <summary>
+        /// The items of the name in the menu and all its submenus (under Mono, Find with
+        /// searchAllChildren does not look into the submenus).
+        /// </summary>
+        private static ToolStripItem[] FindMenuItems(ToolStripItemCollection items, string name)
+        {
+            List<ToolStripItem> found = new List<ToolStripItem>(items.Find(name, false));
+            foreach (ToolStripItem item in items)
+            {
+                if (item is ToolStripDropDownItem)
+                {
+                    found.AddRange(FindMenuItems(((ToolStripDropDownItem)item).DropDownItems, name));
+                }
+            }
+            return found.ToArray();
         }
 	}
 }
