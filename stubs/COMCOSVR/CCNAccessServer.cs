@@ -1,11 +1,12 @@
 // Stand-in for the CCN COM server (ComCoSvr) and the unit on the other end of its port. There is
-// no COM here: Visual Basic's CreateObject finds this class by its ProgId. It plays the unit: a
-// write (command 0x0C) keeps the data bytes after the three-byte header under that header, and a
-// read (command 0x0B) of the same header answers with what was kept. A header nothing was
-// written under gets no answer (timeout); no values are made up.
+// no COM here: Visual Basic's CreateObject finds this class by its ProgId. The unit is the one of
+// the unit file (UnitFile.cs, Unit.txt beside the program): a read (command 0x0B) answers with the
+// data kept under the message's destination address and three header bytes, and a write (command
+// 0x0C) keeps the data bytes after the header there. With no unit file, or nothing kept under the
+// header, a read gets no answer (timeout); no values are made up.
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using UnitStandIn;
 
 namespace COMCOSVRLib
 {
@@ -18,10 +19,9 @@ namespace COMCOSVRLib
         private const int HEADER_LENGTH = 3;
 
         /// <summary>
-        /// The unit's memory, shared by every object of the server as in the one server process.
-        /// Key: destination address and the three header bytes. Messages open the port as needed.
+        /// The port is shared by every object of the server as in the one server process. Messages
+        /// open the port as needed.
         /// </summary>
-        private static readonly Dictionary<string, byte[]> unitData = new Dictionary<string, byte[]>();
         private static bool portOpen;
 
         private COM_KEYREG_STRUCT regValues;
@@ -85,33 +85,32 @@ namespace COMCOSVRLib
             {
                 return (int)result_gen_error_codes.CCNACCESS_ERROR_NULLREQMSG;
             }
-            string key = Key(CCNMessage);
+            byte[] header = new byte[HEADER_LENGTH];
+            Array.Copy(CCNMessage.m_msgData, header, HEADER_LENGTH);
             byte[] reply = new byte[256];
-            Array.Copy(CCNMessage.m_msgData, reply, HEADER_LENGTH);
+            Array.Copy(header, reply, HEADER_LENGTH);
             int replyLength = HEADER_LENGTH;
-            lock (unitData)
+            if (CCNMessage.m_cmd == CMD_WRITE)
             {
-                if (CCNMessage.m_cmd == CMD_WRITE)
+                int length = Math.Min(CCNMessage.m_dataLen, CCNMessage.m_msgData.Length) - HEADER_LENGTH;
+                byte[] data = new byte[length];
+                Array.Copy(CCNMessage.m_msgData, HEADER_LENGTH, data, 0, length);
+                UnitFile.WriteCcn(CCNMessage.m_destAddr, header, data);
+            }
+            else if (CCNMessage.m_cmd == CMD_READ)
+            {
+                byte[] data = UnitFile.ReadCcn(CCNMessage.m_destAddr, header);
+                if (data == null)
                 {
-                    int length = Math.Min(CCNMessage.m_dataLen, CCNMessage.m_msgData.Length) - HEADER_LENGTH;
-                    byte[] data = new byte[length];
-                    Array.Copy(CCNMessage.m_msgData, HEADER_LENGTH, data, 0, length);
-                    unitData[key] = data;
+                    return (int)result_gen_error_codes.CCNACCESS_ERROR_TIMEOUT;
                 }
-                else if (CCNMessage.m_cmd == CMD_READ)
-                {
-                    byte[] data;
-                    if (!unitData.TryGetValue(key, out data))
-                    {
-                        return (int)result_gen_error_codes.CCNACCESS_ERROR_TIMEOUT;
-                    }
-                    Array.Copy(data, 0, reply, HEADER_LENGTH, data.Length);
-                    replyLength += data.Length;
-                }
-                else
-                {
-                    return (int)result_gen_error_codes.CCNACCESS_ERROR_UNKNOWNRESPCMD;
-                }
+                int length = Math.Min(data.Length, reply.Length - HEADER_LENGTH - 1);
+                Array.Copy(data, 0, reply, HEADER_LENGTH, length);
+                replyLength += length;
+            }
+            else
+            {
+                return (int)result_gen_error_codes.CCNACCESS_ERROR_UNKNOWNRESPCMD;
             }
             pCCNResult.m_destAddr = CCNMessage.m_srcAddr;
             pCCNResult.m_destBus = CCNMessage.m_srcBus;
@@ -181,11 +180,6 @@ namespace COMCOSVRLib
             }
             portOpen = true;
             return (int)success;
-        }
-
-        private static string Key(LIIMSG message)
-        {
-            return message.m_destAddr + "/" + message.m_msgData[0] + "/" + message.m_msgData[1] + "/" + message.m_msgData[2];
         }
     }
 }

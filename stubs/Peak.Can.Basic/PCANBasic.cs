@@ -1,11 +1,13 @@
 // Stand-in for PEAK-System's PCAN-Basic .NET API (namespace Peak.Can.Basic), which the package
 // registry does not serve. Only what the program calls. It is a plain device stand-in: it offers
-// one channel, PCAN_USBBUS1, that behaves like an adapter on a bus with nothing else on it. A frame
-// written to the initialized channel can be read back once, in order, and no frame is ever made
-// up: Read on an empty queue answers PCAN_ERROR_QRCVEMPTY with an empty message. The other USB
+// one channel, PCAN_USBBUS1, that behaves like an adapter on a bus. A frame written to the
+// initialized channel can be read back once, in order, followed by the frames that the unit of the
+// unit file (UnitFile.cs, Unit.txt beside the program) answers it with. No frame is ever made up:
+// Read on an empty queue answers PCAN_ERROR_QRCVEMPTY with an empty message. The other USB
 // channels answer that no hardware is there.
 using System;
 using System.Collections.Generic;
+using UnitStandIn;
 
 namespace Peak.Can.Basic
 {
@@ -171,6 +173,18 @@ namespace Peak.Can.Basic
                 frame.DATA = new byte[8];
                 Array.Copy(MessageBuffer.DATA, frame.DATA, MessageBuffer.LEN);
                 _queue.Enqueue(frame);
+                byte[] sent = new byte[MessageBuffer.LEN];
+                Array.Copy(MessageBuffer.DATA, sent, sent.Length);
+                foreach (KeyValuePair<int, byte[]> answer in UnitFile.AnswerCan((int)MessageBuffer.ID, sent))
+                {
+                    TPCANMsg reply = new TPCANMsg();
+                    reply.ID = (uint)answer.Key;
+                    reply.MSGTYPE = TPCANMessageType.PCAN_MESSAGE_EXTENDED;
+                    reply.LEN = (byte)Math.Min(answer.Value.Length, 8);
+                    reply.DATA = new byte[8];
+                    Array.Copy(answer.Value, reply.DATA, reply.LEN);
+                    _queue.Enqueue(reply);
+                }
                 return TPCANStatus.PCAN_ERROR_OK;
             }
         }

@@ -1,10 +1,12 @@
 // Stand-in for Kvaser's CANlib .NET wrapper (canlibCLSNET.Canlib), which the package registry does
 // not serve. Only what the program calls. It is a plain device stand-in: it offers one channel
-// (channel 0) that behaves like an adapter on a bus with nothing else on it. Every handle opened on
-// that channel shares its queue, a frame written while the bus is on can be read back once, in
-// order, and no frame is ever made up: canRead on an empty queue answers canERR_NOMSG.
+// (channel 0) that behaves like an adapter on a bus. Every handle opened on that channel shares its
+// queue, a frame written while the bus is on can be read back once, in order, followed by the
+// frames that the unit of the unit file (UnitFile.cs, Unit.txt beside the program) answers it
+// with. No frame is ever made up: canRead on an empty queue answers canERR_NOMSG.
 using System;
 using System.Collections.Generic;
+using UnitStandIn;
 
 namespace canlibCLSNET
 {
@@ -207,6 +209,10 @@ namespace canlibCLSNET
                     Array.Copy(msg, data, dlc);
                 }
                 _bus[h.Channel].Enqueue(new Frame { Id = id, Data = data, Flag = flag });
+                foreach (KeyValuePair<int, byte[]> answer in UnitFile.AnswerCan(id, data))
+                {
+                    _bus[h.Channel].Enqueue(new Frame { Id = answer.Key, Data = answer.Value, Flag = canMSG_EXT });
+                }
                 return canStatus.canOK;
             }
         }
