@@ -1,0 +1,96 @@
+using System;
+using System.Configuration;
+using System.Data.SQLite;
+using System.IO;
+using Renritia.Common;
+using Renritia.Common.Resources;
+using Renritia.Communication;
+using Renritia.DataLink;
+using Xunit;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The live jobs with a unit of the user's making: the unit file beside the program (Unit.txt)
+    /// is the unit that the CCN COM server stand-in talks to.
+    /// </summary>
+    [Collection("Common folder")]
+    public class LiveUnitTests : IDisposable
+    {
+        private readonly string folder;
+        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
+
+        public LiveUnitTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "LiveUnitTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
+            // The settings and audit databases, where the search for a unit keeps the port it tried.
+            Directory.CreateDirectory(Path.Combine(folder, "Database-Filter"));
+            foreach (string name in new string[] { "Renritia", "RenritiaAudits" })
+            {
+                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "Database-Filter", name + ".s3db")))
+                {
+                    connection.Open();
+                    new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".sql")), connection).ExecuteNonQuery();
+                }
+            }
+            Utilities.glCommonFolderLocationString = folder;
+            File.Delete(unitFile);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(unitFile);
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// With no unit file the controller code finds no unit; with one, it finds the file's
+        /// model, reads a value from it and writes a changed value back into it.
+        /// </summary>
+        [Fact]
+        public void ControllerTalksToTheUnitOfTheUnitFile()
+        {
+            Members.ConnectionType = Enumerations.ConnectionType.Serial;
+            Members.PortID = "COM3";
+            new SerialConnection().ConnectToCom();
+            ControllerAdapter.Connected connected = delegate { };
+            ControllerAdapter.DisConnected disconnected = delegate { };
+            ControllerAdapter.OnConnected += connected;
+            ControllerAdapter.OnDisConnected += disconnected;
+            try
+            {
+                ControllerAdapter.setActiveControllerNull();
+                Exception noUnit = Assert.Throws<ConfigurationErrorsException>(() => ControllerAdapter.ActiveController);
+                Assert.StartsWith(MessageResource.FailedToConnect, noUnit.Message);
+
+                File.WriteAllLines(unitFile, new string[]
+                {
+                    "# An Advance unit",
+                    "ccn 50 00 05 04 = 21*00 \"NDP33LN6FBZ \"",
+                    "ccn 50 00 05 09 = \"TRAILER-01\""
+                });
+                ControllerAdapter.setActiveControllerNull();
+                Controller controller = ControllerAdapter.ActiveController;
+                Assert.Equal("NDP33LN6FBZ", controller.Name);
+
+                ISection section = controller.GetInfo(Enumerations.SectionName.Configuration, true);
+                ISectionElement trailerId = Array.Find(section.GetSectionElements(), element => element.Name == "TrailerID");
+                Assert.Equal("TRAILER-01", trailerId.Value);
+                trailerId.Value = "TRAILER-77";
+                controller.SetInfo(section);
+
+                string[] lines = File.ReadAllLines(unitFile);
+                Assert.Equal("# An Advance unit", lines[0]);
+                Assert.Equal("ccn 50 00 05 09 = \"TRAILER-77\"", lines[2]);
+            }
+            finally
+            {
+                ControllerAdapter.OnConnected -= connected;
+                ControllerAdapter.OnDisConnected -= disconnected;
+                ControllerAdapter.setActiveControllerNull();
+            }
+        }
+    }
+}
