@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data.SQLite;
 using System.IO;
+using Renritia.CANManager;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Communication;
@@ -90,6 +91,47 @@ namespace Renritia.Tests
                 ControllerAdapter.OnConnected -= connected;
                 ControllerAdapter.OnDisConnected -= disconnected;
                 ControllerAdapter.setActiveControllerNull();
+            }
+        }
+
+        /// <summary>
+        /// Over CAN (the PEAK adapter) the controller code finds the model of the unit file's
+        /// answer, and a trailer id written to the unit is kept in the file and read back.
+        /// </summary>
+        [Fact]
+        public void ControllerFindsTheUnitOfTheUnitFileOverCan()
+        {
+            File.WriteAllLines(unitFile, new string[]
+            {
+                "can 1320EBAA 30 0F 00 = 12BA83AA EE",
+                "can 20E950 02 00 = 23A8150 02 00 1C 00 00 00 01",
+                "can 20E950 06 00 = 23A8150 06 00 01 \"TRAIL\" ; 23A8150 06 00 02 \"ER-01\"",
+                "can 20E950 06 01 01 > 23A8150 06 00 01",
+                "can 20E950 06 01 02 > 23A8150 06 00 02"
+            });
+            Members.ConnectionType = Enumerations.ConnectionType.CAN;
+            Members.CANChannel = "PCAN_USB";
+            ControllerAdapter.Connected connected = delegate { };
+            ControllerAdapter.DisConnected disconnected = delegate { };
+            ControllerAdapter.OnConnected += connected;
+            ControllerAdapter.OnDisConnected += disconnected;
+            try
+            {
+                ControllerAdapter.setActiveControllerNull();
+                Assert.Equal("NDL233N0AFA", ControllerAdapter.ActiveController.Name);
+
+                CANDriver driver = CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel));
+                Assert.Equal("TRAILER-01", driver.ReadUnitInfo().TrailerID);
+                Assert.True(driver.WriteUnitInfo("TrailerID", "TRAILER077", driver.Region));
+                Assert.Equal("TRAILER077", driver.ReadUnitInfo().TrailerID);
+                Assert.Contains("can 20E950 06 00 = 23A8150 06 00 01 \"TRAIL\" ; 23A8150 06 00 02 \"ER077\"", File.ReadAllLines(unitFile));
+            }
+            finally
+            {
+                ControllerAdapter.OnConnected -= connected;
+                ControllerAdapter.OnDisConnected -= disconnected;
+                ControllerAdapter.setActiveControllerNull();
+                Members.ConnectionType = Enumerations.ConnectionType.Serial;
             }
         }
     }
