@@ -84,8 +84,9 @@ namespace Renritia.UI
             MasterXMLReader mxmlReader = new MasterXMLReader();
             DataLink.Controller ctrlr = null;
 
-            // If CAN device is connected, get the current controller.
-            if (!Utilities.glblnAppInDemoMode && SetupModes == EnumSetupModes.DataMicroprocessorSetup)
+            // If CAN device is connected, get the current controller. Reefer setup live (Live mode)
+            // reads it too; ctrlr is set only here.
+            if (!Utilities.glblnAppInDemoMode && (SetupModes == EnumSetupModes.DataMicroprocessorSetup || SetupModes == EnumSetupModes.Live))
             {
                 ctrlr = DataLink.ControllerAdapter.ActiveController;
                 // Returning here leaves all four combo boxes empty and enabled.
@@ -158,7 +159,7 @@ namespace Renritia.UI
                     }
                 }
             }
-            if (SetupModes == EnumSetupModes.DataMicroprocessorSetup && ctrlr != null)
+            if (ctrlr != null)
             {
                 // Standard 32 and Standard 16 keep their actual model number in
                 // modifiedModelNumber.
@@ -189,7 +190,7 @@ namespace Renritia.UI
                 return;
             }
 
-            if (SetupModes == EnumSetupModes.DataMicroprocessorSetup && ctrlr != null)
+            if (ctrlr != null)
             {
                 ControllerFileName = ctrlr.FileName;
                 // A blank model is flagged unsupported and stops before the combos are locked or

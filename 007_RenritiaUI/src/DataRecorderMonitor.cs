@@ -984,8 +984,9 @@ namespace Renritia.UI
             if (WaitWindow != null)
             {
                 // The wait window belongs to the thread that showed it, so a close from any other
-                // thread is posted back through BeginInvoke.
-                if (this.WaitWindow.InvokeRequired)
+                // thread is posted back through BeginInvoke, while its window exists: once closed
+                // (a later refresh stops it again) it has no handle to post to.
+                if (this.WaitWindow.InvokeRequired && this.WaitWindow.IsHandleCreated)
                 {
                     StopWaitWindowDelegate sDelegate = new StopWaitWindowDelegate(StopWaitWindow);
                     WaitWindow.BeginInvoke(sDelegate);
