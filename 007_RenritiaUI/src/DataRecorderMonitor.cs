@@ -293,10 +293,11 @@ namespace Renritia.UI
                         bool blnTransSuceeded = GetDLSensorInformation();
                         if (blnTransSuceeded)
                         {
-                            // On success the first wait window is aborted so the informational
-                            // message box can show. On the first load only, a new wait window
-                            // thread is started after that message.
-                            t.Abort();
+                            // On success the first wait window is closed so the informational
+                            // message box can show (an aborted thread would leave it open and
+                            // modal here). On the first load only, a new wait window thread is
+                            // started after that message.
+                            StopWaitWindow();
                             if (firstTime)
                             {
                                 System.Windows.Forms.MessageBox.Show(Renritia.Common.Resources.MessageResource.LoggingConfigurationParameter, Renritia.Common.Resources.ControlResource.DataRecMonitor_FrmHeader, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
