@@ -293,10 +293,11 @@ namespace Renritia.UI
                         bool blnTransSuceeded = GetDLSensorInformation();
                         if (blnTransSuceeded)
                         {
-                            // On success the first wait window is aborted so the informational
-                            // message box can show. On the first load only, a new wait window
-                            // thread is started after that message.
-                            t.Abort();
+                            // On success the first wait window is closed so the informational
+                            // message box can show (an aborted thread would leave it open and
+                            // modal here). On the first load only, a new wait window thread is
+                            // started after that message.
+                            StopWaitWindow();
                             if (firstTime)
                             {
                                 System.Windows.Forms.MessageBox.Show(Renritia.Common.Resources.MessageResource.LoggingConfigurationParameter, Renritia.Common.Resources.ControlResource.DataRecMonitor_FrmHeader, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -984,8 +985,9 @@ namespace Renritia.UI
             if (WaitWindow != null)
             {
                 // The wait window belongs to the thread that showed it, so a close from any other
-                // thread is posted back through BeginInvoke.
-                if (this.WaitWindow.InvokeRequired)
+                // thread is posted back through BeginInvoke, while its window exists: once closed
+                // (a later refresh stops it again) it has no handle to post to.
+                if (this.WaitWindow.InvokeRequired && this.WaitWindow.IsHandleCreated)
                 {
                     StopWaitWindowDelegate sDelegate = new StopWaitWindowDelegate(StopWaitWindow);
                     WaitWindow.BeginInvoke(sDelegate);
