@@ -272,11 +272,12 @@ namespace Renritia.Tests
         [Fact]
         public void DataLinkFile_GivesDatesSensorValuesAndEvents()
         {
-            // The configuration: 15 minute interval, sensors 1 and 2 (id, format, reading, resolution).
-            byte[] config = { 15, 2, 1, 4, 1, 0, 2, 4, 1, 0 };
+            // The configuration: index, type, 15 minute interval, unit id and serials, sensors 165 and
+            // 166 (id, format, reading, resolution).
+            byte[] config = new byte[] { 1, 0, 1, 15 }.Concat(new byte[27]).Concat(new byte[] { 2, 165, 4, 1, 0, 166, 4, 1, 0 }).ToArray();
             byte[] readings = DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
             byte[] events = { 17, 4, 8, 10, 1 };
-            byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 1, 2 }
+            byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0, 0, 1, 0 }
                 .Concat(BitConverter.GetBytes((ushort)events.Length)).Concat(BitConverter.GetBytes((ushort)readings.Length))
                 .Concat(readings).Concat(events).ToArray();
             Open(Write("datalink.dcx", DataLinkRecord(1, config), DataLinkRecord(2, daily)), false);

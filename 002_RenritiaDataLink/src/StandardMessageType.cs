@@ -3044,6 +3044,7 @@ namespace Renritia.DataLink
                                             return;
                                         }
                                     case Common.Enumerations.DataTypes.TYPE_NC_STRING:
+                                    case Common.Enumerations.DataTypes.System_Byte_Array:
                                         {
                                             byte[] bytevar = new byte[(sectionElement.BitLength / 8)];
                                             bytevar = Utilities.ConvertCommaDelimitedStringToByteArray(sectionElement.Value);

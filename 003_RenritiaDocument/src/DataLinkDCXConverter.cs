@@ -1031,7 +1031,7 @@ namespace Renritia.Document
                     if (sensorElement.BitLength == 16)
                     {
                         sensorElement.Type = "System.Float_Two";
-                        // SF_FLOAT and SF_INT read nothing and reuse the template's value.
+                        ProcessFieldElement(ref sensorElement, field);
                         float temp = (float.Parse(sensorElement.Value, Utilities.culture) / mult);
                         sensorElement.Value = string.Format(Utilities.culture, "{0:0.0}", temp);
                         sensorElement.Enable = true;
@@ -1061,6 +1061,7 @@ namespace Renritia.Document
                     if (sensorElement.BitLength == 16)
                     {
                         sensorElement.Type = "System.Float_Two";
+                        ProcessFieldElement(ref sensorElement, field);
                         float temp = (float.Parse(sensorElement.Value, Utilities.culture) / mult);
                         sensorElement.Value = string.Format(Utilities.culture, "{0:0.0}", temp);
                         sensorElement.Enable = true;

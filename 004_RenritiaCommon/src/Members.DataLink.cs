@@ -92,15 +92,21 @@ namespace Renritia.Common
         {
             int size = Marshal.SizeOf(structure);
             byte[] bytes = new byte[size];
-            IntPtr pointer = Marshal.AllocHGlobal(size);
+            GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
             try
             {
-                Marshal.StructureToPtr(structure, pointer, false);
-                Marshal.Copy(pointer, bytes, 0, size);
+                Marshal.StructureToPtr(structure, handle.AddrOfPinnedObject(), false);
             }
             finally
             {
-                Marshal.FreeHGlobal(pointer);
+                handle.Free();
+            }
+            // Mono writes a char[] field as text, up to its first zero: its chars are the bytes.
+            foreach (System.Reflection.FieldInfo field in structure.GetType().GetFields())
+            {
+                char[] chars = field.GetValue(structure) as char[];
+                for (int i = 0; chars != null && i < chars.Length; i++)
+                    bytes[(int)Marshal.OffsetOf(structure.GetType(), field.Name) + i] = (byte)chars[i];
             }
             return bytes;
         }

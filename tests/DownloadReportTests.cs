@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.Communication;
+using Renritia.DataLink;
+using Renritia.Document;
+using Xunit;
+using Enumerations = Renritia.Common.Enumerations;
+using Utilities = Renritia.Common.Utilities;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// Download Live: the data recorder of a Standard unit of the unit file is downloaded by the
+    /// program's download code into a .dcx, which the report reader opens.
+    /// </summary>
+    [Collection("Common folder")]
+    public class DownloadReportTests : IDisposable
+    {
+        private readonly string folder;
+        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
+
+        public DownloadReportTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "DownloadReportTests-" + Guid.NewGuid().ToString("N"));
+            string filters = Path.Combine(folder, "Database-Filter");
+            Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
+            Directory.CreateDirectory(filters);
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
+                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
+            foreach (string name in new string[] { "Renritia", "RenritiaAudits" })
+            {
+                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(filters, name + ".s3db")))
+                {
+                    connection.Open();
+                    new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".sql")), connection).ExecuteNonQuery();
+                }
+            }
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.blnIsDiagMode = false;
+            new ZenithCache().Flush();
+        }
+
+        public void Dispose()
+        {
+            File.Delete(unitFile);
+            CData.Dispose();
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void DownloadLiveWritesADcxThatOpensWithTheRecordedValues()
+        {
+            // The README's Standard 32 unit: its recorder holds one record of 01/12/26, a sensor
+            // (local sensor 1, two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
+            File.WriteAllLines(unitFile, new string[]
+            {
+                "ccn 30 37 59 33 = \"03305030\"",
+                "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
+                "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
+                "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
+                "ccn 30 00 05 06 = 20*00 \"03305030\" \"CS0001\" \"TRAILER-01  \" 13*00",
+                "ccn 30 00 0C 02 = 01",
+                "ccn 30 00 0D 01 = 0F 00 06 0F 00 00 00 0F 00 39 00 08 00 0C 00",
+                "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
+                "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
+                "ccn 30 00 0D 05 = 0A 7*00",
+                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF"
+            });
+            Members.ConnectionType = Enumerations.ConnectionType.Serial;
+            Members.PortID = "COM3";
+            new SerialConnection().ConnectToCom();
+            ControllerAdapter.Connected connected = delegate { };
+            ControllerAdapter.DisConnected disconnected = delegate { };
+            ControllerAdapter.OnConnected += connected;
+            ControllerAdapter.OnDisConnected += disconnected;
+            MemoryStream saved = null;
+            try
+            {
+                ControllerAdapter.setActiveControllerNull();
+                Assert.NotNull(ControllerAdapter.ActiveController);
+                Download download = new DownloadAdapter().Download;
+                download.DataDownloadType = 3;
+                StandardDownloadStratergy.DLstartRecordNum = 1;
+                StandardDownloadStratergy.DLendRecordNum = 1;
+                ManualResetEvent complete = new ManualResetEvent(false);
+                download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; complete.Set(); };
+                download.ProcessExtraction();
+                Assert.True(complete.WaitOne(30000));
+            }
+            finally
+            {
+                ControllerAdapter.OnConnected -= connected;
+                ControllerAdapter.OnDisConnected -= disconnected;
+                ControllerAdapter.setActiveControllerNull();
+            }
+            // The record asked for went to the recorder: command 1, record 1.
+            Assert.Contains("ccn 30 00 0C 01 = 01 01 00 00 00", File.ReadAllLines(unitFile));
+
+            string dcxFile = Path.Combine(folder, "download.dcx");
+            File.WriteAllBytes(dcxFile, saved.ToArray());
+            XDCXData data = new XDCXData();
+            XDCXConverter converter = new XDCXConverter();
+            converter.InitializeDCXFile(dcxFile, string.Empty);
+            CData.Initialize(ref data);
+            converter.ConvertDCXtoXMLDCX(ref data);
+
+            // The record's day is the file's date, and its four readings are the sensor's values.
+            List<DateTime> virtualDates, actualDates;
+            CData.GetDates(out virtualDates, out actualDates);
+            Assert.Equal(new DateTime(2026, 12, 1), actualDates[0]);
+            List<Field> fields;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out fields, false));
+            DateTime start = new DateTime(2026, 12, 1, 8, 0, 0);
+            Assert.Equal(new[] { start, start.AddMinutes(15), start.AddMinutes(30), start.AddMinutes(45) },
+                fields.Select(field => DateTime.Parse(field.ActualDateTime)));
+            Assert.Equal(new[] { "-6.0", "-5.5", "-5.0", "-4.5" },
+                fields.SelectMany(field => field.Element).Where(element => element.Name == "Return Air").Select(element => element.Value));
+        }
+    }
+}
