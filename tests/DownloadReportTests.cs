@@ -57,8 +57,8 @@ namespace Renritia.Tests
         [Fact]
         public void DownloadLiveWritesADcxThatOpensWithTheRecordedValues()
         {
-            // The README's Standard 32 unit: its recorder holds one record of 01/12/26, a sensor
-            // (local sensor 1, two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
+            // A Standard 32 unit as the README's: its recorder holds one record of 1 December 2026, a
+            // sensor (local sensor 1, two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
             File.WriteAllLines(unitFile, new string[]
             {
                 "ccn 30 37 59 33 = \"03305030\"",
