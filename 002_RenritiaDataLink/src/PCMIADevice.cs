@@ -416,7 +416,7 @@ namespace Renritia.DataLink
             iCount++;
 
             /*DECC-272: Not required in OS other than XP because in newer OS driver will take card on the fly*/
-            if (!Environment.Is64BitOperatingSystem)
+            if (Environment.GetEnvironmentVariable("ProgramFiles(x86)") == null)
             {
                 try
                 {

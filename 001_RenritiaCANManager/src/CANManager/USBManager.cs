@@ -54,6 +54,7 @@ namespace CANManager
             Thread.CurrentThread.CurrentUICulture = Utilities.dynamicCulture;
             bool ret1 = false;
             bool ret2 = false;
+            Utility.secFile1Valid = Utility.secFile2Valid = Utility.SecureSectionValid = false;
 
             try
             {
@@ -94,7 +95,7 @@ namespace CANManager
                             }
                             else
                             {
-                                Utility.secFile2Valid = ret2 = false;
+                                Utility.secFile1Valid = ret1 = false;
                                 MessageBox.Show(Common.Resources.MessageResource.READ1DATFileCorrupted, Common.Resources.MessageResource.FileCorrupted,
                                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
