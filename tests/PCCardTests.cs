@@ -82,5 +82,69 @@ namespace Renritia.Tests
             File.SetAttributes(slot, FileAttributes.ReadOnly);
             Assert.True(OfflineDA.GetDevicesConnected().Single().isWriteProtected);
         }
+
+        [Fact]
+        public void CardInTheUsbCardDriveIsFoundThroughTheCardTool()
+        {
+            string mediaType = Environment.OSVersion.Version.Major == 6 ? "Removable Media" : "Removable media other than&#9;floppy";
+            Devices("<Win32_DiskDrive InterfaceType='USB' MediaType='" + mediaType + "' Caption='CSM GmbH OmniDrive USB Device' />");
+            // The card tool is a process of its own: it finds the common folder in the registry.
+            string registry = Path.Combine(folder, "registry");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            string script = Path.Combine(folder, "key.cs");
+            File.WriteAllText(script, "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Carrier\\Application\").SetValue(\"UserSharedFolderLocation\", @\"" + folder + "\");");
+            ProcessStartInfo info = new ProcessStartInfo("csharp", script);
+            info.UseShellExecute = false;
+            Process.Start(info).WaitForExit();
+            Assert.Empty(OfflineDA.GetDevicesConnected());
+
+            string drive = Path.Combine(program, "CSMCard.bin");
+            byte[] bytes = BlankCard();
+            bytes[0] = 8;
+            bytes[2] = 3;
+            File.WriteAllBytes(drive, bytes);
+            DeviceInfo card = OfflineDA.GetDevicesConnected().Single();
+            Assert.Equal(ControlResource.OfflineStorageDevice_tnOmniPCMCIA, card.deviceName);
+            Assert.False(card.isWriteProtected);
+            OfflineDA.ReadFilesFromDevice(card);
+            Assert.Equal(bytes, card.fileBuffer);
+            Assert.Equal(enum_CardType.UNFORMATTED, card.cardType);
+
+            File.SetAttributes(drive, FileAttributes.ReadOnly);
+            Assert.True(OfflineDA.GetDevicesConnected().Single().isWriteProtected);
+        }
+
+        [Fact]
+        public void OptionStickFailingTheCheckAfterOneThatPassedIsRefused()
+        {
+            string stick = Path.Combine(folder, "stick");
+            Directory.CreateDirectory(stick);
+            File.WriteAllBytes(Path.Combine(stick, USBManager.USB_SECURITY_FILE_2), new byte[24]);
+            // The flags as a stick that passed leaves them; this one has no READ_1.DAT.
+            Utility.secFile1Valid = Utility.secFile2Valid = Utility.SecureSectionValid = true;
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+            closer.Interval = 50;
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    form.Close();
+                }
+            };
+            try
+            {
+                USBManager.CurrentFolder = stick;
+                closer.Start();
+                Assert.False(USBManager.ReadSecurityFilesFromUSB());
+                Assert.False(Utility.secFile1Valid && Utility.secFile2Valid && Utility.SecureSectionValid);
+            }
+            finally
+            {
+                closer.Stop();
+                closer.Dispose();
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
     }
 }
