@@ -152,8 +152,9 @@ namespace Renritia.Common
         {
             Serial = 0,
             CAN = 1,
-            USB = 2,
-            // Names the data link code uses for the same connections, and the WP600 unit link.
+            // Names the code uses for the same connections (the stored settings' USB, the CAN
+            // download's VCI, the module versions' CAN read as Ethernet), and the WP600 unit link.
+            USB = CAN,
             COMPORT = Serial,
             CANBUS = CAN,
             WP600 = 3,
@@ -165,9 +166,9 @@ namespace Renritia.Common
             StandAlone,
             COM_Server,
             Offline,
-            VCI,
-            CLI,
-            Ethernet,
+            VCI = CAN,
+            CLI = Offline + 1,
+            Ethernet = CAN,
         }
         /// <summary>
         /// Each value equals its bit rate, so a cast gives the rate directly, e.g.

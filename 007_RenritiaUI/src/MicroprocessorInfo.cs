@@ -51,13 +51,13 @@ namespace Renritia.UI
                 if (ControllerAdapter.ActiveController == null)
                 {
                     lblError.Visible = true;
-                    btnSend.Enabled = false;
+                    btnSend.Enabled = btnSWUpgrade.Enabled = false;
                     return;
                 }
                 lblError.Visible = false;
                 microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
                 uiManager.ConstructMicroprocessroInfoUI(pnlMicroprocessorInfo, microprocessorInfoSection);
-                btnSend.Enabled = true;
+                btnSend.Enabled = btnSWUpgrade.Enabled = true;
                 AuditHandler.AuditLog(Privileges.MicroprocessorInfoGet.ToString(), (int)Privileges.MicroprocessorInfoGet);
             }
             finally
@@ -128,6 +128,43 @@ namespace Renritia.UI
             }
         }
 
+        /// <summary>
+        /// Installs and removes the unit's options from a Carrier USB stick.
+        /// </summary>
+        private void btnModifyOptions_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (InstallOptions installOptions = new InstallOptions())
+                {
+                    installOptions.ShowDialog(this);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Upgrades the controller's software, from the version this screen shows.
+        /// </summary>
+        private void btnSWUpgrade_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Control[] version = pnlMicroprocessorInfo.Controls.Find("SoftwareRevision", true);
+                using (SWUpgradeStatus upgrade = new SWUpgradeStatus(version.Length > 0 ? version[0].Text : string.Empty))
+                {
+                    upgrade.ShowDialog(this);
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
+        }
+
         private void btnClose_Click(object sender, EventArgs e)
         {
             try
@@ -148,6 +185,8 @@ namespace Renritia.UI
             btnRefresh.Text = ControlResource.MicroprocessorInfo_btnRefresh_Text;
             btnSend.Text = ControlResource.MicroprocessorInfo_btnSend_Text;
             btnClose.Text = ControlResource.MicroprocessorInfo_btnClose_Text;
+            btnModifyOptions.Text = ControlResource.MicroProcessorOnfo_ModifyOptions;
+            btnSWUpgrade.Text = MessageResource.SoftwareUpgrade;
         }
 
         protected override void Dispose(bool disposing)
@@ -168,6 +207,8 @@ namespace Renritia.UI
         private System.Windows.Forms.Button btnRefresh;
         private System.Windows.Forms.Button btnSend;
         private System.Windows.Forms.Button btnClose;
+        private System.Windows.Forms.Button btnModifyOptions;
+        private System.Windows.Forms.Button btnSWUpgrade;
         private System.Windows.Forms.ErrorProvider errorProvider;
 
         private void InitializeComponent()
@@ -180,6 +221,8 @@ namespace Renritia.UI
             this.btnClose = new System.Windows.Forms.Button();
             this.btnSend = new System.Windows.Forms.Button();
             this.btnRefresh = new System.Windows.Forms.Button();
+            this.btnModifyOptions = new System.Windows.Forms.Button();
+            this.btnSWUpgrade = new System.Windows.Forms.Button();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.gbMicroprocessorInfo.SuspendLayout();
             this.flpButtons.SuspendLayout();
@@ -238,12 +281,33 @@ namespace Renritia.UI
             this.btnRefresh.UseVisualStyleBackColor = true;
             this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             // 
+            // btnModifyOptions
+            // 
+            this.btnModifyOptions.AutoSize = true;
+            this.btnModifyOptions.Name = "btnModifyOptions";
+            this.btnModifyOptions.TabIndex = 3;
+            this.btnModifyOptions.Text = "Modify Options";
+            this.btnModifyOptions.UseVisualStyleBackColor = true;
+            this.btnModifyOptions.Click += new System.EventHandler(this.btnModifyOptions_Click);
+            // 
+            // btnSWUpgrade
+            // 
+            this.btnSWUpgrade.AutoSize = true;
+            this.btnSWUpgrade.Enabled = false;
+            this.btnSWUpgrade.Name = "btnSWUpgrade";
+            this.btnSWUpgrade.TabIndex = 4;
+            this.btnSWUpgrade.Text = "Software Upgrade";
+            this.btnSWUpgrade.UseVisualStyleBackColor = true;
+            this.btnSWUpgrade.Click += new System.EventHandler(this.btnSWUpgrade_Click);
+            // 
             // flpButtons
             // 
             this.flpButtons.AutoSize = true;
             this.flpButtons.Controls.Add(this.btnClose);
             this.flpButtons.Controls.Add(this.btnSend);
             this.flpButtons.Controls.Add(this.btnRefresh);
+            this.flpButtons.Controls.Add(this.btnSWUpgrade);
+            this.flpButtons.Controls.Add(this.btnModifyOptions);
             this.flpButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.flpButtons.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.flpButtons.Name = "flpButtons";
