@@ -125,7 +125,30 @@ namespace Renritia.Document
             m_tsOneSecond = new TimeSpan();
             m_tsOneSecond = TimeSpan.Parse("0:0:1");
             nDCXFileNameSet = false;
+            zdx = Renritia.Common.Utilities.checkFormat == Enumerations.DCXFormatType.Renritia.ToString();
             return 0;
+        }
+
+        /// <summary>
+        /// A .zdx file (the Renritia format) goes to the store of CData, which its report views
+        /// read; a .zax file goes to the store of CDataZAX.
+        /// </summary>
+        bool zdx = false;
+
+        private void InsertField(Field field)
+        {
+            if (zdx)
+                DCXEventsDA.InsertFieldToTable(field);
+            else
+                DCXEventsDA.InsertFieldToTableForZAX(field);
+        }
+
+        private void AddToVADateList(DateTime virtDateTime, DateTime actDateTime)
+        {
+            if (zdx)
+                CData.AddToVADateList(virtDateTime, actDateTime);
+            else
+                CDataZAX.AddToVADateList(virtDateTime, actDateTime);
         }
 
         /// <summary>
@@ -154,11 +177,20 @@ namespace Renritia.Document
         public int ConvertDCXtoXMLDCX(ref XDCXData xdcxdata)
         {
             bool bFirstRecord = true;
-            DCXEventsDA.IntializeZAXDA();
             // Earlier rows are cleared before inserting, so each conversion replaces the stored
             // events instead of adding to them.
-            DCXEventsDA.DeleteDataForZAX(); 
-            DCXEventsDA.IntializeZAXEventsInsertion();
+            if (zdx)
+            {
+                DCXEventsDA.IntializeDCXDA();
+                DCXEventsDA.DeleteData();
+                DCXEventsDA.IntializeDCXEventsInsertion();
+            }
+            else
+            {
+                DCXEventsDA.IntializeZAXDA();
+                DCXEventsDA.DeleteDataForZAX();
+                DCXEventsDA.IntializeZAXEventsInsertion();
+            }
             TimeSpan _ts, _ts1;
             DateTime prevVirtDateTime = new DateTime(), virtDateTime = new DateTime(), prevActualDateTime = new DateTime();
             DateTime actDateTime = new DateTime();
@@ -213,24 +245,43 @@ namespace Renritia.Document
                     // break. A whole-day difference alone is not compared.
                     if (_ts.Hours != _ts1.Hours || _ts.Minutes != _ts1.Minutes || _ts.Seconds != _ts1.Seconds)
                     {
-                        CDataZAX.AddToVADateList(virtDateTime, actDateTime);
+                        AddToVADateList(virtDateTime, actDateTime);
                     }
                     // Defrost text is built after the virtual time is known, because the duration
                     // is measured on virtual time.
                     if (lField.ID == "23")
                         assignAppropriateDefrostText(ref lField);
                     if (blnIsProcessed)
-                        DCXEventsDA.InsertFieldToTableForZAX(lField);
-                    CDataZAX.ActualEndDate = actDateTime;
-                    if (CDataZAX.EndDate <= virtDateTime)
-                        CDataZAX.EndDate = virtDateTime;
-                    CDataZAX.ActualDateList.Add(actDateTime);
-                    CDataZAX.VirtDateList.Add(virtDateTime);
+                        InsertField(lField);
+                    if (zdx)
+                    {
+                        CData.ActualEndDate = actDateTime;
+                        if (CData.EndDate <= virtDateTime)
+                            CData.EndDate = virtDateTime;
+                        CData.ActualDateList.Add(actDateTime);
+                        CData.VirtDateList.Add(virtDateTime);
+                        if (bFirstRecord == true)
+                        {
+                            CData.StartDate = virtDateTime;
+                            CData.ActualStartDate = actDateTime;
+                        }
+                    }
+                    else
+                    {
+                        CDataZAX.ActualEndDate = actDateTime;
+                        if (CDataZAX.EndDate <= virtDateTime)
+                            CDataZAX.EndDate = virtDateTime;
+                        CDataZAX.ActualDateList.Add(actDateTime);
+                        CDataZAX.VirtDateList.Add(virtDateTime);
+                        if (bFirstRecord == true)
+                        {
+                            CDataZAX.StartDate = virtDateTime;
+                            CDataZAX.ActualStartDate = actDateTime;
+                        }
+                    }
                     if (bFirstRecord == true)
                     {
-                        CDataZAX.StartDate = virtDateTime;
-                        CDataZAX.ActualStartDate = actDateTime;
-                        CDataZAX.AddToVADateList(virtDateTime, actDateTime);
+                        AddToVADateList(virtDateTime, actDateTime);
                         bFirstRecord = false;
                     }
                     prevVirtDateTime = virtDateTime;
@@ -243,10 +294,12 @@ namespace Renritia.Document
             }
             // Closes the actual/virtual list with the last pair seen. On an empty file this adds
             // two default DateTimes.
-            CDataZAX.AddToVADateList(virtDateTime, actDateTime);
-            // Rows queued by InsertFieldToTableForZAX, break markers included, are written only
-            // here.
-            DCXEventsDA.CommitInsertRowsForZAX();
+            AddToVADateList(virtDateTime, actDateTime);
+            // Rows queued by InsertField, break markers included, are written only here.
+            if (zdx)
+                DCXEventsDA.CommitInsertRows();
+            else
+                DCXEventsDA.CommitInsertRowsForZAX();
             return 0;
         }
 
@@ -513,8 +566,8 @@ namespace Renritia.Document
                     endField.ID = null;
                     endField.Name = "Break End";
                     endField.Type = "Break";
-                    DCXEventsDA.InsertFieldToTableForZAX(startField);
-                    DCXEventsDA.InsertFieldToTableForZAX(endField);
+                    InsertField(startField);
+                    InsertField(endField);
                 }
                 else
                 {
@@ -545,8 +598,8 @@ namespace Renritia.Document
                 endField.ID = null;
                 endField.Name = "Break End";
                 endField.Type = "Break";
-                DCXEventsDA.InsertFieldToTableForZAX(startField);
-                DCXEventsDA.InsertFieldToTableForZAX(endField);
+                InsertField(startField);
+                InsertField(endField);
                 objField.VirtualDateTime = m_CurVirtualTime.ToString();
                 m_PrevVirtDateTime = m_CurVirtualTime;
                 m_PrevActDateTime = curActDateTime;

@@ -163,13 +163,13 @@ INSERT INTO report_settings (id, field_name, field_value) VALUES (5, 'ReportFiel
 INSERT INTO report_settings (id, field_name, field_value) VALUES (6, 'RepAllSensorsGraph', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (7, 'RepSensors', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (8, 'RepEventsGraph', 'False');
-INSERT INTO report_settings (id, field_name, field_value) VALUES (9, 'RepTempGraph', 'False');
+INSERT INTO report_settings (id, field_name, field_value) VALUES (9, 'RepTempGraph', 'True');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (10, 'RepPressureGraph', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (11, 'RepVoltageGraph', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (12, 'RepPercentGraph', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (13, 'RepCurrentGraph', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (14, 'RepRPMGraph', 'False');
-INSERT INTO report_settings (id, field_name, field_value) VALUES (15, 'RepSensorsAndEvents', 'False');
+INSERT INTO report_settings (id, field_name, field_value) VALUES (15, 'RepSensorsAndEvents', 'True');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (16, 'SaveSettingsOnExit', 'False');
 INSERT INTO report_settings (id, field_name, field_value) VALUES (17, 'RepSensorsAndEventsTabular', 'False');
 

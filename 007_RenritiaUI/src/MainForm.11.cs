@@ -805,8 +805,8 @@ namespace Renritia.UI
                     Text = string.Format("{0} (v {1}): {2}", UIManager.AppName, BuildVersion, downloadFileName);
                 }
 
-                var fileThread = new System.Threading.Thread(new System.Threading.ThreadStart(obj.ShowOpenDCX)) { CurrentUICulture = Renritia.Common.Utilities.dynamicCulture };
-                fileThread.Start();
+                // The dialog runs on the UI thread once this returns (see OpenFile).
+                BeginInvoke(new System.Windows.Forms.MethodInvoker(obj.ShowOpenDCX));
             }
 
             UIManager.DCXOpenInProgress = false;

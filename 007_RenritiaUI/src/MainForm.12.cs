@@ -167,12 +167,10 @@ namespace Renritia.UI
                     {
                         this.Text = string.Format("{0} : {1}", UIManager.AppName, dcxFileName);
                     }
-                    // Loading runs on its own thread and is not waited for. The thread gets
-                    // Utilities.dynamicCulture as its UI culture, so resource lookups on it use
-                    // the selected language.
-                    Thread threadShowOpenDCX = new Thread(new ThreadStart(openDCX.ShowOpenDCX));
-                    threadShowOpenDCX.CurrentUICulture = Utilities.dynamicCulture;
-                    threadShowOpenDCX.Start();
+                    // Loading is not waited for: the dialog runs on the UI thread once this
+                    // returns. On a thread of its own, its message loop would take the X11 events
+                    // that the UI thread waits for while it builds the report windows.
+                    BeginInvoke(new MethodInvoker(openDCX.ShowOpenDCX));
                 }
                 UIManager.DCXOpenInProgress = false;
 

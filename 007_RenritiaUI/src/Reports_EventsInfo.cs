@@ -103,7 +103,7 @@ namespace Renritia.UI
                 if (field != null)
                 {
                     fields.Add(field);
-                    unitModelNumber = CData.GetTextForElement("UnitModelNo", field);
+                    unitModelNumber = CData.GetTextForElement("UnitModelNumber", field);
                 }
                 ShowFields(fields);
             }

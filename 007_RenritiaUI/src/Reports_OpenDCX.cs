@@ -228,7 +228,7 @@ namespace Renritia.UI
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();                    
                 }
-                else if ((CData.DCXFileFormat == DCXFormatType.DataLink) && (Utilities.checkFormat == DCXFormatType.DataLink.ToString()))
+                else if ((CData.DCXFileFormat == DCXFormatType.DataLink || CData.DCXFileFormat == DCXFormatType.Renritia) && (Utilities.checkFormat == CData.DCXFileFormat.ToString()))
                 {
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();
