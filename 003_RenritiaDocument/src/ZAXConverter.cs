@@ -233,6 +233,15 @@ namespace Renritia.Document
                     if (lDCXHeader.FieldID == 67)
                         continue;
                     bool blnIsProcessed = ProcessField(ref lField, lDCXHeader, ref DCXCache);
+                    // The views of CData list the sensors that the sensor filter has as available.
+                    if (zdx && blnIsProcessed && lField.Type == "Sensor")
+                    {
+                        foreach (FieldElement element in lField.GetFieldElements())
+                        {
+                            SensorFilter.AddSensor(element.Name, element);
+                            SensorFilter.SetSensorEnabled(element.Name, true);
+                        }
+                    }
                     // This must run before VirtualDateTime is parsed on the next line. It may also
                     // insert Break Start and Break End rows ahead of this record.
                     CalculateVirtualDateTime(ref lField, bFirstRecord, ref xdcxdata);
@@ -258,8 +267,12 @@ namespace Renritia.Document
                         CData.ActualEndDate = actDateTime;
                         if (CData.EndDate <= virtDateTime)
                             CData.EndDate = virtDateTime;
-                        CData.ActualDateList.Add(actDateTime);
-                        CData.VirtDateList.Add(virtDateTime);
+                        // CData keeps one date a day: its views show the file a day at a time.
+                        if (CData.ActualDateList.Count == 0 || CData.ActualDateList[CData.ActualDateList.Count - 1].Date != actDateTime.Date)
+                        {
+                            CData.ActualDateList.Add(actDateTime);
+                            CData.VirtDateList.Add(virtDateTime);
+                        }
                         if (bFirstRecord == true)
                         {
                             CData.StartDate = virtDateTime;
