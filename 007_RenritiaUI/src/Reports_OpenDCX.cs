@@ -114,7 +114,9 @@ namespace Renritia.UI
         public void ShowOpenDCX()
         {
             // The worker and status threads start before ShowDialog. ShowDialog blocks until an
-            // Update or Close handler, run through Invoke, closes the dialog.
+            // Update or Close handler, run through Invoke, closes the dialog. The handle is made
+            // first: without it the worker, when it finishes first, invokes no handler at all.
+            CreateHandle();
             threadDCX = new Thread(new ParameterizedThreadStart(this.ProcessDCXThread));
             threadDCX.CurrentUICulture = Utilities.dynamicCulture;
             threadDCX.Start(fileName);
