@@ -365,11 +365,14 @@ namespace Renritia.Tests
         [Fact]
         public void ZdxFile_IsReadByTheZdxReader()
         {
-            Open(ZdxFile(), true);
+            Open(ZdxFile(), false);
 
             Assert.Equal(Enumerations.DCXFormatType.Renritia, CData.DCXFileFormat);
             Assert.True(XDCXConverter.isNewRenritiaHeader);
-            List<Field> fields = ZaxData();
+            DateFilter filter = new DateFilter();
+            filter.SetDateFilter(Start, Start.AddHours(1), Enumerations.DateFilterType.DateRange);
+            List<Field> fields;
+            CData.GetDataByDate(out fields, filter);
             Assert.Equal(new[] { "3.0", "5.0" }, Values(fields, "Supply Air"));
             Assert.Equal("NDL233N0AFA", Values(fields, "UnitModelNumber").Single());
         }
