@@ -114,7 +114,9 @@ namespace Renritia.UI
         public void ShowOpenDCX()
         {
             // The worker and status threads start before ShowDialog. ShowDialog blocks until an
-            // Update or Close handler, run through Invoke, closes the dialog.
+            // Update or Close handler, run through Invoke, closes the dialog. The handle is made
+            // first: without it the worker, when it finishes first, invokes no handler at all.
+            CreateHandle();
             threadDCX = new Thread(new ParameterizedThreadStart(this.ProcessDCXThread));
             threadDCX.CurrentUICulture = Utilities.dynamicCulture;
             threadDCX.Start(fileName);
@@ -228,7 +230,7 @@ namespace Renritia.UI
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();                    
                 }
-                else if ((CData.DCXFileFormat == DCXFormatType.DataLink) && (Utilities.checkFormat == DCXFormatType.DataLink.ToString()))
+                else if ((CData.DCXFileFormat == DCXFormatType.DataLink || CData.DCXFileFormat == DCXFormatType.Renritia) && (Utilities.checkFormat == CData.DCXFileFormat.ToString()))
                 {
                     CData.Initialize(ref xdcxData);
                     CData.DateFilter.SetAllDateFilter();
