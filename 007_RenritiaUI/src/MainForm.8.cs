@@ -485,15 +485,14 @@ namespace Renritia.UI
                     if (dockManager.ToolWindows[typeof(Reports_OpenDCX).FullName] == null)
                     {
                         Reports_OpenDCX ZAX = new Reports_OpenDCX(this, fileName);
-                        // ShowOpenDCX runs on its own thread with Utilities.dynamicCulture as its
-                        // UI culture, so resources it loads follow the chosen language. This
-                        // handler does not wait for that thread.
+                        // ShowOpenDCX runs on the UI thread once this returns; this handler does
+                        // not wait for it. On a thread of its own, its dialog's message loop would
+                        // take the X11 events that the UI thread waits for.
                         if (appType == "01" || appType == "02")
                             this.Text = string.Format("{0} (v {1}): {2}", UIManager.AppName, BuildVersion, fileName); //changes to display file name in Main Form Title
                         else
                             this.Text = string.Format("{0}: {1}", UIManager.AppName, fileName); //changes to display file name in Main Form Title
-                        // To set the thread culture setting
-                        new System.Threading.Thread(ZAX.ShowOpenDCX) { CurrentUICulture = Utilities.dynamicCulture }.Start();
+                        BeginInvoke(new MethodInvoker(ZAX.ShowOpenDCX));
                     }
 
                     // Saved report settings are applied only on the first file opened in the
