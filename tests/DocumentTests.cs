@@ -129,7 +129,7 @@ namespace Renritia.Tests
             {
                 DcxRecord(0, Start, PowerUp(model, 15, 2.0)),
                 DcxRecord(254, Start.AddMinutes(5), Sensors(2.5, 3.0)),
-                DcxRecord(17, Start.AddMinutes(10), 1),
+                DcxRecord(17, Start.AddMinutes(10), 0),
                 DcxRecord(254, Start.AddMinutes(15), Sensors(3.5, 4.0)),
             };
             parts.AddRange(extra);
@@ -276,7 +276,7 @@ namespace Renritia.Tests
             // 166 (id, format, reading, resolution).
             byte[] config = new byte[] { 1, 0, 1, 15 }.Concat(new byte[27]).Concat(new byte[] { 2, 165, 4, 1, 0, 166, 4, 1, 0 }).ToArray();
             byte[] readings = DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
-            byte[] events = { 17, 4, 8, 10, 1 };
+            byte[] events = { 17, 4, 8, 10, 0 };
             byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0, 0, 1, 0 }
                 .Concat(BitConverter.GetBytes((ushort)events.Length)).Concat(BitConverter.GetBytes((ushort)readings.Length))
                 .Concat(readings).Concat(events).ToArray();
@@ -310,7 +310,7 @@ namespace Renritia.Tests
             {
                 ZaxRecord(0, Start, PowerUp(model, 15, 2.0)),
                 ZaxRecord(254, Start.AddMinutes(5), ZaxSensors(2.5, 3.0)),
-                ZaxRecord(17, Start.AddMinutes(10), new byte[] { 1 }),
+                ZaxRecord(17, Start.AddMinutes(10), new byte[] { 0 }),
             };
             records.AddRange(extra);
             records.Add(ZaxRecord(254, Start.AddMinutes(20), ZaxSensors(4.5, 5.0)));

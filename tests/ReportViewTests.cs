@@ -76,8 +76,8 @@ namespace Renritia.Tests
             powerUp[12] = 5;
             powerUp[13] = 36;
             string path = Path.Combine(folder, "unit.dcx");
-            File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 1), Sensors(15, 4.0, -1.0),
-                Sensors(25, 3.5, 1.5), Record(17, 25, 0), Sensors(35, 3.0, 2.0) }.SelectMany(r => r).ToArray());
+            File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 0), Sensors(15, 4.0, -1.0),
+                Sensors(25, 3.5, 1.5), Record(17, 25, 1), Sensors(35, 3.0, 2.0) }.SelectMany(r => r).ToArray());
 
             XDCXData data = new XDCXData();
             XDCXConverter converter = new XDCXConverter();

@@ -78,7 +78,9 @@ namespace Renritia.Tests
             ProfileManager.SelectAllFromUser().WriteXml(Path.Combine(common, "User.xml"));
 
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            string programFolder = Path.Combine(root, "007_RenritiaUI", "bin", "Debug", "net48");
+            // The program runs from the tests' own folder, which holds it with all it loads: under Mono
+            // an assembly loaded in its domain by name is shared with this one, so the two load one copy.
+            string programFolder = AppDomain.CurrentDomain.BaseDirectory;
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = programFolder;
             setup.ConfigurationFile = Path.Combine(programFolder, "Renritia.UI.exe.config");

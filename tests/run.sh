@@ -9,6 +9,7 @@ out=tests/bin/Debug/net48
 # is the one that holds the shipped data files.
 cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} "$out"/
 runner="$out/xunit.console.exe"
+rm -f "$out/results.xml"
 rc=0
 xvfb-run -a mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
 python3 - "$out/results.xml" <<'PY'
