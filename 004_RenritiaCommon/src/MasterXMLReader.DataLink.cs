@@ -23,12 +23,12 @@ namespace Renritia.Common
     public partial class MasterXMLReader
     {
         /// <summary>
-        /// The IntelliSet data of a model, or null when the file does not know the model.
+        /// The IntelliSet data of a model, or null when the file does not name its default IntelliSet.
         /// </summary>
         public static IntelisetData GetIntelisetData(string modelName)
         {
             MasterXMLReader reader = new MasterXMLReader();
-            if (reader.Document.SelectSingleNode(string.Format(modelPath, modelName)) == null)
+            if (reader.GetModelAttribute(modelName, "DefaultIntelliset") == null)
             {
                 return null;
             }

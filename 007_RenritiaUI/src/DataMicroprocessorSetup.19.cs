@@ -44,9 +44,9 @@ namespace Renritia.UI
 
         /// <summary>
         /// The control type ModelHelper records for the models of the ZenithSettingsStrategy
-        /// (enum_MessageType.Zenith), which the screen shows as APX.
+        /// (enum_MessageType.ZENITH), which the screen shows as APX.
         /// </summary>
-        private const string CONST_ZENITH = "Zenith";
+        private const string CONST_ZENITH = "ZENITH";
         private delegate void CloseWindow();
 
         public delegate void FreshLoadHandler();

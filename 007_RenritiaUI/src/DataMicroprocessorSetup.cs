@@ -83,8 +83,8 @@ namespace Renritia.UI
         /// Offroad is only the starting value. The constructor that takes a mode overwrites it.
         /// </summary>
         private Renritia.Common.Enumerations.EnumSetupModes setupMode = Renritia.Common.Enumerations.EnumSetupModes.SetupModeOffroad;
-        public List<string> LocationCollection = new List<string>();
-        public List<string> ControllerTypeCollection = new List<string>();
+        public List<string> LocationCollection;
+        public List<string> ControllerTypeCollection;
 
         // Used for different cards and custom operating modes.
         private char[] DefBlankArray = new char[30];
