@@ -62,6 +62,10 @@ if [ ! -f "$common/User.xml" ]; then
     exit 1
   fi
   copy_new "$common" "$root"/007_RenritiaUI/install/UserSetup.xml "$root"/007_RenritiaUI/install/PrivilegeInRole.xml
+  # The default quick links, as the first login reads the setup records: BlobData/<id>.xml.
+  for id in 1 2; do
+    [ -e "$common/BlobData/$id.xml" ] || cp "$root"/007_RenritiaUI/install/DefaultToolBox.xml "$common/BlobData/$id.xml"
+  done
 fi
 
 # The registry key, the databases and the sysadmin password are written by a small C# program:

@@ -245,12 +245,17 @@ namespace Renritia.UI
          private void LoadPersistedToolBox()
         {
             DataSet quickLinkSetting = Renritia.Framework.ProfileManager.GetSettings(UIManager.QuickLinkId);
-            if (quickLinkSetting != null && quickLinkSetting.Tables[0].Rows.Count > 0)
+            if (quickLinkSetting != null && quickLinkSetting.Tables[0].Rows.Count > 0 && !(quickLinkSetting.Tables[0].Rows[0].ItemArray[1] is DBNull))
             {
                 // The persisted row is read by position: column 1 must hold the serialized bytes.
                 // The default row is read by the Data column name instead.
                 XmlDocument helpDocument2 = Utilities.ByteToXml((byte[])quickLinkSetting.Tables[0].Rows[0].ItemArray[1]);
                 this.htToolbox.LoadXml(helpDocument2[ConstantResource.Root]);
+            }
+            else
+            {
+                // A user added later has an empty record until the toolbox is first saved.
+                LoadDefaultToolBox();
             }
         }
 
