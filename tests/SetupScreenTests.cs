@@ -1,0 +1,100 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.DataLink;
+using Renritia.UI;
+using Xunit;
+using static Renritia.Common.Enumerations;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The setup screen of the settings files (007 DataMicroprocessorSetup), as System > create
+    /// edit dot set files > IntelliSet opens it.
+    /// </summary>
+    [Collection("Common folder")]
+    public class SetupScreenTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "SetupScreenTests-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A new IntelliSet file: the screen loads the model's defaults, two values are changed and
+        /// saved, and the file opened again shows them.
+        /// </summary>
+        [Fact]
+        public void NewIntellisetFileIsSavedAndOpensWithItsValues()
+        {
+            Directory.CreateDirectory(folder);
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.gliCurrModelFamily = 1;
+            List<string> messages = new List<string>();
+            bool done = false;
+            Thread answer = new Thread(() =>
+            {
+                while (!done)
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    {
+                        form.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            messages.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)));
+                            form.Close();
+                        }));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+            try
+            {
+                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    Assert.Empty(messages);
+                    Assert.Equal(new object[] { "EMEA", "NAO" }, Field<ComboBox>(screen, "cbLocations").Items.Cast<object>());
+                    Assert.Equal("NDP33LN6FBZ", Field<ComboBox>(screen, "cbModelNumber").SelectedItem);
+
+                    Hashtable sections = Field<Hashtable>(screen, "iSections");
+                    Element(sections, SectionName.Configuration, "Setpoint").Value = "7.5";
+                    Element(sections, SectionName.Functional, "DefrostInterval").Value = "12";
+                    string file = Path.Combine(folder, "new.set");
+                    Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(file, "NDP33LN6FBZ", EnumSetupModes.Intelliset));
+
+                    screen.OpenSetfile(file);
+                    Application.DoEvents();
+                    sections = Field<Hashtable>(screen, "iSections");
+                    Assert.Equal("7.5", Element(sections, SectionName.Configuration, "Setpoint").Value);
+                    Assert.Equal("12", Element(sections, SectionName.Functional, "DefrostInterval").Value);
+                    Assert.Empty(messages);
+                }
+            }
+            finally
+            {
+                done = true;
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)typeof(DataMicroprocessorSetup).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static ISectionElement Element(Hashtable sections, SectionName section, string name)
+        {
+            return ((ISection)sections[section]).GetSectionElements().Single(element => element.Name == name);
+        }
+    }
+}
