@@ -495,6 +495,10 @@ namespace Renritia.UI
             }
             else
             {
+                // Configuration and Functional are mapped too: their grid cells are edited through
+                // the element mapper.
+                GetSectionValues(SectionName.Configuration);
+                GetSectionValues(SectionName.Functional);
                 //1-CompCurrent,2-DeviceIdentification,3-Meters,4-Sensors,5- Events,6-Intervals,7-CustomMessages,8-StatusLed
                 GetSectionValues(SectionName.CompCurrent);
                 GetSectionValues(SectionName.DeviceIdentification);

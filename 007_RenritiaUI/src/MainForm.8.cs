@@ -834,7 +834,7 @@ namespace Renritia.UI
             ToolStripItem[] findTest;
             // Menu items are named ConstantResource.MenuItem plus the privilege and are searched
             // through all submenus.
-            findTest = FindMenuItem(mainMenu.Items, ConstantResource.MenuItem + privilege);
+            findTest = mainMenu.Items.Find(ConstantResource.MenuItem + privilege, true);
             if (findTest != null && findTest.Length >= 1)
             {
                 ToolStripMenuItem findItem = findTest[0] as ToolStripMenuItem;
@@ -885,24 +885,6 @@ namespace Renritia.UI
                 }
             }
             return;
-        }
-
-        /// <summary>
-        /// The menu item of that name in the menus or their submenus. Mono's Items.Find with
-        /// searchAllChildren looks only into the submenus of items that match, so it is walked here.
-        /// </summary>
-        private static ToolStripItem[] FindMenuItem(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                ToolStripItem[] found = string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase) ? new ToolStripItem[] { item }
-                    : item is ToolStripMenuItem ? FindMenuItem(((ToolStripMenuItem)item).DropDownItems, name) : new ToolStripItem[0];
-                if (found.Length > 0)
-                {
-                    return found;
-                }
-            }
-            return new ToolStripItem[0];
         }
 
         #endregion
