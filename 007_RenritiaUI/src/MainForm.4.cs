@@ -66,7 +66,7 @@ namespace Renritia.UI
                 // The toolbar button name minus the ToolButtonName prefix gives the suffix of the
                 // menu item to click. Remove throws when the name is shorter than the prefix.
                 string fLvstrMenuItemtext = (sender as ToolStripButton).Name.Remove(0, ConstantResource.ToolButtonName.Length);
-                ToolStripItem[] fLvMenuItem = mainMenu.Items.Find(ConstantResource.MenuItem + fLvstrMenuItemtext, true);
+                ToolStripItem[] fLvMenuItem = FindMenuItems(mainMenu.Items, ConstantResource.MenuItem + fLvstrMenuItemtext);
                 if (fLvMenuItem != null && fLvMenuItem.Length >= 1)
                 {
                     (fLvMenuItem[0] as ToolStripMenuItem).PerformClick();
@@ -212,10 +212,10 @@ namespace Renritia.UI
                 CData.ClearDatabaseElements();
                 CData.Dispose();
                 CDataZAX.Dispose();
-                // The layout is stored only when the current user has at least one setup id row.
-                // With none, the layout is not written.
+                // The layout is stored only when the current user has at least one setup id row
+                // and the layout is to be saved. Otherwise the layout is not written.
                 byte[] fLvWindowLayout = Utilities.XmlToByte(dockManager.ToolWindowLayoutData);
-                if (ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
+                if (isSaveLayoutSelected && ProfileManager.GetSetUpIds(User.CurrentUserId).Tables[0].Rows.Count > 0)
                 {
                     ProfileManager.UpdateSettings(UIManager.FormLayoutID, fLvWindowLayout);
                 }
@@ -305,12 +305,14 @@ namespace Renritia.UI
                     ApexNotifyIcon.Visible = false;
                 }
                 ApexNotifyIcon = null;
+                isApplicationExitCalled = true;
                 Application.Exit();
             }
             catch (Exception ex)
             {
                 AuditHandler.Trace(ex.Message);
                 // Any failure in the steps above still ends the application.
+                isApplicationExitCalled = true;
                 Application.Exit(); //Exit the application even if an exception occurs
             }
 
