@@ -67,15 +67,17 @@ namespace Renritia.Tests
                     Assert.Equal(new object[] { "EMEA", "NAO" }, Field<ComboBox>(screen, "cbLocations").Items.Cast<object>());
                     Assert.Equal("NDP33LN6FBZ", Field<ComboBox>(screen, "cbModelNumber").SelectedItem);
 
-                    Hashtable sections = Field<Hashtable>(screen, "iSections");
-                    Element(sections, SectionName.Configuration, "Setpoint").Value = "7.5";
-                    Element(sections, SectionName.Functional, "DefrostInterval").Value = "12";
+                    // Two values changed in the grids; Save takes them back into the elements and
+                    // writes the file.
+                    Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = "7.5";
+                    Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value = "12";
                     string file = Path.Combine(folder, "new.set");
+                    screen.GetDataGrid();
                     Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(file, "NDP33LN6FBZ", EnumSetupModes.Intelliset));
 
                     screen.OpenSetfile(file);
                     Application.DoEvents();
-                    sections = Field<Hashtable>(screen, "iSections");
+                    Hashtable sections = Field<Hashtable>(screen, "iSections");
                     Assert.Equal("7.5", Element(sections, SectionName.Configuration, "Setpoint").Value);
                     Assert.Equal("12", Element(sections, SectionName.Functional, "DefrostInterval").Value);
                     Assert.Empty(messages);
@@ -90,6 +92,11 @@ namespace Renritia.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)typeof(DataMicroprocessorSetup).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static DataGridViewCell Cell(DataGridView grid, string name)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[grid.Name + "Value"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == name);
         }
 
         private static ISectionElement Element(Hashtable sections, SectionName section, string name)
