@@ -582,7 +582,7 @@ namespace Renritia.UI
                 string dgvColumn = dgv.Name + columnValue;
                 try
                 {
-                    if (dgv.Columns[e.ColumnIndex] == dgv.Columns[dgvColumn] && dgv.Rows[e.RowIndex].ReadOnly == false)
+                    if (e.ColumnIndex == dgv.Columns[dgvColumn].Index && dgv.Rows[e.RowIndex].ReadOnly == false)
                     {
                         DataGridViewCell dgvc = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex];
                         dgvc.ErrorText = string.Empty;
@@ -847,7 +847,7 @@ namespace Renritia.UI
             string dgvColumn = dgv.Name + columnValue;
             try
             {
-                if (dgv.Columns[e.ColumnIndex] == dgv.Columns[dgvColumn] && dgv.Rows[e.RowIndex].ReadOnly == false)
+                if (e.ColumnIndex == dgv.Columns[dgvColumn].Index && dgv.Rows[e.RowIndex].ReadOnly == false)
                 {
                     DataGridViewCell dgvc = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
