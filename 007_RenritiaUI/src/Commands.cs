@@ -415,8 +415,8 @@ namespace Renritia.UI
                         {
                             if (Members.ConnectionType != ConnectionType.BlueTooth)
                             {
-                                int dateYearOffset = 0;
-                                int dateMonthOffset = 0;
+                                int dateYearOffset = 1900;
+                                int dateMonthOffset = 1;
                                 if (MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
                                 {
                                     dateYearOffset = 2000;
@@ -452,8 +452,8 @@ namespace Renritia.UI
                                         dateYearOffset = 1900;
                                     }
                                 }
-                                // For message types other than the three above, both offsets stay
-                                // 0 and the raw values are used as they are. The DateTime
+                                // Message types other than the three above keep years since 1900
+                                // and a zero-based month, as SetDateTime writes them. The DateTime
                                 // constructor throws if a month or day comes out of range. The
                                 // catch below then leaves the display unchanged and returns
                                 // DateTime.Now.

@@ -563,11 +563,11 @@ namespace Renritia.UI {
 				if (_toolWindow == null) {
 					// This instance only runs the confirmation dialog. The tool window hosts a new
 					// Commands instance created after the user confirms.
-					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.Commands);
+					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.SetDateTime);
 
 					if (cmd.ShowCommandsDialog()) {
 
-						BaseForm _form = new Commands(Renritia.Document.Enumerations.CommandWindow.Commands);
+						BaseForm _form = new Commands(Renritia.Document.Enumerations.CommandWindow.SetDateTime);
 						// Controller adapter messages are suppressed only while the window is
 						// built. The catch below also resets the flag, so a failure during
 						// creation does not leave suppression on.
@@ -586,13 +586,13 @@ namespace Renritia.UI {
 
 				else if (_toolWindow.Text != Renritia.Common.Resources.ControlResource.QuickLink_Commands) {
 
-					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.Commands);
+					Commands cmd = new Commands(Renritia.Document.Enumerations.CommandWindow.SetDateTime);
 
 					if (cmd.ShowCommandsDialog()) {
 
 						Commands uiCommands = (_toolWindow.Controls[0] as Commands);
-						uiCommands.commandWindowName = Renritia.Document.Enumerations.CommandWindow.Commands;
-						uiCommands.LoadAppropriateForm(Renritia.Document.Enumerations.CommandWindow.Commands);
+						uiCommands.commandWindowName = Renritia.Document.Enumerations.CommandWindow.SetDateTime;
+						uiCommands.LoadAppropriateForm(Renritia.Document.Enumerations.CommandWindow.SetDateTime);
 						_toolWindow.Text = Renritia.Common.Resources.ControlResource.QuickLink_Commands;
 						ActiproSoftware.UIStudio.Dock.ToolWindow toolWin = dockManager.ToolWindows[typeof(QuickLink).FullName];
 						if (toolWin != null) {
