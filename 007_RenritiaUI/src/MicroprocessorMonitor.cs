@@ -116,6 +116,8 @@ namespace Renritia.UI
             if (button != null && groupSections.ContainsKey(button))
             {
                 currentSection = groupSections[button];
+                // The rows are built again for the new group, whatever its number of rows.
+                dgvMonitor.Rows.Clear();
                 RefreshValues();
             }
         }
