@@ -28,8 +28,9 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// The Advance model's new IntelliSet settings converted to the model its ConvertModel
-        /// names: the file is written and the screen reads it back as that model, with no error.
+        /// The Advance model's IntelliSet settings, with a changed value, converted to the model
+        /// its ConvertModel names: the file is written and the screen reads it back as that model,
+        /// with the value kept and no error.
         /// </summary>
         [Fact]
         public void AdvanceFileIsConvertedAndOpensAsTheNewModel()
@@ -80,10 +81,12 @@ namespace Renritia.Tests
                 {
                     screen.Show();
                     Application.DoEvents();
+                    Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value = "12";
                     typeof(DataMicroprocessorSetup).GetMethod("btnConvertZenDotSet_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
                     Application.DoEvents();
                     Assert.Equal("NDL233N0AFA", Field<ComboBox>(screen, "cbModelNumber").SelectedItem);
                     Assert.Equal(file, Field<TextBox>(screen, "txtSettingsFileName").Text);
+                    Assert.Equal("12", Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value);
                     Assert.Equal(new[] { Renritia.Common.Resources.MessageResource.SaveSuccesfullMessage }, messages);
                 }
             }
@@ -91,6 +94,11 @@ namespace Renritia.Tests
             {
                 done = true;
             }
+        }
+
+        private static DataGridViewCell Cell(DataGridView grid, string name)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[grid.Name + "Value"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == name);
         }
 
         private static T Field<T>(object owner, string name)
