@@ -1,78 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Framework;
 using Xunit;
 
 namespace Renritia.Tests
 {
-    /// <summary>
-    /// The main window's own menus (007), after the start of StartTests: a screen opened from its
-    /// menu stays up, and File > Exit ends the program once, writing what it keeps.
-    /// </summary>
-    [Collection("Common folder")]
-    public class MainFormTests : IDisposable
-    {
-        private readonly string root;
-        private readonly string work;
-        private readonly string registryBefore;
-
-        public MainFormTests()
-        {
-            root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "install.sh")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            work = Path.Combine(Path.GetTempPath(), "MainFormTests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(work);
-            registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
-            try
-            {
-                Directory.Delete(work, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        /// <summary>
-        /// System > Read/write PC card > PC Card/USB Operations opens its tool window, which takes
-        /// the focus and stays up (the docking manager raised the focus again on each activation,
-        /// without end). Then File > Exit ends the program within seconds (under Mono the closing
-        /// and the exit routine called each other without end), writing the settings file and the
-        /// window layout.
-        /// </summary>
-        [Fact]
-        public void MenuScreenStaysUpAndExitEndsTheProgram()
-        {
-            string common = Path.Combine(work, "common");
-            string registry = Path.Combine(work, "registry");
-            MainFormDriver driver = MainFormDriver.Start(root, common, registry);
-
-            Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 8));
-            Assert.Contains("Renritia.UI.OfflineStorageDeviceOperations", driver.ToolWindowKeys("Renritia.UI.OfflineStorageDeviceOperations"));
-            Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 3));
-            int layoutId = driver.FormLayoutId;
-
-            Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-            Assert.True(File.Exists(Path.Combine(common, "SelbeRel.ini")));
-            DataSet layout = ProfileManager.GetSettings(layoutId);
-            Assert.False(layout.Tables[0].Rows[0].IsNull("data"));
-        }
-    }
-
     /// <summary>Runs in the program's domain: clicks the main window's menus as a user would.</summary>
     public class MainFormDriver : StartDriver
     {

@@ -123,6 +123,31 @@ namespace Renritia.Tests
             Assert.True(MainFormDriver.Exit(driver));
         }
 
+        /// <summary>
+        /// System > Read/write PC card > PC Card/USB Operations opens its tool window, which takes
+        /// the focus and stays up (the docking manager raised the focus again on each activation,
+        /// without end). Then File > Exit ends the program within seconds (under Mono the closing
+        /// and the exit routine called each other without end), writing the settings file and the
+        /// window layout.
+        /// </summary>
+        [Fact]
+        public void MenuScreenStaysUpAndExitEndsTheProgram()
+        {
+            string common = Path.Combine(work, "common");
+            string registry = Path.Combine(work, "registry");
+            MainFormDriver driver = MainFormDriver.Start(root, common, registry);
+
+            Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 8));
+            Assert.Contains("Renritia.UI.OfflineStorageDeviceOperations", driver.ToolWindowKeys("Renritia.UI.OfflineStorageDeviceOperations"));
+            Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 3));
+            int layoutId = driver.FormLayoutId;
+
+            Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+            Assert.True(File.Exists(Path.Combine(common, "SelbeRel.ini")));
+            DataSet layout = ProfileManager.GetSettings(layoutId);
+            Assert.False(layout.Tables[0].Rows[0].IsNull("data"));
+        }
+
         /// <summary>Runs the README's install step into the temp folder.</summary>
         private void Install(string common, string registry)
         {
