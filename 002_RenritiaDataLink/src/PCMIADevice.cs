@@ -1045,6 +1045,7 @@ namespace Renritia.DataLink
             Device.advanceNumberOfExtractions = 0;
             Device.AdvancePCExtractSumm = new List<DownloadMembers.EXTRACTION_SUMMARY_INFO>();
             Device.AdvancePCExtractHdrs = new List<struct_ExtUpLoadHeader>();
+            Device.AdvanceDownloadedFileNames = new List<string>();
             listByteArray.Clear();
             int iOffset = Renritia.Common.Members.GetSize(new struct_MainCardHeader());
 
@@ -1131,6 +1132,7 @@ namespace Renritia.DataLink
                         Device.advanceNumberOfExtractions++;
                         Device.AdvancePCExtractSumm.Add(summInfo);
                         Device.AdvancePCExtractHdrs.Add(extUpLoadHeaderInfo);
+                        Device.AdvanceDownloadedFileNames.Add(fileStream.Name);
                     }
                     if (i >= maxExtractions)
                     {

@@ -131,6 +131,8 @@ INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (83
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (84, 'ComponentTestMode', 'ComponentTestMode');
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (85, 'ServiceMode', 'ServiceMode');
 INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (86, 'SetDateTime', 'SetDateTime');
+-- Read by name only (the PC Card Operations group of OfflineStorageDeviceOperations).
+INSERT INTO privileges (privilege_id, privilege_name, privilege_text) VALUES (87, 'PCCardServices', 'PCCardServices');
 
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('TemperatureUnit', 'CELSIUS');
 INSERT INTO pc_setup_data (pc_data_name, pc_data_type) VALUES ('PressureUnit', 'PSIG');

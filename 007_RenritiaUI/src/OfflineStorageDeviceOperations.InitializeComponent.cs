@@ -223,6 +223,9 @@ namespace Renritia.UI
             this.imageListDevice.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             this.imageListDevice.ImageSize = new System.Drawing.Size(16, 16);
             this.imageListDevice.TransparentColor = System.Drawing.Color.Transparent;
+            // Blank placeholders for the device images (indexes 0 to 6).
+            for (int image = 0; image < 7; image++)
+                this.imageListDevice.Images.Add(new System.Drawing.Bitmap(16, 16));
             // 
             // contextMenuStrip1
             // 
