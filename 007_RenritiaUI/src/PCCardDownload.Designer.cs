@@ -622,7 +622,6 @@ namespace Renritia.UI
             // 
             // PCCardDownload
             // 
-            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(863, 645);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "PCCardDownload";
