@@ -298,7 +298,8 @@ namespace Renritia.UI
                             if (deviceInfo != null && deviceInfo.advanceNumberOfExtractions > 0 && LoadDownloadUI)
                             {
                                 LoadDownloadUI = false;
-                                LoadPCCardDownloadScreen(deviceInfo);
+                                // A card's extractions are in the lists that ParseExtractionFile fills.
+                                LoadPCCardDownloadScreen(deviceInfo, true);
                             }
 
                             groupBoxCardInfo1.Visible = false;
