@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Renritia.Common;
@@ -44,6 +45,46 @@ namespace Renritia.Tests
             foreach (string file in new[] { "Devices.xml", "PCCard/slot0.bin" })
                 File.Delete(Path.Combine(program, file));
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// PC Card/USB Operations shows its PC Card Operations group to sysadmin, whose role has
+        /// the PCCardServices privilege the screen reads by name.
+        /// </summary>
+        [Fact]
+        public void CardOperationsAreShownToARoleWithThePrivilege()
+        {
+            string root = program;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            try
+            {
+                MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
+                Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 8));
+                driver.Domain.DoCallBack(ReadCardOperationsGroup);
+                Assert.Equal(true, driver.Domain.GetData("shown"));
+                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+            }
+        }
+
+        /// <summary>Runs in the program's domain: whether the screen's card operations group shows.</summary>
+        private static void ReadCardOperationsGroup()
+        {
+            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
+            main.Invoke(new MethodInvoker(() =>
+            {
+                object dockManager = main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
+                Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { "Renritia.UI.OfflineStorageDeviceOperations" });
+                Control screen = window.Controls[0];
+                Control group = (Control)screen.GetType().GetField("grpboxPCCardOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+                AppDomain.CurrentDomain.SetData("shown", group.Visible);
+            }));
         }
 
         /// <summary>An advanced recorder record: id, seconds since 1970, payload length, payload.</summary>
