@@ -48,42 +48,54 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// PC Card/USB Operations shows its PC Card Operations group to sysadmin, whose role has
-        /// the PCCardServices privilege the screen reads by name.
+        /// Download USB/PC Card with an extraction card in a slot: the download screen lists the
+        /// card's extraction, and PC Card/USB Operations shows its PC Card Operations group to
+        /// sysadmin, whose role has the PCCardServices privilege the screen reads by name.
         /// </summary>
         [Fact]
-        public void CardOperationsAreShownToARoleWithThePrivilege()
+        public void DownloadUsbPcCardListsTheCardsExtractionAndShowsCardOperations()
         {
             string root = program;
             while (!File.Exists(Path.Combine(root, "install.sh")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string programFolder = Path.Combine(root, "007_RenritiaUI", "bin", "Debug", "net48");
             string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
             try
             {
+                InsertCard(programFolder, Card(RecorderData()));
                 MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
-                Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 8));
-                driver.Domain.DoCallBack(ReadCardOperationsGroup);
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.DoCallBack(ReadScreens);
+                Assert.Equal(1, driver.Domain.GetData("extractions"));
                 Assert.Equal(true, driver.Domain.GetData("shown"));
                 Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
             }
             finally
             {
                 Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+                File.Delete(Path.Combine(programFolder, "Devices.xml"));
+                File.Delete(Path.Combine(programFolder, "PCCard", "slot0.bin"));
             }
         }
 
-        /// <summary>Runs in the program's domain: whether the screen's card operations group shows.</summary>
-        private static void ReadCardOperationsGroup()
+        /// <summary>
+        /// Runs in the program's domain: the download screen's extraction count and whether the
+        /// operations screen's card group shows.
+        /// </summary>
+        private static void ReadScreens()
         {
             Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
             main.Invoke(new MethodInvoker(() =>
             {
                 object dockManager = main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
                 object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
-                Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { "Renritia.UI.OfflineStorageDeviceOperations" });
-                Control screen = window.Controls[0];
-                Control group = (Control)screen.GetType().GetField("grpboxPCCardOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-                AppDomain.CurrentDomain.SetData("shown", group.Visible);
+                Func<string, string, object> field = (key, name) =>
+                {
+                    Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { key });
+                    return window.Controls[0].GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.Controls[0]);
+                };
+                AppDomain.CurrentDomain.SetData("extractions", ((ListView)field("Renritia.UI.PCCardDownload", "lstExtraction")).Items.Count);
+                AppDomain.CurrentDomain.SetData("shown", ((Control)field("Renritia.UI.OfflineStorageDeviceOperations", "grpboxPCCardOperations")).Visible);
             }));
         }
 
@@ -100,20 +112,28 @@ namespace Renritia.Tests
                 .Concat(BitConverter.GetBytes((short)(supplyAir * 32))).ToArray();
         }
 
-        [Fact]
-        public void ExtractionOnACardDownloadsToADcxWithItsValues()
+        /// <summary>
+        /// Recorder data: a power up (model, interval and set point where the report reads them;
+        /// trailer, serial and model where the card's summary reads them, GetExtractionInfo) and
+        /// two readings of return and supply air.
+        /// </summary>
+        private static byte[] RecorderData()
         {
-            // Power up: model, interval and set point where the report reads them; trailer,
-            // serial and model where the card's summary reads them (GetExtractionInfo).
             byte[] powerUp = new byte[52];
             Encoding.ASCII.GetBytes("NDP33LN6FBZ ").CopyTo(powerUp, 0);
             powerUp[12] = 15;
             powerUp[13] = 36;
             Encoding.ASCII.GetBytes("TRAILER-01CS000100001NDP33LN6FBZ ").CopyTo(powerUp, 18);
-            byte[] data = Record(0, Start, powerUp).Concat(Record(254, Start.AddMinutes(5), Sensors(2.5, 3.0)))
+            return Record(0, Start, powerUp).Concat(Record(254, Start.AddMinutes(5), Sensors(2.5, 3.0)))
                 .Concat(Record(254, Start.AddMinutes(15), Sensors(3.5, 4.0))).ToArray();
+        }
 
-            // Card: main header (extraction card), extraction header at 0x20000, data at 0x30000.
+        /// <summary>
+        /// An extraction card holding the data: main header, extraction header at 0x20000 (its
+        /// time, length, place and checksum), data at 0x30000.
+        /// </summary>
+        private static byte[] Card(byte[] data)
+        {
             byte[] card = Enumerable.Repeat((byte)0xFF, 4194304).ToArray();
             new byte[] { 8, 0, 0, 0, 2, 0, 0, 10, 7, 0, 0, 0, 2, 0 }.CopyTo(card, 0);
             byte[] header = BitConverter.GetBytes((uint)(Start - new DateTime(1970, 1, 1)).TotalSeconds)
@@ -121,9 +141,21 @@ namespace Renritia.Tests
             header = header.Concat(new[] { (byte)header.Sum(b => b), (byte)0 }).ToArray();
             header.CopyTo(card, 0x20000);
             data.CopyTo(card, 0x30000);
-            File.WriteAllText(Path.Combine(program, "Devices.xml"), "<Devices><Win32_PCMCIAController Name='PCMCIA' Status='OK' /></Devices>");
-            Directory.CreateDirectory(Path.Combine(program, "PCCard"));
-            File.WriteAllBytes(Path.Combine(program, "PCCard", "slot0.bin"), card);
+            return card;
+        }
+
+        private static void InsertCard(string programFolder, byte[] card)
+        {
+            File.WriteAllText(Path.Combine(programFolder, "Devices.xml"), "<Devices><Win32_PCMCIAController Name='PCMCIA' Status='OK' /></Devices>");
+            Directory.CreateDirectory(Path.Combine(programFolder, "PCCard"));
+            File.WriteAllBytes(Path.Combine(programFolder, "PCCard", "slot0.bin"), card);
+        }
+
+        [Fact]
+        public void ExtractionOnACardDownloadsToADcxWithItsValues()
+        {
+            byte[] data = RecorderData();
+            InsertCard(program, Card(data));
 
             DeviceInfo device = OfflineDA.GetDevicesConnected().Single();
             OfflineDA.ReadFilesFromDevice(device);
