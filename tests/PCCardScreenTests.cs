@@ -58,7 +58,7 @@ namespace Renritia.Tests
             string root = program;
             while (!File.Exists(Path.Combine(root, "install.sh")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string programFolder = Path.Combine(root, "007_RenritiaUI", "bin", "Debug", "net48");
+            string programFolder = program;
             string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
             try
             {
