@@ -18,25 +18,30 @@ namespace Renritia.Tests
             get { return (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null); }
         }
 
-        /// <summary>
-        /// Installs into the folder and starts the program as sysadmin (password admin1). A test that
-        /// starts it ends it (File > Exit): a second start hands its file to the first and ends.
-        /// </summary>
-        public static MainFormDriver Start(string root, string common, string registry)
+        /// <summary>Runs the README's install step into the folder (sysadmin's password admin1).</summary>
+        public static void Install(string root, string common, string registry)
         {
             System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("bash", "install.sh \"" + common + "\"");
             info.WorkingDirectory = root;
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
             info.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
             info.EnvironmentVariables["RENRITIA_SYSADMIN_PASSWORD"] = "admin1";
             using (System.Diagnostics.Process install = System.Diagnostics.Process.Start(info))
             {
-                install.StandardOutput.ReadToEnd();
+                string output = install.StandardOutput.ReadToEnd() + install.StandardError.ReadToEnd();
                 install.WaitForExit();
-                Assert.Equal(0, install.ExitCode);
+                Assert.True(install.ExitCode == 0, output);
             }
-            Utilities.glCommonFolderLocationString = common;
+        }
+
+        /// <summary>
+        /// Starts the installed program in a domain of its own and signs in (a wrong password first);
+        /// the result tells what the start showed.
+        /// </summary>
+        public static MainFormDriver Launch(string registry, string userName, string password, out StartResult result)
+        {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             // The program runs from the tests' own folder, which holds it with all it loads: under Mono
             // an assembly loaded in its domain by name is shared with this one, so the two load one copy.
@@ -46,7 +51,20 @@ namespace Renritia.Tests
             setup.ConfigurationFile = Path.Combine(programFolder, "Renritia.UI.exe.config");
             AppDomain domain = AppDomain.CreateDomain("Renritia.UI", null, setup);
             MainFormDriver driver = (MainFormDriver)domain.CreateInstanceFromAndUnwrap(typeof(MainFormDriver).Assembly.Location, typeof(MainFormDriver).FullName);
-            StartResult result = driver.Run(Path.Combine(programFolder, "Renritia.UI.exe"), "sysadmin", "wrong", "admin1");
+            result = driver.Run(Path.Combine(programFolder, "Renritia.UI.exe"), userName, "wrong", password);
+            return driver;
+        }
+
+        /// <summary>
+        /// Installs into the folder and starts the program as sysadmin. A test that starts it ends
+        /// it (File > Exit): a second start hands its file to the first and ends.
+        /// </summary>
+        public static MainFormDriver Start(string root, string common, string registry)
+        {
+            Install(root, common, registry);
+            Utilities.glCommonFolderLocationString = common;
+            StartResult result;
+            MainFormDriver driver = Launch(registry, "sysadmin", "admin1", out result);
             Assert.True(result.MainWindowShown, string.Join(Environment.NewLine, result.Log));
             return driver;
         }

@@ -51,16 +51,7 @@ namespace Renritia.Tests
         [Fact]
         public void UserAddedLaterGetsTheDefaultQuickLinksOfTheRole()
         {
-            ProcessStartInfo info = new ProcessStartInfo("bash", "install.sh \"" + common + "\"");
-            info.WorkingDirectory = root;
-            info.UseShellExecute = false;
-            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(common, "registry");
-            info.EnvironmentVariables["RENRITIA_SYSADMIN_PASSWORD"] = "admin1";
-            using (Process install = Process.Start(info))
-            {
-                install.WaitForExit();
-                Assert.Equal(0, install.ExitCode);
-            }
+            MainFormDriver.Install(root, common, Path.Combine(common, "registry"));
             Utilities.glCommonFolderLocationString = common;
 
             // The first login's import (MainForm): the setup records, with their data from

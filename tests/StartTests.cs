@@ -65,7 +65,7 @@ namespace Renritia.Tests
         {
             string common = Path.Combine(work, "common");
             string registry = Path.Combine(work, "registry");
-            Install(common, registry);
+            MainFormDriver.Install(root, common, registry);
 
             Utilities.glCommonFolderLocationString = common;
             User user = new User();
@@ -77,17 +77,8 @@ namespace Renritia.Tests
             Assert.Equal(1, ProfileManager.AddUser(user));
             ProfileManager.SelectAllFromUser().WriteXml(Path.Combine(common, "User.xml"));
 
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            // The program runs from the tests' own folder, which holds it with all it loads: under Mono
-            // an assembly loaded in its domain by name is shared with this one, so the two load one copy.
-            string programFolder = AppDomain.CurrentDomain.BaseDirectory;
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = programFolder;
-            setup.ConfigurationFile = Path.Combine(programFolder, "Renritia.UI.exe.config");
-            AppDomain domain = AppDomain.CreateDomain("Renritia.UI", null, setup);
-            MainFormDriver driver = (MainFormDriver)domain.CreateInstanceFromAndUnwrap(typeof(MainFormDriver).Assembly.Location, typeof(MainFormDriver).FullName);
-
-            StartResult result = driver.Run(Path.Combine(programFolder, "Renritia.UI.exe"), TestUser, "wrong", TestPassword);
+            StartResult result;
+            MainFormDriver driver = MainFormDriver.Launch(registry, TestUser, TestPassword, out result);
 
             Assert.True(result.MainWindowShown, string.Join(Environment.NewLine, result.Log));
             Assert.True(result.SplashShown);
@@ -112,7 +103,7 @@ namespace Renritia.Tests
             // opens it (an empty file is refused with a message).
             string dataFile = Path.Combine(work, "empty.dcx");
             File.WriteAllText(dataFile, "");
-            ProcessStartInfo second = new ProcessStartInfo("mono", "\"" + Path.Combine(programFolder, "Renritia.UI.exe") + "\" \"" + dataFile + "\"");
+            ProcessStartInfo second = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Renritia.UI.exe") + "\" \"" + dataFile + "\"");
             second.UseShellExecute = false;
             second.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
             using (Process process = Process.Start(second))
@@ -146,24 +137,6 @@ namespace Renritia.Tests
             Assert.True(File.Exists(Path.Combine(common, "SelbeRel.ini")));
             DataSet layout = ProfileManager.GetSettings(layoutId);
             Assert.False(layout.Tables[0].Rows[0].IsNull("data"));
-        }
-
-        /// <summary>Runs the README's install step into the temp folder.</summary>
-        private void Install(string common, string registry)
-        {
-            ProcessStartInfo info = new ProcessStartInfo("bash", "install.sh \"" + common + "\"");
-            info.WorkingDirectory = root;
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            info.RedirectStandardError = true;
-            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
-            info.EnvironmentVariables["RENRITIA_SYSADMIN_PASSWORD"] = "admin1";
-            using (Process install = Process.Start(info))
-            {
-                string output = install.StandardOutput.ReadToEnd() + install.StandardError.ReadToEnd();
-                install.WaitForExit();
-                Assert.True(install.ExitCode == 0, output);
-            }
         }
     }
 

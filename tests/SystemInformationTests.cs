@@ -34,16 +34,7 @@ namespace Renritia.Tests
             }
             string common = Path.Combine(work, "common");
             string registry = Path.Combine(work, "registry");
-            ProcessStartInfo info = new ProcessStartInfo("bash", "install.sh \"" + common + "\"");
-            info.WorkingDirectory = root;
-            info.UseShellExecute = false;
-            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
-            info.EnvironmentVariables["RENRITIA_SYSADMIN_PASSWORD"] = "admin1";
-            using (Process install = Process.Start(info))
-            {
-                install.WaitForExit();
-                Assert.Equal(0, install.ExitCode);
-            }
+            MainFormDriver.Install(root, common, registry);
 
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             AppDomain domain = AppDomain.CreateDomain("SystemInformation", null, AppDomain.CurrentDomain.SetupInformation);
