@@ -680,7 +680,7 @@ namespace Renritia.CANManager
                     {
                         // Byte 2 of the reply is the model mapping ID.
                         unitModel.MappingId = recvCANMsg.Data[2];
-                        unitModel.Name = Utility.GetModelByMappingId(unitModel.MappingId).Name;
+                        unitModel.Name = unitModel.DisplayName = Utility.GetModelByMappingId(unitModel.MappingId).Name;
                         BitArray bitValue = new BitArray(BitConverter.GetBytes((short)recvCANMsg.Data[6]));// ByteArray
                         if (bitValue[0] == true)
                         {

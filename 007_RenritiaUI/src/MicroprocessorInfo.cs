@@ -55,7 +55,16 @@ namespace Renritia.UI
                     return;
                 }
                 lblError.Visible = false;
-                microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
+                // Over CAN the unit is read as the other CAN screens read it: the MicroProcessor
+                // section through the CAN section mapper (the controller's strategy talks USB).
+                if (Members.ConnectionType == ConnectionType.CAN)
+                {
+                    microprocessorInfoSection = new Renritia.CANManager.CANSectionMapper().GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
+                }
+                else
+                {
+                    microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
+                }
                 uiManager.ConstructMicroprocessroInfoUI(pnlMicroprocessorInfo, microprocessorInfoSection);
                 btnSend.Enabled = btnSWUpgrade.Enabled = true;
                 AuditHandler.AuditLog(Privileges.MicroprocessorInfoGet.ToString(), (int)Privileges.MicroprocessorInfoGet);
@@ -68,7 +77,7 @@ namespace Renritia.UI
 
         /// <summary>
         /// Reads one element of a section of the connected controller's model from the controller;
-        /// null when no controller is connected.
+        /// null when no controller is connected or the model has no such section.
         /// </summary>
         public static SectionElement ReadElementFromController(SectionName sectionName, string elementName)
         {
@@ -77,6 +86,12 @@ namespace Renritia.UI
                 return null;
             }
             Section definition = SectionReader.GetSection(sectionName, ControllerAdapter.ActiveController.FileName, true);
+            // A model whose database has no such section (the CAN models' has no UserInfo) has
+            // nothing to read.
+            if (definition == null)
+            {
+                return null;
+            }
             ArrayList elements = new ArrayList();
             elements.Add(Utilities.GetSectionElement(definition, elementName));
             Section request = new Section();
