@@ -67,7 +67,6 @@ namespace Renritia.Tests
             {
                 typeof(MicroprocessorInfo).GetMethod("LoadMicroprocessorInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
                 Panel panel = (Panel)typeof(MicroprocessorInfo).GetField("pnlMicroprocessorInfo", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-                foreach (Control c in panel.Controls) File.AppendAllText("/tmp/probe.txt", c.GetType().Name + " " + c.Name + " [" + c.Text + "] " + (c is ComboBox ? ((ComboBox)c).Items.Count + " " + c.Enabled : "") + "\n");
                 Assert.Equal("NDL233N0AFA", panel.Controls.Find("UnitModelNo", true)[0].Text);
                 Assert.Equal("03.10.07", panel.Controls.Find("SoftwareRevision", true)[0].Text);
                 Assert.Equal("TRAILER-01", panel.Controls.Find("TrailerID", true)[0].Text);
