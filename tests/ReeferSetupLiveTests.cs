@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.Communication;
+using Renritia.DataLink;
+using Renritia.UI;
+using Xunit;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// Reefer setup live (the setup screen in Live mode) with an Advance unit of the unit file.
+    /// </summary>
+    [Collection("Common folder")]
+    public class ReeferSetupLiveTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ReeferSetupLiveTests-" + Guid.NewGuid().ToString("N"));
+        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
+        private readonly ControllerAdapter.Connected connected = delegate { };
+        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
+
+        public ReeferSetupLiveTests()
+        {
+            Directory.CreateDirectory(folder);
+            Utilities.glCommonFolderLocationString = folder;
+            File.WriteAllLines(unitFile, new[]
+            {
+                "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"",
+                "ccn 50 00 05 09 = \"TRAILER-01\"",
+                "ccn 50 00 07 03 = 08 00 00 00",
+            });
+            Members.ConnectionType = Enumerations.ConnectionType.Serial;
+            Members.PortID = "COM3";
+            new SerialConnection().ConnectToCom();
+            ControllerAdapter.OnConnected += connected;
+            ControllerAdapter.OnDisConnected += disconnected;
+        }
+
+        public void Dispose()
+        {
+            ControllerAdapter.OnConnected -= connected;
+            ControllerAdapter.OnDisConnected -= disconnected;
+            ControllerAdapter.setActiveControllerNull();
+            File.Delete(unitFile);
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// The screen, loaded as the menu opens it, shows the unit's values in its Configuration
+        /// and Functional grids, not the model database's defaults.
+        /// </summary>
+        [Fact]
+        public void GridsShowTheUnitsValues()
+        {
+            bool done = false;
+            // Closes any message box, so that a failure shows as a wrong value, not a hang.
+            Thread answer = new Thread(() =>
+            {
+                while (!done)
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    {
+                        form.BeginInvoke(new MethodInvoker(form.Close));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+            try
+            {
+                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Live))
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    Assert.Equal("TRAILER-01", Cell(screen, "dgvConfiguration", "TrailerID").Value);
+                    Assert.Equal("8", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
+                }
+            }
+            finally
+            {
+                done = true;
+            }
+        }
+
+        private static DataGridViewCell Cell(DataMicroprocessorSetup screen, string gridName, string name)
+        {
+            DataGridView grid = (DataGridView)typeof(DataMicroprocessorSetup).GetField(gridName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[grid.Name + "Value"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == name);
+        }
+    }
+}
