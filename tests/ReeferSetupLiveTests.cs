@@ -27,6 +27,9 @@ namespace Renritia.Tests
         {
             Directory.CreateDirectory(folder);
             Utilities.glCommonFolderLocationString = folder;
+            // As at the program's start: a setup screen closed outside the main window (another
+            // test's) leaves its wait window's cancel flag raised.
+            Utilities.glblnIsWaitWindowCancelled = false;
             File.WriteAllLines(unitFile, new[]
             {
                 "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"",
