@@ -91,6 +91,25 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// A Standard 32 unit gives the trip start window the sections whose elements it fills
+        /// (over the data link it then sends frames of its own).
+        /// </summary>
+        [Fact]
+        public void StandardUnitHasTheTripStartSections()
+        {
+            File.WriteAllLines(unitFile, new[]
+            {
+                "ccn 30 37 59 33 = \"03305030\"",
+                "ccn 30 37 5A 00 = 00",
+                "ccn 30 37 5A 01 = 00",
+                "ccn 30 37 5A 02 = 80*20",
+            });
+            ControllerAdapter.setActiveControllerNull();
+            Assert.NotNull(Utilities.GetSectionElement(ControllerAdapter.ActiveController.GetComment(), "Comment"));
+            Assert.Equal("0", Utilities.GetSectionElement(ControllerAdapter.ActiveController.GetTripStart(), "TripStartEventNumber").Value);
+        }
+
+        /// <summary>
         /// A unit whose pre-trip runs is seen so, and every command refuses to send.
         /// </summary>
         [Fact]
