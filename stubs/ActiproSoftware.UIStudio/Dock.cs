@@ -1481,7 +1481,23 @@ namespace ActiproSoftware.UIStudio.Dock
                     }
                     break;
             }
-            window.Focus();
+            // The focus goes into the window's content. Mono raises no Enter on a form hosted as a
+            // control, so the window raises it, as the focus entering the form does on Windows.
+            bool entering = !window.ContainsFocus;
+            if (entering && !window.SelectNextControl(null, true, true, true, false))
+            {
+                window.Focus();
+            }
+            if (entering && window.ContainsFocus)
+            {
+                foreach (Control content in window.Controls)
+                {
+                    if (content is Form)
+                    {
+                        typeof(Control).GetMethod("OnEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(content, new object[] { EventArgs.Empty });
+                    }
+                }
+            }
             OnWindowFocused(window);
         }
 
