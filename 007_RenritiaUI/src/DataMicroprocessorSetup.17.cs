@@ -298,7 +298,9 @@ namespace Renritia.UI
             // With no current device the path comes back unchanged.
             if (UIManager.CurrentDevice != null)
             {
-                if (UIManager.CurrentDevice.deviceType == enum_OfflineDevice.USB)
+                // A PC card's files are named "<deviceID>_<name>" in the Temp folder as a USB
+                // device's are.
+                if (UIManager.CurrentDevice.deviceType == enum_OfflineDevice.USB || UIManager.CurrentDevice.deviceType == enum_OfflineDevice.PCMCIA)
                 {
                     FileInfo lobjFileInfo = new FileInfo(strPath);
                     // With L the device ID length and N the name length, this cuts off the
