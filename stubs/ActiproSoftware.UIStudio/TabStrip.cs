@@ -92,6 +92,16 @@ namespace ActiproSoftware.UIStudio.TabStrip
             }
         }
 
+        /// <summary>A disposed page leaves its strip's Pages.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && TabStrip != null)
+            {
+                TabStrip.Pages.Remove(this);
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             if (backgroundFill != null)
