@@ -412,8 +412,6 @@ namespace Renritia.UI
                     if (ValidateDataGrid())
                     {
                         GetDataGrid();
-                        Thread th = new Thread(new ThreadStart(StartRefreshWindow));
-                        th.Start();
 
                         // Hashtable.Clone is a shallow copy. The new table holds the same ISection
                         // objects, so the values GetDataGrid has just written into the elements
