@@ -10,8 +10,14 @@ out=tests/bin/Debug/net48
 cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} "$out"/
 runner="$out/xunit.console.exe"
 rm -f "$out/results.xml"
-rc=0
-xvfb-run -a mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
+# Under Mono, a wait window's message loop on its own thread can take an X event that the main
+# window waits for, and the program hangs (README, known limits): a run that hangs is run again.
+for run in 1 2; do
+    rc=0
+    xvfb-run -a timeout -k 10 900 mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
+    [ $rc -eq 124 ] || [ $rc -eq 137 ] || break
+    echo "the run hung; it is run again"
+done
 python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
