@@ -18,41 +18,23 @@ namespace Renritia.Tests
     public class CanLiveScreenTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "CanLiveScreenTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
-        private readonly ControllerAdapter.Connected connected = delegate { };
-        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
+        private readonly TestUnit unit;
 
         public CanLiveScreenTests()
         {
             // The audit database, where the screen logs its read.
-            Directory.CreateDirectory(Path.Combine(folder, "Database-Filter"));
-            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "Database-Filter", "RenritiaAudits.s3db")))
-            {
-                connection.Open();
-                new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "RenritiaAudits.sql")), connection).ExecuteNonQuery();
-            }
+            CommonFolder.CreateDatabases(folder, "RenritiaAudits");
             Utilities.glCommonFolderLocationString = folder;
-            File.WriteAllLines(unitFile, new[]
-            {
+            unit = new TestUnit(Enumerations.ConnectionType.CAN,
                 "can 1320EBAA 30 0F 00 = 12BA83AA EE",
                 "can 20E950 02 00 = 23A8150 02 00 1C 00 00 00 01",
                 "can 20E950 04 00 = 23A8150 04 03 0A 07",
-                "can 20E950 06 00 = 23A8150 06 00 01 \"TRAIL\" ; 23A8150 06 00 02 \"ER-01\"",
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.CAN;
-            Members.CANChannel = "KVASER";
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
-            ControllerAdapter.setActiveControllerNull();
+                "can 20E950 06 00 = 23A8150 06 00 01 \"TRAIL\" ; 23A8150 06 00 02 \"ER-01\"");
         }
 
         public void Dispose()
         {
-            ControllerAdapter.OnConnected -= connected;
-            ControllerAdapter.OnDisConnected -= disconnected;
-            ControllerAdapter.setActiveControllerNull();
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            File.Delete(unitFile);
+            unit.Dispose();
             SQLiteConnection.ClearAllPools();
             Directory.Delete(folder, true);
         }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Communication;
 using Renritia.DataLink;
 using Renritia.UI;
 using Xunit;
@@ -20,46 +19,26 @@ namespace Renritia.Tests
     public class CommandsScreenTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
+        private readonly string unitFile = TestUnit.FileName;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "CommandsScreenTests-" + Guid.NewGuid().ToString("N"));
-        private readonly ControllerAdapter.Connected connected = delegate { };
-        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
+        private readonly TestUnit unit;
 
         public CommandsScreenTests()
         {
             // The settings and audit databases, where a component started is audited.
-            Directory.CreateDirectory(Path.Combine(folder, "Database-Filter"));
-            foreach (string name in new string[] { "Renritia", "RenritiaAudits" })
-            {
-                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "Database-Filter", name + ".s3db")))
-                {
-                    connection.Open();
-                    new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".sql")), connection).ExecuteNonQuery();
-                }
-            }
+            CommonFolder.CreateDatabases(folder, "Renritia", "RenritiaAudits");
             Utilities.glCommonFolderLocationString = folder;
-            File.WriteAllLines(unitFile, new[]
-            {
+            unit = new TestUnit(
                 "ccn 50 00 05 04 = \"5.3.9\" 16*00 \"NDP33LN6FBZ \" 8*00",
                 "ccn 50 00 05 09 = \"TRAILER-01\" 01 00",
                 "ccn 50 00 07 02 = 00",
                 "ccn 50 00 07 04 = D2 04 00 00",
-                "ccn 50 00 08 09 = 00 00 00",
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            Members.PortID = "COM3";
-            new SerialConnection().ConnectToCom();
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
-            ControllerAdapter.setActiveControllerNull();
+                "ccn 50 00 08 09 = 00 00 00");
         }
 
         public void Dispose()
         {
-            ControllerAdapter.OnConnected -= connected;
-            ControllerAdapter.OnDisConnected -= disconnected;
-            ControllerAdapter.setActiveControllerNull();
-            File.Delete(unitFile);
+            unit.Dispose();
             SQLiteConnection.ClearAllPools();
             GC.Collect();
             GC.WaitForPendingFinalizers();

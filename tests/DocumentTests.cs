@@ -25,18 +25,9 @@ namespace Renritia.Tests
 
         public DocumentTests()
         {
-            folder = Path.Combine(Path.GetTempPath(), "DocumentTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-
             // The readers take the field databases from Database\ beside the program, and the
             // default filters from the common folder, which gets a copy of the shipped ones.
-            string filters = Path.Combine(folder, "Database-Filter");
-            Directory.CreateDirectory(filters);
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
-                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
-            Utilities.glCommonFolderLocationString = folder;
-            Utilities.blnIsDiagMode = false;
-            new ZenithCache().Flush();
+            folder = CommonFolder.Create("DocumentTests");
             new ZenithCacheZAX().Flush();
         }
 

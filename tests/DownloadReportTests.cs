@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Communication;
 using Renritia.DataLink;
 using Renritia.Document;
 using Xunit;
@@ -23,32 +22,16 @@ namespace Renritia.Tests
     public class DownloadReportTests : IDisposable
     {
         private readonly string folder;
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
 
         public DownloadReportTests()
         {
-            folder = Path.Combine(Path.GetTempPath(), "DownloadReportTests-" + Guid.NewGuid().ToString("N"));
-            string filters = Path.Combine(folder, "Database-Filter");
+            folder = CommonFolder.Create("DownloadReportTests");
             Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
-            Directory.CreateDirectory(filters);
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
-                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
-            foreach (string name in new string[] { "Renritia", "RenritiaAudits" })
-            {
-                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(filters, name + ".s3db")))
-                {
-                    connection.Open();
-                    new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".sql")), connection).ExecuteNonQuery();
-                }
-            }
-            Utilities.glCommonFolderLocationString = folder;
-            Utilities.blnIsDiagMode = false;
-            new ZenithCache().Flush();
+            CommonFolder.CreateDatabases(folder, "Renritia", "RenritiaAudits");
         }
 
         public void Dispose()
         {
-            File.Delete(unitFile);
             CData.Dispose();
             SQLiteConnection.ClearAllPools();
             Directory.Delete(folder, true);
@@ -59,8 +42,8 @@ namespace Renritia.Tests
         {
             // A Standard 32 unit as the README's: its recorder holds one record of 1 December 2026, a
             // sensor (local sensor 1, two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
-            File.WriteAllLines(unitFile, new string[]
-            {
+            MemoryStream saved = null;
+            using (new TestUnit(
                 "ccn 30 37 59 33 = \"03305030\"",
                 "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
                 "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
@@ -71,19 +54,8 @@ namespace Renritia.Tests
                 "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
                 "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
                 "ccn 30 00 0D 05 = 0A 7*00",
-                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF"
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            Members.PortID = "COM3";
-            new SerialConnection().ConnectToCom();
-            ControllerAdapter.Connected connected = delegate { };
-            ControllerAdapter.DisConnected disconnected = delegate { };
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
-            MemoryStream saved = null;
-            try
+                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF"))
             {
-                ControllerAdapter.setActiveControllerNull();
                 Assert.NotNull(ControllerAdapter.ActiveController);
                 Download download = new DownloadAdapter().Download;
                 download.DataDownloadType = 3;
@@ -93,15 +65,9 @@ namespace Renritia.Tests
                 download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; complete.Set(); };
                 download.ProcessExtraction();
                 Assert.True(complete.WaitOne(30000));
+                // The record asked for went to the recorder: command 1, record 1.
+                Assert.Contains("ccn 30 00 0C 01 = 01 01 00 00 00", File.ReadAllLines(TestUnit.FileName));
             }
-            finally
-            {
-                ControllerAdapter.OnConnected -= connected;
-                ControllerAdapter.OnDisConnected -= disconnected;
-                ControllerAdapter.setActiveControllerNull();
-            }
-            // The record asked for went to the recorder: command 1, record 1.
-            Assert.Contains("ccn 30 00 0C 01 = 01 01 00 00 00", File.ReadAllLines(unitFile));
 
             string dcxFile = Path.Combine(folder, "download.dcx");
             File.WriteAllBytes(dcxFile, saved.ToArray());

@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Communication;
 using Renritia.DataLink;
 using Renritia.UI;
 using Xunit;
@@ -18,35 +16,17 @@ namespace Renritia.Tests
     public class LiveScreenTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
-        private readonly ControllerAdapter.Connected connected = delegate { };
-        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
-
-        public LiveScreenTests()
-        {
-            File.WriteAllLines(unitFile, new[]
-            {
-                "ccn 50 00 05 04 = \"5.3.9\" 16*00 \"NDP33LN6FBZ \" 8*00",
-                "ccn 50 00 05 09 = \"TRAILER-01\" 01 00",
-                "ccn 50 00 07 01 = 7E 00 0B 0D 10 1E 05",
-                "ccn 50 00 07 03 = 08 00 00 00",
-                "ccn 50 00 08 01 = 00 00 B0 40 00 00 20 C1",
-                "ccn 50 00 08 02 = 01",
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            Members.PortID = "COM3";
-            new SerialConnection().ConnectToCom();
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
-            ControllerAdapter.setActiveControllerNull();
-        }
+        private readonly TestUnit unit = new TestUnit(
+            "ccn 50 00 05 04 = \"5.3.9\" 16*00 \"NDP33LN6FBZ \" 8*00",
+            "ccn 50 00 05 09 = \"TRAILER-01\" 01 00",
+            "ccn 50 00 07 01 = 7E 00 0B 0D 10 1E 05",
+            "ccn 50 00 07 03 = 08 00 00 00",
+            "ccn 50 00 08 01 = 00 00 B0 40 00 00 20 C1",
+            "ccn 50 00 08 02 = 01");
 
         public void Dispose()
         {
-            ControllerAdapter.OnConnected -= connected;
-            ControllerAdapter.OnDisConnected -= disconnected;
-            ControllerAdapter.setActiveControllerNull();
-            File.Delete(unitFile);
+            unit.Dispose();
         }
 
         /// <summary>

@@ -26,15 +26,7 @@ namespace Renritia.Tests
             folder = Path.Combine(Path.GetTempPath(), "LiveUnitTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
             // The settings and audit databases, where the search for a unit keeps the port it tried.
-            Directory.CreateDirectory(Path.Combine(folder, "Database-Filter"));
-            foreach (string name in new string[] { "Renritia", "RenritiaAudits" })
-            {
-                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "Database-Filter", name + ".s3db")))
-                {
-                    connection.Open();
-                    new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".sql")), connection).ExecuteNonQuery();
-                }
-            }
+            CommonFolder.CreateDatabases(folder, "Renritia", "RenritiaAudits");
             Utilities.glCommonFolderLocationString = folder;
             File.Delete(unitFile);
         }

@@ -28,15 +28,8 @@ namespace Renritia.Tests
 
         public PCCardScreenTests()
         {
-            folder = Path.Combine(Path.GetTempPath(), "PCCardScreenTests-" + Guid.NewGuid().ToString("N"));
+            folder = CommonFolder.Create("PCCardScreenTests");
             Directory.CreateDirectory(Path.Combine(folder, "TEMP"));
-            string filters = Path.Combine(folder, "Database-Filter");
-            Directory.CreateDirectory(filters);
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
-                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
-            Utilities.glCommonFolderLocationString = folder;
-            Utilities.blnIsDiagMode = false;
-            new ZenithCache().Flush();
         }
 
         public void Dispose()

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
-using Renritia.Communication;
 using Renritia.DataLink;
 using Renritia.UI;
 using Xunit;
@@ -19,9 +18,7 @@ namespace Renritia.Tests
     public class ReeferSetupLiveTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ReeferSetupLiveTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
-        private readonly ControllerAdapter.Connected connected = delegate { };
-        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
+        private readonly TestUnit unit;
 
         public ReeferSetupLiveTests()
         {
@@ -30,25 +27,15 @@ namespace Renritia.Tests
             // As at the program's start: a setup screen closed outside the main window (another
             // test's) leaves its wait window's cancel flag raised.
             Utilities.glblnIsWaitWindowCancelled = false;
-            File.WriteAllLines(unitFile, new[]
-            {
+            unit = new TestUnit(
                 "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"",
                 "ccn 50 00 05 09 = \"TRAILER-01\"",
-                "ccn 50 00 07 03 = 08 00 00 00",
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            Members.PortID = "COM3";
-            new SerialConnection().ConnectToCom();
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
+                "ccn 50 00 07 03 = 08 00 00 00");
         }
 
         public void Dispose()
         {
-            ControllerAdapter.OnConnected -= connected;
-            ControllerAdapter.OnDisConnected -= disconnected;
-            ControllerAdapter.setActiveControllerNull();
-            File.Delete(unitFile);
+            unit.Dispose();
             Directory.Delete(folder, true);
         }
 

@@ -29,14 +29,7 @@ namespace Renritia.Tests
 
         public ReportViewTests()
         {
-            folder = Path.Combine(Path.GetTempPath(), "ReportViewTests" + Guid.NewGuid().ToString("N"));
-            string filters = Path.Combine(folder, "Database-Filter");
-            Directory.CreateDirectory(filters);
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Database-Filter")))
-                File.Copy(file, Path.Combine(filters, Path.GetFileName(file)));
-            Utilities.glCommonFolderLocationString = folder;
-            Utilities.blnIsDiagMode = false;
-            new ZenithCache().Flush();
+            folder = CommonFolder.Create("ReportViewTests");
             Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.CELSIUS;
             Open();
         }

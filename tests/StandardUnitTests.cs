@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Renritia.Common;
-using Renritia.Communication;
 using Renritia.DataLink;
 using Xunit;
 
@@ -15,35 +14,17 @@ namespace Renritia.Tests
     [Collection("Common folder")]
     public class StandardUnitTests : IDisposable
     {
-        private readonly string unitFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
-        private readonly ControllerAdapter.Connected connected = delegate { };
-        private readonly ControllerAdapter.DisConnected disconnected = delegate { };
-
-        public StandardUnitTests()
-        {
-            File.WriteAllLines(unitFile, new[]
-            {
-                "ccn 30 37 59 33 = \"03305030\"",
-                "ccn 30 05 1C 01 = FE DC",
-                "ccn 30 05 00 0E = C0 B7 26*FF",
-                "ccn 30 05 1D 01 = FF A9",
-                "ccn 30 05 1A 01 = 9A 0B",
-                "ccn 30 05 25 02 = FE AF FC FF",
-            });
-            Members.ConnectionType = Enumerations.ConnectionType.Serial;
-            Members.PortID = "COM3";
-            new SerialConnection().ConnectToCom();
-            ControllerAdapter.OnConnected += connected;
-            ControllerAdapter.OnDisConnected += disconnected;
-            ControllerAdapter.setActiveControllerNull();
-        }
+        private readonly TestUnit unit = new TestUnit(
+            "ccn 30 37 59 33 = \"03305030\"",
+            "ccn 30 05 1C 01 = FE DC",
+            "ccn 30 05 00 0E = C0 B7 26*FF",
+            "ccn 30 05 1D 01 = FF A9",
+            "ccn 30 05 1A 01 = 9A 0B",
+            "ccn 30 05 25 02 = FE AF FC FF");
 
         public void Dispose()
         {
-            ControllerAdapter.OnConnected -= connected;
-            ControllerAdapter.OnDisConnected -= disconnected;
-            ControllerAdapter.setActiveControllerNull();
-            File.Delete(unitFile);
+            unit.Dispose();
         }
 
         /// <summary>
@@ -59,7 +40,7 @@ namespace Renritia.Tests
             Assert.Equal("1500", Utilities.GetSectionElement(meters, "MaintenanceHourMeter1").Value);
             Utilities.GetSectionElement(meters, "MaintenanceHourMeter1").Value = "2000";
             ControllerAdapter.ActiveController.SetInfo(meters);
-            Assert.Equal("ccn 30 05 25 02 = FD FF FC FF", File.ReadAllLines(unitFile).Single(line => line.StartsWith("ccn 30 05 25 02 =")));
+            Assert.Equal("ccn 30 05 25 02 = FD FF FC FF", File.ReadAllLines(TestUnit.FileName).Single(line => line.StartsWith("ccn 30 05 25 02 =")));
             ControllerAdapter.setActiveControllerNull();
             meters = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.Meters, true);
             Assert.Equal("2000", Utilities.GetSectionElement(meters, "MaintenanceHourMeter1").Value);
