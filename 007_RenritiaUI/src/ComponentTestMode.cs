@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ActiproSoftware.UIStudio.Dock;
+using Renritia.CANManager;
 using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.DataLink;
@@ -13,7 +14,10 @@ namespace Renritia.UI
     /// <summary>
     /// Runs the components of the connected unit one by one for testing: the components are the
     /// elements of the model's ComponentTestMode section; starting one writes 1 to it and
-    /// stopping it writes 0. Every component still running is stopped when the window closes.
+    /// stopping it writes 0. Over CAN the unit is asked instead to start ("Start") or cancel
+    /// ("Cancel") the component test of the element's component (the EnumId of its CAN parameter
+    /// id), and its answer is shown. Every component still running is stopped when the window
+    /// closes.
     /// </summary>
     public class ComponentTestMode : BaseForm
     {
@@ -69,7 +73,12 @@ namespace Renritia.UI
             {
                 string name = Convert.ToString(dgvComponents.Rows[e.RowIndex].Tag);
                 bool start = !runningComponents.Contains(name);
-                WriteComponent(name, start ? ComponentOn : ComponentOff);
+                string answer = WriteComponent(name, start ? ComponentOn : ComponentOff);
+                if (answer == null)
+                {
+                    lblStatusValue.Text = ControlResource.ComponentTestNotsupported;
+                    return;
+                }
                 if (start)
                 {
                     runningComponents.Add(name);
@@ -80,7 +89,7 @@ namespace Renritia.UI
                     runningComponents.Remove(name);
                 }
                 dgvComponents.Rows[e.RowIndex].Cells[colAction.Index].Value = start ? ControlResource.MicroprocessorMonitor_Button_Stop : ControlResource.ComponentStart;
-                lblStatusValue.Text = ControlResource.ComponentSuccess;
+                lblStatusValue.Text = answer;
             }
             catch (Exception ex)
             {
@@ -93,17 +102,25 @@ namespace Renritia.UI
         }
 
         /// <summary>
-        /// Writes the value of one component to the controller.
+        /// Writes the value of one component to the controller; returns the status to show, null
+        /// when the CAN unit gave no answer.
         /// </summary>
-        private void WriteComponent(string name, string value)
+        private string WriteComponent(string name, string value)
         {
             ISectionElement element = Utilities.GetSectionElement(componentSection, name);
+            if (Members.ConnectionType == ConnectionType.CAN)
+            {
+                int componentID = Convert.ToInt32(((SectionElement)element).CANParameterID.Substring(4, 3));
+                byte[] answer = new CANSectionMapper().EnterComponentTestRequest(value == ComponentOn ? "Start" : "Cancel", componentID);
+                return answer == null ? null : BitConverter.ToString(answer, 1).Replace("-", " ");
+            }
             element.Value = value;
             ArrayList elements = new ArrayList();
             elements.Add(element);
             Section request = new Section();
             request.SetSectionElements(elements);
             ControllerAdapter.ActiveController.SetInfo(request);
+            return ControlResource.ComponentSuccess;
         }
 
         /// <summary>
