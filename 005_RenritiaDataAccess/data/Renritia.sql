@@ -3,9 +3,10 @@
 -- Users come in only through the program (first-login import of User.xml, UserSetup.xml and
 -- PrivilegeInRole.xml, and the user screens), so no user rows are shipped.
 
--- Roles: Enumerations.SystemRoles.
+-- Roles: Enumerations.SystemRoles. role_id is INT so that it reads as Int32, the type of
+-- User.RoleID that the user screen selects its role by (INTEGER reads as Int64).
 CREATE TABLE roles (
-    role_id INTEGER PRIMARY KEY,
+    role_id INT PRIMARY KEY,
     role_name TEXT NOT NULL
 );
 

@@ -104,7 +104,10 @@ namespace Renritia.UI
                 // This is set after the combos are filled. Checking CAN raises
                 // rbCAN_CheckedChanged, which swaps the port controls for the channel controls.
                 rbCAN.Checked = (Members.ConnectionType == ConnectionType.CAN);
-                cbCANChannel.SelectedItem = Members.CANChannel;
+                if (cbCANChannel.Items.Contains(Members.CANChannel))
+                {
+                    cbCANChannel.SelectedItem = Members.CANChannel;
+                }
             }
             catch (Exception ex)
             {
