@@ -184,6 +184,8 @@ namespace Renritia.Document
                 DCXEventsDA.IntializeDCXDA();
                 DCXEventsDA.DeleteData();
                 DCXEventsDA.IntializeDCXEventsInsertion();
+                // The model's field 0 enables the set points that the graphs and the table show.
+                SetModelNumber();
             }
             else
             {
@@ -214,7 +216,9 @@ namespace Renritia.Document
 
                     bool blnIsEnabledEvent = EventFilter.GetEventEnabled(lDCXHeader.FieldID);
                     Field lField = objDCXField.GetField(lDCXHeader.FieldID);
-                    if (blnIsEnabledEvent == false)
+                    // A .zdx keeps the events that GetField enables, as a .dcx does: the views of
+                    // CData show them.
+                    if (blnIsEnabledEvent == false && !zdx)
                         EventFilter.SetEventEnabled(lDCXHeader.FieldID, false);
                     if (!Utilities.blnIsDiagMode)
                     {

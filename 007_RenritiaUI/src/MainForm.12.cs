@@ -200,9 +200,9 @@ namespace Renritia.UI
         /// <summary>
         /// Does nothing unless a data file or a ZAX file is open. The choice depends on the new
         /// file's extension, compared upper-cased and including the dot. Opening a .DCX always
-        /// closes all reports. A .ZDX closes them when a new- or old-format data file is open. A
-        /// .ZAX or .ZDX closes them when a Sensaphone file is open. Opening a .ZAX while a ZAX file
-        /// is open drops only the ZAX tabular window and its data.
+        /// closes all reports. A .ZDX closes them when a new- or old-format data file (a .dcx or
+        /// .zdx) is open. A .ZAX or .ZDX closes them when a Sensaphone file is open. Opening a .ZAX
+        /// while a ZAX file is open drops only the ZAX tabular window and its data.
         /// </summary>
         private void ClosePreviouslyOpenedReports()
         {
@@ -213,12 +213,12 @@ namespace Renritia.UI
                     ExitReports(null, null);
                 }
                 else if ((System.IO.Path.GetExtension(UIManager.DCXFileName).ToUpper() == ".ZDX")
-                    && (CData.DCXFileFormat == DCXFormatType.DCXNewFormat) && CData.DCXFileOpened)
+                    && (CData.DCXFileFormat == DCXFormatType.DCXNewFormat || CData.DCXFileFormat == DCXFormatType.Advanced) && CData.DCXFileOpened)
                 {
                     ExitReports(null, null);
                 }
                 else if ((System.IO.Path.GetExtension(UIManager.DCXFileName).ToUpper() == ".ZDX")
-                    && (CData.DCXFileFormat == DCXFormatType.DCXOldFormat) && CData.DCXFileOpened)
+                    && (CData.DCXFileFormat == DCXFormatType.DCXOldFormat || CData.DCXFileFormat == DCXFormatType.Renritia) && CData.DCXFileOpened)
                 {
                     ExitReports(null, null);
                 }

@@ -798,6 +798,8 @@ namespace Renritia.UI
                 mainForm.GetGraphType(out graphType);
                 cbSensors.Items.Clear();
 
+                // The list restarts the sensor enumeration from the first entry.
+                SensorFilter.SensorDicEnumerator = SensorFilter.SensorDic.GetEnumerator();
                 strSensors strSensor;
                 while (SensorFilter.GetNextEnableSensor(graphType, out strSensor))
                 {

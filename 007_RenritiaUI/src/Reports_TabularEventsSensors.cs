@@ -278,6 +278,11 @@ namespace Renritia.UI
 			{
 				tsbFilePath.Text = CData.FileName;
 			}
+			// Under Mono a tool strip text box keeps the width it had before its text was set: the
+			// strip is laid out again, and each box takes the width of its text.
+			toolStrip1.PerformLayout();
+			tsbCurrentDate.Size = tsbCurrentDate.Size;
+			tsbFilePath.Size = tsbFilePath.Size;
 			// Rows are cleared before columns, and the whole grid is rebuilt on every call.
 			dgv_TabEventsSensors.Rows.Clear();
 			dgv_TabEventsSensors.Columns.Clear();

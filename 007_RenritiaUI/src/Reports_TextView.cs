@@ -864,6 +864,7 @@ namespace Renritia.UI
                     {
                         tsbFilePath.Text = Document.CData.FileName.ToString();
                     }
+                    LayoutDateAndPath();
                 }
 
             }
@@ -1033,6 +1034,17 @@ namespace Renritia.UI
         }
 
         /// <summary>
+        /// Under Mono a tool strip text box keeps the width it had before its text was set: the
+        /// strip is laid out again, and each box takes the width of its text.
+        /// </summary>
+        private void LayoutDateAndPath()
+        {
+            toolStrip1.PerformLayout();
+            tsbCurrentDate.Size = tsbCurrentDate.Size;
+            tsbFilePath.Size = tsbFilePath.Size;
+        }
+
+        /// <summary>
         /// Fills the grid with one day's sensor records. Each visible element becomes a row stamped
         /// with its record's time.
         /// </summary>
@@ -1148,6 +1160,7 @@ namespace Renritia.UI
                 {
                     tsbFilePath.Text = Document.CData.FileName.ToString();
                 }
+                LayoutDateAndPath();
 
             }
             catch (Exception)
@@ -1335,6 +1348,7 @@ namespace Renritia.UI
                 {
                     tsbFilePath.Text = Document.CData.FileName.ToString();
                 }
+                LayoutDateAndPath();
 
             }
             catch (Exception)
