@@ -37,6 +37,12 @@ namespace Renritia.UI
             this.InitializeComponent();
             // All controls start disabled until LoadAppropriateForm finds an active controller.
             DisableControls(false, this.commandWindowName);
+            // The tool window takes its caption from the form before the form loads: the trip
+            // start window is captioned as its page, not with the designer's date and time text.
+            if (windowName == CommandWindow.EnterTripStart)
+            {
+                this.Text = ControlResource.EnterTripStartComment_Text;
+            }
             MainForm.LoadIcon(this);
 
         }

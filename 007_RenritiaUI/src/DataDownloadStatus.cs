@@ -327,6 +327,24 @@ namespace Renritia.UI
             }
         }
 
+        /// <summary>
+        /// The download screen keeps one download for all its dialogs (the last download time,
+        /// the trip starts, the download itself): a closed dialog stops listening to it, so its
+        /// progress goes to the open dialog only.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (objDownload != null)
+            {
+                objDownload.OnFormClose -= OnDownloadFormClose;
+                objDownload.OnDownloadTypeChanged -= objDownload_OnDownloadTypeChanged;
+                objDownload.OnPercentageDownloaded -= objDownload_OnPercentageDownloaded;
+                objDownload.OnBytesTransferred -= objDownload_OnBytesTransferred;
+                objDownload.OnExtractionStatusReceived -= objDownload_OnExtractionStatusReceived;
+            }
+            base.OnFormClosed(e);
+        }
+
         private void CANDriver_NotifyOutputMessageEvent(string logMsg)
         {
             // Messages are forwarded only when they arrive off the UI thread. Calls made on the UI

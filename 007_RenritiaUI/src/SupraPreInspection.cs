@@ -529,6 +529,12 @@ namespace Renritia.UI
 					LoadMicroprocessorDate();
 					GetMicroprocessorInformation();
 				}
+				// Only a CAN unit's information (LoadDataMicroprocessorInfo) stops the wait window
+				// by itself: over serial, or with no unit, the load ends here.
+				if (SetupModes == EnumSetupModes.SetupMode)
+				{
+					StopWaitWindow();
+				}
 			}
 			catch (ConnectionErrorException)
 			{

@@ -1366,7 +1366,10 @@ namespace ActiproSoftware.UIStudio.Dock
                 return;
             }
             e.Cancel = true;
-            ((ToolWindow)((Form)sender).Tag).Close();
+            // Closed once the title bar's click is over: closing the window disposes this form,
+            // which Mono's title bar still uses after the event.
+            Form form = (Form)sender;
+            form.BeginInvoke((MethodInvoker)(() => ((ToolWindow)form.Tag).Close()));
         }
 
         private TabControl Site(Sides side)

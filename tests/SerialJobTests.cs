@@ -1,0 +1,178 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.Common.Resources;
+using Renritia.DataLink;
+using Renritia.UI;
+using Xunit;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The live jobs of an Advance unit on the serial link (the unit file, see README): Download
+    /// Live, Microprocessor Information's Send, Supra pre-inspection and the trip start window.
+    /// </summary>
+    [Collection("Common folder")]
+    public class SerialJobTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string folder;
+        private readonly TestUnit unit;
+        private bool done;
+
+        public SerialJobTests()
+        {
+            folder = CommonFolder.Create("SerialJobTests");
+            CommonFolder.CreateDatabases(folder, "Renritia", "RenritiaAudits");
+            // The README's Advance unit: its controller (with the recording info) and its
+            // recorder, one record of 1 December 2026.
+            unit = new TestUnit(
+                "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"",
+                "ccn 50 00 05 09 = \"TRAILER-01\"",
+                "ccn 50 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
+                "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
+                "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
+                "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
+                "ccn 30 00 05 06 = 20*00 \"03305030\" \"CS0001\" \"TRAILER-01  \" 13*00",
+                "ccn 30 00 0C 02 = 01",
+                "ccn 30 00 0D 01 = 0F 00 06 0F 00 00 00 0F 00 39 00 08 00 0C 00",
+                "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
+                "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
+                "ccn 30 00 0D 05 = 0A 7*00",
+                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF");
+            // Closes any message box, so that a failure shows as a wrong value, not a hang.
+            Thread answer = new Thread(() =>
+            {
+                while (!done)
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    {
+                        form.BeginInvoke(new MethodInvoker(form.Close));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+        }
+
+        public void Dispose()
+        {
+            done = true;
+            unit.Dispose();
+            SQLiteConnection.ClearAllPools();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Download Live of the Advance unit takes the recorder's first record, so a download by
+        /// date starts there.
+        /// </summary>
+        [Fact]
+        public void AdvanceDownloadLiveReadsTheFirstRecord()
+        {
+            using (DataRecorderDownload screen = new DataRecorderDownload(null))
+            {
+                typeof(DataRecorderDownload).GetMethod("LoadRecorderInfo", Private).Invoke(screen, null);
+                Assert.Equal(new DateTime(2026, 12, 1), typeof(DataRecorderDownload).GetField("firstRecord", Private).GetValue(screen));
+            }
+        }
+
+        /// <summary>
+        /// The download's progress, after the screen's last-download dialog has closed, goes to
+        /// the download's own dialog only, and the record is written.
+        /// </summary>
+        [Fact]
+        public void AdvanceDownloadAfterAClosedDialogWritesTheRecord()
+        {
+            Assert.NotNull(ControllerAdapter.ActiveController);
+            Download download = new DownloadAdapter().Download;
+            download.DataDownloadType = 7;
+            DataDownloadStatus lastDownload = new DataDownloadStatus(download, true);
+            lastDownload.Shown += delegate { lastDownload.Close(); };
+            lastDownload.ShowDialog();
+
+            download.DataDownloadType = 3;
+            StandardDownloadStratergy.DLstartRecordNum = 1;
+            StandardDownloadStratergy.DLendRecordNum = 1;
+            MemoryStream saved = null;
+            ManualResetEvent complete = new ManualResetEvent(false);
+            download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; complete.Set(); };
+            download.ProcessExtraction();
+            Assert.True(complete.WaitOne(60000));
+            Assert.NotNull(saved);
+        }
+
+        /// <summary>
+        /// Microprocessor Information's Send writes the trailer ID typed in, and the screen shows
+        /// it when opened again.
+        /// </summary>
+        [Fact]
+        public void MicroprocessorInfoSendsTheNewTrailerId()
+        {
+            using (MicroprocessorInfo screen = new MicroprocessorInfo())
+            {
+                screen.Show();
+                Application.DoEvents();
+                screen.Controls.Find("TrailerID", true).Single().Text = "REEFER-88";
+                typeof(MicroprocessorInfo).GetMethod("btnSend_Click", Private).Invoke(screen, new object[] { screen, EventArgs.Empty });
+            }
+            using (MicroprocessorInfo screen = new MicroprocessorInfo())
+            {
+                screen.Show();
+                Application.DoEvents();
+                Assert.Equal("REEFER-88", screen.Controls.Find("TrailerID", true).Single().Text.Trim());
+            }
+        }
+
+        /// <summary>
+        /// Supra pre-inspection over serial: once the screen has loaded, its wait window is closed.
+        /// </summary>
+        [Fact]
+        public void SupraPreInspectionOverSerialClosesItsWaitWindow()
+        {
+            frmWaitScreen wait = null;
+            using (SupraPreInspection screen = new SupraPreInspection())
+            {
+                try
+                {
+                    // The wait window runs on a thread of its own.
+                    for (int i = 0; i < 100 && (wait == null || wait.Visible); i++)
+                    {
+                        Thread.Sleep(100);
+                        wait = (frmWaitScreen)typeof(SupraPreInspection).GetField("WaitWindow", Private).GetValue(screen);
+                    }
+                    Assert.NotNull(wait);
+                    Assert.False(wait.Visible);
+                }
+                finally
+                {
+                    if (wait != null && wait.Visible)
+                    {
+                        wait.BeginInvoke(new MethodInvoker(wait.Close));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The trip start window is captioned as its page already when the main window takes the
+        /// caption for its tab (before the form loads).
+        /// </summary>
+        [Fact]
+        public void TripStartWindowIsCaptionedAsItsPage()
+        {
+            using (Commands commands = new Commands(Document.Enumerations.CommandWindow.EnterTripStart))
+            {
+                Assert.Equal(ControlResource.EnterTripStartComment_Text, commands.Text);
+            }
+        }
+    }
+}
