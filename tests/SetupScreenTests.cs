@@ -158,6 +158,103 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>
+        /// From the program's start, View IntelliSet Files (Tru-Tech > View/Copy .Set Files, and
+        /// the quick link that clicks it) shows the file chosen in its dialog, each time another:
+        /// its set point, defrost interval and trailer ID.
+        /// </summary>
+        [Fact]
+        public void ViewIntellisetFromTheMenuShowsTheChosenFile()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(folder);
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.gliCurrModelFamily = 1;
+            string[] files = { Path.Combine(folder, "first.set"), Path.Combine(folder, "second.set") };
+            string[][] values = { new[] { "6.5", "12", "TRL-A" }, new[] { "4.5", "8", "TRL-B" } };
+            using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
+            {
+                screen.Show();
+                Application.DoEvents();
+                for (int i = 0; i < files.Length; i++)
+                {
+                    Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = values[i][0];
+                    Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value = values[i][1];
+                    Cell(Field<DataGridView>(screen, "dgvConfiguration"), "TrailerID").Value = values[i][2];
+                    screen.GetDataGrid();
+                    Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(files[i], "NDP33LN6FBZ", EnumSetupModes.Intelliset));
+                }
+            }
+
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
+            try
+            {
+                for (int i = 0; i < files.Length; i++)
+                {
+                    driver.Domain.SetData("file", files[i]);
+                    driver.Domain.DoCallBack(AnswerFileDialog);
+                    Assert.True(driver.ClickMenu("menuItemViewIntelliset", 15));
+                    driver.Domain.DoCallBack(ReadAndCloseViewIntelliset);
+                    Assert.Equal(values[i], (string[])driver.Domain.GetData("values"));
+                }
+            }
+            finally
+            {
+                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+            }
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: the next file dialog is answered with the file "file", as
+        /// a user types its name and clicks Open.
+        /// </summary>
+        private static void AnswerFileDialog()
+        {
+            string file = (string)AppDomain.CurrentDomain.GetData("file");
+            Thread answer = new Thread(() =>
+            {
+                for (int second = 0; second < 50; second++)
+                {
+                    Thread.Sleep(200);
+                    Form dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                    if (dialog != null)
+                    {
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            dialog.ActiveControl.Text = file;
+                            ((Button)dialog.AcceptButton).PerformClick();
+                        }));
+                        return;
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: "values" are the set point, defrost interval and trailer
+        /// ID that the View IntelliSet window holds; the window is then closed.
+        /// </summary>
+        private static void ReadAndCloseViewIntelliset()
+        {
+            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
+            main.Invoke(new MethodInvoker(() =>
+            {
+                object dockManager = main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
+                Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { "CreateEditDotSetFile" });
+                Hashtable sections = Field<Hashtable>(window.Controls[0], "iSections");
+                AppDomain.CurrentDomain.SetData("values", new[] { Element(sections, SectionName.Configuration, "Setpoint").Value,
+                    Element(sections, SectionName.Functional, "DefrostInterval").Value, Element(sections, SectionName.Configuration, "TrailerID").Value });
+                window.GetType().GetMethod("Close", Type.EmptyTypes).Invoke(window, null);
+            }));
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)typeof(DataMicroprocessorSetup).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

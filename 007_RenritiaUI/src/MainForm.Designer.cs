@@ -588,6 +588,7 @@ namespace Renritia.UI
                                 tool = CreateToolWindow(dataSetup, "CreateEditDotSetFile");
                                 tool.Text = Common.Resources.ControlResource.ResourceManager.GetString(Enumerations.EnumSetupModes.Set.ToString());
                                 tool.Closed += new TabbedMdiWindowEventHandler(CreateEditDotSetFileClosing);
+                                dataSetup.OpenSetfile(fileName);
                             }
                             else
                             {

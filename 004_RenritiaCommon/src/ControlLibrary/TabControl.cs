@@ -36,5 +36,29 @@ namespace Renritia.ControlLibrary
                 }
             }
         }
+
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new PageCollection(this);
+        }
+
+        /// <summary>
+        /// A page sent to the back keeps its tab's place, as the Windows control's own tab order
+        /// does; Mono's tab order follows the pages' z-order.
+        /// </summary>
+        private class PageCollection : System.Windows.Forms.TabControl.ControlCollection
+        {
+            public PageCollection(TabControl owner) : base(owner)
+            {
+            }
+
+            public override void SetChildIndex(Control child, int newIndex)
+            {
+                if (!(child is TabPage) || newIndex < Count)
+                {
+                    base.SetChildIndex(child, newIndex);
+                }
+            }
+        }
     }
 }
