@@ -482,7 +482,9 @@ namespace Renritia.UI
                     // The new thread gets the application's UI culture so resource strings load in
                     // the same language as the rest of the UI.
                     thrdDownldUI.CurrentUICulture = Utilities.dynamicCulture;
-                    thrdDownldUI.Start();
+                    // Started once the UI thread is back in its message loop, after the window is
+                    // placed: the wait window's own loop must not take the X events its layout waits for.
+                    BeginInvoke(new MethodInvoker(thrdDownldUI.Start));
                 }
                 // PC card operations are shown in engineering mode inside the domain, or on a
                 // supervisory install.
