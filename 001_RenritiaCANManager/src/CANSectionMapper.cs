@@ -44,9 +44,9 @@ namespace Renritia.CANManager
         {
             ISection section = SectionReader.GetSection(sectionName, fileName, true);
 
-            if (sectionName == SectionName.MicroProcessor)
+            if (sectionName == SectionName.MicroInfo)
                 GetMicroProcessorInfo(ref section);
-            else if (sectionName == SectionName.MicroHours)
+            else if (sectionName == SectionName.Meters)
                 GetMicroHoursInfo(ref section);
             else if (sectionName == SectionName.Configuration)
                 GetConfigurationInfo(ref section);
@@ -2084,15 +2084,15 @@ namespace Renritia.CANManager
                     returnStatus = SetConfigurationInfo(section);
                 else if (section.Name == SectionName.Functional.ToString())
                     returnStatus = SetFunctionalInfo(section);
-                else if (section.Name == SectionName.MicroProcessor.ToString())
+                else if (section.Name == SectionName.MicroInfo.ToString())
                     returnStatus = SetMicroProcessorInfo(section, regionInfo);
                 else if (section.Name == SectionName.DateTime.ToString())
                     returnStatus = SetTime(section);
-                else if (section.Name == SectionName.MicroHours.ToString())
+                else if (section.Name == SectionName.Meters.ToString())
                     returnStatus = SetMicroHoursInfo(section);
-                else if (section.Name == SectionName.AlarmReset.ToString())
+                else if (section.Name == SectionName.MicroprocessorMonitorSetAllAlarms.ToString())
                     returnStatus = ResetAlarms(CANEnums.ZENITH_ALARM_TYPE.ALL);
-                else if (section.Name == SectionName.ActiveAlarmReset.ToString())
+                else if (section.Name == SectionName.MicroprocessorMonitorSetActiveAlarms.ToString())
                     returnStatus = ResetAlarms(CANEnums.ZENITH_ALARM_TYPE.ACTIVE);
                 else if (section.Name == SectionName.ProbeCalibrations.ToString())
                     SetConfigurationInfo(section);

@@ -177,7 +177,7 @@ namespace Renritia.DataLink
             // On a WP600 link the time section is keyed by the active controller's file name.
             // Otherwise it is keyed by this controller's name, and the read is always forced.
             if (Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.WP600)
-                return new Renritia.CANManager.CANSectionMapper().GetSectionInfo(Renritia.Common.Enumerations.SectionName.TIME_SECTION, ControllerAdapter.ActiveController.fileName); 
+                return new Renritia.CANManager.CANSectionMapper().GetSectionInfo(Renritia.Common.Enumerations.SectionName.DateTime, ControllerAdapter.ActiveController.fileName); 
             else
                 return this.strategy.GetSectionInformation(Common.Enumerations.SectionName.TIME_SECTION, this.name, true);
         }

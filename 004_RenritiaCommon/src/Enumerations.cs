@@ -153,13 +153,13 @@ namespace Renritia.Common
             Serial = 0,
             CAN = 1,
             // Names the code uses for the same connections (the stored settings' USB, the CAN
-            // download's VCI, the module versions' CAN read as Ethernet), and the WP600 unit link.
+            // download's VCI, the module versions' CAN read as Ethernet, the controller's WP600 unit link).
             USB = CAN,
             COMPORT = Serial,
             CANBUS = CAN,
-            WP600 = 3,
+            WP600 = CAN,
             // Connections the UI tells apart.
-            WIRELESS,
+            WIRELESS = 4,
             Driver,
             BlueTooth,
             Network,
@@ -520,15 +520,11 @@ namespace Renritia.Common
             ComponentTestMode,
 
             // Sections of the CAN controllers' model files (CANSectionMapper)
-            MicroProcessor,
-            MicroHours,
             ProbeCalibrations,
             FuelMonitoring,
             BatteryCharger,
             OptionsInstalled,
             DischargeAirCalibration,
-            AlarmReset,
-            ActiveAlarmReset,
             TripStartComment,
             // Sections of the data link controllers (settings strategies, standard and advanced reads).
             CTL,

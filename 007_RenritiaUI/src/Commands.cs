@@ -413,7 +413,7 @@ namespace Renritia.UI
                         }
                         if (success)
                         {
-                            if (Members.ConnectionType != ConnectionType.BlueTooth)
+                            if (Members.ConnectionType != ConnectionType.BlueTooth && Members.ConnectionType != ConnectionType.CAN)
                             {
                                 int dateYearOffset = 1900;
                                 int dateMonthOffset = 1;
@@ -1189,9 +1189,9 @@ namespace Renritia.UI
         {
             int intYear = 0;
             int intMonth = 0;
-            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth)
+            if (Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.BlueTooth || Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.CAN)
             {
-                // Bluetooth takes the full four-digit year and a 1–12 month. The read side applies
+                // Bluetooth and CAN take the full four-digit year and a 1–12 month. The read side applies
                 // no offsets for bluetooth either.
                 intYear = dateTime.Year;
                 intMonth = dateTime.Month;

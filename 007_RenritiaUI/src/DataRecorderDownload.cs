@@ -260,7 +260,7 @@ namespace Renritia.UI
                 {
                     //Fetching controller info from CAN
                     CANSectionMapper canMapper = new Renritia.CANManager.CANSectionMapper();
-                    microprocessorInfo = canMapper.GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
+                    microprocessorInfo = canMapper.GetSectionInfo(SectionName.MicroInfo, ControllerAdapter.ActiveController.FileName);
                 }
                 else
                 {

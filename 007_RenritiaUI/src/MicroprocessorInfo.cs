@@ -55,11 +55,11 @@ namespace Renritia.UI
                     return;
                 }
                 lblError.Visible = false;
-                // Over CAN the unit is read as the other CAN screens read it: the MicroProcessor
+                // Over CAN the unit is read as the other CAN screens read it: the MicroInfo
                 // section through the CAN section mapper (the controller's strategy talks USB).
                 if (Members.ConnectionType == ConnectionType.CAN)
                 {
-                    microprocessorInfoSection = new Renritia.CANManager.CANSectionMapper().GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
+                    microprocessorInfoSection = new Renritia.CANManager.CANSectionMapper().GetSectionInfo(SectionName.MicroInfo, ControllerAdapter.ActiveController.FileName);
                 }
                 else
                 {

@@ -140,8 +140,20 @@ namespace Renritia.UI
             }
             try
             {
-                ISection section = ControllerAdapter.ActiveController.GetInfo(currentSection, true);
-                ISectionElement[] elements = section == null ? null : section.GetSectionElements();
+                ISection section;
+                ISectionElement[] elements;
+                if (Members.ConnectionType == ConnectionType.CAN)
+                {
+                    // Over CAN the controller reads the whole monitor (the CAN section mapper's
+                    // MicroprocessorMonitor); its elements name their group as SubSection.
+                    section = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroprocessorMonitor, true);
+                    elements = section == null ? null : Array.FindAll(section.GetSectionElements(), element => element.SubSection == currentSection.ToString());
+                }
+                else
+                {
+                    section = ControllerAdapter.ActiveController.GetInfo(currentSection, true);
+                    elements = section == null ? null : section.GetSectionElements();
+                }
                 if (elements == null)
                 {
                     return;

@@ -111,7 +111,7 @@ namespace Renritia.UI
                 if (Members.ConnectionType == ConnectionType.CAN)
                 {
                     CANSectionMapper objCANSectionMapper = new CANSectionMapper();
-                    // The section is named MicroprocessorInfo only on the CAN path; the direct
+                    // The section is named MicroInfo only on the CAN path; the direct
                     // SetInfo path receives it unnamed.
                     iSection.Name = SectionName.MicroInfo.ToString();
                     objCANSectionMapper.SetSectionInfo(iSection, null);

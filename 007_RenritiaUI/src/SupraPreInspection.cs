@@ -441,7 +441,7 @@ namespace Renritia.UI
 				if (Members.ConnectionType == ConnectionType.CAN)
 				{
 					CANSectionMapper sectionMapper = new CANSectionMapper();
-					microprocessorInfo = sectionMapper.GetSectionInfo(SectionName.MicroProcessor, ControllerAdapter.ActiveController.FileName);
+					microprocessorInfo = sectionMapper.GetSectionInfo(SectionName.MicroInfo, ControllerAdapter.ActiveController.FileName);
 
 					foreach (SectionElement se in microprocessorInfo.GetSectionElements())
 					{

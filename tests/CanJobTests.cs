@@ -1,0 +1,227 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Renritia.Common;
+using Renritia.DataLink;
+using Renritia.UI;
+using Xunit;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// The live jobs of a CAN unit (NDL233N0AFA on the Kvaser adapter, the unit file, see README)
+    /// through the program's own screens: the controller hands their sections to the CAN section
+    /// mapper.
+    /// </summary>
+    [Collection("Common folder")]
+    public class CanJobTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "CanJobTests-" + Guid.NewGuid().ToString("N"));
+        private readonly TestUnit unit;
+
+        public CanJobTests()
+        {
+            CommonFolder.CreateDatabases(folder, "RenritiaAudits");
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.glblnIsWaitWindowCancelled = false;
+            unit = new TestUnit(Enumerations.ConnectionType.CAN,
+                "can 1320EBAA 30 0F 00 = 12BA83AA EE",
+                "can 20E950 02 00 = 23A8150 02 00 1C 00 00 00 01",
+                "can 20E950 04 00 = 23A8150 04 02 0B 05",
+                "can 20E950 06 00 = 23A8150 06 00 01 \"REEFE\" ; 23A8150 06 00 02 \"R-042\"",
+                "can 20E950 06 01 01 > 23A8150 06 00 01",
+                "can 20E950 06 01 02 > 23A8150 06 00 02",
+                "can 20E950 01 00 08 00 = 23A8150 01 00 08 00 02",
+                "can 20E950 01 01 08 00 = 23A8150 01 01 08 00 00 00 C8 C1",
+                "can 20E950 01 01 08 01 > 23A8150 01 01 08 00",
+                "can 20E950 01 02 07 00 = 23A8150 01 02 07 00 06",
+                "can 20E950 01 02 07 01 > 23A8150 01 02 07 00",
+                "can 20E950 14 04 = 23A8150 14 04 00 00 00 00 00 00 ; 1408000 06 F3 A3 21",
+                "can 1320E920 0F 00 00 = 123A8120 0F AC ; 1408000 06 F3 A3 21",
+                "can 1320E920 0F 00 00 > 123A8120 0F AC",
+                "can 1320E920 09 06 00 = 123A8120 09 06 00 E8 12 00 00",
+                "can 1320E920 09 06 03 = 123A8120 09 06 03 F4 01 00 00",
+                "can 1320E920 09 07 03 > 123A8120 09 06 03",
+                "can 20E950 00 02 00 02 = 23A8150 00 02 00 02 00 00 8C C1",
+                "can 1320E920 05 03 = 123A8120 05 03 00",
+                "can 1320E920 05 03 > 123A8120 05 03",
+                "can 137EE802 01 01 00 = 133A8002 AC 00 03 0B 05 ; 133A0C02 AC 00 01 02 03 ; 133B8002 AC");
+        }
+
+        public void Dispose()
+        {
+            unit.Dispose();
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Runs the action while any message box or send choice that it opens is answered.</summary>
+        private static void Answering(Action action)
+        {
+            bool done = false;
+            Thread answer = new Thread(() =>
+            {
+                while (!done)
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.Visible))
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                            form.BeginInvoke(new MethodInvoker(() => form.Controls.OfType<Button>().First(button => button.Text == "OK").PerformClick()));
+                        else if (form is ReferSetupLiveSendAdv)
+                            form.BeginInvoke(new MethodInvoker(() => { ((ReferSetupLiveSendAdv)form).cbAllData.Checked = true; ((Button)form.AcceptButton ?? (Button)typeof(ReferSetupLiveSendAdv).GetField("btnOK", Private).GetValue(form)).PerformClick(); }));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                done = true;
+            }
+        }
+
+        private static DataGridViewCell Cell(DataMicroprocessorSetup screen, string gridName, string name)
+        {
+            DataGridView grid = (DataGridView)typeof(DataMicroprocessorSetup).GetField(gridName, Private).GetValue(screen);
+            return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[grid.Name + "Value"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == name);
+        }
+
+        /// <summary>Edits the cell as a user does: the new text, then the screen's check of it.</summary>
+        private static void Edit(DataMicroprocessorSetup screen, DataGridViewCell cell, string text)
+        {
+            cell.Value = text;
+            object args = Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { cell.ColumnIndex, cell.RowIndex, text }, null);
+            typeof(DataMicroprocessorSetup).GetMethod("dgv_CellValidating", Private).Invoke(screen, new[] { cell.DataGridView, args });
+        }
+
+        /// <summary>
+        /// Reefer setup live shows the CAN unit's Configuration and Functional values, and sends
+        /// changed ones, which the unit keeps (read back by a new screen).
+        /// </summary>
+        [Fact]
+        public void ReeferSetupLiveShowsAndSendsTheCanUnitsSettings()
+        {
+            Answering(() =>
+            {
+                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Live))
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    Assert.Equal("Door Closed Open", Cell(screen, "dgvConfiguration", "DoorSwitchType").Value);
+                    Assert.Equal("-25", Cell(screen, "dgvConfiguration", "MinimumSetpoint").Value);
+                    Assert.Equal("6", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
+                    Edit(screen, Cell(screen, "dgvConfiguration", "MinimumSetpoint"), "-20");
+                    Edit(screen, Cell(screen, "dgvFunctional", "DefrostInterval"), "8");
+                    typeof(DataMicroprocessorSetup).GetMethod("OnSendButtonClick", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
+                }
+                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Live))
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    Assert.Equal("-20", Cell(screen, "dgvConfiguration", "MinimumSetpoint").Value);
+                    Assert.Equal("8", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Set date/time shows the unit's clock and sends the date and time chosen, which the unit
+        /// keeps.
+        /// </summary>
+        [Fact]
+        public void SetDateTimeShowsAndSendsTheCanUnitsClock()
+        {
+            using (Commands commands = new Commands(Document.Enumerations.CommandWindow.SetDateTime))
+            {
+                Assert.Equal(new DateTime(2026, 11, 20, 7, 45, 10), (DateTime)typeof(Commands).GetMethod("LoadMicroprocessorDate", Private).Invoke(commands, null));
+                ((RadioButton)typeof(Commands).GetField("rdUserTime", Private).GetValue(commands)).Checked = true;
+                ((DateTimePicker)typeof(Commands).GetField("dtUserDate", Private).GetValue(commands)).Value = new DateTime(2027, 3, 4);
+                ((DateTimePicker)typeof(Commands).GetField("dtUserTime", Private).GetValue(commands)).Value = new DateTime(2027, 3, 4, 9, 30, 0);
+                Answering(() => typeof(Commands).GetMethod("btnTimeSet_Click", Private).Invoke(commands, new object[] { null, EventArgs.Empty }));
+            }
+            Assert.Contains("can 1320E920 0F 00 00 = 123A8120 0F AC 1E 09 04 03 1B ; 1408000 06 F3 A3 21", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>Supra pre-inspection sends the trailer ID typed, which the unit keeps.</summary>
+        [Fact]
+        public void SupraPreInspectionSendsTheTrailerId()
+        {
+            using (SupraPreInspection screen = new SupraPreInspection())
+            {
+                typeof(SupraPreInspection).GetMethod("GetMicroprocessorInformation", Private).Invoke(screen, null);
+                TextBox assetId = (TextBox)typeof(SupraPreInspection).GetField("txtAssetID", Private).GetValue(screen);
+                Assert.Equal("REEFER-042", assetId.Text);
+                assetId.Text = "REEFER0077";
+                Answering(() => typeof(SupraPreInspection).GetMethod("btnComissioningSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty }));
+            }
+            Assert.Contains("can 20E950 06 00 = 23A8150 06 00 01 \"REEFE\" ; 23A8150 06 00 02 \"R0077\"", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>
+        /// Set new micro hours shows the CAN unit's hour meters and sends a maintenance hour meter,
+        /// which the unit keeps.
+        /// </summary>
+        [Fact]
+        public void SetNewMicroHoursShowsAndSendsTheCanUnitsHours()
+        {
+            Answering(() =>
+            {
+                using (SetNewMicroHours screen = new SetNewMicroHours())
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    DataGridView grid = (DataGridView)typeof(SetNewMicroHours).GetField("dgvMicroHours", Private).GetValue(screen);
+                    DataGridViewCell engine = grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["dgvMicroHoursValue"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == "EngineHours");
+                    DataGridViewCell maintenance = grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["dgvMicroHoursValue"]).Single(cell => cell.Tag is ControlTag && ((ControlTag)cell.Tag).Name == "MaintenanceHourMeter1");
+                    Assert.Equal("4840", engine.Value);
+                    Assert.Equal("500", maintenance.Value);
+                    maintenance.Value = "750";
+                    typeof(SetNewMicroHours).GetMethod("dgv_CellValidated", Private).Invoke(screen, new object[] { grid, new DataGridViewCellEventArgs(maintenance.ColumnIndex, maintenance.RowIndex) });
+                    typeof(SetNewMicroHours).GetMethod("btnSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
+                }
+            });
+            Assert.Contains("can 1320E920 09 06 03 = 123A8120 09 06 03 EE 02 00 00 00", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>
+        /// The micro monitor shows the CAN unit's temperatures, and Reset Alarms reaches the unit.
+        /// </summary>
+        [Fact]
+        public void MicroMonitorShowsTheCanUnitAndResetsItsAlarms()
+        {
+            using (MicroprocessorMonitor monitor = new MicroprocessorMonitor())
+            {
+                monitor.currActiveModelName = ControllerAdapter.ActiveController.FileName;
+                DataGridView grid = (DataGridView)typeof(MicroprocessorMonitor).GetField("dgvMonitor", Private).GetValue(monitor);
+                typeof(MicroprocessorMonitor).GetMethod("RefreshValues", Private).Invoke(monitor, null);
+                Assert.Equal("Return air temperature", grid.Rows[0].Cells[1].Value);
+                Assert.Equal("-17.5", grid.Rows[0].Cells[2].Value);
+                ((RadioButton)typeof(MicroprocessorMonitor).GetField("rbAll", Private).GetValue(monitor)).Checked = true;
+                Answering(() => typeof(MicroprocessorMonitor).GetMethod("btnResetAlarms_Click", Private).Invoke(monitor, new object[] { null, EventArgs.Empty }));
+            }
+            Assert.Contains("can 1320E920 05 03 = 123A8120 05 03 02", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>Module versions lists the versions that the unit's modules answer.</summary>
+        [Fact]
+        public void ModuleVersionsShowsTheModulesVersions()
+        {
+            using (ZenithModuleVersions screen = new ZenithModuleVersions())
+            {
+                Answering(() => typeof(ZenithModuleVersions).GetMethod("ZenithModuleVersions_Load", Private).Invoke(screen, new object[] { null, EventArgs.Empty }));
+                DataGridView grid = (DataGridView)typeof(ZenithModuleVersions).GetField("dgvModuleVersions", Private).GetValue(screen);
+                Assert.Equal(new[] { "03.11.05", "01.02.03" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
+            }
+        }
+    }
+}
