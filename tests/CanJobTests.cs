@@ -48,6 +48,7 @@ namespace Renritia.Tests
                 "can 1320E920 09 06 03 = 123A8120 09 06 03 F4 01 00 00",
                 "can 1320E920 09 07 03 > 123A8120 09 06 03",
                 "can 20E950 00 02 00 02 = 23A8150 00 02 00 02 00 00 8C C1",
+                "can 20E950 00 02 01 02 = 23A8150 00 02 01 02 00 00 70 C1 ; 1408000 06 F3 A3 21",
                 "can 1320E920 05 03 = 123A8120 05 03 00",
                 "can 1320E920 05 03 > 123A8120 05 03",
                 "can 137EE802 01 01 00 = 133A8002 AC 00 03 0B 05 ; 133A0C02 AC 00 01 02 03 ; 133B8002 AC");
@@ -210,6 +211,20 @@ namespace Renritia.Tests
                 Answering(() => typeof(MicroprocessorMonitor).GetMethod("btnResetAlarms_Click", Private).Invoke(monitor, new object[] { null, EventArgs.Empty }));
             }
             Assert.Contains("can 1320E920 05 03 = 123A8120 05 03 02", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>The data recorder monitor shows the CAN unit's sensor values.</summary>
+        [Fact]
+        public void DataRecorderMonitorShowsTheCanUnitsSensors()
+        {
+            using (DataRecorderMonitor monitor = new DataRecorderMonitor())
+            {
+                monitor.eventDisableDatalinkRelatedMenuItems += delegate { };
+                typeof(DataRecorderMonitor).GetField("isFirstTimeLoad", Private).SetValue(monitor, false);
+                Answering(() => typeof(DataRecorderMonitor).GetMethod("UpdateDataInForm", Private).Invoke(monitor, null));
+                DataGridView grid = (DataGridView)typeof(DataRecorderMonitor).GetField("dgvDataRecMont", Private).GetValue(monitor);
+                Assert.Equal(new object[] { "-17.5", "-15" }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["dgvDataRecMontValue"].Value));
+            }
         }
 
         /// <summary>Module versions lists the versions that the unit's modules answer.</summary>

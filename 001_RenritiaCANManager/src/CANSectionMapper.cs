@@ -56,8 +56,10 @@ namespace Renritia.CANManager
                 GetDateTime(ref section);
             else if (sectionName == SectionName.MicroprocessorMonitor)
                 GetMicroprocessorMonitor(ref section);
-            else if (sectionName == SectionName.DataRecorderMonitor)
+            else if (sectionName == SectionName.Sensors)
                 GetDataRecorderMonitor(ref section);
+            else if (sectionName == SectionName.CurrentSensors)
+                GetSensorsLoggingState(ref section);
             else if (sectionName == SectionName.ProbeCalibrations)
                 GetConfigurationInfo(ref section);
             else if (sectionName == SectionName.FuelMonitoring)

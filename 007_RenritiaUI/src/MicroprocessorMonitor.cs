@@ -74,13 +74,22 @@ namespace Renritia.UI
         /// </summary>
         public SectionElement ReadElementFromController(SectionName sectionName, string elementName)
         {
-            Section definition = SectionReader.GetSection(sectionName, currActiveModelName, true);
-            ISectionElement element = Utilities.GetSectionElement(definition, elementName);
-            ArrayList elements = new ArrayList();
-            elements.Add(element);
-            Section request = new Section();
-            request.SetSectionElements(elements);
-            ISection answer = ControllerAdapter.ActiveController.GetInfo(request, true);
+            ISection answer;
+            if (Members.ConnectionType == ConnectionType.CAN)
+            {
+                // Over CAN the controller reads sections by name (the CAN section mapper).
+                answer = ControllerAdapter.ActiveController.GetInfo(sectionName, true);
+            }
+            else
+            {
+                Section definition = SectionReader.GetSection(sectionName, currActiveModelName, true);
+                ISectionElement element = Utilities.GetSectionElement(definition, elementName);
+                ArrayList elements = new ArrayList();
+                elements.Add(element);
+                Section request = new Section();
+                request.SetSectionElements(elements);
+                answer = ControllerAdapter.ActiveController.GetInfo(request, true);
+            }
             return Utilities.GetSectionElement(answer, elementName) as SectionElement;
         }
 
