@@ -5,10 +5,16 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Renritia.CANManager;
 using Renritia.Common;
 using Renritia.DataLink;
 using Renritia.UI;
 using Xunit;
+using CData = Renritia.Document.CData;
+using DateFilter = Renritia.Document.DateFilter;
+using Field = Renritia.Document.Field;
+using XDCXConverter = Renritia.Document.XDCXConverter;
+using XDCXData = Renritia.Document.XDCXData;
 
 namespace Renritia.Tests
 {
@@ -21,13 +27,12 @@ namespace Renritia.Tests
     public class CanJobTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "CanJobTests-" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = CommonFolder.Create("CanJobTests");
         private readonly TestUnit unit;
 
         public CanJobTests()
         {
             CommonFolder.CreateDatabases(folder, "RenritiaAudits");
-            Utilities.glCommonFolderLocationString = folder;
             Utilities.glblnIsWaitWindowCancelled = false;
             unit = new TestUnit(Enumerations.ConnectionType.CAN,
                 "can 1320EBAA 30 0F 00 = 12BA83AA EE",
@@ -57,6 +62,7 @@ namespace Renritia.Tests
         public void Dispose()
         {
             unit.Dispose();
+            CData.Dispose();
             SQLiteConnection.ClearAllPools();
             Directory.Delete(folder, true);
         }
@@ -225,6 +231,59 @@ namespace Renritia.Tests
                 DataGridView grid = (DataGridView)typeof(DataRecorderMonitor).GetField("dgvDataRecMont", Private).GetValue(monitor);
                 Assert.Equal(new object[] { "-17.5", "-15" }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["dgvDataRecMontValue"].Value));
             }
+        }
+
+        /// <summary>
+        /// Download Live opens over CAN and downloads the unit's recorder into a data file that the
+        /// program's reader opens with the recorded values.
+        /// </summary>
+        [Fact]
+        public void DownloadLiveWritesTheCanUnitsRecordsToAFileThatOpens()
+        {
+            using (DataRecorderDownload screen = new DataRecorderDownload(null))
+            {
+                Answering(() => typeof(DataRecorderDownload).GetMethod("DataRecorderDownload_Load", Private).Invoke(screen, new object[] { null, EventArgs.Empty }));
+                Assert.True(((Button)typeof(DataRecorderDownload).GetField("btnDownload", Private).GetValue(screen)).Enabled);
+            }
+            File.AppendAllLines(TestUnit.FileName, new[]
+            {
+                // The data recorder's records: power up at 06:00 (15 minute interval), readings at 06:05 and 06:20
+                "can B20EBB1 00 = 3A83B2 23 23 00 60 DA A3 21 00 ; 3A83B2 10 00 4E 44 4C 32 33 33 ; 3A83B2 4E 30 41 46 41 20 0F 24 ; 3A83B2 F1 25 23 23 FE 8C DB A3 ; " +
+                    "3A83B2 21 00 06 00 B0 FD 80 FD ; 3A83B2 D6 25 23 23 FE 10 DF A3 ; 3A83B2 21 00 06 00 C0 FD 90 FD ; 3A83B2 B6 25 ; 3A83B5",
+                "can B20EBB1 01 = 3A83B5"
+            });
+            ManualResetEvent completed = new ManualResetEvent(false);
+            CANDriver.NotifyOutputMessageHandler done = message => { if (message == "Extraction Completed") completed.Set(); };
+            CANDriver.NotifyOutputMessageEvent += done;
+            try
+            {
+                using (DataDownloadStatus status = new DataDownloadStatus())
+                {
+                    status.CANDownLoadFilePath = folder;
+                    status.CANDownloadType = CANEnums.DATA_EXTRACTION_REQUEST.ALL_SAVED_DATA;
+                    status.Show();
+                    // The screen shows the extraction's progress, so its messages are handled meanwhile.
+                    DateTime end = DateTime.Now.AddSeconds(60);
+                    while (!completed.WaitOne(100) && DateTime.Now < end)
+                        Application.DoEvents();
+                    Assert.True(completed.WaitOne(0));
+                }
+            }
+            finally
+            {
+                CANDriver.NotifyOutputMessageEvent -= done;
+            }
+
+            XDCXData data = new XDCXData();
+            XDCXConverter converter = new XDCXConverter();
+            converter.InitializeDCXFile(UIManager.DCXFileName, string.Empty);
+            CData.Initialize(ref data);
+            converter.ConvertDCXtoXMLDCX(ref data);
+            DateFilter filter = new DateFilter();
+            filter.SetDateFilter(new DateTime(2026, 11, 20, 6, 0, 0), new DateTime(2026, 11, 20, 7, 0, 0), Document.Enumerations.DateFilterType.DateRange);
+            System.Collections.Generic.List<Field> fields;
+            CData.GetDataByDate(out fields, filter);
+            Assert.Equal(new[] { "-18.5", "-18.0" }, fields.SelectMany(f => f.Element).Where(e => e.Name == "Return Air").Select(e => e.Value));
         }
 
         /// <summary>Module versions lists the versions that the unit's modules answer.</summary>
