@@ -74,13 +74,22 @@ namespace Renritia.UI
         /// </summary>
         public SectionElement ReadElementFromController(SectionName sectionName, string elementName)
         {
-            Section definition = SectionReader.GetSection(sectionName, currActiveModelName, true);
-            ISectionElement element = Utilities.GetSectionElement(definition, elementName);
-            ArrayList elements = new ArrayList();
-            elements.Add(element);
-            Section request = new Section();
-            request.SetSectionElements(elements);
-            ISection answer = ControllerAdapter.ActiveController.GetInfo(request, true);
+            ISection answer;
+            if (Members.ConnectionType == ConnectionType.CAN)
+            {
+                // Over CAN the controller reads sections by name (the CAN section mapper).
+                answer = ControllerAdapter.ActiveController.GetInfo(sectionName, true);
+            }
+            else
+            {
+                Section definition = SectionReader.GetSection(sectionName, currActiveModelName, true);
+                ISectionElement element = Utilities.GetSectionElement(definition, elementName);
+                ArrayList elements = new ArrayList();
+                elements.Add(element);
+                Section request = new Section();
+                request.SetSectionElements(elements);
+                answer = ControllerAdapter.ActiveController.GetInfo(request, true);
+            }
             return Utilities.GetSectionElement(answer, elementName) as SectionElement;
         }
 
@@ -140,8 +149,20 @@ namespace Renritia.UI
             }
             try
             {
-                ISection section = ControllerAdapter.ActiveController.GetInfo(currentSection, true);
-                ISectionElement[] elements = section == null ? null : section.GetSectionElements();
+                ISection section;
+                ISectionElement[] elements;
+                if (Members.ConnectionType == ConnectionType.CAN)
+                {
+                    // Over CAN the controller reads the whole monitor (the CAN section mapper's
+                    // MicroprocessorMonitor); its elements name their group as SubSection.
+                    section = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroprocessorMonitor, true);
+                    elements = section == null ? null : Array.FindAll(section.GetSectionElements(), element => element.SubSection == currentSection.ToString());
+                }
+                else
+                {
+                    section = ControllerAdapter.ActiveController.GetInfo(currentSection, true);
+                    elements = section == null ? null : section.GetSectionElements();
+                }
                 if (elements == null)
                 {
                     return;
