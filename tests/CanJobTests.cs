@@ -127,6 +127,9 @@ namespace Renritia.Tests
                     Assert.Equal("Door Closed Open", Cell(screen, "dgvConfiguration", "DoorSwitchType").Value);
                     Assert.Equal("-25", Cell(screen, "dgvConfiguration", "MinimumSetpoint").Value);
                     Assert.Equal("6", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
+                    // Each grid shows its rows by the group chosen, as a user chooses it.
+                    typeof(DataMicroprocessorSetup).GetMethod("tsbConfiguration_Click", Private).Invoke(screen, new[] { typeof(DataMicroprocessorSetup).GetField("tsbOtherSettings", Private).GetValue(screen), EventArgs.Empty });
+                    Assert.True(Cell(screen, "dgvConfiguration", "MinimumSetpoint").OwningRow.Visible);
                     Edit(screen, Cell(screen, "dgvConfiguration", "MinimumSetpoint"), "-20");
                     Edit(screen, Cell(screen, "dgvFunctional", "DefrostInterval"), "8");
                     typeof(DataMicroprocessorSetup).GetMethod("OnSendButtonClick", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
@@ -172,6 +175,20 @@ namespace Renritia.Tests
                 Answering(() => typeof(SupraPreInspection).GetMethod("btnComissioningSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty }));
             }
             Assert.Contains("can 20E950 06 00 = 23A8150 06 00 01 \"REEFE\" ; 23A8150 06 00 02 \"R0077\"", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>Microprocessor Information sends the trailer ID typed, which the unit keeps.</summary>
+        [Fact]
+        public void MicroprocessorInformationSendsTheTrailerId()
+        {
+            using (MicroprocessorInfo screen = new MicroprocessorInfo())
+            {
+                typeof(MicroprocessorInfo).GetMethod("LoadMicroprocessorInfo", Private).Invoke(screen, null);
+                Panel panel = (Panel)typeof(MicroprocessorInfo).GetField("pnlMicroprocessorInfo", Private).GetValue(screen);
+                panel.Controls.Find("TrailerID", true)[0].Text = "TRUCK00917";
+                Answering(() => typeof(MicroprocessorInfo).GetMethod("btnSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty }));
+            }
+            Assert.Contains("can 20E950 06 00 = 23A8150 06 00 01 \"TRUCK\" ; 23A8150 06 00 02 \"00917\"", File.ReadAllLines(TestUnit.FileName));
         }
 
         /// <summary>
