@@ -240,7 +240,7 @@ namespace Renritia.Tests
 
         #region PDF export
 
-        private static string Run(string program, string arguments)
+        internal static string Run(string program, string arguments)
         {
             ProcessStartInfo start = new ProcessStartInfo(program, arguments);
             start.UseShellExecute = false;

@@ -31,7 +31,7 @@ namespace Renritia.Tests
         {
             folder = CommonFolder.Create("ReportViewTests");
             Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.CELSIUS;
-            Open();
+            Open(folder);
         }
 
         public void Dispose()
@@ -62,7 +62,7 @@ namespace Renritia.Tests
         /// Power up at 8:00 (model, 5 minute interval, set point 2.0 °C), readings every 5 to 15
         /// minutes, the door opened at 8:10 and closed at 8:25; opened as the program does.
         /// </summary>
-        private void Open()
+        internal static void Open(string folder)
         {
             byte[] powerUp = new byte[14];
             Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 0);

@@ -201,14 +201,23 @@ namespace Renritia.UI
             {
                 dialog = new PrintPreviewDialog();
                 // Puts a custom button in place of the preview's first toolbar item, so printing
-                // from the preview goes through a dialog that allows page ranges.
+                // from the preview goes through a dialog that allows page ranges. Mono's dialog
+                // has a ToolBar first instead of the ToolStrip: its print button is taken over.
                 ToolStripButton customPrintButton = new ToolStripButton(Renritia.UI.Properties.Resources.SelbeRelPrint);
                 customPrintButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 customPrintButton.Click += new EventHandler(PrintButton_Click);
 
                 // Add the custom button to the print preview  control
-                ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
-                ((ToolStrip)dialog.Controls[1]).Items.Insert(0, customPrintButton);
+                ToolBar toolBar = dialog.Controls[0] as ToolBar;
+                if (toolBar != null)
+                {
+                    toolBar.ButtonClick += (sender, e) => { if (e.Button == toolBar.Buttons[0]) PrintButton_Click(sender, e); };
+                }
+                else
+                {
+                    ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
+                    ((ToolStrip)dialog.Controls[1]).Items.Insert(0, customPrintButton);
+                }
                 dialog.Top = 0;
                 dialog.Left = 0;
                 dialog.Height = 835;
@@ -241,6 +250,8 @@ namespace Renritia.UI
             if (DialogResult.OK == printDialog.ShowDialog())
             {
                 this.PrinterSettings = printDialog.PrinterSettings;
+                // Mono's preview leaves its own controller on the document.
+                this.PrintController = new StandardPrintController();
                 this.Print();
 
 

@@ -2894,6 +2894,10 @@ namespace Renritia.UI
             fileToPrint = new StreamReader(printfile, System.Text.Encoding.Default);
             firstPage = true;
             printFont = new Font("Courier New", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            // Each run starts from the standard controller, as on .NET: Mono's print dialog wraps
+            // the document's controller in a status dialog one, which Mono's preview then keeps
+            // and prints to the printer instead of the preview.
+            printDocument.PrintController = new StandardPrintController();
             if (print)
             {
                 PrintDialog printdlg = new PrintDialog();
@@ -2912,16 +2916,25 @@ namespace Renritia.UI
                 dialog.Height = 835;
                 dialog.Width = 1180;
 
-                // Replaces the preview dialog's own print button. Controls[1] is taken to be the
-                // dialog's ToolStrip and item 0 its print button. The replacement asks for a page
+                // Replaces the preview dialog's own print button. On .NET Controls[1] is the
+                // dialog's ToolStrip and item 0 its print button; Mono's dialog has a ToolBar
+                // first instead, whose print button is taken over. The replacement asks for a page
                 // range before printing.
                 ToolStripButton btnPrint = new ToolStripButton((Image)Properties.Resources.SelbeRelPrint);
                 btnPrint.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 btnPrint.Click += new EventHandler(PrintButton_Click);
 
                 // replacing the print button of the preview dialog
-                ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
-                ((ToolStrip)dialog.Controls[1]).Items.Insert(0, btnPrint);
+                ToolBar toolBar = dialog.Controls[0] as ToolBar;
+                if (toolBar != null)
+                {
+                    toolBar.ButtonClick += (s, ev) => { if (ev.Button == toolBar.Buttons[0]) PrintButton_Click(s, ev); };
+                }
+                else
+                {
+                    ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
+                    ((ToolStrip)dialog.Controls[1]).Items.Insert(0, btnPrint);
+                }
 
                 dialog.Document = printDocument;
                 Renritia.UI.MainForm.LoadIcon(dialog);
@@ -2958,6 +2971,8 @@ namespace Renritia.UI
                     // The chosen settings, including any page range, go to the same document.
                     // PrintPage stops at ToPage when SomePages is selected.
                     dialog.Document.PrinterSettings = printDialog.PrinterSettings;
+                    // Mono's preview leaves its own controller on the document.
+                    dialog.Document.PrintController = new StandardPrintController();
                     dialog.Document.Print();
                     dialog.Close();
 

@@ -1,0 +1,189 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ActiproSoftware.UIStudio.Dock;
+using Renritia.Common;
+using Renritia.Document;
+using Renritia.UI;
+using Xunit;
+using Enumerations = Renritia.Document.Enumerations;
+using Timer = System.Windows.Forms.Timer;
+using Utilities = Renritia.Common.Utilities;
+
+namespace Renritia.Tests
+{
+    /// <summary>
+    /// Printing (007) to the printer stand-in, cups-pdf (README), which writes each job as a PDF in
+    /// the printing user's ~/PDF: the temperature graph, the text view and its preview, the setup
+    /// report of Print IntelliSets.
+    /// </summary>
+    [Collection("Common folder")]
+    public class PrintTests : IDisposable
+    {
+        private readonly string folder;
+        private readonly DateTime start = DateTime.Now.AddSeconds(-1);
+
+        public PrintTests()
+        {
+            folder = CommonFolder.Create("PrintTests");
+            // The print file is written to the common folder's Temp, as install.sh lays it out.
+            Directory.CreateDirectory(Path.Combine(folder, "Temp"));
+            Members.TemperatureUnit = Renritia.Common.Enumerations.Temperature.CELSIUS;
+            ReportViewTests.Open(folder);
+        }
+
+        public void Dispose()
+        {
+            CData.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Runs the action while a timer hands each modal dialog it opens to answer, until answer
+        /// says it has answered it.
+        /// </summary>
+        private static void Answering(Action action, Func<Form, bool> answer)
+        {
+            using (Timer timer = new Timer { Interval = 500 })
+            {
+                var answered = new System.Collections.Generic.HashSet<Form>();
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null && !answered.Contains(dialog) && answer(dialog))
+                    {
+                        answered.Add(dialog);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        /// <summary>Mono's print and page setup dialogs: OK.</summary>
+        private static bool Ok(Form dialog)
+        {
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            return true;
+        }
+
+        /// <summary>The text of the first PDF written since the test began that holds the text expected (a minute at most).</summary>
+        private string Printed(string expected)
+        {
+            string home = File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5];
+            string text = "";
+            for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end && !text.Contains(expected); Thread.Sleep(500))
+            {
+                foreach (string pdf in Directory.Exists(Path.Combine(home, "PDF")) ? Directory.GetFiles(Path.Combine(home, "PDF"), "*.pdf") : new string[0])
+                {
+                    if (File.GetLastWriteTime(pdf) >= start && !text.Contains(expected))
+                    {
+                        text = CommonTests.Run("pdftotext", "-layout \"" + pdf + "\" -");
+                    }
+                }
+            }
+            return text;
+        }
+
+        [Fact]
+        public void TemperatureGraph_Print_WritesThePrintHeader()
+        {
+            using (Reports_GraphView graph = new Reports_GraphView(null, Enumerations.GraphType.Temperature))
+            {
+                graph.Show();
+                Answering(() => graph.PrintGraph(true), Ok);
+            }
+            Assert.Matches(@"File Name:\s+unit\.dcx", Printed("unit.dcx"));
+        }
+
+        [Fact]
+        public void TextView_Print_WritesTheReadings()
+        {
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                Answering(() => view.PrintText(true, true), Ok);
+            }
+            Assert.Contains("08:15   Supply Air: -1", Printed("Supply Air: -1"));
+        }
+
+        /// <summary>
+        /// A preview after a print (of the same view) draws its pages and prints nothing; the print
+        /// file is removed after it.
+        /// </summary>
+        [Fact]
+        public void TextView_PrintPreview_AfterAPrint_DrawsThePages()
+        {
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                Answering(() => view.PrintText(true, true), Ok);
+                Printed("Supply Air");
+                Color[] shown = null;
+                Answering(() => view.PrintText(false, true), dialog =>
+                {
+                    PrintPreviewControl preview = dialog.Controls.OfType<PrintPreviewControl>().Single();
+                    using (Bitmap image = new Bitmap(preview.Width, preview.Height))
+                    {
+                        preview.DrawToBitmap(image, new Rectangle(Point.Empty, preview.Size));
+                        shown = new[] { image.GetPixel(preview.Width / 2, preview.Height / 4), image.GetPixel(5, 5) };
+                    }
+                    dialog.Close();
+                    return true;
+                });
+                // A white page in the middle, on the preview's grey.
+                Assert.Equal(Color.White.ToArgb(), shown[0].ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), shown[1].ToArgb());
+                Assert.False(File.Exists(Path.Combine(folder, "Temp", "tempPrintFile.txt")));
+            }
+        }
+
+        /// <summary>
+        /// Print IntelliSets of the setup screen, docked as the program docks it: the report of the
+        /// current IntelliSet, with a value changed on the screen, reaches the printer.
+        /// </summary>
+        [Fact]
+        public void SetupReport_PrintIntelliSets_WritesTheSettings()
+        {
+            Utilities.gliCurrModelFamily = 1;
+            Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
+            // The screen finds no main window above it (BaseForm reports progress to one).
+            using (UserControl host = new UserControl())
+            using (DockManager dockManager = new DockManager { HostContainerControl = host })
+            using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Renritia.Common.Enumerations.EnumSetupModes.Intelliset) { TopLevel = false, Dock = DockStyle.Fill })
+            {
+                ToolWindow window = new ToolWindow();
+                window.Controls.Add(screen);
+                window.DockManager = dockManager;
+                screen.Visible = true;
+                window.Text = screen.Text;
+                window.Key = "CreateEditDotSetFile";
+                window.DockTo(dockManager, DockOperationType.FloatAsTabbedDocument);
+                host.CreateControl();
+                SetupScreenTests.Cell(SetupScreenTests.Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = "7.25";
+                screen.GetDataGrid();
+
+                bool printed = false;
+                // The dialog's Print, the print dialog's OK, then the report viewer is closed.
+                Answering(() => new PrintIntellisetDialog(dockManager).ShowDialog(), dialog =>
+                {
+                    if (dialog is PrintIntellisetDialog)
+                        // Clicked after this tick: Mono's timer doesn't tick again during its handler.
+                        dialog.BeginInvoke(new MethodInvoker(((Button)typeof(PrintIntellisetDialog).GetField("btnOk", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick));
+                    else if (dialog.GetType().Name == "DialogForm")
+                        printed = Ok(dialog);
+                    else if (dialog is ReportViewer && printed)
+                        dialog.Close();
+                    else
+                        return false;
+                    return true;
+                });
+            }
+            Assert.Matches(@"Setpoint\s+7\.25", Printed("7.25"));
+        }
+    }
+}
