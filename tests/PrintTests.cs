@@ -97,7 +97,8 @@ namespace Renritia.Tests
                 graph.Show();
                 Answering(() => graph.PrintGraph(true), Ok);
             }
-            Assert.Matches(@"File Name:\s+unit\.dcx", Printed("unit.dcx"));
+            // "File Name" as the graph writes it (the text view writes "File name").
+            Assert.Matches(@"File Name:\s+unit\.dcx", Printed("File Name:"));
         }
 
         [Fact]
