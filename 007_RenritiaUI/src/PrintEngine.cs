@@ -201,23 +201,13 @@ namespace Renritia.UI
             {
                 dialog = new PrintPreviewDialog();
                 // Puts a custom button in place of the preview's first toolbar item, so printing
-                // from the preview goes through a dialog that allows page ranges. Mono's dialog
-                // has a ToolBar first instead of the ToolStrip: its print button is taken over.
+                // from the preview goes through a dialog that allows page ranges.
                 ToolStripButton customPrintButton = new ToolStripButton(Renritia.UI.Properties.Resources.SelbeRelPrint);
                 customPrintButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 customPrintButton.Click += new EventHandler(PrintButton_Click);
 
                 // Add the custom button to the print preview  control
-                ToolBar toolBar = dialog.Controls[0] as ToolBar;
-                if (toolBar != null)
-                {
-                    toolBar.ButtonClick += (sender, e) => { if (e.Button == toolBar.Buttons[0]) PrintButton_Click(sender, e); };
-                }
-                else
-                {
-                    ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
-                    ((ToolStrip)dialog.Controls[1]).Items.Insert(0, customPrintButton);
-                }
+                ReplacePreviewPrintButton(dialog, customPrintButton, PrintButton_Click);
                 dialog.Top = 0;
                 dialog.Left = 0;
                 dialog.Height = 835;
@@ -235,6 +225,25 @@ namespace Renritia.UI
             }
 
 
+        }
+
+        /// <summary>
+        /// Puts button in place of the preview dialog's print button: on .NET Controls[1] is the
+        /// dialog's ToolStrip and item 0 its print button; Mono's dialog has a ToolBar first
+        /// instead, whose print button is taken over by click.
+        /// </summary>
+        internal static void ReplacePreviewPrintButton(PrintPreviewDialog dialog, ToolStripButton button, EventHandler click)
+        {
+            ToolBar toolBar = dialog.Controls[0] as ToolBar;
+            if (toolBar != null)
+            {
+                toolBar.ButtonClick += (sender, e) => { if (e.Button == toolBar.Buttons[0]) click(sender, e); };
+            }
+            else
+            {
+                ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
+                ((ToolStrip)dialog.Controls[1]).Items.Insert(0, button);
+            }
         }
 
         void PrintButton_Click(object sender, EventArgs e)

@@ -2930,25 +2930,14 @@ namespace Renritia.UI
                 dialog.Height = 835;
                 dialog.Width = 1180;
 
-                // Replaces the preview dialog's own print button. On .NET Controls[1] is the
-                // dialog's ToolStrip and item 0 its print button; Mono's dialog has a ToolBar
-                // first instead, whose print button is taken over. The replacement asks for a page
-                // range before printing.
+                // Replaces the preview dialog's own print button (PrintEngine.ReplacePreviewPrintButton).
+                // The replacement asks for a page range before printing.
                 ToolStripButton btnPrint = new ToolStripButton((Image)Properties.Resources.SelbeRelPrint);
                 btnPrint.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 btnPrint.Click += new EventHandler(PrintButton_Click);
 
                 // replacing the print button of the preview dialog
-                ToolBar toolBar = dialog.Controls[0] as ToolBar;
-                if (toolBar != null)
-                {
-                    toolBar.ButtonClick += (s, ev) => { if (ev.Button == toolBar.Buttons[0]) PrintButton_Click(s, ev); };
-                }
-                else
-                {
-                    ((ToolStrip)dialog.Controls[1]).Items.RemoveAt(0);
-                    ((ToolStrip)dialog.Controls[1]).Items.Insert(0, btnPrint);
-                }
+                PrintEngine.ReplacePreviewPrintButton(dialog, btnPrint, PrintButton_Click);
 
                 dialog.Document = printDocument;
                 Renritia.UI.MainForm.LoadIcon(dialog);
