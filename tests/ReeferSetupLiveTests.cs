@@ -47,20 +47,7 @@ namespace Renritia.Tests
         public void GridsShowTheUnitsValues()
         {
             bool done = false;
-            // Closes any message box, so that a failure shows as a wrong value, not a hang.
-            Thread answer = new Thread(() =>
-            {
-                while (!done)
-                {
-                    Thread.Sleep(200);
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
-                    {
-                        form.BeginInvoke(new MethodInvoker(form.Close));
-                    }
-                }
-            });
-            answer.IsBackground = true;
-            answer.Start();
+            CloseMessageBoxes(() => done);
             try
             {
                 using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Live))
@@ -75,6 +62,26 @@ namespace Renritia.Tests
             {
                 done = true;
             }
+        }
+
+        /// <summary>
+        /// Closes any message box until done, so that a failure shows as a wrong value, not a hang.
+        /// </summary>
+        internal static void CloseMessageBoxes(Func<bool> done)
+        {
+            Thread answer = new Thread(() =>
+            {
+                while (!done())
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    {
+                        form.BeginInvoke(new MethodInvoker(form.Close));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
         }
 
         private static DataGridViewCell Cell(DataMicroprocessorSetup screen, string gridName, string name)

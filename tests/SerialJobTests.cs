@@ -45,20 +45,7 @@ namespace Renritia.Tests
                 "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
                 "ccn 30 00 0D 05 = 0A 7*00",
                 "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF");
-            // Closes any message box, so that a failure shows as a wrong value, not a hang.
-            Thread answer = new Thread(() =>
-            {
-                while (!done)
-                {
-                    Thread.Sleep(200);
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
-                    {
-                        form.BeginInvoke(new MethodInvoker(form.Close));
-                    }
-                }
-            });
-            answer.IsBackground = true;
-            answer.Start();
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done);
         }
 
         public void Dispose()
