@@ -649,16 +649,18 @@ namespace Renritia.Document
             {
                 long _Rec_Pointer = ObjdcxStream.GetCurrentOffset();
                  
+                int iRead;
                 do
                 {
-                    if (ReadDCXHeader(out lDCXHeader) == -1)
+                    if ((iRead = ReadDCXHeader(out lDCXHeader)) == -1)
                         break;
                     DCXCache.Initialize(lDCXHeader.Length, ref ObjdcxStream);
                                           
                 }
                 while (lDCXHeader.FieldID != 0 && lDCXHeader.FieldID != 0x00);
 
-                if (lDCXHeader.FieldID == 0x00)
+                // A read that ran out of records leaves an empty header behind; it is no field 0.
+                if (iRead != -1 && lDCXHeader.FieldID == 0x00)
                 {
                     Field lField = objDCXField.GetField(lDCXHeader.FieldID);
                     int iNoOfItems = lField.GetFieldElements().Length;

@@ -762,7 +762,7 @@ namespace Renritia.UI
                 {
                     ExitReports(sender, e); // Closing the old file,  When you open another file
                 }
-                else if (System.IO.Path.GetExtension(strExecutablePath).ToUpper() == ".ZDX" && (Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.MPZDX || Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.Advanced) && Renritia.Document.CData.DCXFileOpened == true)
+                else if (System.IO.Path.GetExtension(strExecutablePath).ToUpper() == ".ZDX" && (Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.MPZDX || Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.Advanced || Renritia.Document.CData.DCXFileFormat == Renritia.Document.Enumerations.DCXFormatType.DataLink) && Renritia.Document.CData.DCXFileOpened == true)
                 {
                     ExitReports(sender, e); // Closing the old file,  When you open another file
                 }

@@ -213,7 +213,7 @@ namespace Renritia.UI
                     ExitReports(null, null);
                 }
                 else if ((System.IO.Path.GetExtension(UIManager.DCXFileName).ToUpper() == ".ZDX")
-                    && (CData.DCXFileFormat == DCXFormatType.DCXNewFormat || CData.DCXFileFormat == DCXFormatType.Advanced) && CData.DCXFileOpened)
+                    && (CData.DCXFileFormat == DCXFormatType.DCXNewFormat || CData.DCXFileFormat == DCXFormatType.Advanced || CData.DCXFileFormat == DCXFormatType.DataLink) && CData.DCXFileOpened)
                 {
                     ExitReports(null, null);
                 }
