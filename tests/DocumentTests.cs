@@ -260,8 +260,8 @@ namespace Renritia.Tests
                 .Concat(new byte[] { 0x14 }).Concat(BitConverter.GetBytes(supplyAir)).ToArray();
         }
 
-        [Fact]
-        public void DataLinkFile_GivesDatesSensorValuesAndEvents()
+        /// <summary>A data-link (Standard 32) file: readings at 8:05 and 8:15, the door opened at 8:10.</summary>
+        internal static byte[] DataLinkFile()
         {
             // The configuration: index, type, 15 minute interval, unit id and serials, sensors 165 and
             // 166 (id, format, reading, resolution).
@@ -271,7 +271,13 @@ namespace Renritia.Tests
             byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0, 0, 1, 0 }
                 .Concat(BitConverter.GetBytes((ushort)events.Length)).Concat(BitConverter.GetBytes((ushort)readings.Length))
                 .Concat(readings).Concat(events).ToArray();
-            Open(Write("datalink.dcx", DataLinkRecord(1, config), DataLinkRecord(2, daily)), false);
+            return DataLinkRecord(1, config).Concat(DataLinkRecord(2, daily)).ToArray();
+        }
+
+        [Fact]
+        public void DataLinkFile_GivesDatesSensorValuesAndEvents()
+        {
+            Open(Write("datalink.dcx", DataLinkFile()), false);
 
             Assert.Equal(Enumerations.DCXFormatType.DataLink, CData.DCXFileFormat);
             List<DateTime> virtualDates, actualDates;

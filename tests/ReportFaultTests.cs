@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Renritia.Document;
 using Renritia.UI;
@@ -68,6 +69,24 @@ namespace Renritia.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A .zdx holding no record (a text, or a download cut after its header) is refused by the
+        /// loader of the open dialog with the code's own invalid-file message.
+        /// </summary>
+        [Fact]
+        public void ZdxFileWithNoRecord_IsRefusedAsAnInvalidDataFile()
+        {
+            byte[] zdx = File.ReadAllBytes(ZdxFile());
+            foreach (string path in new[] { Write("notes.zdx", Encoding.ASCII.GetBytes("These are notes, not a download of a unit.")),
+                Write("cut.zdx", zdx.Take(Array.IndexOf(zdx, (byte)'#')).ToArray()) })
+            {
+                Thread loader = new Thread(() => Load(path));
+                loader.Start();
+                Assert.Equal(new[] { "Invalid Data File" }, new StartDriver().Answer(30));
+                loader.Join();
+            }
         }
 
         /// <summary>A .zdx's temperature graph draws its set point (2.0 °C) as the SP1 line of the legend.</summary>
