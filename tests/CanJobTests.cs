@@ -112,8 +112,9 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// Reefer setup live shows the CAN unit's Configuration and Functional values, and sends
-        /// changed ones, which the unit keeps (read back by a new screen).
+        /// Reefer setup live shows the CAN unit's Configuration and Functional values, refuses values
+        /// out of their ranges, and sends changed ones, which the unit keeps (read back by a new
+        /// screen).
         /// </summary>
         [Fact]
         public void ReeferSetupLiveShowsAndSendsTheCanUnitsSettings()
@@ -130,6 +131,11 @@ namespace Renritia.Tests
                     // Each grid shows its rows by the group chosen, as a user chooses it.
                     typeof(DataMicroprocessorSetup).GetMethod("tsbConfiguration_Click", Private).Invoke(screen, new[] { typeof(DataMicroprocessorSetup).GetField("tsbOtherSettings", Private).GetValue(screen), EventArgs.Empty });
                     Assert.True(Cell(screen, "dgvConfiguration", "MinimumSetpoint").OwningRow.Visible);
+                    // A value out of a setting's range is refused, not kept.
+                    Edit(screen, Cell(screen, "dgvConfiguration", "MinimumSetpoint"), "45");
+                    Assert.NotEqual("45", Cell(screen, "dgvConfiguration", "MinimumSetpoint").Value);
+                    Edit(screen, Cell(screen, "dgvFunctional", "DefrostInterval"), "15");
+                    Assert.NotEqual("15", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
                     Edit(screen, Cell(screen, "dgvConfiguration", "MinimumSetpoint"), "-20");
                     Edit(screen, Cell(screen, "dgvFunctional", "DefrostInterval"), "8");
                     typeof(DataMicroprocessorSetup).GetMethod("OnSendButtonClick", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
@@ -160,6 +166,25 @@ namespace Renritia.Tests
                 Answering(() => typeof(Commands).GetMethod("btnTimeSet_Click", Private).Invoke(commands, new object[] { null, EventArgs.Empty }));
             }
             Assert.Contains("can 1320E920 0F 00 00 = 123A8120 0F AC 1E 09 04 03 1B ; 1408000 06 F3 A3 21", File.ReadAllLines(TestUnit.FileName));
+        }
+
+        /// <summary>
+        /// Enter Trip Start/Comment sends a comment, then a trip start, which the unit keeps (the
+        /// command's frame with the trip start and the comment's first characters).
+        /// </summary>
+        [Fact]
+        public void EnterTripStartSendsACommentAndATripStart()
+        {
+            File.AppendAllLines(TestUnit.FileName, new[] { "can 1320EBAC 30 10 = 1320EBAC 10", "can 1320EBAC 30 10 > 1320EBAC 10" });
+            using (Commands commands = new Commands(Document.Enumerations.CommandWindow.EnterTripStart))
+            {
+                Answering(() => commands.LoadAppropriateForm(Document.Enumerations.CommandWindow.EnterTripStart));
+                ((TextBox)typeof(Commands).GetField("txtComment", Private).GetValue(commands)).Text = "DOOR OK";
+                Answering(() => typeof(Commands).GetMethod("btnComment_Click", Private).Invoke(commands, new object[] { null, EventArgs.Empty }));
+                Assert.Contains("can 1320EBAC 30 10 = 1320EBAC 10 09 00 01 \"DOO\"", File.ReadAllLines(TestUnit.FileName));
+                Answering(() => typeof(Commands).GetMethod("btnTripStart_Click", Private).Invoke(commands, new object[] { null, EventArgs.Empty }));
+            }
+            Assert.Contains("can 1320EBAC 30 10 = 1320EBAC 10 01 4*00", File.ReadAllLines(TestUnit.FileName));
         }
 
         /// <summary>Supra pre-inspection sends the trailer ID typed, which the unit keeps.</summary>
@@ -252,7 +277,7 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Download Live opens over CAN and downloads the unit's recorder into a data file that the
-        /// program's reader opens with the recorded values.
+        /// program's reader opens with the recorded values, twice in one run.
         /// </summary>
         [Fact]
         public void DownloadLiveWritesTheCanUnitsRecordsToAFileThatOpens()
@@ -274,16 +299,28 @@ namespace Renritia.Tests
             CANDriver.NotifyOutputMessageEvent += done;
             try
             {
-                using (DataDownloadStatus status = new DataDownloadStatus())
+                // Two downloads in one run, each to its own file.
+                string first = null;
+                for (int download = 0; download < 2; download++)
                 {
-                    status.CANDownLoadFilePath = folder;
-                    status.CANDownloadType = CANEnums.DATA_EXTRACTION_REQUEST.ALL_SAVED_DATA;
-                    status.Show();
-                    // The screen shows the extraction's progress, so its messages are handled meanwhile.
-                    DateTime end = DateTime.Now.AddSeconds(60);
-                    while (!completed.WaitOne(100) && DateTime.Now < end)
-                        Application.DoEvents();
-                    Assert.True(completed.WaitOne(0));
+                    completed.Reset();
+                    using (DataDownloadStatus status = new DataDownloadStatus())
+                    {
+                        status.CANDownLoadFilePath = folder;
+                        status.CANDownloadType = CANEnums.DATA_EXTRACTION_REQUEST.ALL_SAVED_DATA;
+                        // The screen shows the extraction's progress, so its messages are handled
+                        // meanwhile, until it closes itself (its message answered).
+                        Answering(() =>
+                        {
+                            status.Show();
+                            DateTime end = DateTime.Now.AddSeconds(60);
+                            while ((!completed.WaitOne(100) || !status.IsDisposed) && DateTime.Now < end)
+                                Application.DoEvents();
+                        });
+                        Assert.True(completed.WaitOne(0));
+                    }
+                    Assert.NotEqual(first, UIManager.DCXFileName);
+                    Assert.True(File.Exists(first = UIManager.DCXFileName));
                 }
             }
             finally

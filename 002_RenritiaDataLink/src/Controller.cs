@@ -200,8 +200,10 @@ namespace Renritia.DataLink
         /// </summary>
         public Renritia.Common.ISection GetComment()
         {
-            // Comment, trip start, pre-trip and defrost access always go through the strategy,
-            // even on a WP600 link.
+            // On a WP600 link the comment and the trip start are the CAN section mapper's
+            // TripStartComment and TripStart; pre-trip and defrost access go through the strategy.
+            if (Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.WP600)
+                return new Renritia.CANManager.CANSectionMapper().GetSectionInfo(Renritia.Common.Enumerations.SectionName.TripStartComment, ControllerAdapter.ActiveController.fileName);
             return this.strategy.GetSectionInformation(Common.Enumerations.SectionName.COMMENT_SECTION, this.name, true);
         }
         /// <summary>
@@ -209,7 +211,10 @@ namespace Renritia.DataLink
         /// </summary>
         public void SetComment(Renritia.Common.ISection section)
         {
-            this.strategy.SetSectionInformation(section);
+            if (Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.WP600)
+                new Renritia.CANManager.CANSectionMapper().SetSectionInfo(section, null);
+            else
+                this.strategy.SetSectionInformation(section);
         }
 
 
@@ -219,6 +224,8 @@ namespace Renritia.DataLink
         /// </summary>
         public Renritia.Common.ISection GetTripStart()
         {
+            if (Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.WP600)
+                return new Renritia.CANManager.CANSectionMapper().GetSectionInfo(Renritia.Common.Enumerations.SectionName.TripStart, ControllerAdapter.ActiveController.fileName);
             return this.strategy.GetSectionInformation(Common.Enumerations.SectionName.TRIP_START_SECTION, this.name, true);
         }
         /// <summary>
@@ -226,7 +233,10 @@ namespace Renritia.DataLink
         /// </summary>
         public void SetTripStart(Renritia.Common.ISection section)
         {
-            this.strategy.SetSectionInformation(section);
+            if (Common.Members.ConnectionType == Renritia.Common.Enumerations.ConnectionType.WP600)
+                new Renritia.CANManager.CANSectionMapper().SetSectionInfo(section, null);
+            else
+                this.strategy.SetSectionInformation(section);
         }
 
         public Renritia.Common.ISection GetInitiatePreTrip()

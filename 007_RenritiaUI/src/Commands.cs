@@ -714,9 +714,10 @@ namespace Renritia.UI
                         }
                         ISectionElement elementComment = GetSectionElement(ConstantResource.Comment, this.sectionTripComment);
 
-                        // The IC protocol is handled completely inside this block and returns. The
-                        // EventLength handling below applies only to other protocols.
-                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
+                        // The IC protocol, and CAN, whose comment section has no EventLength, are
+                        // handled completely inside this block and return. The EventLength handling
+                        // below applies only to other protocols.
+                        if (MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL || Members.ConnectionType == ConnectionType.CAN)
                         {
                             if (elementComment != null)
                             {
@@ -854,7 +855,7 @@ namespace Renritia.UI
                         return;
                     }
                     ISectionElement elementComment = GetSectionElement(ConstantResource.Comment, this.sectionTripComment);
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL)
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.ICPROTOCOL || Members.ConnectionType == ConnectionType.CAN)
                     {
                         if (elementComment != null)
                         {
@@ -881,7 +882,8 @@ namespace Renritia.UI
                             {
                                 ControllerAdapter.ActiveController.SetInfo(this.sectionTripStart);
                             }
-                            else
+                            // Over CAN the comment's write is itself a trip start (with the comment).
+                            else if (Members.ConnectionType != ConnectionType.CAN || string.IsNullOrEmpty(this.txtComment.Text))
                             {
                                 ControllerAdapter.ActiveController.SetTripStart(this.sectionTripStart);
                             }

@@ -330,7 +330,8 @@ namespace Renritia.UI
         /// <summary>
         /// The download screen keeps one download for all its dialogs (the last download time,
         /// the trip starts, the download itself): a closed dialog stops listening to it, so its
-        /// progress goes to the open dialog only.
+        /// progress goes to the open dialog only. Likewise it stops listening to the CAN driver's
+        /// static events, whose next extraction would reach its disposed labels.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
@@ -342,6 +343,8 @@ namespace Renritia.UI
                 objDownload.OnBytesTransferred -= objDownload_OnBytesTransferred;
                 objDownload.OnExtractionStatusReceived -= objDownload_OnExtractionStatusReceived;
             }
+            CANDriver.NotifyDownloadProgressEvent -= CANDriver_ExtractProgressEvent;
+            CANDriver.NotifyOutputMessageEvent -= CANDriver_NotifyOutputMessageEvent;
             base.OnFormClosed(e);
         }
 
