@@ -2905,7 +2905,7 @@ namespace Renritia.UI
             totalPageCount = count;
             // Stays open across every pass of the print or preview and is read line by line by
             // printDocument_PrintPage.
-            fileToPrint = new StreamReader(printfile, System.Text.Encoding.Default);
+            fileToPrint = new StreamReader(printfile, System.Text.Encoding.GetEncoding("Windows-1252"));
             firstPage = true;
             printFont = new Font("Courier New", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             // Each run starts from the standard controller, as on .NET: Mono's print dialog wraps
@@ -3297,6 +3297,10 @@ namespace Renritia.UI
 
             float leftMargin = e.MarginBounds.Left;
             float topMargin = e.MarginBounds.Top;
+            // Mono's printer Graphics (not the preview's) draws one unit as one point, and keeps
+            // its transform from page to page.
+            if (!printDocument.PrintController.IsPreview)
+                e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
 
             // Number of lines that fit in the margin box, rounded half away from zero. 900 units
             // over a 14-unit line gives 64.29, so 64 lines; 64.5 would give 65.
