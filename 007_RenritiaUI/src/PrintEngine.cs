@@ -58,10 +58,14 @@ namespace Renritia.UI
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             _pageNum = _pageNum + 1;
-            // Mono's printer Graphics (not the preview's) draws one unit as one point, and keeps
-            // its transform from page to page.
+            // Mono's printer Graphics (not the preview's) draws text one unit to a point and lines
+            // and images in its page unit: both in points, then hundredths of an inch as on .NET
+            // (its transform is kept from page to page).
             if (!this.PrintController.IsPreview)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
                 e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+            }
 
             if (true == IsIntellisetReport)
             {
