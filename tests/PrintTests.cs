@@ -25,7 +25,7 @@ namespace Renritia.Tests
     public class PrintTests : IDisposable
     {
         private readonly string folder;
-        private readonly DateTime start = DateTime.Now.AddSeconds(-1);
+        private DateTime start = DateTime.Now.AddSeconds(-1);
 
         public PrintTests()
         {
@@ -101,6 +101,32 @@ namespace Renritia.Tests
             Assert.Matches(@"File Name:\s+unit\.dcx", Printed("File Name:"));
         }
 
+        /// <summary>
+        /// The graph's preview prints through its print button, and File > Print after it prints
+        /// again.
+        /// </summary>
+        [Fact]
+        public void TemperatureGraph_PrintFromPreview_ThenPrint_WritesBoth()
+        {
+            using (Reports_GraphView graph = new Reports_GraphView(null, Enumerations.GraphType.Temperature))
+            {
+                graph.Show();
+                // After the PDFs of the tests before.
+                start = DateTime.Now;
+                Answering(() => graph.PrintGraph(false), dialog =>
+                {
+                    ToolBar toolBar = dialog.Controls.OfType<ToolBar>().First();
+                    typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
+                    dialog.Close();
+                    return true;
+                });
+                Assert.Matches(@"File Name:\s+unit\.dcx", Printed("File Name:"));
+                start = DateTime.Now;
+                Answering(() => graph.PrintGraph(true), Ok);
+            }
+            Assert.Matches(@"File Name:\s+unit\.dcx", Printed("File Name:"));
+        }
+
         [Fact]
         public void TextView_Print_WritesTheReadings()
         {
@@ -110,6 +136,27 @@ namespace Renritia.Tests
                 Answering(() => view.PrintText(true, true), Ok);
             }
             Assert.Contains("08:15   Supply Air: -1", Printed("Supply Air: -1"));
+        }
+
+        /// <summary>
+        /// A day's readings print on as many pages as they take, each with its footer, to the last
+        /// row, in °C.
+        /// </summary>
+        [Fact]
+        public void TextView_PrintOfADay_WritesTheLastRowAndEachFooter()
+        {
+            // Readings every 5 minutes from 8:40 to 23:55.
+            ReportViewTests.Open(folder, Enumerable.Range(8, 184).Select(i => ReportViewTests.Sensors(5 * i, 3.0, 2.5)).ToArray());
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                Answering(() => view.PrintText(true, true), Ok);
+            }
+            string text = Printed("23:55   Supply Air: 2.5 °C");
+            Assert.Contains("23:55   Supply Air: 2.5 °C", text);
+            string[] pages = text.Split('\f').Where(page => page.Trim().Length > 0).ToArray();
+            Assert.True(pages.Length > 2, pages.Length + " pages");
+            Assert.All(pages, page => Assert.Contains("Carrier sellenix truck reports", page));
         }
 
         /// <summary>
@@ -145,10 +192,13 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Print IntelliSets of the setup screen, docked as the program docks it: the report of the
-        /// current IntelliSet, with a value changed on the screen, reaches the printer.
+        /// current IntelliSet, with a value changed on the screen, and the dealer worksheet reach
+        /// the printer to their last row (the custom messages).
         /// </summary>
-        [Fact]
-        public void SetupReport_PrintIntelliSets_WritesTheSettings()
+        [Theory]
+        [InlineData("rbCurrentIntelliSet", "Current IntelliSet", @"Setpoint\s+7\.25")]
+        [InlineData("rbDealerWorksheet", "Dealer worksheet", @"\*\s+Setpoint")]
+        public void SetupReport_PrintIntelliSets_WritesTheSettings(string report, string title, string setting)
         {
             Utilities.gliCurrModelFamily = 1;
             Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
@@ -173,8 +223,11 @@ namespace Renritia.Tests
                 Answering(() => new PrintIntellisetDialog(dockManager).ShowDialog(), dialog =>
                 {
                     if (dialog is PrintIntellisetDialog)
+                    {
+                        ((RadioButton)typeof(PrintIntellisetDialog).GetField(report, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
                         // Clicked after this tick: Mono's timer doesn't tick again during its handler.
                         dialog.BeginInvoke(new MethodInvoker(((Button)typeof(PrintIntellisetDialog).GetField("btnOk", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick));
+                    }
                     else if (dialog.GetType().Name == "DialogForm")
                         printed = Ok(dialog);
                     else if (dialog is ReportViewer && printed)
@@ -184,7 +237,9 @@ namespace Renritia.Tests
                     return true;
                 });
             }
-            Assert.Matches(@"Setpoint\s+7\.25", Printed("7.25"));
+            string text = Printed(title);
+            Assert.Matches(setting, text);
+            Assert.Contains("Message number", text);
         }
     }
 }

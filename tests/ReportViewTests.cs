@@ -52,7 +52,7 @@ namespace Renritia.Tests
         }
 
         /// <summary>Return and supply air in 1/32 degrees C.</summary>
-        private static byte[] Sensors(int minutes, double returnAir, double supplyAir)
+        internal static byte[] Sensors(int minutes, double returnAir, double supplyAir)
         {
             return Record(254, minutes, new byte[] { 1 }.Concat(BitConverter.GetBytes((short)(returnAir * 32)))
                 .Concat(new byte[] { 2 }).Concat(BitConverter.GetBytes((short)(supplyAir * 32))).ToArray());
@@ -60,9 +60,10 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Power up at 8:00 (model, 5 minute interval, set point 2.0 °C), readings every 5 to 15
-        /// minutes, the door opened at 8:10 and closed at 8:25; opened as the program does.
+        /// minutes, the door opened at 8:10 and closed at 8:25, then the records given; opened as
+        /// the program does.
         /// </summary>
-        internal static void Open(string folder)
+        internal static void Open(string folder, params byte[][] more)
         {
             byte[] powerUp = new byte[14];
             Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 0);
@@ -70,7 +71,7 @@ namespace Renritia.Tests
             powerUp[13] = 36;
             string path = Path.Combine(folder, "unit.dcx");
             File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 0), Sensors(15, 4.0, -1.0),
-                Sensors(25, 3.5, 1.5), Record(17, 25, 1), Sensors(35, 3.0, 2.0) }.SelectMany(r => r).ToArray());
+                Sensors(25, 3.5, 1.5), Record(17, 25, 1), Sensors(35, 3.0, 2.0) }.Concat(more).SelectMany(r => r).ToArray());
 
             XDCXData data = new XDCXData();
             XDCXConverter converter = new XDCXConverter();
