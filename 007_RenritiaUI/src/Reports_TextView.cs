@@ -3297,7 +3297,7 @@ namespace Renritia.UI
 
             float leftMargin = e.MarginBounds.Left;
             float topMargin = e.MarginBounds.Top;
-            // Mono's printer Graphics (not the preview's) draws one unit as one point, and keeps
+            // Mono's printer Graphics (not the preview's) draws text one unit to a point, and keeps
             // its transform from page to page.
             if (!printDocument.PrintController.IsPreview)
                 e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
