@@ -1,29 +1,52 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.DataLink;
+using Renritia.UI;
 using Xunit;
 
 namespace Renritia.Tests
 {
     /// <summary>
     /// Set new micro hours of a Standard 32 unit of the unit file (see README), through the
-    /// controller as the screen reads and sends its Meters section.
+    /// controller as the screen reads and sends its Meters section; its data recorder's search by
+    /// date and its monitor.
     /// </summary>
     [Collection("Common folder")]
     public class StandardUnitTests : IDisposable
     {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
         private readonly TestUnit unit = new TestUnit(
             "ccn 30 37 59 33 = \"03305030\"",
             "ccn 30 05 1C 01 = FE DC",
             "ccn 30 05 00 0E = C0 B7 26*FF",
             "ccn 30 05 1D 01 = FF A9",
             "ccn 30 05 1A 01 = 9A 0B",
-            "ccn 30 05 25 02 = FE AF FC FF");
+            "ccn 30 05 25 02 = FE AF FC FF",
+            // The recorder: its header, sensors (return air -17.5), alarms, clock and records of
+            // 1, 2 and 3 December 2026
+            "ccn 30 00 05 02 = 01 00 0F 01 27*00",
+            "ccn 30 00 05 04 = 00 00 90 C1 01 00 00 00 8C C1 60*00 01 00",
+            "ccn 30 00 06 03 = 20*00",
+            "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
+            "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
+            "ccn 30 00 0D 03 = 01 00 0C 02 1A B4 00 00 00 00 00 0C 00 00 00",
+            "ccn 30 00 0D 03 = 01 00 0C 03 1A B4 00 00 00 00 00 0C 00 00 00");
+        private bool done;
+
+        public StandardUnitTests()
+        {
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done);
+        }
 
         public void Dispose()
         {
+            done = true;
             unit.Dispose();
         }
 
@@ -45,6 +68,58 @@ namespace Renritia.Tests
             meters = ControllerAdapter.ActiveController.GetInfo(Enumerations.SectionName.Meters, true);
             Assert.Equal("2000", Utilities.GetSectionElement(meters, "MaintenanceHourMeter1").Value);
             Assert.Equal("3000", Utilities.GetSectionElement(meters, "MaintenanceHourMeter2").Value);
+        }
+
+        /// <summary>
+        /// Download by date: the recorder answers the screen's search with the first and last
+        /// record of the range.
+        /// </summary>
+        [Fact]
+        public void ByDateSearchGivesTheRecordsOfTheRange()
+        {
+            Assert.NotNull(ControllerAdapter.ActiveController);
+            using (DataRecorderDownload screen = new DataRecorderDownload(null))
+            {
+                ((RadioButton)typeof(DataRecorderDownload).GetField("rbByDate", Private).GetValue(screen)).Checked = true;
+                Download download = ((DownloadAdapter)typeof(DataRecorderDownload).GetProperty("DownloadManager", Private).GetValue(screen)).Download;
+                download.StartDate = new DateTime(2026, 12, 2);
+                download.EndDate = new DateTime(2026, 12, 5);
+                typeof(DataRecorderDownload).GetField("localStartDate", Private).SetValue(screen, download.StartDate);
+                Assert.True(Task.Run(() => typeof(DataRecorderDownload).GetMethod("GetDLRecordRange", Private).Invoke(screen, null)).Wait(30000));
+            }
+            Assert.Equal(new short[] { 2, 3 }, new[] { StandardDownloadStratergy.DLstartRecordNum, StandardDownloadStratergy.DLendRecordNum });
+        }
+
+        /// <summary>
+        /// The data recorder monitor, opened five times, shows the unit's values and its message,
+        /// and no wait window stays open after it.
+        /// </summary>
+        [Fact]
+        public void DataRecorderMonitorLeavesNoWaitWindowOpen()
+        {
+            Assert.NotNull(ControllerAdapter.ActiveController);
+            try
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    using (DataRecorderMonitor monitor = new DataRecorderMonitor())
+                    {
+                        monitor.eventDisableDatalinkRelatedMenuItems += delegate { };
+                        typeof(DataRecorderMonitor).GetMethod("UpdateDataInForm", Private).Invoke(monitor, null);
+                        DataGridView grid = (DataGridView)typeof(DataRecorderMonitor).GetField("dgvDataRecMont", Private).GetValue(monitor);
+                        Assert.Equal("-17.5", grid.Rows[0].Cells["dgvDataRecMontValue"].Value);
+                        Thread.Sleep(3000);
+                        Assert.DoesNotContain(Application.OpenForms.Cast<Form>().ToArray(), form => form is frmWaitScreen && form.Visible);
+                    }
+                }
+            }
+            finally
+            {
+                foreach (Form wait in Application.OpenForms.OfType<frmWaitScreen>().ToArray())
+                {
+                    wait.BeginInvoke(new MethodInvoker(wait.Close));
+                }
+            }
         }
     }
 }

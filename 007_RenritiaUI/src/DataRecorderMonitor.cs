@@ -57,6 +57,10 @@ namespace Renritia.UI
         private Renritia.Common.SectionElement mRemoteSensor3Status = new SectionElement();
         private frmWaitScreen WaitWindow = null;
         /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        private System.Threading.Thread waitThread;
+        /// <summary>
         /// Static, so a reset requested in one monitor is seen by every instance's worker loop.
         /// </summary>
         private static bool isResetAlarams;
@@ -261,6 +265,7 @@ namespace Renritia.UI
                 t.CurrentUICulture = Utilities.dynamicCulture;               
                 if (isFirstTimeLoad)
                 {
+                    waitThread = t;
                     t.Start();
                     isFirstTimeLoad = false;
                     firstTime = true;
@@ -303,6 +308,7 @@ namespace Renritia.UI
                                 System.Windows.Forms.MessageBox.Show(Renritia.Common.Resources.MessageResource.LoggingConfigurationParameter, Renritia.Common.Resources.ControlResource.DataRecMonitor_FrmHeader, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                                 System.Threading.Thread t1 = new System.Threading.Thread(new System.Threading.ThreadStart(StartWaitWindow));
                                 t1.CurrentUICulture = Utilities.dynamicCulture;
+                                waitThread = t1;
                                 t1.Start();
                             }
                             this.btn_ResetAlarms.Visible = true;
@@ -982,6 +988,13 @@ namespace Renritia.UI
         /// </summary>
         private void StopWaitWindow()
         {
+            // A wait window closes itself once no longer wanted (StartWaitWindow), so a stop before
+            // it has its window leaves the close to it.
+            waitThread = null;
+            if (WaitWindow == null || !WaitWindow.IsHandleCreated)
+            {
+                return;
+            }
             if (WaitWindow != null)
             {
                 // The wait window belongs to the thread that showed it, so a close from any other
@@ -1003,9 +1016,14 @@ namespace Renritia.UI
         /// </summary>
         private void StartWaitWindow()
         {
-            WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageDataRecorderLive);
+            frmWaitScreen window = WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageDataRecorderLive);
+            // Its timer closes it once another thread's window, or none, is wanted: a stop that
+            // came before it showed, or whose close Mono dropped as it was showing, still ends it.
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+            closer.Tick += delegate { if (waitThread != System.Threading.Thread.CurrentThread) window.Close(); };
             // ShowDialog blocks this thread until the window is closed or the thread is aborted.
             WaitWindow.ShowDialog();
+            closer.Dispose();
         }
         #endregion Methods
 

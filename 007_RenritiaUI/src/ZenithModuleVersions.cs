@@ -30,6 +30,10 @@ namespace Renritia.UI
         /// Represents the wait window to be shown when this form is loading.
         /// </summary>
         private frmWaitScreen WaitWindow;
+        /// <summary>
+        /// Raised by StopWaitWindow: the wait window closes itself (StartWaitWindow).
+        /// </summary>
+        private bool isWaitWindowStopped;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.DataGridView dgvModuleVersions;
@@ -132,7 +136,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                // StopWaitWindow runs here and again in finally, and it ignores a null WaitWindow.
+                // StopWaitWindow runs here and again in finally; a stop before the window exists is kept.
                 // Reply parsing errors from the USB path also land here and show the
                 // connection-failed text with the port ID.
                 StopWaitWindow();
@@ -395,6 +399,12 @@ namespace Renritia.UI
             // ends ShowDialog and lets that thread finish.
             try
             {
+                // A stop before the wait window has its window leaves the close to it.
+                isWaitWindowStopped = true;
+                if (WaitWindow == null || !WaitWindow.IsHandleCreated)
+                {
+                    return;
+                }
                 if (WaitWindow != null)
                 {
                     if (WaitWindow.InvokeRequired)
@@ -423,8 +433,13 @@ namespace Renritia.UI
             // thread has created it.
             try
             {
-                WaitWindow = new frmWaitScreen(ControlResource.GettingModuleVersions);
+                frmWaitScreen window = WaitWindow = new frmWaitScreen(ControlResource.GettingModuleVersions);
+                // Its timer closes it once stopped: a stop that came before it showed, or whose
+                // close Mono dropped as it was showing, still ends it.
+                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+                closer.Tick += delegate { if (isWaitWindowStopped) window.Close(); };
                 WaitWindow.ShowDialog();
+                closer.Dispose();
             }
             catch (Exception ex)
             {

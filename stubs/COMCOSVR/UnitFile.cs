@@ -10,6 +10,11 @@
 //   can <id> <bytes> > <id> <bytes>                 a write: the further bytes of a frame sent so
 //                                                   replace those after the given first bytes in
 //                                                   the answer frames that begin so
+// The data recorder (ccn 30, headers 00 ...) holds records: the n-th line under a record block's
+// header (00 0D ..) is record n's, the last one if fewer (record n is the one last requested at
+// 00 0C 01: 01 n). A search table written (00 10 01: start and end month, day, year) is answered
+// with status 0 and the first and last record whose header (00 0D 03, bytes 2-4 month, day, year)
+// is dated inside its range, 0 and 0 if none.
 // The file is shared by source with the CAN adapter stand-ins.
 using System;
 using System.Collections.Generic;
@@ -46,7 +51,7 @@ namespace UnitStandIn
             lock (fileLock)
             {
                 List<string> lines = Load();
-                int index = FindCcn(lines, address, header);
+                int index = FindCcn(lines, address, header, IsRecorder(address, header, 0x0D) ? Record(lines) - 1 : 0);
                 return index < 0 ? null : Parse(lines[index]).Frames[0].Value;
             }
         }
@@ -60,8 +65,8 @@ namespace UnitStandIn
             {
                 List<string> lines = Load() ?? new List<string>();
                 Entry entry = new Entry { Kind = "ccn", Id = address, Data = header, Op = "=" };
-                entry.Frames.Add(new KeyValuePair<int, byte[]>(-1, data));
-                int index = FindCcn(lines, address, header);
+                entry.Frames.Add(new KeyValuePair<int, byte[]>(-1, IsRecorder(address, header, 0x10) ? Search(lines, data) : data));
+                int index = FindCcn(lines, address, header, 0);
                 if (index < 0)
                 {
                     lines.Add(Format(entry));
@@ -142,17 +147,83 @@ namespace UnitStandIn
             return File.Exists(FilePath) ? new List<string>(File.ReadAllLines(FilePath)) : null;
         }
 
-        private static int FindCcn(List<string> lines, byte address, byte[] header)
+        /// <summary>
+        /// The line of the skip+1-th entry under the header of the CCN node at the address (the
+        /// last one if fewer); -1 if none.
+        /// </summary>
+        private static int FindCcn(List<string> lines, byte address, byte[] header, int skip)
         {
+            int found = -1;
             for (int i = 0; lines != null && i < lines.Count; i++)
             {
                 Entry entry = Parse(lines[i]);
                 if (entry != null && entry.Kind == "ccn" && entry.Id == address && StartsWith(entry.Data, header) && entry.Data.Length == header.Length)
                 {
-                    return i;
+                    found = i;
+                    if (skip-- <= 0)
+                    {
+                        break;
+                    }
                 }
             }
-            return -1;
+            return found;
+        }
+
+        /// <summary>
+        /// Whether the header is one of the data recorder's (address 30) in the table given.
+        /// </summary>
+        private static bool IsRecorder(byte address, byte[] header, byte table)
+        {
+            return address == 0x30 && header[0] == 0 && header[1] == table;
+        }
+
+        /// <summary>
+        /// The record last requested of the recorder (00 0C 01: 01 n); 0 if none.
+        /// </summary>
+        private static int Record(List<string> lines)
+        {
+            int index = FindCcn(lines, 0x30, new byte[] { 0, 0x0C, 1 }, 0);
+            byte[] request = index < 0 ? null : Parse(lines[index]).Frames[0].Value;
+            return request != null && request.Length > 1 ? request[1] : 0;
+        }
+
+        /// <summary>
+        /// The recorder's search table after its search: status 0 and the first and last record
+        /// whose header (00 0D 03) is dated inside the range written.
+        /// </summary>
+        private static byte[] Search(List<string> lines, byte[] table)
+        {
+            int record = 0, first = 0, last = 0;
+            foreach (string line in lines)
+            {
+                Entry entry = Parse(line);
+                if (entry == null || entry.Kind != "ccn" || entry.Id != 0x30 || !StartsWith(entry.Data, new byte[] { 0, 0x0D, 3 }))
+                {
+                    continue;
+                }
+                record++;
+                byte[] header = entry.Frames[0].Value;
+                if (header.Length >= 5 && Date(header, 2) >= Date(table, 0) && Date(header, 2) <= Date(table, 3))
+                {
+                    first = first == 0 ? record : first;
+                    last = record;
+                }
+            }
+            byte[] answer = (byte[])table.Clone();
+            answer[6] = 0;
+            answer[7] = (byte)first;
+            answer[8] = (byte)(first >> 8);
+            answer[9] = (byte)last;
+            answer[10] = (byte)(last >> 8);
+            return answer;
+        }
+
+        /// <summary>
+        /// A month, day, year date at the index as a number that orders dates (yymmdd).
+        /// </summary>
+        private static int Date(byte[] data, int index)
+        {
+            return data[index + 2] * 10000 + data[index] * 100 + data[index + 1];
         }
 
         private static bool Matches(Entry entry, int id, byte[] data)
