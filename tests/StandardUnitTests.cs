@@ -84,6 +84,7 @@ namespace Renritia.Tests
                 Download download = ((DownloadAdapter)typeof(DataRecorderDownload).GetProperty("DownloadManager", Private).GetValue(screen)).Download;
                 download.StartDate = new DateTime(2026, 12, 2);
                 download.EndDate = new DateTime(2026, 12, 5);
+                // The screen's start date (loaded from the recorder) says how the year is sent.
                 typeof(DataRecorderDownload).GetField("localStartDate", Private).SetValue(screen, download.StartDate);
                 Assert.True(Task.Run(() => typeof(DataRecorderDownload).GetMethod("GetDLRecordRange", Private).Invoke(screen, null)).Wait(30000));
             }
@@ -91,8 +92,8 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// The data recorder monitor, opened five times, shows the unit's values and its message,
-        /// and no wait window stays open after it.
+        /// The data recorder monitor, opened five times, shows the unit's values after its message
+        /// (closed by the test), and no wait window stays open after it.
         /// </summary>
         [Fact]
         public void DataRecorderMonitorLeavesNoWaitWindowOpen()
