@@ -1210,6 +1210,14 @@ namespace ActiproSoftware.UIStudio.Dock
                 return;
             }
             var page = window.Page;
+            // The group's next page is selected (and so shown) before the selected page leaves:
+            // Mono's TabControl, when it loses its selected page, leaves the page that takes that
+            // index hidden.
+            if (source.SelectedTab == page && source.TabCount > 1)
+            {
+                int index = source.SelectedIndex;
+                source.SelectedIndex = index == source.TabCount - 1 ? index - 1 : index + 1;
+            }
             source.TabPages.Remove(page);
             target.TabPages.Add(page);
             target.SelectedTab = page;
