@@ -40,23 +40,7 @@ namespace Renritia.Tests
             Utilities.gliCurrModelFamily = 1;
             List<string> messages = new List<string>();
             bool done = false;
-            Thread answer = new Thread(() =>
-            {
-                while (!done)
-                {
-                    Thread.Sleep(200);
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
-                    {
-                        form.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            messages.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)));
-                            form.Close();
-                        }));
-                    }
-                }
-            });
-            answer.IsBackground = true;
-            answer.Start();
+            CloseMessageBoxes(messages, () => done);
             try
             {
                 using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
@@ -206,6 +190,159 @@ namespace Renritia.Tests
                 Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
                 Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
             }
+        }
+
+        /// <summary>
+        /// A text file named .set, chosen with the screen's Open button, is refused with its
+        /// message, and the screen goes on with the model's default configuration.
+        /// </summary>
+        [Fact]
+        public void OpenOfAFileOfUnknownModelFallsBackToTheDefaults()
+        {
+            Directory.CreateDirectory(folder);
+            Utilities.glCommonFolderLocationString = folder;
+            Utilities.gliCurrModelFamily = 1;
+            // In the folder the Open dialog starts in.
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "SETTINGS")).FullName, "text.set");
+            File.WriteAllText(file, "a text file, no settings");
+            List<string> messages = new List<string>();
+            bool done = false;
+            CloseMessageBoxes(messages, () => done);
+            try
+            {
+                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
+                {
+                    screen.Show();
+                    Application.DoEvents();
+                    DataGridViewCell setpoint = Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint");
+                    string standard = (string)setpoint.Value;
+                    setpoint.Value = "7.5";
+                    AppDomain.CurrentDomain.SetData("file", file);
+                    AnswerFileDialog();
+                    Field<Button>(screen, "btnBrowseSettingsFile").PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(new[] { "The model number associated with this file is unknown.  The file cannot be opened" }, messages);
+                    Assert.True(Field<RadioButton>(screen, "rbDefaultConfiguration").Checked);
+                    Assert.Equal("Current file: NDP33LN6FBZ_Defaults", Field<Label>(screen, "lblCurrentFile").Text);
+                    Assert.Equal(standard, Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value);
+                }
+            }
+            finally
+            {
+                done = true;
+            }
+        }
+
+        /// <summary>
+        /// From the program's start, on the IntelliSet screen after a Save: a value typed and ended
+        /// with Return and one ended with Tab stay, and the next Save writes both.
+        /// </summary>
+        [Fact]
+        public void ValuesTypedAfterASaveAreKeptAndSaved()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(folder);
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
+            try
+            {
+                Assert.True(driver.ClickMenu("menuItemIntelliset", 10));
+                driver.Domain.SetData("files", new[] { Path.Combine(folder, "first.set"), Path.Combine(folder, "second.set") });
+                driver.Domain.DoCallBack(SaveTypeAndSaveAgain);
+                Assert.Equal(new[] { "4", "TRL-43" }, (string[])driver.Domain.GetData("values"));
+            }
+            finally
+            {
+                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+            }
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: the IntelliSet screen is saved as "files"[0], its set point
+        /// is typed and ended with Return, its trailer ID typed and ended with Tab, it is saved as
+        /// "files"[1]; "values" are the two as the screen reads that file back.
+        /// </summary>
+        private static void SaveTypeAndSaveAgain()
+        {
+            string[] files = (string[])AppDomain.CurrentDomain.GetData("files");
+            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
+            bool done = false;
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done);
+            try
+            {
+                DataMicroprocessorSetup screen = null;
+                main.Invoke(new MethodInvoker(() =>
+                {
+                    object dockManager = main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                    object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
+                    screen = (DataMicroprocessorSetup)((Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { "CreateEditDotSetFile" })).Controls[0];
+                }));
+                Action<string> save = file =>
+                {
+                    AppDomain.CurrentDomain.SetData("file", file);
+                    AnswerFileDialog();
+                    main.Invoke(new MethodInvoker(Field<Button>(screen, "btnSave").PerformClick));
+                };
+                save(files[0]);
+                main.Invoke(new MethodInvoker(() =>
+                {
+                    TypeInto(screen, "Setpoint", "4", Keys.Enter);
+                    TypeInto(screen, "TrailerID", "TRL-43", Keys.Tab);
+                }));
+                save(files[1]);
+                main.Invoke(new MethodInvoker(() =>
+                {
+                    screen.OpenSetfile(files[1]);
+                    Hashtable sections = Field<Hashtable>(screen, "iSections");
+                    AppDomain.CurrentDomain.SetData("values", new[] { Element(sections, SectionName.Configuration, "Setpoint").Value, Element(sections, SectionName.Configuration, "TrailerID").Value });
+                }));
+            }
+            finally
+            {
+                done = true;
+            }
+        }
+
+        /// <summary>
+        /// Types the text into the configuration grid's cell of the element and ends the edit with
+        /// the key, as the grid's editing box passes it on.
+        /// </summary>
+        private static void TypeInto(DataMicroprocessorSetup screen, string name, string text, Keys key)
+        {
+            DataGridView grid = Field<DataGridView>(screen, "dgvConfiguration");
+            grid.Focus();
+            grid.CurrentCell = Cell(grid, name);
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.EditingControl, new object[] { key });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Closes any message box until done, its text added to the messages.
+        /// </summary>
+        private static void CloseMessageBoxes(List<string> messages, Func<bool> done)
+        {
+            Thread answer = new Thread(() =>
+            {
+                while (!done())
+                {
+                    Thread.Sleep(200);
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    {
+                        form.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            messages.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)));
+                            form.Close();
+                        }));
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            answer.Start();
         }
 
         /// <summary>

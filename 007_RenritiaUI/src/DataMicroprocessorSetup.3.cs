@@ -209,9 +209,9 @@ namespace Renritia.UI
             catch (UnknownModelNumber umnEx)
             {
                 MessageBox.Show(umnEx.Message, MessageResource.InvalidFile, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // An unknown model number falls back to the default configuration and reloads it.
+                // An unknown model number falls back to the default configuration and loads it.
                 rbDefaultConfiguration.Checked = true;
-                LoadSettings();
+                rbDefaultConfiguration_CheckedChanged(rbDefaultConfiguration, null);
             }
             catch (Exception ex)
             {

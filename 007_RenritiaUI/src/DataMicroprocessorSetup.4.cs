@@ -535,7 +535,11 @@ namespace Renritia.UI
                     // Redraws the grid so the value with its unit and any cleared error icon show
                     // at once.
                     dgv.Refresh();
-                    this.Focus();
+                    // The grid takes the focus while its editing control is still in it: under
+                    // Mono an edit ended by Return or Tab removes that control first, the screen
+                    // then hands the focus to its first control, the file name box, and the grid
+                    // taking it back makes the box validate, which reloads the file over the edit.
+                    dgv.Focus();
                 }
             }
             catch (Exception ex)
