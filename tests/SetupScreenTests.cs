@@ -202,8 +202,7 @@ namespace Renritia.Tests
             Directory.CreateDirectory(folder);
             Utilities.glCommonFolderLocationString = folder;
             Utilities.gliCurrModelFamily = 1;
-            // In the folder the Open dialog starts in.
-            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "SETTINGS")).FullName, "text.set");
+            string file = Path.Combine(folder, "text.set");
             File.WriteAllText(file, "a text file, no settings");
             List<string> messages = new List<string>();
             bool done = false;
@@ -217,9 +216,7 @@ namespace Renritia.Tests
                     DataGridViewCell setpoint = Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint");
                     string standard = (string)setpoint.Value;
                     setpoint.Value = "7.5";
-                    AppDomain.CurrentDomain.SetData("file", file);
-                    AnswerFileDialog();
-                    Field<Button>(screen, "btnBrowseSettingsFile").PerformClick();
+                    OpenWithTheOpenButton(screen, file);
                     Application.DoEvents();
                     Assert.Equal(new[] { "The model number associated with this file is unknown.  The file cannot be opened" }, messages);
                     Assert.True(Field<RadioButton>(screen, "rbDefaultConfiguration").Checked);
@@ -295,7 +292,7 @@ namespace Renritia.Tests
                 save(files[1]);
                 main.Invoke(new MethodInvoker(() =>
                 {
-                    screen.OpenSetfile(files[1]);
+                    OpenWithTheOpenButton(screen, files[1]);
                     Hashtable sections = Field<Hashtable>(screen, "iSections");
                     AppDomain.CurrentDomain.SetData("values", new[] { Element(sections, SectionName.Configuration, "Setpoint").Value, Element(sections, SectionName.Configuration, "TrailerID").Value });
                 }));
@@ -304,6 +301,19 @@ namespace Renritia.Tests
             {
                 done = true;
             }
+        }
+
+        /// <summary>
+        /// Opens the file with the screen's Open button, its dialog answered. The dialog starts in
+        /// the temp folder: Mono keeps the last folder of its file dialogs for the next run, and
+        /// there a test's own folder is gone.
+        /// </summary>
+        private static void OpenWithTheOpenButton(DataMicroprocessorSetup screen, string file)
+        {
+            typeof(DataMicroprocessorSetup).GetField("strDotSetFilePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.GetTempPath());
+            AppDomain.CurrentDomain.SetData("file", file);
+            AnswerFileDialog();
+            Field<Button>(screen, "btnBrowseSettingsFile").PerformClick();
         }
 
         /// <summary>

@@ -535,11 +535,15 @@ namespace Renritia.UI
                     // Redraws the grid so the value with its unit and any cleared error icon show
                     // at once.
                     dgv.Refresh();
-                    // The grid takes the focus while its editing control is still in it: under
-                    // Mono an edit ended by Return or Tab removes that control first, the screen
-                    // then hands the focus to its first control, the file name box, and the grid
-                    // taking it back makes the box validate, which reloads the file over the edit.
-                    dgv.Focus();
+                    // An edit ended in the grid (Return) gives the grid the focus while its
+                    // editing control is still in it: under Mono the control goes first, the
+                    // screen then hands the focus to its first control, the file name box, and the
+                    // grid taking it back makes the box validate, reloading the file over the edit.
+                    if (this.ActiveControl == dgv.EditingControl)
+                    {
+                        dgv.Focus();
+                    }
+                    this.Focus();
                 }
             }
             catch (Exception ex)
