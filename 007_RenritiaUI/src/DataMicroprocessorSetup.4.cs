@@ -539,7 +539,7 @@ namespace Renritia.UI
                     // editing control is still in it: under Mono the control goes first, the
                     // screen then hands the focus to its first control, the file name box, and the
                     // grid taking it back makes the box validate, reloading the file over the edit.
-                    if (this.ActiveControl == dgv.EditingControl)
+                    if (dgv.EditingControl != null && this.ActiveControl == dgv.EditingControl)
                     {
                         dgv.Focus();
                     }
