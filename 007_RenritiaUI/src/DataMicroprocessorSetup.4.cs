@@ -535,6 +535,14 @@ namespace Renritia.UI
                     // Redraws the grid so the value with its unit and any cleared error icon show
                     // at once.
                     dgv.Refresh();
+                    // An edit ended in the grid (Return) gives the grid the focus while its
+                    // editing control is still in it: under Mono the control goes first, the
+                    // screen then hands the focus to its first control, the file name box, and the
+                    // grid taking it back makes the box validate, reloading the file over the edit.
+                    if (dgv.EditingControl != null && this.ActiveControl == dgv.EditingControl)
+                    {
+                        dgv.Focus();
+                    }
                     this.Focus();
                 }
             }
