@@ -73,7 +73,7 @@ namespace Renritia.Tests
             bool done = false;
             Thread answer = new Thread(() =>
             {
-                while (!done)
+                while (!Volatile.Read(ref done))
                 {
                     Thread.Sleep(200);
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.Visible))
@@ -93,7 +93,9 @@ namespace Renritia.Tests
             }
             finally
             {
+                // Ends before the next test's message boxes, which it would answer.
                 done = true;
+                answer.Join();
             }
         }
 

@@ -35,6 +35,35 @@ namespace Renritia.Tests
         [Fact]
         public void NewIntellisetFileIsSavedAndOpensWithItsValues()
         {
+            OnIntellisetScreen((screen, messages) =>
+            {
+                Assert.Empty(messages);
+                Assert.Equal(new object[] { "EMEA", "NAO" }, Field<ComboBox>(screen, "cbLocations").Items.Cast<object>());
+                Assert.Equal("NDP33LN6FBZ", Field<ComboBox>(screen, "cbModelNumber").SelectedItem);
+
+                // Two values changed in the grids; Save takes them back into the elements and
+                // writes the file.
+                Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = "7.5";
+                Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value = "12";
+                string file = Path.Combine(folder, "new.set");
+                screen.GetDataGrid();
+                Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(file, "NDP33LN6FBZ", EnumSetupModes.Intelliset));
+
+                screen.OpenSetfile(file);
+                Application.DoEvents();
+                Hashtable sections = Field<Hashtable>(screen, "iSections");
+                Assert.Equal("7.5", Element(sections, SectionName.Configuration, "Setpoint").Value);
+                Assert.Equal("12", Element(sections, SectionName.Functional, "DefrostInterval").Value);
+                Assert.Empty(messages);
+            });
+        }
+
+        /// <summary>
+        /// The IntelliSet screen shown, with the model family of the Advance and the message boxes
+        /// answered and kept in "messages".
+        /// </summary>
+        private void OnIntellisetScreen(Action<DataMicroprocessorSetup, List<string>> use)
+        {
             Directory.CreateDirectory(folder);
             Utilities.glCommonFolderLocationString = folder;
             Utilities.gliCurrModelFamily = 1;
@@ -47,24 +76,7 @@ namespace Renritia.Tests
                 {
                     screen.Show();
                     Application.DoEvents();
-                    Assert.Empty(messages);
-                    Assert.Equal(new object[] { "EMEA", "NAO" }, Field<ComboBox>(screen, "cbLocations").Items.Cast<object>());
-                    Assert.Equal("NDP33LN6FBZ", Field<ComboBox>(screen, "cbModelNumber").SelectedItem);
-
-                    // Two values changed in the grids; Save takes them back into the elements and
-                    // writes the file.
-                    Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = "7.5";
-                    Cell(Field<DataGridView>(screen, "dgvFunctional"), "DefrostInterval").Value = "12";
-                    string file = Path.Combine(folder, "new.set");
-                    screen.GetDataGrid();
-                    Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(file, "NDP33LN6FBZ", EnumSetupModes.Intelliset));
-
-                    screen.OpenSetfile(file);
-                    Application.DoEvents();
-                    Hashtable sections = Field<Hashtable>(screen, "iSections");
-                    Assert.Equal("7.5", Element(sections, SectionName.Configuration, "Setpoint").Value);
-                    Assert.Equal("12", Element(sections, SectionName.Functional, "DefrostInterval").Value);
-                    Assert.Empty(messages);
+                    use(screen, messages);
                 }
             }
             finally
@@ -150,9 +162,6 @@ namespace Renritia.Tests
         [Fact]
         public void ViewIntellisetFromTheMenuShowsTheChosenFile()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             Directory.CreateDirectory(folder);
             Utilities.glCommonFolderLocationString = folder;
             Utilities.gliCurrModelFamily = 1;
@@ -172,9 +181,7 @@ namespace Renritia.Tests
                 }
             }
 
-            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
-            try
+            InProgram(driver =>
             {
                 for (int i = 0; i < files.Length; i++)
                 {
@@ -184,6 +191,20 @@ namespace Renritia.Tests
                     driver.Domain.DoCallBack(ReadAndCloseViewIntelliset);
                     Assert.Equal(values[i], (string[])driver.Domain.GetData("values"));
                 }
+            });
+        }
+
+        /// <summary>Starts the installed program (sysadmin), uses it and ends it with File > Exit.</summary>
+        private void InProgram(Action<MainFormDriver> use)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
+            try
+            {
+                use(driver);
             }
             finally
             {
@@ -199,35 +220,20 @@ namespace Renritia.Tests
         [Fact]
         public void OpenOfAFileOfUnknownModelFallsBackToTheDefaults()
         {
-            Directory.CreateDirectory(folder);
-            Utilities.glCommonFolderLocationString = folder;
-            Utilities.gliCurrModelFamily = 1;
             string file = Path.Combine(folder, "text.set");
-            File.WriteAllText(file, "a text file, no settings");
-            List<string> messages = new List<string>();
-            bool done = false;
-            CloseMessageBoxes(messages, () => done);
-            try
+            OnIntellisetScreen((screen, messages) =>
             {
-                using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
-                {
-                    screen.Show();
-                    Application.DoEvents();
-                    DataGridViewCell setpoint = Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint");
-                    string standard = (string)setpoint.Value;
-                    setpoint.Value = "7.5";
-                    OpenWithTheOpenButton(screen, file);
-                    Application.DoEvents();
-                    Assert.Equal(new[] { "The model number associated with this file is unknown.  The file cannot be opened" }, messages);
-                    Assert.True(Field<RadioButton>(screen, "rbDefaultConfiguration").Checked);
-                    Assert.Equal("Current file: NDP33LN6FBZ_Defaults", Field<Label>(screen, "lblCurrentFile").Text);
-                    Assert.Equal(standard, Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value);
-                }
-            }
-            finally
-            {
-                done = true;
-            }
+                File.WriteAllText(file, "a text file, no settings");
+                DataGridViewCell setpoint = Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint");
+                string standard = (string)setpoint.Value;
+                setpoint.Value = "7.5";
+                OpenWithTheOpenButton(screen, file);
+                Application.DoEvents();
+                Assert.Equal(new[] { "The model number associated with this file is unknown.  The file cannot be opened" }, messages);
+                Assert.True(Field<RadioButton>(screen, "rbDefaultConfiguration").Checked);
+                Assert.Equal("Current file: NDP33LN6FBZ_Defaults", Field<Label>(screen, "lblCurrentFile").Text);
+                Assert.Equal(standard, Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value);
+            });
         }
 
         /// <summary>
@@ -237,24 +243,14 @@ namespace Renritia.Tests
         [Fact]
         public void ValuesTypedAfterASaveAreKeptAndSaved()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             Directory.CreateDirectory(folder);
-            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
-            try
+            InProgram(driver =>
             {
                 Assert.True(driver.ClickMenu("menuItemIntelliset", 10));
                 driver.Domain.SetData("files", new[] { Path.Combine(folder, "first.set"), Path.Combine(folder, "second.set") });
                 driver.Domain.DoCallBack(SaveTypeAndSaveAgain);
                 Assert.Equal(new[] { "4", "TRL-43" }, (string[])driver.Domain.GetData("values"));
-            }
-            finally
-            {
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
-            }
+            });
         }
 
         /// <summary>
