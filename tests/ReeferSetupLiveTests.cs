@@ -74,8 +74,9 @@ namespace Renritia.Tests
                 while (!done())
                 {
                     Thread.Sleep(200);
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => !done() && f.GetType().Name == "MessageBoxForm" && f.Visible))
                     {
+                        // Once done, a later test's message box is left to it.
                         form.BeginInvoke(new MethodInvoker(form.Close));
                     }
                 }

@@ -37,10 +37,13 @@ namespace Renritia.Tests
             "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
             "ccn 30 00 0D 03 = 01 00 0C 02 1A B4 00 00 00 00 00 0C 00 00 00",
             "ccn 30 00 0D 03 = 01 00 0C 03 1A B4 00 00 00 00 00 0C 00 00 00");
+        private readonly string folder = CommonFolder.Create("StandardUnitTests");
         private bool done;
 
         public StandardUnitTests()
         {
+            // The audit database, where the screens log what fails.
+            CommonFolder.CreateDatabases(folder, "RenritiaAudits");
             ReeferSetupLiveTests.CloseMessageBoxes(() => done);
         }
 
@@ -48,6 +51,8 @@ namespace Renritia.Tests
         {
             done = true;
             unit.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            Directory.Delete(folder, true);
         }
 
         /// <summary>
