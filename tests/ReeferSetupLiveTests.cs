@@ -65,9 +65,10 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// Closes any message box until done, so that a failure shows as a wrong value, not a hang.
+        /// Closes any message box until done, so that a failure shows as a wrong value, not a hang;
+        /// the texts are added to the messages given.
         /// </summary>
-        internal static void CloseMessageBoxes(Func<bool> done)
+        internal static void CloseMessageBoxes(Func<bool> done, System.Collections.Generic.List<string> messages = null)
         {
             Thread answer = new Thread(() =>
             {
@@ -77,7 +78,11 @@ namespace Renritia.Tests
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => !done() && f.GetType().Name == "MessageBoxForm" && f.Visible))
                     {
                         // Once done, a later test's message box is left to it.
-                        form.BeginInvoke(new MethodInvoker(form.Close));
+                        form.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            messages?.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)));
+                            form.Close();
+                        }));
                     }
                 }
             });

@@ -69,7 +69,7 @@ namespace Renritia.Tests
             Utilities.gliCurrModelFamily = 1;
             List<string> messages = new List<string>();
             bool done = false;
-            CloseMessageBoxes(messages, () => done);
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done, messages);
             try
             {
                 using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(EnumSetupModes.Intelliset))
@@ -327,29 +327,6 @@ namespace Renritia.Tests
             Application.DoEvents();
         }
 
-        /// <summary>
-        /// Closes any message box until done, its text added to the messages.
-        /// </summary>
-        private static void CloseMessageBoxes(List<string> messages, Func<bool> done)
-        {
-            Thread answer = new Thread(() =>
-            {
-                while (!done())
-                {
-                    Thread.Sleep(200);
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
-                    {
-                        form.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            messages.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)));
-                            form.Close();
-                        }));
-                    }
-                }
-            });
-            answer.IsBackground = true;
-            answer.Start();
-        }
 
         /// <summary>
         /// Runs in the program's domain: the next file dialog is answered with the file "file", as

@@ -1016,14 +1016,10 @@ namespace Renritia.UI
         /// </summary>
         private void StartWaitWindow()
         {
-            frmWaitScreen window = WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageDataRecorderLive);
-            // Its timer closes it once another thread's window, or none, is wanted: a stop that
-            // came before it showed, or whose close Mono dropped as it was showing, still ends it.
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
-            closer.Tick += delegate { if (waitThread != System.Threading.Thread.CurrentThread) window.Close(); };
-            // ShowDialog blocks this thread until the window is closed or the thread is aborted.
-            WaitWindow.ShowDialog();
-            closer.Dispose();
+            WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageDataRecorderLive);
+            // Blocks this thread until the window is closed, the thread is aborted, or another
+            // thread's window, or none, is wanted.
+            WaitWindow.ShowDialogWhile(() => waitThread == System.Threading.Thread.CurrentThread);
         }
         #endregion Methods
 

@@ -433,13 +433,8 @@ namespace Renritia.UI
             // thread has created it.
             try
             {
-                frmWaitScreen window = WaitWindow = new frmWaitScreen(ControlResource.GettingModuleVersions);
-                // Its timer closes it once stopped: a stop that came before it showed, or whose
-                // close Mono dropped as it was showing, still ends it.
-                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
-                closer.Tick += delegate { if (isWaitWindowStopped) window.Close(); };
-                WaitWindow.ShowDialog();
-                closer.Dispose();
+                WaitWindow = new frmWaitScreen(ControlResource.GettingModuleVersions);
+                WaitWindow.ShowDialogWhile(() => !isWaitWindowStopped);
             }
             catch (Exception ex)
             {

@@ -32,6 +32,20 @@ namespace Renritia.UI
             lblMessage.Text = message;
         }
 
+        /// <summary>
+        /// Shows the window modal until it is closed or, checked every 100 ms, no longer wanted: a
+        /// stop that came before it showed, or whose close Mono dropped as it was showing, still
+        /// ends it.
+        /// </summary>
+        public void ShowDialogWhile(Func<bool> wanted)
+        {
+            using (Timer closer = new Timer { Interval = 100, Enabled = true })
+            {
+                closer.Tick += delegate { if (!wanted()) Close(); };
+                ShowDialog();
+            }
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             try
