@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Renritia.Common;
 using Renritia.DataLink;
 using Renritia.Document;
+using Renritia.UI;
 using Xunit;
 using Enumerations = Renritia.Common.Enumerations;
 using Utilities = Renritia.Common.Utilities;
@@ -37,45 +39,21 @@ namespace Renritia.Tests
             Directory.Delete(folder, true);
         }
 
+        // A Standard 32 unit as the README's, with the recorder of TestUnit.
+        private static readonly string[] Unit = new[] { "ccn 30 37 59 33 = \"03305030\"" }.Concat(TestUnit.Recorder).ToArray();
+
         [Fact]
         public void DownloadLiveWritesADcxThatOpensWithTheRecordedValues()
         {
-            // A Standard 32 unit as the README's: its recorder holds one record of 1 December 2026, a
-            // sensor (local sensor 1, two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
-            MemoryStream saved = null;
-            using (new TestUnit(
-                "ccn 30 37 59 33 = \"03305030\"",
-                "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
-                "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
-                "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
-                "ccn 30 00 05 06 = 20*00 \"03305030\" \"CS0001\" \"TRAILER-01  \" 13*00",
-                "ccn 30 00 0C 02 = 01",
-                "ccn 30 00 0D 01 = 0F 00 06 0F 00 00 00 0F 00 39 00 08 00 0C 00",
-                "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
-                "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
-                "ccn 30 00 0D 05 = 0A 7*00",
-                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF"))
+            MemoryStream saved;
+            using (new TestUnit(Unit))
             {
                 Assert.NotNull(ControllerAdapter.ActiveController);
-                Download download = new DownloadAdapter().Download;
-                download.DataDownloadType = 3;
-                StandardDownloadStratergy.DLstartRecordNum = 1;
-                StandardDownloadStratergy.DLendRecordNum = 1;
-                ManualResetEvent complete = new ManualResetEvent(false);
-                download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; complete.Set(); };
-                download.ProcessExtraction();
-                Assert.True(complete.WaitOne(30000));
+                saved = DownloadRecord(new DownloadAdapter().Download);
                 // The record asked for went to the recorder: command 1, record 1.
                 Assert.Contains("ccn 30 00 0C 01 = 01 01 00 00 00", File.ReadAllLines(TestUnit.FileName));
             }
-
-            string dcxFile = Path.Combine(folder, "download.dcx");
-            File.WriteAllBytes(dcxFile, saved.ToArray());
-            XDCXData data = new XDCXData();
-            XDCXConverter converter = new XDCXConverter();
-            converter.InitializeDCXFile(dcxFile, string.Empty);
-            CData.Initialize(ref data);
-            converter.ConvertDCXtoXMLDCX(ref data);
+            Open(saved);
 
             // The record's day is the file's date, and its four readings are the sensor's values.
             List<DateTime> virtualDates, actualDates;
@@ -88,6 +66,58 @@ namespace Renritia.Tests
                 fields.Select(field => DateTime.Parse(field.ActualDateTime)));
             Assert.Equal(new[] { "-6.0", "-5.5", "-5.0", "-4.5" },
                 fields.SelectMany(field => field.Element).Where(element => element.Name == "Return Air").Select(element => element.Value));
+        }
+
+        /// <summary>
+        /// The Download Live screen keeps one download for its life: a second download on it writes
+        /// the .dcx of the first, headers and all, and its file summary gives the recorder's serial
+        /// number.
+        /// </summary>
+        [Fact]
+        public void ASecondDownloadOnTheScreenWritesItsHeadersAgain()
+        {
+            MemoryStream first, second;
+            using (new TestUnit(Unit))
+            using (DataRecorderDownload screen = new DataRecorderDownload(null))
+            {
+                Download download = ((DownloadAdapter)typeof(DataRecorderDownload).GetProperty("DownloadManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen)).Download;
+                first = DownloadRecord(download);
+                second = DownloadRecord(download);
+            }
+            Assert.Equal(first.ToArray(), second.ToArray());
+            Open(second);
+            List<Field> summary;
+            Assert.True(CData.GetExtractionInfo(out summary, CData.EndDate.ToOADate()));
+            Assert.StartsWith("DC123456", summary.SelectMany(field => field.Element).Single(element => element.Name == "DataRecorderSerial").Value);
+        }
+
+        /// <summary>Downloads record 1 with the download given and returns the .dcx it writes.</summary>
+        private static MemoryStream DownloadRecord(Download download)
+        {
+            MemoryStream saved = null;
+            download.DataDownloadType = 3;
+            StandardDownloadStratergy.DLstartRecordNum = 1;
+            StandardDownloadStratergy.DLendRecordNum = 1;
+            // The extraction is over when the thread that asks the screen to close has ended.
+            Thread extraction = null;
+            ManualResetEvent complete = new ManualResetEvent(false);
+            download.OnDcxFileDownLoadComplete += delegate(MemoryStream file) { saved = file; };
+            download.OnFormClose += delegate { extraction = Thread.CurrentThread; complete.Set(); };
+            download.ProcessExtraction();
+            Assert.True(complete.WaitOne(30000) && extraction.Join(30000));
+            return saved;
+        }
+
+        /// <summary>Opens the .dcx as the report reader does.</summary>
+        private void Open(MemoryStream saved)
+        {
+            string dcxFile = Path.Combine(folder, "download.dcx");
+            File.WriteAllBytes(dcxFile, saved.ToArray());
+            XDCXData data = new XDCXData();
+            XDCXConverter converter = new XDCXConverter();
+            converter.InitializeDCXFile(dcxFile, string.Empty);
+            CData.Initialize(ref data);
+            converter.ConvertDCXtoXMLDCX(ref data);
         }
     }
 }

@@ -29,22 +29,14 @@ namespace Renritia.Tests
         {
             folder = CommonFolder.Create("SerialJobTests");
             CommonFolder.CreateDatabases(folder, "Renritia", "RenritiaAudits");
-            // The README's Advance unit: its controller (with the recording info) and its
-            // recorder, one record of 1 December 2026.
-            unit = new TestUnit(
+            // The README's Advance unit: its controller (with the recording info) and the recorder
+            // of TestUnit.
+            unit = new TestUnit(new[]
+            {
                 "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"",
                 "ccn 50 00 05 09 = \"TRAILER-01\"",
-                "ccn 50 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
-                "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
-                "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
-                "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
-                "ccn 30 00 05 06 = 20*00 \"03305030\" \"CS0001\" \"TRAILER-01  \" 13*00",
-                "ccn 30 00 0C 02 = 01",
-                "ccn 30 00 0D 01 = 0F 00 06 0F 00 00 00 0F 00 39 00 08 00 0C 00",
-                "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
-                "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
-                "ccn 30 00 0D 05 = 0A 7*00",
-                "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF");
+                "ccn 50 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A"
+            }.Concat(TestUnit.Recorder).ToArray());
             ReeferSetupLiveTests.CloseMessageBoxes(() => done);
         }
 

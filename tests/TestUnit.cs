@@ -13,6 +13,24 @@ namespace Renritia.Tests
     internal sealed class TestUnit : IDisposable
     {
         internal static readonly string FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Unit.txt");
+
+        /// <summary>
+        /// The README's data recorder: one record of 1 December 2026, a sensor (local sensor 1,
+        /// two bytes in 1/32 degrees) logged every 15 minutes from 08:00.
+        /// </summary>
+        internal static readonly string[] Recorder =
+        {
+            "ccn 30 00 05 01 = \"DC123456\" 01 00 \"CS0001\" \"03305030\" \"TRAILER-01  \" 00 00 01 00 01 00",
+            "ccn 30 00 03 01 = 0A 1E 00 0C 0D 1A",
+            "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 00 00 0C 01 1A",
+            "ccn 30 00 05 06 = 20*00 \"03305030\" \"CS0001\" \"TRAILER-01  \" 13*00",
+            "ccn 30 00 0C 02 = 01",
+            "ccn 30 00 0D 01 = 0F 00 06 0F 00 00 00 0F 00 39 00 08 00 0C 00",
+            "ccn 30 00 0D 03 = 01 00 0C 01 1A B4 00 00 00 00 00 0C 00 00 00",
+            "ccn 30 00 0D 04 = 01 00 \"TRAILER-01  \" \"CS0001\" \"03305030\" 00 00 0F 01 25*00",
+            "ccn 30 00 0D 05 = 0A 7*00",
+            "ccn 30 00 0D 06 = 20 40 FF 21 50 FF 22 60 FF 23 70 FF"
+        };
         private readonly ControllerAdapter.Connected connected = delegate { };
         private readonly ControllerAdapter.DisConnected disconnected = delegate { };
 

@@ -438,6 +438,7 @@ namespace Renritia.DataLink
             listByteArray.Clear();
             listCrticalInfo.Clear();
             totalBytes = 0;
+            thefirst = true;
             // Fills t13 with 255 placeholder entries so block slots can be assigned by index.
             // Because each call adds more, repeated runs make the list grow.
             for (int i = 0; i < TEMP_BUF_SIZE; i++)
