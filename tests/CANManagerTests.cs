@@ -180,7 +180,7 @@ namespace Renritia.Tests
             Assert.Equal(25.5f, BitConverter.ToSingle(written[1].Data, 4));
 
             // The unit answers the reads in the order the section asks: HeatLockout,
-            // DoorSwitchType, LowFuelAlarm (bytes), MinimumSetpoint, MaximumSetpoint (floats),
+            // DoorSwitchType, LowFuel (bytes), MinimumSetpoint, MaximumSetpoint (floats),
             // then the compartment 1 setpoint in hundredths.
             UnitSends(ReplyId, 0x01, 0x00, 0x01, 0x00, 0x01);
             UnitSends(ReplyId, 0x01, 0x00, 0x08, 0x00, 0x02);
@@ -194,7 +194,7 @@ namespace Renritia.Tests
             Dictionary<string, string> values = read.GetSectionElements().ToDictionary(e => e.Name, e => e.Value);
             Assert.Equal("1", values["HeatLockout"]);
             Assert.Equal("2", values["DoorSwitchType"]);
-            Assert.Equal("0", values["LowFuelAlarm"]);
+            Assert.Equal("0", values["LowFuel"]);
             Assert.Equal("-30", values["MinimumSetpoint"]);
             Assert.Equal("25.5", values["MaximumSetpoint"]);
             Assert.Equal("-18.5", values["SetPoint"]);

@@ -204,6 +204,50 @@ namespace Renritia.Tests
             Assert.Contains("can 20E950 06 00 = 23A8150 06 00 01 \"REEFE\" ; 23A8150 06 00 02 \"R0077\"", File.ReadAllLines(TestUnit.FileName));
         }
 
+        /// <summary>
+        /// Supra pre-inspection, opened from the main window, shows the CAN unit's settings (every
+        /// grid filled) and clock, sends a user date and the PC's date, which the unit keeps, and
+        /// refreshes.
+        /// </summary>
+        [Fact]
+        public void SupraPreInspectionShowsTheCanUnitAndSendsItsDate()
+        {
+            File.AppendAllLines(TestUnit.FileName, new[] { "can 20E950 01 00 09 00 = 23A8150 01 00 09 00 01" });
+            bool done = false;
+            System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done, messages);
+            try
+            {
+                using (MainForm main = new MainForm())
+                {
+                    typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+                    ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
+                    SupraPreInspection screen = (SupraPreInspection)dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0];
+                    Func<string, object> field = name => typeof(SupraPreInspection).GetField(name, Private).GetValue(screen);
+                    DataGridView configuration = (DataGridView)field("dgvConfiguration");
+                    Assert.Equal(new object[] { "Other settings", "Low fuel alarm" }, configuration.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).Select(row => row.Cells["dgvConfigurationElement"].Value));
+                    Assert.Equal("On", configuration.Rows.Cast<DataGridViewRow>().Last(row => row.Visible).Cells["dgvConfigurationValue"].Value);
+                    Assert.Equal(4, ((DataGridView)field("dgvMeters")).Rows.Count);
+                    Assert.Equal(new DateTime(2026, 11, 20, 7, 45, 10), ((DateTimePicker)field("txtMicrprocessorDate")).Value);
+                    ((RadioButton)field("rdbUserDateTime")).Checked = true;
+                    ((DateTimePicker)field("dtUserDate")).Value = new DateTime(2027, 3, 4);
+                    ((DateTimePicker)field("dtUserTime")).Value = new DateTime(2027, 3, 4, 9, 30, 0);
+                    typeof(SupraPreInspection).GetMethod("btnTimeSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
+                    Assert.Contains("can 1320E920 0F 00 00 = 123A8120 0F AC 1E 09 04 03 1B ; 1408000 06 F3 A3 21", File.ReadAllLines(TestUnit.FileName));
+                    ((RadioButton)field("rBtnPcdatetime")).Checked = true;
+                    typeof(SupraPreInspection).GetMethod("btnTimeSend_Click", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
+                    Assert.Contains(File.ReadAllLines(TestUnit.FileName), line => line.EndsWith(string.Format(" {0:X2} {1:X2} {2:X2} ; 1408000 06 F3 A3 21", DateTime.Today.Day, DateTime.Today.Month, DateTime.Today.Year - 2000)));
+                    typeof(SupraPreInspection).GetMethod("OnRefreshButtonClick", Private).Invoke(screen, new object[] { null, EventArgs.Empty });
+                }
+            }
+            finally
+            {
+                done = true;
+            }
+            // The send's confirmation is the last message: the refresh shows none.
+            Assert.Equal(Common.Resources.MessageResource.DateTimeCmdSent, messages.Last());
+        }
+
         /// <summary>Microprocessor Information sends the trailer ID typed, which the unit keeps.</summary>
         [Fact]
         public void MicroprocessorInformationSendsTheTrailerId()

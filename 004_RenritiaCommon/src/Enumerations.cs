@@ -153,17 +153,18 @@ namespace Renritia.Common
             Serial = 0,
             CAN = 1,
             // Names the code uses for the same connections (the stored settings' USB, the CAN
-            // download's VCI, the module versions' CAN read as Ethernet, the controller's WP600 unit link).
+            // download's VCI, the module versions' CAN read as Ethernet, the controller's WP600 unit
+            // link, the pre-inspection's Network unit link).
             USB = CAN,
             COMPORT = Serial,
             CANBUS = CAN,
             WP600 = CAN,
+            Network = CAN,
             // Connections the UI tells apart.
             WIRELESS = 4,
             Driver,
             BlueTooth,
-            Network,
-            StandAlone,
+            StandAlone = 8,
             COM_Server,
             Offline,
             VCI = CAN,

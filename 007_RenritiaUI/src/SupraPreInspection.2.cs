@@ -133,7 +133,7 @@ namespace Renritia.UI
                         }
                         else
                         {
-                            dateTimeText = DateTime.Now.Date.ToString(ConstantResource.DateFormat) + " " + DateTime.Now.TimeOfDay.ToString(ConstantResource.TimeFormat);
+                            dateTimeText = DateTime.Now.Date.ToString(ConstantResource.DateFormat) + " " + DateTime.Now.ToString(ConstantResource.TimeFormat);
                         }
                         DateTime dateTime = Convert.ToDateTime(dateTimeText);
                         // For Network connections or Extended messages, dates before 2009 are
@@ -326,12 +326,12 @@ namespace Renritia.UI
                         txtMicrprocessorDate.ForeColor = Color.Black;
                         txtMicrprocessorTime.BackColor = Color.White;
                         txtMicrprocessorTime.ForeColor = Color.Black;
-                        txtMicrprocessorDate.Text = controllerDate.ToString(dateFormat);
+                        txtMicrprocessorDate.Value = controllerDate;
                         // Twelve-hour clock with an AM/PM designator.
                         txtMicrprocessorTime.Text = controllerDate.ToString("hh:mm tt");
                         // The user pickers are reset to the PC's current date and time on every
                         // reload.
-                        dateTimePicker1.Text = DateTime.Now.ToString(dateFormat);
+                        dateTimePicker1.Value = DateTime.Now;
                         dateTimePicker2.Text = DateTime.Now.ToString("hh:mm tt");
                     }
                 }

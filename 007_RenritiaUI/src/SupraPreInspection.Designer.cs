@@ -744,7 +744,8 @@ namespace Renritia.UI
             this.dgvFunctionalUseForAllIntelliSets,
             this.dgvFunctionalElement,
             this.dgvFunctionalValue,
-            this.dgvFunctionalLocked});
+            this.dgvFunctionalLocked,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvFunctionalIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvFunctional.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvFunctional.MultiSelect = false;
             this.dgvFunctional.Name = "dgvFunctional";
@@ -806,7 +807,8 @@ namespace Renritia.UI
             this.dgvMeters.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvMetersUseForAllIntellisets,
             this.dgvMetersElement,
-            this.dgvMetersValue});
+            this.dgvMetersValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvMetersIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvMeters.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvMeters.MultiSelect = false;
             this.dgvMeters.Name = "dgvMeters";
@@ -860,7 +862,8 @@ namespace Renritia.UI
             this.dgvCustomMessages.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvCustomMessagesUseForAllIntellisets,
             this.dgvCustomMessagesElement,
-            this.dgvCustomMessagesValue});
+            this.dgvCustomMessagesValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvCustomMessagesIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvCustomMessages.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvCustomMessages.MultiSelect = false;
             this.dgvCustomMessages.Name = "dgvCustomMessages";
@@ -988,7 +991,8 @@ namespace Renritia.UI
             this.dgvEvents.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvEventsUseForAllIntellisets,
             this.dgvEventsElement,
-            this.dgvEventsValue});
+            this.dgvEventsValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvEventsIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvEvents.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvEvents.MultiSelect = false;
             this.dgvEvents.Name = "dgvEvents";
@@ -1042,7 +1046,8 @@ namespace Renritia.UI
             this.dgvSensors.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvSensorsUseForAllIntellisets,
             this.dgvSensorsElement,
-            this.dgvSensorsValue});
+            this.dgvSensorsValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvSensorsIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvSensors.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvSensors.MultiSelect = false;
             this.dgvSensors.Name = "dgvSensors";
@@ -1096,7 +1101,8 @@ namespace Renritia.UI
             this.dgvIntervals.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvIntervalsUseForAllIntellisets,
             this.dgvIntervalsElement,
-            this.dgvIntervalsValue});
+            this.dgvIntervalsValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvIntervalsIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvIntervals.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvIntervals.MultiSelect = false;
             this.dgvIntervals.Name = "dgvIntervals";
@@ -1150,7 +1156,8 @@ namespace Renritia.UI
             this.dgvEventsAndIntervals.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dgvEventsAndIntervalsUseForAllIntellisets,
             this.dgvEventsAndIntervalsElement,
-            this.dgvEventsAndIntervalsValue});
+            this.dgvEventsAndIntervalsValue,
+            new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "dgvEventsAndIntervalsIncludeOnCard", HeaderText = "Include On Card", Visible = false }});
             this.dgvEventsAndIntervals.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvEventsAndIntervals.MultiSelect = false;
             this.dgvEventsAndIntervals.Name = "dgvEventsAndIntervals";

@@ -2,9 +2,9 @@
 // windows and documents. Written from the calls in 007_RenritiaUI only. Windows are WinForms
 // controls hosted in the manager's host form: documents as tabs of one or more tab groups in the
 // middle, docked tool windows as tabs of a panel at a side, auto-hidden ones behind a button strip
-// at a side, floating ones in a form of their own. Every window is keyed and tracked, so lookups by
-// key or index, activation, closing, the selected document and the layout data work. The renderer
-// and style settings are kept but do not change the plain look.
+// at a side, floating ones in a panel above them in the host. Every window is keyed and tracked,
+// so lookups by key or index, activation, closing, the selected document and the layout data work.
+// The renderer and style settings are kept but do not change the plain look.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -246,7 +246,7 @@ namespace ActiproSoftware.UIStudio.Dock
 
     #region Containers
 
-    /// <summary>The panel a tool window sits in wherever it is shown (side, pop-up, floating form).</summary>
+    /// <summary>The panel a tool window sits in wherever it is shown (side, pop-up, floating panel).</summary>
     public class ToolWindowContainer : Panel
     {
         internal ToolWindowContainer(ToolWindow window)
@@ -576,6 +576,8 @@ namespace ActiproSoftware.UIStudio.Dock
     public class ToolWindow : TabbedMdiWindow
     {
         private ToolWindowState state = ToolWindowState.Hidden;
+        private Point floatingLocation;
+        private Size floatingSize;
 
         public ToolWindow()
         {
@@ -605,9 +607,18 @@ namespace ActiproSoftware.UIStudio.Dock
 
         public DefaultableBoolean CanResize { get; set; }
 
-        public Point FloatingLocation { get; set; }
+        /// <summary>Where the window floats, on the screen; a floating window moves there.</summary>
+        public Point FloatingLocation
+        {
+            get { return floatingLocation; }
+            set { floatingLocation = value; DockManager?.PlaceFloating(this); }
+        }
 
-        public Size FloatingSize { get; set; }
+        public Size FloatingSize
+        {
+            get { return floatingSize; }
+            set { floatingSize = value; DockManager?.PlaceFloating(this); }
+        }
 
         /// <summary>The panel the window sits in while shown at a side, in a pop-up or floating.</summary>
         public ToolWindowContainer ToolWindowContainer { get; private set; }
@@ -711,7 +722,7 @@ namespace ActiproSoftware.UIStudio.Dock
         private readonly Dictionary<Sides, TabControl> sites = new Dictionary<Sides, TabControl>();
         private readonly Dictionary<Sides, Splitter> splitters = new Dictionary<Sides, Splitter>();
         private readonly Dictionary<Sides, AutoHideContainer> autoHideAreas = new Dictionary<Sides, AutoHideContainer>();
-        private readonly Dictionary<ToolWindow, Form> floatingForms = new Dictionary<ToolWindow, Form>();
+        private readonly Dictionary<ToolWindow, Control> floatingForms = new Dictionary<ToolWindow, Control>();
         private TabbedMdiWindow selectedDocument;
         private TabbedMdiContainer currentGroup;
         private XmlDocument layoutData;
@@ -1175,15 +1186,11 @@ namespace ActiproSoftware.UIStudio.Dock
                     }
                     break;
                 case ToolWindowState.Floating:
-                    Form form;
+                    Control form;
                     if (floatingForms.TryGetValue(window, out form))
                     {
-                        window.FloatingLocation = form.Location;
-                        window.FloatingSize = form.Size;
                         floatingForms.Remove(window);
                         form.Controls.Remove(window.ToolWindowContainer);
-                        form.FormClosing -= OnFloatingFormClosing;
-                        form.Close();
                         form.Dispose();
                     }
                     break;
@@ -1341,43 +1348,29 @@ namespace ActiproSoftware.UIStudio.Dock
             area.Popup.Visible = true;
         }
 
+        /// <summary>
+        /// Floats the window above the docked windows inside the host, so that the form of the
+        /// screen it shows (ParentForm) is the host's form.
+        /// </summary>
         private void AddToFloating(ToolWindow window)
         {
-            var form = new Form
-            {
-                Text = window.Text,
-                FormBorderStyle = FormBorderStyle.SizableToolWindow,
-                ShowInTaskbar = false,
-                StartPosition = FormStartPosition.Manual,
-                Size = window.FloatingSize,
-                Location = window.FloatingLocation,
-                Tag = window
-            };
+            var form = new Panel { Text = window.Text, BorderStyle = BorderStyle.FixedSingle, Tag = window };
             form.Controls.Add(window.ToolWindowContainer);
-            form.FormClosing += OnFloatingFormClosing;
             floatingForms[window] = form;
-            var owner = host.FindForm();
-            if (owner != null && owner.Visible)
-            {
-                form.Show(owner);
-            }
-            else
-            {
-                form.Show();
-            }
+            host.Controls.Add(form);
+            form.BringToFront();
+            PlaceFloating(window);
         }
 
-        private void OnFloatingFormClosing(object sender, FormClosingEventArgs e)
+        /// <summary>Lays a floating window at its floating location and size, inside the host.</summary>
+        internal void PlaceFloating(ToolWindow window)
         {
-            if (e.CloseReason != CloseReason.UserClosing)
+            Control form;
+            if (floatingForms.TryGetValue(window, out form))
             {
-                return;
+                Point location = host.PointToClient(window.FloatingLocation);
+                form.Bounds = new Rectangle(Math.Max(0, location.X), Math.Max(0, location.Y), window.FloatingSize.Width, window.FloatingSize.Height);
             }
-            e.Cancel = true;
-            // Closed once the title bar's click is over: closing the window disposes this form,
-            // which Mono's title bar still uses after the event.
-            Form form = (Form)sender;
-            form.BeginInvoke((MethodInvoker)(() => ((ToolWindow)form.Tag).Close()));
         }
 
         private TabControl Site(Sides side)
@@ -1446,6 +1439,10 @@ namespace ActiproSoftware.UIStudio.Dock
             {
                 documentArea.BringToFront();
             }
+            foreach (var form in floatingForms.Values)
+            {
+                form.BringToFront();
+            }
         }
 
         #endregion
@@ -1485,10 +1482,10 @@ namespace ActiproSoftware.UIStudio.Dock
                     ExpandAutoHide(AutoHideArea(window.Side), window);
                     break;
                 case ToolWindowState.Floating:
-                    Form form;
+                    Control form;
                     if (floatingForms.TryGetValue(window, out form))
                     {
-                        form.Activate();
+                        form.BringToFront();
                     }
                     break;
             }
@@ -1550,7 +1547,7 @@ namespace ActiproSoftware.UIStudio.Dock
             {
                 window.Page.Text = window.Text;
             }
-            Form form;
+            Control form;
             if (floatingForms.TryGetValue(window, out form))
             {
                 form.Text = window.Text;
@@ -1678,9 +1675,8 @@ namespace ActiproSoftware.UIStudio.Dock
         {
             if (disposing)
             {
-                foreach (var form in new List<Form>(floatingForms.Values))
+                foreach (var form in new List<Control>(floatingForms.Values))
                 {
-                    form.FormClosing -= OnFloatingFormClosing;
                     form.Dispose();
                 }
                 floatingForms.Clear();
