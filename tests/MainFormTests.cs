@@ -129,6 +129,16 @@ namespace Renritia.Tests
             return null;
         }
 
+        /// <summary>True while the tool window keyed so is open (not hidden or closed).</summary>
+        public bool ToolWindowOpen(string key)
+        {
+            Form main = MainForm;
+            var dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            bool open = false;
+            main.Invoke(new MethodInvoker(() => open = dockManager.ToolWindows[key].Active));
+            return open;
+        }
+
         /// <summary>
         /// The keys of the tool windows; the one keyed focusKey is given the focus first, as a
         /// click into it does.

@@ -38,6 +38,7 @@ namespace Renritia.Tests
 
         public void Dispose()
         {
+            Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
             CData.Dispose();
             Directory.Delete(folder, true);
         }
@@ -190,18 +191,43 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>The tabular view's preview of the whole file prints the table from its print button.</summary>
+        [Fact]
+        public void TabularView_PrintPreview_PrintsFromItsButton()
+        {
+            bool printed = false;
+            // As File > Print Preview sets it.
+            Members.PrintMode = Renritia.Common.Enumerations.Printing.PrintPreview;
+            using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
+            {
+                view.Show();
+                // The preview's print button, the print dialog's OK, then the preview is closed.
+                Answering(() => view.ShowPrintPreview(true), dialog =>
+                {
+                    if (dialog.GetType().Name == "DialogForm")
+                        return printed = Ok(dialog);
+                    ToolStrip bar = dialog.Controls[0].Controls.OfType<ToolStrip>().SingleOrDefault();
+                    if (printed || bar == null)
+                        dialog.Close();
+                    else
+                        dialog.BeginInvoke(new MethodInvoker(bar.Items[0].PerformClick));
+                    return printed || bar == null;
+                });
+            }
+            Assert.True(printed, "no print button");
+            string text = Printed(Path.GetFileName(folder));
+            Assert.Matches(@"08:15\s+2\.0\s+4\.0\s+-1\.0", text);
+        }
+
         /// <summary>
-        /// Print IntelliSets of the setup screen, docked as the program docks it: the report of the
-        /// current IntelliSet, with a value changed on the screen, and the dealer worksheet reach
-        /// the printer to their last row (the custom messages).
+        /// Print IntelliSets of the setup screen, docked as the program docks it, in the print mode
+        /// given, with a value changed on the screen: the dialog asks for the report named, and the
+        /// windows that follow go to answer.
         /// </summary>
-        [Theory]
-        [InlineData("rbCurrentIntelliSet", "Current IntelliSet", @"Setpoint\s+7\.25")]
-        [InlineData("rbDealerWorksheet", "Dealer worksheet", @"\*\s+Setpoint")]
-        public void SetupReport_PrintIntelliSets_WritesTheSettings(string report, string title, string setting)
+        private static void PrintIntelliSets(Renritia.Common.Enumerations.Printing mode, string report, Func<Form, bool> answer)
         {
             Utilities.gliCurrModelFamily = 1;
-            Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
+            Members.PrintMode = mode;
             // The screen finds no main window above it (BaseForm reports progress to one).
             using (UserControl host = new UserControl())
             using (DockManager dockManager = new DockManager { HostContainerControl = host })
@@ -218,28 +244,73 @@ namespace Renritia.Tests
                 SetupScreenTests.Cell(SetupScreenTests.Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint").Value = "7.25";
                 screen.GetDataGrid();
 
-                bool printed = false;
-                // The dialog's Print, the print dialog's OK, then the report viewer is closed.
                 Answering(() => new PrintIntellisetDialog(dockManager).ShowDialog(), dialog =>
                 {
-                    if (dialog is PrintIntellisetDialog)
-                    {
-                        ((RadioButton)typeof(PrintIntellisetDialog).GetField(report, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
-                        // Clicked after this tick: Mono's timer doesn't tick again during its handler.
-                        dialog.BeginInvoke(new MethodInvoker(((Button)typeof(PrintIntellisetDialog).GetField("btnOk", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick));
-                    }
-                    else if (dialog.GetType().Name == "DialogForm")
-                        printed = Ok(dialog);
-                    else if (dialog is ReportViewer && printed)
-                        dialog.Close();
-                    else
-                        return false;
+                    if (!(dialog is PrintIntellisetDialog))
+                        return answer(dialog);
+                    ((RadioButton)typeof(PrintIntellisetDialog).GetField(report, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
+                    // Clicked after this tick: Mono's timer doesn't tick again during its handler.
+                    dialog.BeginInvoke(new MethodInvoker(((Button)typeof(PrintIntellisetDialog).GetField("btnOk", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick));
                     return true;
                 });
             }
+        }
+
+        /// <summary>
+        /// The report of the current IntelliSet, with a value changed on the screen, and the dealer
+        /// worksheet reach the printer to their last row (the custom messages).
+        /// </summary>
+        [Theory]
+        [InlineData("rbCurrentIntelliSet", "Current IntelliSet", @"Setpoint\s+7\.25")]
+        [InlineData("rbDealerWorksheet", "Dealer worksheet", @"\*\s+Setpoint")]
+        public void SetupReport_PrintIntelliSets_WritesTheSettings(string report, string title, string setting)
+        {
+            bool printed = false;
+            // The print dialog's OK, then the report viewer is closed.
+            PrintIntelliSets(Renritia.Common.Enumerations.Printing.Print, report, dialog =>
+            {
+                if (dialog.GetType().Name == "DialogForm")
+                    printed = Ok(dialog);
+                else if (dialog is ReportViewer && printed)
+                    dialog.Close();
+                else
+                    return false;
+                return true;
+            });
             string text = Printed(title);
             Assert.Matches(setting, text);
             Assert.Contains("Message number", text);
+        }
+
+        /// <summary>
+        /// The preview of Print IntelliSets, its text selected and scrolled to the right (in a
+        /// narrow window), closes without a fault.
+        /// </summary>
+        [Fact]
+        public void SetupReport_PreviewSelectedAndScrolledRight_Closes()
+        {
+            Exception failure = null;
+            ThreadExceptionEventHandler record = (sender, e) => failure = e.Exception;
+            Application.ThreadException += record;
+            PrintIntelliSets(Renritia.Common.Enumerations.Printing.PrintPreview, "rbCurrentIntelliSet", dialog =>
+            {
+                if (!(dialog is ReportViewer))
+                    return false;
+                TextBox text = dialog.Controls[0].Controls.OfType<TextBox>().Single();
+                dialog.Width = 200;
+                text.Focus();
+                text.Select(0, 60);
+                // Mono's TextBox keeps its scroll bar to itself.
+                ScrollBar bar = (ScrollBar)typeof(TextBoxBase).GetField("hscroll", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(text);
+                bar.Value = bar.Maximum - bar.LargeChange;
+                dialog.Close();
+                // A close that failed leaves it open.
+                if (dialog.Visible)
+                    dialog.Dispose();
+                return true;
+            });
+            Application.ThreadException -= record;
+            Assert.Null(failure);
         }
     }
 }

@@ -97,5 +97,38 @@ namespace Renritia.Tests
                 Assert.All(items.Where(item => item.Visible), item => Assert.False(string.IsNullOrEmpty(item.Text)));
             }
         }
+
+        /// <summary>
+        /// The reports quick link, switched off from the View menu, stays closed, also after File >
+        /// Exit and a start again; switched on, it is open again.
+        /// </summary>
+        [Fact]
+        public void ReportsQuickLinkSwitchedOffStaysClosed()
+        {
+            string registry = Path.Combine(common, "registry");
+            string key = typeof(Reports_QuickLinks).FullName;
+            MainFormDriver driver = MainFormDriver.Start(root, common, registry);
+            try
+            {
+                Assert.True(driver.ClickMenu("menuItemTRUviewQuickLink", 5));
+                Assert.False(driver.ToolWindowOpen(key));
+            }
+            finally
+            {
+                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+            }
+            StartResult result;
+            driver = MainFormDriver.Launch(registry, "sysadmin", "admin1", out result);
+            try
+            {
+                Assert.False(driver.ToolWindowOpen(key));
+                Assert.True(driver.ClickMenu("menuItemTRUviewQuickLink", 5));
+                Assert.True(driver.ToolWindowOpen(key));
+            }
+            finally
+            {
+                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
+            }
+        }
     }
 }

@@ -624,14 +624,18 @@ namespace ActiproSoftware.UIStudio.Dock
         /// <summary>Where the window is shown before it was last hidden.</summary>
         internal ToolWindowState LastShown { get; set; } = ToolWindowState.Hidden;
 
-        /// <summary>The state last asked for (OriginalState reads as the place kept), or Hidden while closed.</summary>
+        /// <summary>True from its closing until it is shown again.</summary>
+        internal bool IsClosed { get; set; }
+
+        /// <summary>The state last asked for (OriginalState reads as the place kept), or Hidden while
+        /// closed; a closed window stays closed until it is shown.</summary>
         public ToolWindowState State
         {
             get { return Placement == ToolWindowState.Hidden ? ToolWindowState.Hidden : state; }
             set
             {
                 state = value;
-                if (DockManager != null)
+                if (DockManager != null && !IsClosed)
                 {
                     DockManager.Place(this, value);
                 }
@@ -1454,6 +1458,7 @@ namespace ActiproSoftware.UIStudio.Dock
 
         internal void ActivateWindow(ToolWindow window)
         {
+            window.IsClosed = false;
             if (window.Placement == ToolWindowState.Hidden)
             {
                 var target = window.LastShown;
@@ -1538,6 +1543,7 @@ namespace ActiproSoftware.UIStudio.Dock
             }
             Unplace(window);
             window.Placement = ToolWindowState.Hidden;
+            window.IsClosed = true;
             window.Visible = false;
             var closed = new TabbedMdiWindowEventArgs(window);
             window.OnClosed(closed);
