@@ -69,6 +69,28 @@ namespace Renritia.Tests
             return driver;
         }
 
+        /// <summary>
+        /// Starts the installed program (sysadmin) with its common folder and registry in the
+        /// folder, uses it and ends it with File > Exit.
+        /// </summary>
+        public static void InProgram(string folder, Action<MainFormDriver> use)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            MainFormDriver driver = Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
+            try
+            {
+                use(driver);
+            }
+            finally
+            {
+                Assert.True(Exit(driver), "File > Exit did not end the program");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+            }
+        }
+
         public int FormLayoutId
         {
             get { return (int)Assembly.Load("Renritia.UI").GetType("Renritia.UI.UIManager").GetProperty("FormLayoutID").GetValue(null, null); }

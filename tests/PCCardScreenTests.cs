@@ -6,9 +6,11 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Renritia.Common;
+using Renritia.Common.Resources;
 using Renritia.DataLink;
 using Renritia.Document;
 using Xunit;
+using ConnectionType = Renritia.Common.Enumerations.ConnectionType;
 using Enumerations = Renritia.Document.Enumerations;
 using Utilities = Renritia.Common.Utilities;
 
@@ -35,7 +37,7 @@ namespace Renritia.Tests
         public void Dispose()
         {
             CData.Dispose();
-            foreach (string file in new[] { "Devices.xml", "PCCard/slot0.bin" })
+            foreach (string file in new[] { "Devices.xml", "PCCard/slot0.bin", "PCCard/slot1.bin" })
                 File.Delete(Path.Combine(program, file));
             Directory.Delete(folder, true);
         }
@@ -48,27 +50,77 @@ namespace Renritia.Tests
         [Fact]
         public void DownloadUsbPcCardListsTheCardsExtractionAndShowsCardOperations()
         {
-            string root = program;
-            while (!File.Exists(Path.Combine(root, "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string programFolder = program;
-            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            try
+            InsertCard(program, Card(RecorderData()));
+            MainFormDriver.InProgram(folder, driver =>
             {
-                InsertCard(programFolder, Card(RecorderData()));
-                MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
                 Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
                 driver.Domain.DoCallBack(ReadScreens);
                 Assert.Equal(1, driver.Domain.GetData("extractions"));
                 Assert.Equal(true, driver.Domain.GetData("shown"));
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-            }
-            finally
+            });
+        }
+
+        /// <summary>
+        /// Beside a USB stick that is not FAT (a message at each scan), a second card inserted
+        /// (Refresh), then the first pulled while its page is open: the polling thread's
+        /// refresh scans once, on the UI thread, and two Refresh clicks after it end, the tree
+        /// holding the card left.
+        /// </summary>
+        [Fact]
+        public void RefreshAfterACardIsPulledShowsTheCardLeft()
+        {
+            string stick = Path.Combine(folder, "stick");
+            Directory.CreateDirectory(Path.Combine(stick, "Carrier"));
+            InsertCard(program, Card(RecorderData()), "<Win32_DiskDrive Caption='USB Stick' InterfaceType='USB' MediaType='" + (Environment.OSVersion.Version.Major == 6 ? "Removable Media" : "Removable media other than&#9;floppy")
+                + "'><Win32_DiskPartition><Win32_LogicalDisk Name='" + stick + "' DriveType='2' /></Win32_DiskPartition></Win32_DiskDrive>");
+            string second = Path.Combine(program, "PCCard", "slot1.bin");
+            MainFormDriver.InProgram(folder, driver =>
             {
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
-                File.Delete(Path.Combine(programFolder, "Devices.xml"));
-                File.Delete(Path.Combine(programFolder, "PCCard", "slot0.bin"));
-            }
+                Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 10));
+                File.Copy(Path.Combine(program, "PCCard", "slot0.bin"), second);
+                driver.Domain.DoCallBack(Refresh);
+                File.Delete(Path.Combine(program, "PCCard", "slot0.bin"));
+                Assert.Single(driver.Answer(10));
+                Assert.Empty(driver.Answer(5));
+                driver.Domain.DoCallBack(Refresh);
+                driver.Domain.DoCallBack(Refresh);
+                Assert.Equal(1, driver.Domain.GetData("cards"));
+            });
+        }
+
+        /// <summary>
+        /// With CAN chosen and no unit answering, the model read finds none, and All Data of the
+        /// card's extraction writes its .dcx (the card's model).
+        /// </summary>
+        [Fact]
+        public void CardDownloadWithCanChosenAndNoUnitWritesTheDcx()
+        {
+            InsertCard(program, Card(RecorderData()), "<Win32_PnPEntity Name='Kvaser Leaf Light v2' Status='OK' />");
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                driver.Domain.DoCallBack(() => { Members.ConnectionType = ConnectionType.CAN; Members.CANChannel = "KVASER"; });
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.SetData("file", dcx);
+                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick)));
+                Assert.Equal(new[] { MessageResource.ExtractionComplete }, driver.Answer(40));
+                Assert.True(File.Exists(dcx));
+            });
+        }
+
+        private static Form Main
+        {
+            get { return (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null); }
+        }
+
+        /// <summary>On the UI thread of the program's domain: a field of the tool window's screen.</summary>
+        private static object Field(string key, string name)
+        {
+            object dockManager = Main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+            object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
+            Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { key });
+            return window.Controls[0].GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.Controls[0]);
         }
 
         /// <summary>
@@ -77,19 +129,32 @@ namespace Renritia.Tests
         /// </summary>
         private static void ReadScreens()
         {
-            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
-            main.Invoke(new MethodInvoker(() =>
+            Main.Invoke(new MethodInvoker(() =>
             {
-                object dockManager = main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-                object windows = dockManager.GetType().GetProperty("ToolWindows").GetValue(dockManager, null);
-                Func<string, string, object> field = (key, name) =>
-                {
-                    Control window = (Control)windows.GetType().GetProperty("Item", new[] { typeof(string) }).GetValue(windows, new object[] { key });
-                    return window.Controls[0].GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window.Controls[0]);
-                };
-                AppDomain.CurrentDomain.SetData("extractions", ((ListView)field("Renritia.UI.PCCardDownload", "lstExtraction")).Items.Count);
-                AppDomain.CurrentDomain.SetData("shown", ((Control)field("Renritia.UI.OfflineStorageDeviceOperations", "grpboxPCCardOperations")).Visible);
+                AppDomain.CurrentDomain.SetData("extractions", ((ListView)Field("Renritia.UI.PCCardDownload", "lstExtraction")).Items.Count);
+                AppDomain.CurrentDomain.SetData("shown", ((Control)Field("Renritia.UI.OfflineStorageDeviceOperations", "grpboxPCCardOperations")).Visible);
             }));
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: Refresh clicked and given 20 s to end (its messages
+        /// answered); "cards" is the card
+        /// count of the tree then (null when the click did not end), once the card it selects is
+        /// read (an exit is refused meanwhile).
+        /// </summary>
+        private static void Refresh()
+        {
+            const string Key = "Renritia.UI.OfflineStorageDeviceOperations";
+            AppDomain.CurrentDomain.SetData("cards", null);
+            IAsyncResult click = Main.BeginInvoke(new MethodInvoker(() => ((Button)Field(Key, "btnRefresh")).PerformClick()));
+            for (int i = 0; i < 20 && !click.IsCompleted; i++)
+                new StartDriver().Answer(1);
+            if (!click.IsCompleted)
+                return;
+            PropertyInfo reading = Assembly.Load("Renritia.UI").GetType("Renritia.UI.UIManager").GetProperty("ReadWriteFlag");
+            for (int i = 0; i < 200 && (bool)reading.GetValue(null, null); i++)
+                System.Threading.Thread.Sleep(100);
+            AppDomain.CurrentDomain.SetData("cards", Main.Invoke(new Func<int>(() => ((TreeNode)Field(Key, "tnPcmciaRootNode")).Nodes.Count)));
         }
 
         /// <summary>An advanced recorder record: id, seconds since 1970, payload length, payload.</summary>
@@ -137,9 +202,9 @@ namespace Renritia.Tests
             return card;
         }
 
-        private static void InsertCard(string programFolder, byte[] card)
+        private static void InsertCard(string programFolder, byte[] card, string devices = "")
         {
-            File.WriteAllText(Path.Combine(programFolder, "Devices.xml"), "<Devices><Win32_PCMCIAController Name='PCMCIA' Status='OK' /></Devices>");
+            File.WriteAllText(Path.Combine(programFolder, "Devices.xml"), "<Devices><Win32_PCMCIAController Name='PCMCIA' Status='OK' />" + devices + "</Devices>");
             Directory.CreateDirectory(Path.Combine(programFolder, "PCCard"));
             File.WriteAllBytes(Path.Combine(programFolder, "PCCard", "slot0.bin"), card);
         }

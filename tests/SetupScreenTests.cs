@@ -194,23 +194,9 @@ namespace Renritia.Tests
             });
         }
 
-        /// <summary>Starts the installed program (sysadmin), uses it and ends it with File > Exit.</summary>
         private void InProgram(Action<MainFormDriver> use)
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
-            try
-            {
-                use(driver);
-            }
-            finally
-            {
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
-            }
+            MainFormDriver.InProgram(folder, use);
         }
 
         /// <summary>
@@ -329,15 +315,15 @@ namespace Renritia.Tests
 
 
         /// <summary>
-        /// Runs in the program's domain: the next file dialog is answered with the file "file", as
-        /// a user types its name and clicks Open.
+        /// Runs in the program's domain: the next file dialog (shown within 30 s) is answered with
+        /// the file "file", as a user types its name and clicks Open.
         /// </summary>
-        private static void AnswerFileDialog()
+        internal static void AnswerFileDialog()
         {
             string file = (string)AppDomain.CurrentDomain.GetData("file");
             Thread answer = new Thread(() =>
             {
-                for (int second = 0; second < 50; second++)
+                for (int second = 0; second < 150; second++)
                 {
                     Thread.Sleep(200);
                     Form dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);

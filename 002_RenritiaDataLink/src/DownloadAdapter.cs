@@ -73,7 +73,7 @@ namespace Renritia.DataLink
             if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
                 modelNumber = "32 Configuration";
             else
-                modelNumber = GetModelNumber().Trim();
+                modelNumber = GetModelNumber()?.Trim();
             if (string.IsNullOrEmpty(modelNumber))
                 modelNumber = CurrentModelNumber;
             foreach (ProviderSettings setting2 in handler2.Providers)

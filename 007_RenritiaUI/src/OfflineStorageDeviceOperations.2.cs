@@ -43,10 +43,10 @@ namespace Renritia.UI
                 if (this.btnClose.InvokeRequired)
                 {
                     // When called from the PC card polling thread, the whole handler is re-run on
-                    // the UI thread. Once Invoke returns, the calling thread carries on to the
-                    // check below.
+                    // the UI thread, which scans; the calling thread then ends here.
                     btnRefreshEnable refreshDelegate = new btnRefreshEnable(this.OnRefreshButtonClick);
                     this.Invoke(refreshDelegate, new object[] { sender, e });
+                    return;
                 }
                 else
                 {
@@ -1017,9 +1017,7 @@ namespace Renritia.UI
             try
             {
                 WaitWindow = new frmWaitScreen(ControlResource.PCCard_ReadingDeviceInfo);
-
-                // Show your form with the ShowDialog method
-                WaitWindow.ShowDialog();
+                WaitWindow.ShowDialogWhile(() => !isWaitWindowStopped);
             }
             catch (Exception ex)
             {
@@ -1034,7 +1032,9 @@ namespace Renritia.UI
         {
             try
             {
-                if (WaitWindow != null)
+                // A stop before the wait window has its window leaves the close to it.
+                isWaitWindowStopped = true;
+                if (WaitWindow != null && WaitWindow.IsHandleCreated)
                 {
                     // Check if it's coming from some other thread.
                     if (WaitWindow.InvokeRequired)

@@ -72,6 +72,10 @@ namespace Renritia.UI
         private DockManager dockManager;
         #endregion
         private Renritia.UI.frmWaitScreen WaitWindow;
+        /// <summary>
+        /// Raised by StopWaitWindow: the wait window closes itself (StartWaitWindow).
+        /// </summary>
+        private bool isWaitWindowStopped;
 
         #region Designer Fields
         private TableLayoutPanel optionsInstalled;
