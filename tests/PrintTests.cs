@@ -115,8 +115,7 @@ namespace Renritia.Tests
                 start = DateTime.Now;
                 Answering(() => graph.PrintGraph(false), dialog =>
                 {
-                    ToolBar toolBar = dialog.Controls.OfType<ToolBar>().First();
-                    typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
+                    PreviewPrintButton(dialog);
                     dialog.Close();
                     return true;
                 });
@@ -157,6 +156,39 @@ namespace Renritia.Tests
             string[] pages = text.Split('\f').Where(page => page.Trim().Length > 0).ToArray();
             Assert.True(pages.Length > 2, pages.Length + " pages");
             Assert.All(pages, page => Assert.Contains("Carrier sellenix truck reports", page));
+        }
+
+        /// <summary>
+        /// A two-day print started from its preview heads its page with the day of its rows (the
+        /// preview reached the second day).
+        /// </summary>
+        [Fact]
+        public void TextView_PrintFromPreview_HeadsThePageWithItsDay()
+        {
+            ReportViewTests.Open(folder, ReportViewTests.Sensors(24 * 60, 3.0, 2.5));
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                // The preview's print button once the preview has drawn its pages and rewound the
+                // print file (a pass runs DoEvents between pages), clicked after this tick; then the
+                // print dialog's OK.
+                Answering(() => view.PrintText(false, true), dialog =>
+                {
+                    if (!(dialog is PrintPreviewDialog))
+                        return Ok(dialog);
+                    if (!ReportViewTests.Field<bool>(view, "PreviewDone") || ReportViewTests.Field<StreamReader>(view, "fileToPrint").BaseStream.Position != 0)
+                        return false;
+                    dialog.BeginInvoke(new MethodInvoker(() => PreviewPrintButton(dialog)));
+                    return true;
+                });
+            }
+            Assert.Matches(@"Sensors and Events for 0?3-0?4-2024[\s\S]*New Day: 03-05-2024", Printed("New Day: 03-05-2024"));
+        }
+
+        private static void PreviewPrintButton(Form dialog)
+        {
+            ToolBar toolBar = dialog.Controls.OfType<ToolBar>().First();
+            typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
         }
 
         /// <summary>

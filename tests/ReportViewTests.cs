@@ -81,7 +81,7 @@ namespace Renritia.Tests
             converter.ConvertDCXtoXMLDCX(ref data);
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
@@ -152,6 +152,16 @@ namespace Renritia.Tests
                 Assert.True(lines.Any(l => l.StartsWith("08:00") && l.Contains("NDP33LN6FBZ")), type + ": " + string.Join(" | ", lines));
                 Assert.Contains(lines, l => l.StartsWith("08:10") && l.Contains("Door Open"));
             }
+        }
+
+        /// <summary>A Standard 32 (data link) .dcx opened by the open dialog's loader: its text view lists its door opening.</summary>
+        [Fact]
+        public void Standard32Dcx_TextViewListsTheDoorOpening()
+        {
+            string path = Path.Combine(folder, "standard32.dcx");
+            File.WriteAllBytes(path, DocumentTests.DataLinkFile());
+            Assert.Equal("Success", ReportOpenTests.Load(path));
+            Assert.Contains(TextViewLines(Enumerations.TextViewType.SensorAndEvents), l => l.StartsWith("08:10") && l.Contains("Door Open"));
         }
 
         [Fact]

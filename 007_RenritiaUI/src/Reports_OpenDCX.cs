@@ -128,13 +128,15 @@ namespace Renritia.UI
 
             this.ShowDialog();
 
-            // The worker sets objStatus to Failed only after its Invoke of CloseStatus or
-            // CloseStatusZAX returns, and by then ShowDialog may already have returned. The pause
-            // gives the worker time to set it before CheckErrorType reads objStatus.
+            // The worker sets objStatus to Failed, or shows its own message, only after its Invoke
+            // of CloseStatus or CloseStatusZAX returns, and by then ShowDialog may already have
+            // returned. Waiting for the worker lets it set objStatus before CheckErrorType reads it,
+            // and lets its message be answered before OnCancelButtonClick aborts it (under Mono the
+            // abort would end the message's loop and leave the windows it disabled disabled).
             // OnCancelButtonClick is then reused to roll back the partial load.
             if (!bIsFileLoadedProperly)
             {
-                Thread.Sleep(100);
+                threadDCX.Join();
                 CheckErrorType();
                 OnCancelButtonClick(null, null);
                 // Reset so that a later call starts from the default.

@@ -48,6 +48,8 @@ namespace Renritia.UI
         /// printing.
         /// </summary>
         private string prevActualDate = "";
+        /// <summary>The export's start day, which each pass over the print file starts from.</summary>
+        private string startActualDate = "";
         /// <summary>
         /// Last OLE Automation date applied or broadcast. A repeated request for the same value is
         /// ignored.
@@ -1953,9 +1955,9 @@ namespace Renritia.UI
                 // plus the year. It becomes the first printed header's date until a "New Day:"
                 // line replaces it.
                 if (Members.DateUnit == Date.DDMMYYYY)
-                    prevActualDate = VirtualSDate.Day.ToString() + "-" + VirtualSDate.Month.ToString() + "-" + VirtualSDate.Year.ToString();
+                    prevActualDate = startActualDate = VirtualSDate.Day.ToString() + "-" + VirtualSDate.Month.ToString() + "-" + VirtualSDate.Year.ToString();
                 else
-                    prevActualDate = VirtualSDate.Month.ToString() + "-" + VirtualSDate.Day.ToString() + "-" + VirtualSDate.Year.ToString();
+                    prevActualDate = startActualDate = VirtualSDate.Month.ToString() + "-" + VirtualSDate.Day.ToString() + "-" + VirtualSDate.Year.ToString();
                 StreamWriter strwr = null;
 
                 if (!isExportingtoPDF)
@@ -3218,8 +3220,8 @@ namespace Renritia.UI
 
             if (m_textview == Document.Enumerations.TextViewType.SensorAndEvents)
             {
-                // prevActualDate holds the day of the last "New Day:" line read on earlier pages,
-                // or the export's start day before any such line.
+                // prevActualDate holds the day of the last "New Day:" line read on earlier pages of
+                // this pass, or the export's start day before any such line.
                 line = "Sensors and Events for " + prevActualDate;
             }
             else if (m_textview == Document.Enumerations.TextViewType.Events)
@@ -3282,6 +3284,7 @@ namespace Renritia.UI
             fileToPrint.DiscardBufferedData();
             firstPage = true;
             PageNumber = 1;
+            prevActualDate = startActualDate;
             // Marks that one full pass has run. From then on, PrintPage stops at
             // PreviewedPagesCount.
             PreviewDone = true;
