@@ -28,6 +28,10 @@ namespace Renritia.UI
         /// </summary>
         public frmWaitScreen(string message)
         {
+            // Made first, its window gives this thread its message queue under Mono: a timer (the
+            // marquee's, ShowDialogWhile's) started on a thread without one is taken over by the
+            // next thread that activates a window, and ticks on that thread.
+            CreateHandle();
             InitializeComponent();
             lblMessage.Text = message;
         }
