@@ -237,6 +237,80 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// With a file open, choosing Default Configuration shows the model's defaults again.
+        /// </summary>
+        [Fact]
+        public void DefaultConfigurationShowsTheDefaultsOverAnOpenFile()
+        {
+            OnIntellisetScreen((screen, messages) =>
+            {
+                string standard = (string)Setpoint(screen).Value;
+                screen.OpenSetfile(SavedWithSetpoint(screen, "good.set", "7.5"));
+                Assert.Equal("7.5", Setpoint(screen).Value);
+                Field<RadioButton>(screen, "rbDefaultConfiguration").PerformClick();
+                Assert.Equal(standard, Setpoint(screen).Value);
+            });
+        }
+
+        /// <summary>
+        /// After a refused file (following a good one), choosing Previous Configuration enables Open
+        /// again, and another file opens.
+        /// </summary>
+        [Fact]
+        public void PreviousConfigurationAfterARefusedFileOpensAnother()
+        {
+            string text = Path.Combine(folder, "text.set");
+            OnIntellisetScreen((screen, messages) =>
+            {
+                File.WriteAllText(text, "a text file, no settings");
+                string good = SavedWithSetpoint(screen, "good.set", "7.5");
+                screen.OpenSetfile(good);
+                OpenWithTheOpenButton(screen, text);
+                Field<RadioButton>(screen, "rbPreviousConfiguration").PerformClick();
+                Assert.True(Field<Button>(screen, "btnBrowseSettingsFile").Enabled);
+                OpenWithTheOpenButton(screen, good);
+                Assert.Equal("7.5", Setpoint(screen).Value);
+            });
+        }
+
+        /// <summary>
+        /// A good file, then a refused one with the Open button: the screen shows the defaults, and
+        /// a value changed there is saved.
+        /// </summary>
+        [Fact]
+        public void ARefusedFileAfterAGoodOneShowsTheDefaultsThatSave()
+        {
+            string text = Path.Combine(folder, "text.set");
+            OnIntellisetScreen((screen, messages) =>
+            {
+                File.WriteAllText(text, "a text file, no settings");
+                string standard = (string)Setpoint(screen).Value;
+                screen.OpenSetfile(SavedWithSetpoint(screen, "good.set", "7.5"));
+                OpenWithTheOpenButton(screen, text);
+                Assert.Equal(standard, Setpoint(screen).Value);
+                screen.OpenSetfile(SavedWithSetpoint(screen, "saved.set", "4.5"));
+                Assert.Equal("4.5", Setpoint(screen).Value);
+            });
+        }
+
+        /// <summary>
+        /// The set point changed to the value and saved as Save does (the grids taken back into the
+        /// elements and the setup written) as the file of that name.
+        /// </summary>
+        private string SavedWithSetpoint(DataMicroprocessorSetup screen, string name, string value)
+        {
+            Setpoint(screen).Value = value;
+            screen.GetDataGrid();
+            Assert.True(Field<SettingsAdapter>(screen, "settingsAdapter").Setup.WriteSetup(Path.Combine(folder, name), "NDP33LN6FBZ", EnumSetupModes.Intelliset));
+            return Path.Combine(folder, name);
+        }
+
+        private static DataGridViewCell Setpoint(DataMicroprocessorSetup screen)
+        {
+            return Cell(Field<DataGridView>(screen, "dgvConfiguration"), "Setpoint");
+        }
+
+        /// <summary>
         /// From the program's start, on the IntelliSet screen after a Save: a value typed and ended
         /// with Return and one ended with Tab stay, and the next Save writes both.
         /// </summary>

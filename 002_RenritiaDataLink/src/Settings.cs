@@ -479,6 +479,7 @@ namespace Renritia.DataLink
                 {
                     this.setup = null;
                     this.dataBuffer = null;
+                    this.modelMapId = string.Empty;
                     throw new UnknownModelNumber("The model number associated with this file is unknown.  The file cannot be opened");
                 }
                 // Caching the map id here is what lets the Setup getter skip re-initialising while

@@ -460,6 +460,7 @@ namespace Renritia.UI
             this.rbDefaultConfiguration.Name = "rbDefaultConfiguration";
             this.rbDefaultConfiguration.Text = "Default Configuration";
             this.rbDefaultConfiguration.UseVisualStyleBackColor = true;
+            this.rbDefaultConfiguration.CheckedChanged += new System.EventHandler(this.rbDefaultConfiguration_CheckedChanged);
             // 
             // rbCurrentConfiguration
             // 

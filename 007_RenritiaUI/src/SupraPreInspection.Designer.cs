@@ -386,6 +386,7 @@ namespace Renritia.UI
             this.rbDefaultConfiguration.Name = "rbDefaultConfiguration";
             this.rbDefaultConfiguration.Text = "Default Configuration";
             this.rbDefaultConfiguration.UseVisualStyleBackColor = true;
+            this.rbDefaultConfiguration.CheckedChanged += new System.EventHandler(this.rbDefaultConfiguration_CheckedChanged);
             this.rbDefaultConfiguration.Location = new System.Drawing.Point(10, 50);
             // 
             // rbCurrentConfiguration
