@@ -3,6 +3,9 @@
 set -eo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
+# The run's temporary folders (and the report database that the program keeps there) are its own,
+# whatever an earlier run or another program left in the machine's temporary folder.
+export TMPDIR="$(mktemp -d)"
 dotnet build Renritia.sln -nologo -v q
 out=tests/bin/Debug/net48
 # The runner runs from the output folder, so that the program's folder (Application.StartupPath)
