@@ -6,6 +6,9 @@ export MONO_IOMAP=all
 # The run's temporary folders (and the report database that the program keeps there) are its own,
 # whatever an earlier run or another program left in the machine's temporary folder.
 export TMPDIR="$(mktemp -d)"
+# Mono's file dialogs complete a typed name from the names that earlier runs chose (kept in
+# ~/.mono/mwf_config), which can turn a test's answer into a folder that is gone: they start blank.
+rm -f "$HOME/.mono/mwf_config"
 dotnet build Renritia.sln -nologo -v q
 out=tests/bin/Debug/net48
 # The runner runs from the output folder, so that the program's folder (Application.StartupPath)
