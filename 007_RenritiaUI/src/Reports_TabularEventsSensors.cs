@@ -1609,7 +1609,7 @@ namespace Renritia.UI
 				if (rowTime == eventTime.ToString("MM/dd/yyyy HH:mm"))
 				{
 					dgv_TabEventsSensors.Rows[i].Selected = true;
-					dgv_TabEventsSensors.FirstDisplayedScrollingRowIndex = i;
+					ScrollToRow(i);
 					break;
 				}
 			}
@@ -1705,15 +1705,26 @@ namespace Renritia.UI
 				if (!(t <= now) || !(t != now))
 				{
 					dgv_TabEventsSensors.Rows[i].Selected = true;
-					dgv_TabEventsSensors.FirstDisplayedScrollingRowIndex = i;
+					ScrollToRow(i);
 					return;
 				}
 			}
 			if (dgv_TabEventsSensors.RowCount != 0)
 			{
 				dgv_TabEventsSensors.Rows[dgv_TabEventsSensors.RowCount - 1].Selected = true;
-				dgv_TabEventsSensors.FirstDisplayedScrollingRowIndex = dgv_TabEventsSensors.RowCount - 1;
+				ScrollToRow(dgv_TabEventsSensors.RowCount - 1);
 			}
+		}
+
+		/// <summary>
+		/// Makes the row current, so that it is selected and in view; as in the text view, Mono's grid
+		/// scrolls only as its current cell moves, from where its scroll bar stood before a reload.
+		/// </summary>
+		private void ScrollToRow(int index)
+		{
+			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[dgv_TabEventsSensors.RowCount - 1].Cells[0];
+			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[0].Cells[0];
+			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[index].Cells[0];
 		}
 
 		private void dgv_TabEventsSensors_CellClick(object sender, DataGridViewCellEventArgs e)

@@ -2578,7 +2578,7 @@ namespace Renritia.UI
                                 {
 
                                     dgvTextView.Rows[i].Selected = true;
-                                    dgvTextView.FirstDisplayedScrollingRowIndex = i;
+                                    ScrollToRow(i);
                                     highlightedRowIndex = i;
                                     if (dgvTextView.Rows[highlightedRowIndex].Tag == null)
                                         break;
@@ -2719,8 +2719,8 @@ namespace Renritia.UI
                                     (fld.Element == null || fld.Element.Length == 0 || fld.Element[0].Value == SubSearchText)))
                                 {
                                     DateTime tempHighlightDate = Convert.ToDateTime(((Document.Field)dgvTextView.Rows[i].Tag).ActualDateTime);
-                                    // Setting FirstDisplayedScrollingRowIndex can throw when the
-                                    // grid cannot scroll to the row. The exception is ignored and
+                                    // Scrolling to the row can throw when the grid cannot
+                                    // scroll to it. The exception is ignored and
                                     // the sync still ends here.
                                     try
                                     {
@@ -2729,7 +2729,7 @@ namespace Renritia.UI
                                         if (dgvTextView.Rows[i].Visible == true)
                                         {
                                             dgvTextView.Rows[i].Selected = true;
-                                            dgvTextView.FirstDisplayedScrollingRowIndex = i;
+                                            ScrollToRow(i);
                                             highlightedRowIndex = i;
                                         }
                                     }
@@ -2754,7 +2754,7 @@ namespace Renritia.UI
                                         if (dgvTextView.Rows[i].Visible == true)
                                         {
                                             dgvTextView.Rows[i].Selected = true;
-                                            dgvTextView.FirstDisplayedScrollingRowIndex = i;
+                                            ScrollToRow(i);
                                             highlightedRowIndex = i;
                                         }
                                     }
@@ -2777,7 +2777,7 @@ namespace Renritia.UI
                                 if (dgvTextView.Rows[i].Visible == true)
                                 {
                                     dgvTextView.Rows[i].Selected = true;
-                                    dgvTextView.FirstDisplayedScrollingRowIndex = i;
+                                    ScrollToRow(i);
                                     highlightedRowIndex = i;
                                 }
                             }
@@ -2802,7 +2802,7 @@ namespace Renritia.UI
                         if (dgvTextView.Rows[dgvTextView.Rows.Count - 1].Visible == true)
                         {
                             dgvTextView.Rows[dgvTextView.Rows.Count - 1].Selected = true;
-                            dgvTextView.FirstDisplayedScrollingRowIndex = dgvTextView.Rows.Count - 1;
+                            ScrollToRow(dgvTextView.Rows.Count - 1);
                             highlightedRowIndex = dgvTextView.Rows.Count - 1;
                         }
                     }
@@ -2867,6 +2867,21 @@ namespace Renritia.UI
             }
         }
         #endregion Set Graph time
+
+        #region ScrollToRow
+        /// <summary>
+        /// Makes the row current, so that it is selected and in view. Mono's grid scrolls only as its
+        /// current cell moves (FirstDisplayedScrollingRowIndex is only kept), counting from its scroll
+        /// bar, which a reload leaves where it stood: the moves to the last row and then the first put
+        /// the scroll bar back at the top.
+        /// </summary>
+        private void ScrollToRow(int index)
+        {
+            dgvTextView.CurrentCell = dgvTextView.Rows[dgvTextView.Rows.Count - 1].Cells[0];
+            dgvTextView.CurrentCell = dgvTextView.Rows[0].Cells[0];
+            dgvTextView.CurrentCell = dgvTextView.Rows[index].Cells[0];
+        }
+        #endregion ScrollToRow
 
         #region update verticalscroll
         public void UpdateVerticalScroll()
