@@ -1722,8 +1722,8 @@ namespace Renritia.UI
 		/// </summary>
 		private void ScrollToRow(int index)
 		{
-			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[dgv_TabEventsSensors.RowCount - 1].Cells[0];
-			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[0].Cells[0];
+			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[dgv_TabEventsSensors.Rows.GetLastRow(DataGridViewElementStates.Visible)].Cells[0];
+			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[dgv_TabEventsSensors.Rows.GetFirstRow(DataGridViewElementStates.Visible)].Cells[0];
 			dgv_TabEventsSensors.CurrentCell = dgv_TabEventsSensors.Rows[index].Cells[0];
 		}
 

@@ -2877,8 +2877,8 @@ namespace Renritia.UI
         /// </summary>
         private void ScrollToRow(int index)
         {
-            dgvTextView.CurrentCell = dgvTextView.Rows[dgvTextView.Rows.Count - 1].Cells[0];
-            dgvTextView.CurrentCell = dgvTextView.Rows[0].Cells[0];
+            dgvTextView.CurrentCell = dgvTextView.Rows[dgvTextView.Rows.GetLastRow(DataGridViewElementStates.Visible)].Cells[0];
+            dgvTextView.CurrentCell = dgvTextView.Rows[dgvTextView.Rows.GetFirstRow(DataGridViewElementStates.Visible)].Cells[0];
             dgvTextView.CurrentCell = dgvTextView.Rows[index].Cells[0];
         }
         #endregion ScrollToRow
