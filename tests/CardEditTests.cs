@@ -45,17 +45,13 @@ namespace Renritia.Tests
             new OfflineDA().CreateCard(OfflineDA.GetDevicesConnected().Single(), enum_CardType.SMARTSET_ONLY);
 
             MainFormDriver driver = MainFormDriver.Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
-            try
+            MainFormDriver.UseAndExit(driver, () =>
             {
                 Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 10));
                 // A new IntelliSet from the model's defaults, then the card's own one edited.
                 Assert.True(Edit(driver, slot, MessageResource.CreateNew + " " + ElementResource.Intelliset, 5.5f));
                 Assert.True(Edit(driver, slot, MessageResource.Edit + " " + ElementResource.Intelliset, 6.5f));
-            }
-            finally
-            {
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-            }
+            });
             DeviceInfo card = OfflineDA.GetDevicesConnected().Single();
             OfflineDA.ReadFilesFromDevice(card);
             Assert.Equal(enum_CardType.SMARTSET_ONLY, card.cardType);

@@ -82,13 +82,30 @@ namespace Renritia.Tests
             MainFormDriver driver = Start(root, Path.Combine(folder, "common"), Path.Combine(folder, "registry"));
             try
             {
-                use(driver);
+                UseAndExit(driver, () => use(driver));
             }
             finally
             {
-                Assert.True(Exit(driver), "File > Exit did not end the program");
                 Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
             }
+        }
+
+        /// <summary>
+        /// Uses the program and ends it with File > Exit; a failed use is reported, not hidden by
+        /// a failed Exit.
+        /// </summary>
+        public static void UseAndExit(MainFormDriver driver, Action use)
+        {
+            try
+            {
+                use();
+            }
+            catch
+            {
+                try { Exit(driver); } catch { }
+                throw;
+            }
+            Assert.True(Exit(driver), "File > Exit did not end the program");
         }
 
         public int FormLayoutId

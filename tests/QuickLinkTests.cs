@@ -108,27 +108,19 @@ namespace Renritia.Tests
             string registry = Path.Combine(common, "registry");
             string key = typeof(Reports_QuickLinks).FullName;
             MainFormDriver driver = MainFormDriver.Start(root, common, registry);
-            try
+            MainFormDriver.UseAndExit(driver, () =>
             {
                 Assert.True(driver.ClickMenu("menuItemTRUviewQuickLink", 5));
                 Assert.False(driver.ToolWindowOpen(key));
-            }
-            finally
-            {
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-            }
+            });
             StartResult result;
             driver = MainFormDriver.Launch(registry, "sysadmin", "admin1", out result);
-            try
+            MainFormDriver.UseAndExit(driver, () =>
             {
                 Assert.False(driver.ToolWindowOpen(key));
                 Assert.True(driver.ClickMenu("menuItemTRUviewQuickLink", 5));
                 Assert.True(driver.ToolWindowOpen(key));
-            }
-            finally
-            {
-                Assert.True(MainFormDriver.Exit(driver), "File > Exit did not end the program");
-            }
+            });
         }
     }
 }

@@ -97,35 +97,46 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// The data recorder monitor, opened five times, shows the unit's values after its message
-        /// (closed by the test), and no wait window stays open after it.
+        /// The data recorder monitor, opened twice from its menu in the program, shows the unit's
+        /// values after its message (answered), and no wait window stays open after it. (Its menu
+        /// item is enabled again by the monitor's first refresh, 15 seconds after it opens.)
         /// </summary>
         [Fact]
         public void DataRecorderMonitorLeavesNoWaitWindowOpen()
         {
-            Assert.NotNull(ControllerAdapter.ActiveController);
-            try
+            MainFormDriver.InProgram(folder, driver =>
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < 2; i++)
                 {
-                    using (DataRecorderMonitor monitor = new DataRecorderMonitor())
-                    {
-                        monitor.eventDisableDatalinkRelatedMenuItems += delegate { };
-                        typeof(DataRecorderMonitor).GetMethod("UpdateDataInForm", Private).Invoke(monitor, null);
-                        DataGridView grid = (DataGridView)typeof(DataRecorderMonitor).GetField("dgvDataRecMont", Private).GetValue(monitor);
-                        Assert.Equal("-17.5", grid.Rows[0].Cells["dgvDataRecMontValue"].Value);
-                        Thread.Sleep(3000);
-                        Assert.DoesNotContain(Application.OpenForms.Cast<Form>().ToArray(), form => form is frmWaitScreen && form.Visible);
-                    }
+                    Assert.True(driver.ClickMenu("menuItemDataRecorderMonitor", i == 0 ? 20 : 6));
+                    driver.Domain.DoCallBack(ReadAndCloseMonitor);
+                    Assert.Equal(new object[] { "-17.5", 0 }, (object[])driver.Domain.GetData("seen"));
                 }
-            }
-            finally
+            });
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: "seen" is the monitor's first value and the number of wait
+        /// windows shown (closed then); the monitor is closed with its Close button.
+        /// </summary>
+        private static void ReadAndCloseMonitor()
+        {
+            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
+            main.Invoke(new MethodInvoker(() =>
             {
-                foreach (Form wait in Application.OpenForms.OfType<frmWaitScreen>().ToArray())
-                {
+                var dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)main.GetType().GetField("dockManager", Private).GetValue(main);
+                Control monitor = dockManager.ToolWindows[typeof(DataRecorderMonitor).FullName]?.Controls[0];
+                Form[] waits = Application.OpenForms.OfType<frmWaitScreen>().Where(form => form.Visible).ToArray();
+                foreach (Form wait in waits)
                     wait.BeginInvoke(new MethodInvoker(wait.Close));
+                object value = "no monitor";
+                if (monitor != null)
+                {
+                    value = ((DataGridView)typeof(DataRecorderMonitor).GetField("dgvDataRecMont", Private).GetValue(monitor)).Rows[0].Cells["dgvDataRecMontValue"].Value;
+                    ((Button)typeof(DataRecorderMonitor).GetField("btn_Close", Private).GetValue(monitor)).PerformClick();
                 }
-            }
+                AppDomain.CurrentDomain.SetData("seen", new object[] { value, waits.Length });
+            }));
         }
     }
 }
