@@ -30,6 +30,10 @@ namespace Renritia.UI
         public CommandWindow commandWindowName;
         private Context uiContext = new Context();
         private frmWaitScreen WaitWindow = null;
+        /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        private Thread waitThread;
 
         public Commands(CommandWindow windowName)
         {
@@ -130,11 +134,12 @@ namespace Renritia.UI
                     return;
                 }
 
-                // The wait screen runs its own modal loop on a separate thread so it keeps
-                // painting while this thread blocks on controller reads. The thread gets the UI
-                // culture so its resource text matches the rest of the window.
+                // The wait screen waits on a separate thread while this thread blocks on
+                // controller reads. The thread gets the UI culture so its resource text matches
+                // the rest of the window.
                 Thread threadWaitWindow = new Thread(new ThreadStart(StartWaitWindow));
                 threadWaitWindow.CurrentUICulture = Utilities.dynamicCulture;
+                waitThread = threadWaitWindow;
                 threadWaitWindow.Start();
                 // ActiveController is read only after this call, and every check below uses its
                 // value afterwards.
@@ -1337,13 +1342,14 @@ namespace Renritia.UI
 
         private void StopWaitWindow()
         {
-            // Does nothing while WaitWindow is still null. It may be called more than once on one
-            // path (catch and finally), which is harmless after the first close.
-            if (WaitWindow != null)
+            // A window not yet shown closes itself, no longer wanted (StartWaitWindow). It may be
+            // called more than once on one path (catch and finally), which is harmless after the
+            // first close.
+            waitThread = null;
+            if (WaitWindow != null && WaitWindow.IsHandleCreated)
             {
-                // WaitWindow is created on the wait thread, so it must be closed on that thread.
-                // BeginInvoke re-enters this method there, where InvokeRequired is false and Close
-                // runs.
+                // WaitWindow must be closed on the thread that shows it. BeginInvoke re-enters
+                // this method there, where InvokeRequired is false and Close runs.
                 if (WaitWindow.InvokeRequired)
                 {
                     StopWaitWindowDelegate d = new StopWaitWindowDelegate(StopWaitWindow);
@@ -1359,8 +1365,9 @@ namespace Renritia.UI
         private void StartWaitWindow()
         {
             this.WaitWindow = new frmWaitScreen(MessageResource.ConnectingToController);
-            // ShowDialog blocks the wait thread until StopWaitWindow closes the form.
-            this.WaitWindow.ShowDialog();
+            // This blocks the wait thread until StopWaitWindow ends the form.
+            Thread own = Thread.CurrentThread;
+            this.WaitWindow.ShowDialogWhile(() => waitThread == own);
         }
 
         #endregion

@@ -46,9 +46,10 @@ namespace Renritia.UI
             // window exists.
             if (SetupModes == EnumSetupModes.Edit && !Utilities.glblnAppInDemoMode && !UIManager.IsCreatedWhileLoading)
             {
-                // The wait window runs its own modal loop on a separate thread. It gets the
-                // dynamic UI culture so its resources are localized like the rest of the screen.
+                // The wait window waits on a separate thread. It gets the dynamic UI culture so
+                // its resources are localized like the rest of the screen.
                 Thread waitScreen = new Thread(StartWaitWindow) { CurrentUICulture = Utilities.dynamicCulture };
+                waitThread = waitScreen;
                 waitScreen.Start();
             }
             // This is a one-shot flag. It suppresses the wait window for this load only.
@@ -461,7 +462,9 @@ namespace Renritia.UI
         {
             try
             {
-                if (WaitWindow != null)
+                // A window not yet shown closes itself, no longer wanted (StartWaitWindow).
+                waitThread = null;
+                if (WaitWindow != null && WaitWindow.IsHandleCreated)
                 {
                     // When called off the wait window's thread, this method re-queues itself onto
                     // that thread. The second pass, where InvokeRequired is false, closes the
@@ -494,9 +497,10 @@ namespace Renritia.UI
             {
                 WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageReeferLive);
                 WaitWindow.WaitWindowCancelledEvent += new frmWaitScreen.WindowCancelled(WaitWindow_WaitWindowCancelledEvent);
-                // This blocks the wait-screen thread until the window is closed. The handler is
-                // detached only afterwards.
-                WaitWindow.ShowDialog();
+                // This blocks the wait-screen thread until the window is closed or no longer
+                // wanted. The handler is detached only afterwards.
+                Thread own = Thread.CurrentThread;
+                WaitWindow.ShowDialogWhile(() => waitThread == own);
                 WaitWindow.WaitWindowCancelledEvent -= new frmWaitScreen.WindowCancelled(WaitWindow_WaitWindowCancelledEvent);
             }
             catch (Exception e)
@@ -528,17 +532,12 @@ namespace Renritia.UI
         }
 
         /// <summary>
-        /// Raised on the wait window's thread. It runs clwd synchronously on the form's thread, and
-        /// the break makes the loop run at most once. When called on the form's own thread it does
-        /// nothing.
+        /// Raised on the wait window's thread (the program's UI thread, which shows it). It runs
+        /// clwd synchronously on the form's thread.
         /// </summary>
         public void WaitWindow_WaitWindowCancelledEvent()
         {
-            while (this.InvokeRequired)
-            {
-                this.Invoke(clwd);
-                break;
-            }
+            this.Invoke(clwd);
         }
         #region Progress Bar Events
 

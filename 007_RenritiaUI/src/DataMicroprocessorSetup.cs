@@ -262,6 +262,10 @@ namespace Renritia.UI
         /// To display Wait screen while reading DataMicroprocessor
         /// </summary>
         private frmWaitScreen WaitWindow;
+        /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        private System.Threading.Thread waitThread;
 
         #endregion Support Methods
 

@@ -259,8 +259,8 @@ namespace Renritia.UI
                 Application.DoEvents();// Added to avoid not responding issue
                 isDataLink = false;
                 bool firstTime = false;
-                // The wait window runs its own modal loop on a separate thread, which is started
-                // only on the first load.
+                // The wait window waits on a separate thread, which is started only on the first
+                // load.
                 System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(StartWaitWindow));
                 t.CurrentUICulture = Utilities.dynamicCulture;               
                 if (isFirstTimeLoad)
@@ -1019,7 +1019,8 @@ namespace Renritia.UI
             WaitWindow = new frmWaitScreen(MessageResource.WaitScreenMessageDataRecorderLive);
             // Blocks this thread until the window is closed, the thread is aborted, or another
             // thread's window, or none, is wanted.
-            WaitWindow.ShowDialogWhile(() => waitThread == System.Threading.Thread.CurrentThread);
+            System.Threading.Thread own = System.Threading.Thread.CurrentThread;
+            WaitWindow.ShowDialogWhile(() => waitThread == own);
         }
         #endregion Methods
 

@@ -487,7 +487,7 @@ namespace Renritia.UI
                     // the same language as the rest of the UI.
                     thrdDownldUI.CurrentUICulture = Utilities.dynamicCulture;
                     // Started once the UI thread is back in its message loop, after the window is
-                    // placed: the wait window's own loop must not take the X events its layout waits for.
+                    // placed.
                     BeginInvoke(new MethodInvoker(thrdDownldUI.Start));
                 }
                 // PC card operations are shown in engineering mode inside the domain, or on a

@@ -60,13 +60,18 @@ namespace Renritia.UI
 
         frmWaitScreen waitWindow;
         /// <summary>
-        /// Does nothing while waitWindow is null. When called from a thread other than the wait
-        /// screen's, it re-queues itself on the wait screen's thread instead of closing it
-        /// directly.
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        Thread waitThread;
+        /// <summary>
+        /// A wait screen not yet shown closes itself, no longer wanted (StartWaitWindow). When
+        /// called from a thread other than the wait screen's, it re-queues itself on the wait
+        /// screen's thread instead of closing it directly.
         /// </summary>
         private void StopWaitWindow()
         {
-            if (waitWindow != null)
+            waitThread = null;
+            if (waitWindow != null && waitWindow.IsHandleCreated)
             {
                 if (waitWindow.InvokeRequired)
                 {
@@ -87,7 +92,8 @@ namespace Renritia.UI
             else
                 waitWindow = new frmWaitScreen(@"Generating Preview...");
 
-            waitWindow.ShowDialog();
+            Thread own = Thread.CurrentThread;
+            waitWindow.ShowDialogWhile(() => waitThread == own);
         }
         #endregion
         /// <summary>
@@ -221,10 +227,10 @@ namespace Renritia.UI
                         this.Close();
                         if (isIntellisetReport)
                         {
-                            // The wait screen runs on its own thread because ShowDialog blocks
-                            // until the screen is closed. StopWaitWindow closes it through
-                            // BeginInvoke on that thread.
+                            // The wait screen waits on its own thread until StopWaitWindow
+                            // ends it.
                             Thread StartWaitwnd = new Thread(new ThreadStart(StartWaitWindow));
+                            waitThread = StartWaitwnd;
 
                             StartWaitwnd.Start();
 

@@ -87,6 +87,10 @@ namespace Renritia.UI
         SettingsAdapter saSettingsAdapter = null;
         string _dynamicReportPath;
         frmWaitScreen WaitWindow;
+        /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        Thread waitThread;
         bool IsPdfInstalled = true;
 
         private System.ComponentModel.IContainer components;
@@ -255,11 +259,12 @@ namespace Renritia.UI
                     // SSParameters must be loaded before any element is processed, because
                     // ProcessElements reads it.
                     InitReportElements();
-                    // The wait window runs its own message loop on a separate thread while this
-                    // thread builds the report.
+                    // The wait window waits on a separate thread while this thread builds the
+                    // report.
                     if ((Printing)Members.PrintMode == Printing.Print)
                     {
                         Thread th = new Thread(StartWaitWindow);
+                        waitThread = th;
                         th.Start();
                     }
 
@@ -423,8 +428,8 @@ namespace Renritia.UI
         /// </summary>
         private void StartWaitWindow()
         {
-            // This runs on its own thread, and ShowDialog blocks that thread until StopWaitWindow
-            // closes the window.
+            // This runs on its own thread, and ShowDialogWhile blocks that thread until
+            // StopWaitWindow ends the window.
             if((Printing)Members.PrintMode == Printing.Print)
             {
                 WaitWindow = new frmWaitScreen("Generating Report...");
@@ -436,7 +441,8 @@ namespace Renritia.UI
                 WaitWindow = new frmWaitScreen("Generating Preview...");
                 WaitWindow.Text = "Print Preview...";
             }
-            WaitWindow.ShowDialog();
+            Thread own = Thread.CurrentThread;
+            WaitWindow.ShowDialogWhile(() => waitThread == own);
         }
 
         
@@ -445,10 +451,12 @@ namespace Renritia.UI
         /// </summary>
         private void StopWaitWindow()
         {
-            if(this.WaitWindow != null)
+            // A window not yet shown closes itself, no longer wanted (StartWaitWindow).
+            waitThread = null;
+            if(this.WaitWindow != null && this.WaitWindow.IsHandleCreated)
             {
-                // The window belongs to the wait thread, so a call from the UI thread re-enters
-                // this method on that thread through BeginInvoke, without waiting.
+                // The window belongs to the thread that shows it, so a call from another thread
+                // re-enters this method on that thread through BeginInvoke, without waiting.
                 if (this.WaitWindow.InvokeRequired)
                 {
                     StopWaitWindowDelegate d = new StopWaitWindowDelegate(StopWaitWindow);

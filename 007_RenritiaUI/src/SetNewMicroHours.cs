@@ -46,6 +46,10 @@ namespace Renritia.UI
         /// </summary>
         frmWaitScreen WaitWindow;
         /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        Thread waitThread;
+        /// <summary>
         /// Set on each LoadDataGrid from the controller. When true, every element is marked
         /// read-only.
         /// </summary>
@@ -147,6 +151,7 @@ namespace Renritia.UI
                 //Shows 'Wait window'. This process will be time-consuming
                 Thread th = new Thread(new ThreadStart(StartWaitWindow));
                 th.CurrentUICulture = Utilities.dynamicCulture;
+                waitThread = th;
                 th.Start();
 
                 ControllerAdapter.setActiveControllerNull();
@@ -201,6 +206,7 @@ namespace Renritia.UI
 
 
                         Thread th1 = new Thread(new ThreadStart(StartWaitWindow));
+                        waitThread = th1;
                         th1.Start();
 
                         // LoadDataGrid turns Send back on if any value cell is editable.
@@ -319,16 +325,16 @@ namespace Renritia.UI
         /// <summary>
         /// The wait window is owned by the thread that showed it, so a call from any other thread
         /// posts itself back through BeginInvoke, and the repeated call on that thread does the
-        /// Close. Repeated calls are harmless. When WaitWindow has not been assigned yet, nothing
-        /// is closed. Any exception, such as BeginInvoke on a window whose handle is gone, is
-        /// logged and not thrown.
+        /// Close. Repeated calls are harmless. A window not yet shown closes itself, no longer
+        /// wanted (StartWaitWindow). Any exception, such as BeginInvoke on a window whose handle
+        /// is gone, is logged and not thrown.
         /// </summary>
         private void StopWaitWindow()
         {
             try
             {
-
-                if (WaitWindow != null)
+                waitThread = null;
+                if (WaitWindow != null && WaitWindow.IsHandleCreated)
                 {
                     if (WaitWindow.InvokeRequired)
                     {
@@ -354,7 +360,8 @@ namespace Renritia.UI
             try
             {
                 WaitWindow = new frmWaitScreen(MessageResource.LoadingSetMicroHours);
-                WaitWindow.ShowDialog();
+                Thread own = Thread.CurrentThread;
+                WaitWindow.ShowDialogWhile(() => waitThread == own);
             }
             catch (Exception ex)
             {
@@ -367,7 +374,8 @@ namespace Renritia.UI
             try
             {
                 WaitWindow = new frmWaitScreen("Verifying Controller Hour Meters");
-                WaitWindow.ShowDialog();
+                Thread own = Thread.CurrentThread;
+                WaitWindow.ShowDialogWhile(() => waitThread == own);
             }
             catch (Exception ex)
             {

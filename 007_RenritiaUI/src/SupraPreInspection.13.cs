@@ -750,9 +750,10 @@ namespace Renritia.UI
             {
                 this.WaitWindow = new frmWaitScreen(Renritia.Common.Resources.MessageResource.LoadingSupraPreInspection);
                 this.WaitWindow.WaitWindowCancelledEvent += new frmWaitScreen.WindowCancelled(WaitWindow_WaitWindowCancelledEvent);
-                // ShowDialog blocks until the wait window closes. The cancel handler is detached
-                // right after, so a later cancel no longer reaches this form.
-                this.WaitWindow.ShowDialog();
+                // This blocks until the wait window closes or is no longer wanted. The cancel
+                // handler is detached right after, so a later cancel no longer reaches this form.
+                System.Threading.Thread own = System.Threading.Thread.CurrentThread;
+                this.WaitWindow.ShowDialogWhile(() => waitThread == own);
                 this.WaitWindow.WaitWindowCancelledEvent -= new frmWaitScreen.WindowCancelled(WaitWindow_WaitWindowCancelledEvent);
             }
             catch (Exception ex)
@@ -787,14 +788,9 @@ namespace Renritia.UI
 
         public void WaitWindow_WaitWindowCancelledEvent()
         {
-            // The body runs at most once because of the return. Only a call from another thread
-            // invokes the delegate on this form's thread, and a call on the UI thread does
-            // nothing.
-            while (this.InvokeRequired)
-            {
-                this.Invoke(clwd);
-                return;
-            }
+            // Runs clwd on this form's thread (at once when raised there, as the wait window
+            // shown by the program's UI thread raises it).
+            this.Invoke(clwd);
         }
 
         /// <summary>
@@ -804,7 +800,9 @@ namespace Renritia.UI
         {
             try
             {
-                if (this.WaitWindow != null)
+                // A window not yet shown closes itself, no longer wanted (StartWaitWindow).
+                waitThread = null;
+                if (this.WaitWindow != null && this.WaitWindow.IsHandleCreated)
                 {
                     // When called off the wait window's thread, this re-posts itself there without
                     // blocking the caller, and the window is closed on its own thread.

@@ -118,6 +118,10 @@ namespace Renritia.UI
 		private string selectedModelNumber = string.Empty;
 		private TabStripButton tstripOldFuncTabSelected;
 		private frmWaitScreen WaitWindow;
+		/// <summary>
+		/// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+		/// </summary>
+		private Thread waitThread;
 		private EnumSetupModes setupMode;
 		private Dictionary<string, Dictionary<string, string>> outOfRangeIntellisetValues;
 		public Hashtable iSections = new Hashtable();
@@ -344,6 +348,7 @@ namespace Renritia.UI
 			{
 				Thread StartWaitForm = new Thread(new ThreadStart(StartWaitWindow));
 				StartWaitForm.CurrentUICulture = Utilities.dynamicCulture;
+				waitThread = StartWaitForm;
 				StartWaitForm.Start();
 			}
 		}

@@ -65,9 +65,8 @@ namespace Renritia.UI
         /// </summary>
         private void ZenithModuleVersions_Load(object sender, EventArgs e)
         {
-            // The wait window runs on its own thread so it keeps painting while this thread blocks
-            // on controller I/O. That thread gets the application culture so its text is
-            // localized.
+            // The wait window waits on its own thread while this thread blocks on controller
+            // I/O. That thread gets the application culture so its text is localized.
             Cursor.Current = Cursors.WaitCursor;
 
             try

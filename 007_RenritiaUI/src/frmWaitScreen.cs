@@ -5,9 +5,9 @@ using Renritia.Common;
 namespace Renritia.UI
 {
     /// <summary>
-    /// A small modal window with a message and a running progress bar, shown (usually on a thread
-    /// of its own) while a long operation runs. The caller closes it through BeginInvoke. Cancel
-    /// closes it and raises WaitWindowCancelledEvent.
+    /// A small window with a message and a running progress bar, shown while a long operation
+    /// runs (ShowDialogWhile, on a thread of its own). The caller closes it through BeginInvoke.
+    /// Cancel closes it and raises WaitWindowCancelledEvent.
     /// </summary>
     public class frmWaitScreen : Form
     {
@@ -28,25 +28,50 @@ namespace Renritia.UI
         /// </summary>
         public frmWaitScreen(string message)
         {
-            // Made first, its window gives this thread its message queue under Mono: a timer (the
-            // marquee's, ShowDialogWhile's) started on a thread without one is taken over by the
-            // next thread that activates a window, and ticks on that thread.
-            CreateHandle();
             InitializeComponent();
             lblMessage.Text = message;
         }
 
         /// <summary>
-        /// Shows the window modal until it is closed or, checked every 100 ms, no longer wanted: a
-        /// stop that came before it showed, or whose close Mono dropped as it was showing, still
-        /// ends it.
+        /// Shows the window until it is closed or, checked every 100 ms, no longer wanted: a stop
+        /// that came before it showed still ends it. Called on a screen's wait thread while the
+        /// program's UI thread runs, the UI thread shows it, if still wanted, and closes it (under
+        /// Mono a message loop on a second thread handles the X events of every window, unlocked,
+        /// and dies of it); without one (a screen used outside the program) it is shown modal on
+        /// this thread. So wanted is asked on either thread.
         /// </summary>
         public void ShowDialogWhile(Func<bool> wanted)
         {
-            using (Timer closer = new Timer { Interval = 100, Enabled = true })
+            // The marquee's timer, started by InitializeComponent, is started again on the thread
+            // that shows the window: a timer ticks on the thread that starts it.
+            pbWait.Style = ProgressBarStyle.Blocks;
+            Form main = ZenithApplication.mainForm;
+            if (main == null || !main.IsHandleCreated || !main.InvokeRequired)
             {
-                closer.Tick += delegate { if (!wanted()) Close(); };
-                ShowDialog();
+                // Made before the timers start, its window gives this thread its message queue
+                // under Mono: a timer started on a thread without one is taken over by the next
+                // thread that activates a window, and ticks on that thread.
+                CreateHandle();
+                pbWait.Style = ProgressBarStyle.Marquee;
+                using (Timer closer = new Timer { Interval = 100, Enabled = true })
+                {
+                    closer.Tick += delegate { if (!wanted()) Close(); };
+                    ShowDialog();
+                }
+                return;
+            }
+            try
+            {
+                main.BeginInvoke((MethodInvoker)delegate { if (!IsDisposed && wanted()) { pbWait.Style = ProgressBarStyle.Marquee; Show(); } });
+                while (wanted() && !IsDisposed)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+            finally
+            {
+                // Disposed, not closed: Mono ignores a Close while another modal window is active.
+                main.BeginInvoke((MethodInvoker)Dispose);
             }
         }
 
@@ -54,10 +79,12 @@ namespace Renritia.UI
         {
             try
             {
+                // Taken first: once closed, the thread that waits on the window may unhook it.
+                WindowCancelled cancelled = WaitWindowCancelledEvent;
                 this.Close();
-                if (WaitWindowCancelledEvent != null)
+                if (cancelled != null)
                 {
-                    WaitWindowCancelledEvent();
+                    cancelled();
                 }
             }
             catch (Exception ex)

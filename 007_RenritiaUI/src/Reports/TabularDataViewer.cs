@@ -131,6 +131,10 @@ namespace Renritia.UI.Reports
         /// Wait screen object.
         /// </summary>
         frmWaitScreen WaitWindow;
+        /// <summary>
+        /// The thread of the wait window wanted: set as it starts, cleared by StopWaitWindow.
+        /// </summary>
+        Thread waitThread;
 
         #endregion        
 
@@ -273,10 +277,10 @@ namespace Renritia.UI.Reports
                 //Show wait dialog
                 if (Utilities.isZAXPDForExcelExport)
                 {
-                    // The wait screen runs on its own thread through ShowDialog, which gives it a
-                    // message loop while this thread renders. RenderingComplete closes it through
-                    // StopWaitWindow.
+                    // The wait screen waits on its own thread while this thread renders.
+                    // RenderingComplete closes it through StopWaitWindow.
                     Thread StartWait = new Thread(StartWaitWindow);
+                    waitThread = StartWait;
                     StartWait.Start();
                 }
             }
@@ -2901,6 +2905,7 @@ namespace Renritia.UI.Reports
                     // The export wait screen runs on its own thread, and the caller closes it with
                     // StopWaitWindow.
                     Thread StartWait = new Thread(StartExportWaitWindow);
+                    waitThread = StartWait;
                     StartWait.Start();
                     if (saveFileDialog.FileName.ToLower().EndsWith(".pdf"))
                     {
@@ -2979,11 +2984,12 @@ namespace Renritia.UI.Reports
         /// </summary>
         private void StartWaitWindow()
         {
-            // Runs on its own thread; ShowDialog blocks that thread until StopWaitWindow closes
-            // the screen.
+            // Runs on its own thread; ShowDialogWhile blocks that thread until StopWaitWindow
+            // ends the screen.
             WaitWindow = new frmWaitScreen("Processing ZAX report...");
             WaitWindow.Text = "ZAX Report Processing...";
-            WaitWindow.ShowDialog();
+            Thread own = Thread.CurrentThread;
+            WaitWindow.ShowDialogWhile(() => waitThread == own);
         }
 
         private void StartExportWaitWindow()
@@ -2997,7 +3003,8 @@ namespace Renritia.UI.Reports
             {
                 WaitWindow.Text = "ZAX Export...";
             }
-            WaitWindow.ShowDialog();
+            Thread own = Thread.CurrentThread;
+            WaitWindow.ShowDialogWhile(() => waitThread == own);
         }
 
         /// <summary>
@@ -3005,11 +3012,12 @@ namespace Renritia.UI.Reports
         /// </summary>
         private void StopWaitWindow()
         {
-            if (WaitWindow != null)
+            // A screen not yet shown closes itself, no longer wanted (StartWaitWindow).
+            waitThread = null;
+            if (WaitWindow != null && WaitWindow.IsHandleCreated)
             {
                 // Close must run on the thread that created the wait screen, so calls from other
-                // threads are posted with BeginInvoke. Nothing happens while WaitWindow is still
-                // null.
+                // threads are posted with BeginInvoke.
                 if (WaitWindow.InvokeRequired)
                 {
                     StopWaitWindowDelegate StopWaitWindowDel = new StopWaitWindowDelegate(StopWaitWindow);
