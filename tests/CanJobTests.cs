@@ -248,6 +248,33 @@ namespace Renritia.Tests
             Assert.Equal(Common.Resources.MessageResource.DateTimeCmdSent, messages.Last());
         }
 
+        /// <summary>
+        /// Supra pre-inspection, opened from the main window's menu, closes from its floating
+        /// window's caption close button (the main window disposes it) and opens again.
+        /// </summary>
+        [Fact]
+        public void SupraPreInspectionClosesFromItsCaption()
+        {
+            Answering(() =>
+            {
+                using (MainForm main = new MainForm())
+                {
+                    ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+                        ActiproSoftware.UIStudio.Dock.ToolWindow window = dockManager.ToolWindows[typeof(SupraPreInspection).FullName];
+                        Form screen = (Form)window.Controls[0];
+                        Assert.Same(main, screen.ParentForm);
+                        Button close = window.ToolWindowContainer.Parent.Controls.Cast<Control>().SelectMany(control => control.Controls.OfType<Button>()).Single();
+                        typeof(Button).GetMethod("OnClick", Private).Invoke(close, new object[] { EventArgs.Empty });
+                        Assert.Null(dockManager.ToolWindows[typeof(SupraPreInspection).FullName]);
+                        Assert.True(screen.IsDisposed);
+                    }
+                }
+            });
+        }
+
         /// <summary>Microprocessor Information sends the trailer ID typed, which the unit keeps.</summary>
         [Fact]
         public void MicroprocessorInformationSendsTheTrailerId()

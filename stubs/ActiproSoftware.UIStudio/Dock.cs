@@ -2,8 +2,9 @@
 // windows and documents. Written from the calls in 007_RenritiaUI only. Windows are WinForms
 // controls hosted in the manager's host form: documents as tabs of one or more tab groups in the
 // middle, docked tool windows as tabs of a panel at a side, auto-hidden ones behind a button strip
-// at a side, floating ones in a panel above them in the host. Every window is keyed and tracked,
-// so lookups by key or index, activation, closing, the selected document and the layout data work.
+// at a side, floating ones in a panel above them in the host, under a caption with a close
+// button. Every window is keyed and tracked, so lookups by key or index, activation, closing, the
+// selected document and the layout data work.
 // The renderer and style settings are kept but do not change the plain look.
 using System;
 using System.Collections;
@@ -583,6 +584,18 @@ namespace ActiproSoftware.UIStudio.Dock
         {
             ToolWindowContainer = new ToolWindowContainer(this);
             FloatingSize = new Size(300, 300);
+        }
+
+        /// <summary>The size of its content (the first control added) when it was added.</summary>
+        internal Size ContentSize { get; private set; }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (Controls.Count == 1)
+            {
+                ContentSize = e.Control.Size;
+            }
         }
 
         public DefaultableBoolean CanAttach { get; set; }
@@ -1359,11 +1372,27 @@ namespace ActiproSoftware.UIStudio.Dock
         private void AddToFloating(ToolWindow window)
         {
             var form = new Panel { Text = window.Text, BorderStyle = BorderStyle.FixedSingle, Tag = window };
+            // Its caption: the window's text, and a close button that closes the window.
+            var caption = new Label { Text = window.Text, Dock = DockStyle.Top, Height = 22, TextAlign = ContentAlignment.MiddleLeft, BackColor = SystemColors.ActiveCaption, ForeColor = SystemColors.ActiveCaptionText };
+            var close = new Button { Text = "X", Dock = DockStyle.Right, Width = 22, Padding = Padding.Empty, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText, TabStop = false, Visible = window.CanClose != DefaultableBoolean.False };
+            close.Click += (sender, e) => window.Close();
+            form.TextChanged += (sender, e) => caption.Text = form.Text;
+            caption.Controls.Add(close);
             form.Controls.Add(window.ToolWindowContainer);
+            form.Controls.Add(caption);
             floatingForms[window] = form;
             host.Controls.Add(form);
             form.BringToFront();
             PlaceFloating(window);
+            // The content is laid out in the floating window once the caller is done (at the
+            // size that the window's AutoScroll settings then ask); until then it has the size it
+            // was added at, which callers read for AutoScrollMinSize.
+            if (window.Controls.Count > 0 && host.IsHandleCreated)
+            {
+                window.SuspendLayout();
+                window.Controls[0].Size = window.ContentSize;
+                host.BeginInvoke(new MethodInvoker(() => { if (!window.IsDisposed) window.ResumeLayout(); }));
+            }
         }
 
         /// <summary>Lays a floating window at its floating location and size, inside the host.</summary>
