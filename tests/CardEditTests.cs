@@ -76,9 +76,16 @@ namespace Renritia.Tests
             Assert.Equal(new[] { MessageResource.SetUpSelectedIsDifferent }, driver.Answer(10));
             driver.Domain.DoCallBack(SetSetpointAndWrite);
             byte[] bytes = BitConverter.GetBytes(setpoint);
-            for (int second = 0; second < 30 && !Holds(File.ReadAllBytes(slot), bytes); second++)
+            // Until the write has also ended, as the user waits for it (File > Exit is refused meanwhile).
+            for (int second = 0; second < 30 && (!Holds(File.ReadAllBytes(slot), bytes) || Writing(driver)); second++)
                 driver.Answer(1);
             return Holds(File.ReadAllBytes(slot), bytes);
+        }
+
+        private static bool Writing(MainFormDriver driver)
+        {
+            driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("writing", Assembly.Load("Renritia.UI").GetType("Renritia.UI.UIManager").GetProperty("ReadWriteFlag").GetValue(null, null)));
+            return (bool)driver.Domain.GetData("writing");
         }
 
         /// <summary>Whether the card's settings (at 0x20000) hold the bytes.</summary>
@@ -125,6 +132,7 @@ namespace Renritia.Tests
                 string text = (string)AppDomain.CurrentDomain.GetData("link");
                 LinkLabel link = Links(page).FirstOrDefault(label => label.Visible && label.Enabled && label.Text == text);
                 AppDomain.CurrentDomain.SetData("clicked", link != null);
+                AppDomain.CurrentDomain.SetData("screen", Content(main, "Renritia.UI.DataMicroprocessorSetup"));
                 if (link != null)
                     main.BeginInvoke(new MethodInvoker(() => operations.GetType().GetMethod("lnkEditFile_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(operations, new object[] { link, null })));
             }));
@@ -137,14 +145,26 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Runs in the program's domain: on the setup screen the card mode opened, a new IntelliSet
-        /// starts from the default configuration; the set point is set and Write clicked.
+        /// starts from the default configuration; the set point is set and Write clicked once the
+        /// screen that replaces the one before the click ("screen") has loaded, as the user sees it:
+        /// its load runs queued input midway (DoEvents), and a write there leaves the load to fail.
         /// </summary>
         private static void SetSetpointAndWrite()
         {
             Form main = Main();
+            Control setup = null;
+            for (int tenth = 0; tenth < 200 && setup == null; tenth++)
+            {
+                System.Threading.Thread.Sleep(100);
+                main.Invoke(new MethodInvoker(() =>
+                {
+                    Control screen = Content(main, "Renritia.UI.DataMicroprocessorSetup");
+                    if (screen != null && (object)screen != AppDomain.CurrentDomain.GetData("screen") && !(bool)Field(screen, "isLoading"))
+                        setup = screen;
+                }));
+            }
             main.Invoke(new MethodInvoker(() =>
             {
-                Control setup = Content(main, "Renritia.UI.DataMicroprocessorSetup");
                 RadioButton card = (RadioButton)Field(setup, "rbCardConfiguration");
                 ((RadioButton)Field(setup, "rbDefaultConfiguration")).Checked = !card.Checked;
                 DataGridView grid = (DataGridView)Field(setup, "dgvConfiguration");
