@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Renritia.Common;
 
@@ -34,11 +35,11 @@ namespace Renritia.UI
 
         /// <summary>
         /// Shows the window until it is closed or, checked every 100 ms, no longer wanted: a stop
-        /// that came before it showed still ends it. Called on a screen's wait thread while the
-        /// program's UI thread runs, the UI thread shows it, if still wanted, and closes it (under
-        /// Mono a message loop on a second thread handles the X events of every window, unlocked,
-        /// and dies of it); without one (a screen used outside the program) it is shown modal on
-        /// this thread. So wanted is asked on either thread.
+        /// that came before it showed still ends it. Called on a screen's wait thread, the UI
+        /// thread (the program's, or outside it that of the windows open) shows it, if still
+        /// wanted, and closes it: under Mono a message loop on a second thread handles the X
+        /// events of every window, unlocked, and dies of it. Called on the UI thread, it is shown
+        /// modal there. So wanted is asked on either thread.
         /// </summary>
         public void ShowDialogWhile(Func<bool> wanted)
         {
@@ -46,12 +47,14 @@ namespace Renritia.UI
             // that shows the window: a timer ticks on the thread that starts it.
             pbWait.Style = ProgressBarStyle.Blocks;
             Form main = ZenithApplication.mainForm;
-            if (main == null || !main.IsHandleCreated || !main.InvokeRequired)
+            if (main == null)
             {
-                // Made before the timers start, its window gives this thread its message queue
-                // under Mono: a timer started on a thread without one is taken over by the next
-                // thread that activates a window, and ticks on that thread.
-                CreateHandle();
+                // Mono adds and removes open windows under the collection's lock.
+                lock (Application.OpenForms)
+                    main = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.IsHandleCreated);
+            }
+            if (main != null && main.IsHandleCreated && !main.InvokeRequired)
+            {
                 pbWait.Style = ProgressBarStyle.Marquee;
                 using (Timer closer = new Timer { Interval = 100, Enabled = true })
                 {
@@ -62,7 +65,7 @@ namespace Renritia.UI
             }
             try
             {
-                main.BeginInvoke((MethodInvoker)delegate { if (!IsDisposed && wanted()) { pbWait.Style = ProgressBarStyle.Marquee; Show(); } });
+                OnUIThread(main, delegate { if (!IsDisposed && wanted()) { pbWait.Style = ProgressBarStyle.Marquee; Show(); } });
                 while (wanted() && !IsDisposed)
                 {
                     System.Threading.Thread.Sleep(100);
@@ -71,7 +74,23 @@ namespace Renritia.UI
             finally
             {
                 // Disposed, not closed: Mono ignores a Close while another modal window is active.
-                main.BeginInvoke((MethodInvoker)Dispose);
+                OnUIThread(main, Dispose);
+            }
+        }
+
+        /// <summary>
+        /// Has the UI thread do the work; without a window open there (or once it is closed) the
+        /// wait window is not shown.
+        /// </summary>
+        private static void OnUIThread(Form main, MethodInvoker work)
+        {
+            try
+            {
+                if (main != null)
+                    main.BeginInvoke(work);
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
 
