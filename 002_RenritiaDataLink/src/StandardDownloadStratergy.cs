@@ -797,6 +797,12 @@ namespace Renritia.DataLink
                     PercentageDownloaded(processD.ToString());
                 }
             }
+            catch (ThreadAbortException)
+            {
+                // A closed status dialog stops the download (ClearResources): no failure to
+                // report, and the strategy may be serving the next download by then.
+                throw;
+            }
             catch (Exception exp)
             {
                 ZenithExceptionHandler.LogExceptions(exp);
