@@ -16,15 +16,9 @@ out=tests/bin/Debug/net48
 cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} "$out"/
 runner="$out/xunit.console.exe"
 rm -f "$out/results.xml"
-# Under Mono, the wait window of a screen that a test uses without the program runs its message
-# loop on its own thread, which can take an X event that another window waits for, and the run
-# hangs (README, known limits): a run that hangs is run again.
-for run in 1 2; do
-    rc=0
-    xvfb-run -a timeout -k 10 900 mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
-    [ $rc -eq 124 ] || [ $rc -eq 137 ] || break
-    echo "the run hung; it is run again"
-done
+# A run that hangs is ended after 15 minutes.
+rc=0
+xvfb-run -a timeout -k 10 900 mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
 python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
