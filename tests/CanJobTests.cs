@@ -82,6 +82,8 @@ namespace Renritia.Tests
                             form.BeginInvoke(new MethodInvoker(() => form.Controls.OfType<Button>().First(button => button.Text == "OK").PerformClick()));
                         else if (form is ReferSetupLiveSendAdv)
                             form.BeginInvoke(new MethodInvoker(() => { ((ReferSetupLiveSendAdv)form).cbAllData.Checked = true; ((Button)form.AcceptButton ?? (Button)typeof(ReferSetupLiveSendAdv).GetField("btnOK", Private).GetValue(form)).PerformClick(); }));
+                        else if (form is SWUpgradeStatus)
+                            form.BeginInvoke(new MethodInvoker(((Button)typeof(SWUpgradeStatus).GetField("btnClose", Private).GetValue(form)).PerformClick));
                     }
                 }
             });
@@ -350,7 +352,8 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Download Live opens over CAN and downloads the unit's recorder into a data file that the
-        /// program's reader opens with the recorded values, twice in one run.
+        /// program's reader opens with the recorded values, twice in one run, the second after the
+        /// software upgrade dialog was opened and closed (twice).
         /// </summary>
         [Fact]
         public void DownloadLiveWritesTheCanUnitsRecordsToAFileThatOpens()
@@ -377,6 +380,10 @@ namespace Renritia.Tests
                 for (int download = 0; download < 2; download++)
                 {
                     completed.Reset();
+                    if (download == 1)
+                        using (MicroprocessorInfo info = new MicroprocessorInfo())
+                            for (int upgrade = 0; upgrade < 2; upgrade++)
+                                Answering(() => typeof(MicroprocessorInfo).GetMethod("btnSWUpgrade_Click", Private).Invoke(info, new object[] { null, EventArgs.Empty }));
                     using (DataDownloadStatus status = new DataDownloadStatus())
                     {
                         status.CANDownLoadFilePath = folder;

@@ -127,6 +127,19 @@ namespace Renritia.UI
         }
 
         /// <summary>
+        /// A closed dialog stops listening to the CAN driver's static events, whose next extraction
+        /// would reach its disposed controls.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            CANDriver.NotifyTaskCompletedMessageEvent -= CANDriver_NotifyTaskCompletedMessageEvent;
+            CANDriver.NotifyDownloadSizeEvent -= CANDriver_NotifyDownloadSizeEvent;
+            CANDriver.NotifyUpgradeProgressEvent -= CANDriver_UpgradeProgressEvent;
+            CANDriver.NotifyOutputMessageEvent -= CANDriver_ShowLogEvent;
+            base.OnFormClosed(e);
+        }
+
+        /// <summary>
         /// Runs at the end of Load, so resource text replaces the designer text, including the CAN
         /// warning set in the constructor.
         /// </summary>
