@@ -89,6 +89,27 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// Download USB/PC Card with two cards: once its scan ends Refresh reads its own text and,
+        /// a card pulled, leaves it out of the tree.
+        /// </summary>
+        [Fact]
+        public void DownloadUsbPcCardRefreshLeavesOutAPulledCard()
+        {
+            InsertCard(program, Card(RecorderData()));
+            string first = Path.Combine(program, "PCCard", "slot0.bin");
+            File.Copy(first, Path.Combine(program, "PCCard", "slot1.bin"));
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("text", Main.Invoke(new Func<string>(() => ((Button)Field("Renritia.UI.OfflineStorageDeviceOperations", "btnRefresh")).Text))));
+                Assert.Equal(ControlResource.OfflineStorageDevice_btnScanForDevice, driver.Domain.GetData("text"));
+                File.Delete(first);
+                driver.Domain.DoCallBack(Refresh);
+                Assert.Equal(1, driver.Domain.GetData("cards"));
+            });
+        }
+
+        /// <summary>
         /// With CAN chosen and no unit answering, the model read finds none, and All Data of the
         /// card's extraction writes its .dcx (the card's model).
         /// </summary>

@@ -28,6 +28,7 @@ namespace Renritia.UI
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
             this.btnRefresh = new System.Windows.Forms.Button();
             this.btnClose = new System.Windows.Forms.Button();
+            this.lblDownloads = new System.Windows.Forms.Label();
             this.imageListDevice = new System.Windows.Forms.ImageList(this.components);
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tspitem_folder = new System.Windows.Forms.ToolStripMenuItem();
