@@ -332,6 +332,7 @@ namespace Renritia.UI
                 // both data sets disposed, only afterwards.
                 CloseReportsPages();
                 CData.ClearSearchFieldList();
+                CData.ClearSensorSearchFieldList();
                 CData.ClearDatabaseElements();
                 Refresh();
                 CData.Dispose();
