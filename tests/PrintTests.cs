@@ -227,6 +227,22 @@ namespace Renritia.Tests
         [Fact]
         public void TabularView_PrintPreview_PrintsFromItsButton()
         {
+            Assert.Matches(@"08:15\s+2\.0\s+4\.0\s+-1\.0", PrintedFromPreview(true));
+        }
+
+        /// <summary>The preview of the current date, the first day of two, prints that day's rows only.</summary>
+        [Fact]
+        public void TabularView_PrintPreviewOfCurrentDate_PrintsThatDay()
+        {
+            ReportViewTests.Open(folder, ReportViewTests.Sensors(1450, 7.5, 8.5));
+            string text = PrintedFromPreview(false);
+            Assert.Matches(@"08:15\s+2\.0\s+4\.0\s+-1\.0", text);
+            Assert.DoesNotContain("7.5", text);
+        }
+
+        /// <summary>What the tabular view's preview (of the whole file or the current date) prints from its print button.</summary>
+        private string PrintedFromPreview(bool entireFile)
+        {
             bool printed = false;
             // As File > Print Preview sets it.
             Members.PrintMode = Renritia.Common.Enumerations.Printing.PrintPreview;
@@ -234,7 +250,7 @@ namespace Renritia.Tests
             {
                 view.Show();
                 // The preview's print button, the print dialog's OK, then the preview is closed.
-                Answering(() => view.ShowPrintPreview(true), dialog =>
+                Answering(() => view.ShowPrintPreview(entireFile), dialog =>
                 {
                     if (dialog.GetType().Name == "DialogForm")
                         return printed = Ok(dialog);
@@ -247,8 +263,7 @@ namespace Renritia.Tests
                 });
             }
             Assert.True(printed, "no print button");
-            string text = Printed(Path.GetFileName(folder));
-            Assert.Matches(@"08:15\s+2\.0\s+4\.0\s+-1\.0", text);
+            return Printed(Path.GetFileName(folder));
         }
 
         /// <summary>

@@ -97,12 +97,12 @@ namespace Renritia.UI
 		public static extern bool SetDefaultPrinter(string szPrinter);
 
 		/// <summary>
-		/// Date range mode starts at the first virtual date. The other modes start at the filter's
-		/// FromDate.
+		/// Date range and entire file modes start at the first virtual date. The other modes start
+		/// at the filter's FromDate.
 		/// </summary>
 		private void SetVirtualCurrentDate()
 		{
-			if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
+			if (CData.DateFilter.DateFilterType != DateFilterType.DateRange && CData.DateFilter.DateFilterType != DateFilterType.AllDate)
 			{
 				m_CurrentDate = CData.DateFilter.FromDate;
 				m_CurrentDateIndex = CData.GetIndexOfDate(CData.DateFilter.FromDate);
