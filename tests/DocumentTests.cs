@@ -240,7 +240,7 @@ namespace Renritia.Tests
         /// A data-link record: "QQQZZ", record type, payload size, day, month, year, a pad byte,
         /// payload.
         /// </summary>
-        private static byte[] DataLinkRecord(short type, params byte[] payload)
+        internal static byte[] DataLinkRecord(short type, params byte[] payload)
         {
             List<byte> record = new List<byte>(Encoding.ASCII.GetBytes("QQQZZ"));
             record.AddRange(BitConverter.GetBytes(type));

@@ -73,7 +73,13 @@ namespace Renritia.UI
                 {
                     fields.AddRange(part);
                 }
-                if (CData.GetExtractionInfo(out part, CData.EndDate.ToOADate()) && part != null)
+                // A data link file's header records are in its enhanced header (field 142), which
+                // the extraction query finds only by a U2 version.
+                if (CData.DCXFileFormat == DCXFormatType.DataLink && CData.GetEventData(out part))
+                {
+                    fields.AddRange(part.FindAll(field => field.ID == "142"));
+                }
+                else if (CData.GetExtractionInfo(out part, CData.EndDate.ToOADate()) && part != null)
                 {
                     fields.AddRange(part);
                 }
