@@ -90,19 +90,27 @@ namespace Renritia.Tests
 
         /// <summary>
         /// Download USB/PC Card with two cards: once its scan ends Refresh reads its own text and,
-        /// a card pulled, leaves it out of the tree.
+        /// a card pulled, leaves it out of the tree: the second, not selected, with no message
+        /// (the screen stays), then put back, and the first.
         /// </summary>
         [Fact]
         public void DownloadUsbPcCardRefreshLeavesOutAPulledCard()
         {
             InsertCard(program, Card(RecorderData()));
-            string first = Path.Combine(program, "PCCard", "slot0.bin");
-            File.Copy(first, Path.Combine(program, "PCCard", "slot1.bin"));
+            string first = Path.Combine(program, "PCCard", "slot0.bin"), second = Path.Combine(program, "PCCard", "slot1.bin");
+            File.Copy(first, second);
             MainFormDriver.InProgram(folder, driver =>
             {
                 Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
                 driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("text", Main.Invoke(new Func<string>(() => ((Button)Field("Renritia.UI.OfflineStorageDeviceOperations", "btnRefresh")).Text))));
                 Assert.Equal(ControlResource.OfflineStorageDevice_btnScanForDevice, driver.Domain.GetData("text"));
+                File.Delete(second);
+                driver.Domain.DoCallBack(Refresh);
+                Assert.Equal(1, driver.Domain.GetData("cards"));
+                Assert.Empty(driver.Answer(5));
+                File.Copy(first, second);
+                driver.Domain.DoCallBack(Refresh);
+                Assert.Equal(2, driver.Domain.GetData("cards"));
                 File.Delete(first);
                 driver.Domain.DoCallBack(Refresh);
                 Assert.Equal(1, driver.Domain.GetData("cards"));

@@ -745,9 +745,12 @@ namespace Renritia.UI
                 }
                 else
                 {
+                    // The selections that clearing the nodes makes are ignored, as during a read.
+                    UIManager.ReadWriteFlag = true;
                     this.tnPcmciaRootNode.Nodes.Clear();
                     this.tnPcmciaRootNode.Text = ControlResource.OfflineStorageDevice_tnPCMCIA + " (" + nPCMCIACount.ToString() + " " + MessageResource.Found + ")";
                     this.tnUsbRootNode.Nodes.Clear();
+                    UIManager.ReadWriteFlag = false;
                     this.tnUsbRootNode.Text = ControlResource.OfflineStorageDevice_tnUSB + " (" + nUSBCount.ToString() + " " + MessageResource.Found + ")";
                     this.trvDevice.Refresh();
                 }
