@@ -249,6 +249,31 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// Supra pre-inspection, opened from the main window, edits a setting in its grid as a user
+        /// does: the cell's own editing control takes the value chosen.
+        /// </summary>
+        [Fact]
+        public void SupraPreInspectionEditsASettingInItsGrid()
+        {
+            File.AppendAllLines(TestUnit.FileName, new[] { "can 20E950 01 00 09 00 = 23A8150 01 00 09 00 01" });
+            Answering(() =>
+            {
+                using (MainForm main = new MainForm())
+                {
+                    typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+                    ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
+                    DataGridView configuration = (DataGridView)typeof(SupraPreInspection).GetField("dgvConfiguration", Private).GetValue(dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0]);
+                    DataGridViewCell lowFuel = configuration.Rows.Cast<DataGridViewRow>().Last(row => row.Visible).Cells["dgvConfigurationValue"];
+                    configuration.CurrentCell = lowFuel;
+                    configuration.BeginEdit(true);
+                    ((ComboBox)configuration.EditingControl).SelectedItem = "Off";
+                    configuration.EndEdit();
+                    Assert.Equal("Off", lowFuel.Value);
+                }
+            });
+        }
+
+        /// <summary>
         /// Supra pre-inspection, opened from the main window's menu, closes from its floating
         /// window's caption close button (the main window disposes it) and opens again.
         /// </summary>

@@ -306,6 +306,9 @@ namespace Renritia.UI
 		public SupraPreInspection()
 		{
 			InitializeComponent();
+			// The grids' binding context is given before their first edit: under Mono a grid given it
+			// then ends that edit and moves to its first cell.
+			BindingContext = new BindingContext();
 			SupraParameters = new List<String>() { "FuelLevelSensor", "LowFuel", "RemoteTempSensor2", "DoorSwitch", "DoorSwitchShutdown", "UnitShutdownBelow", "EngineSpeed", "RunLowSpeedBelow", "REMS1", "REMS2", "Door/RemsSwitchAlarmDelay", "SatelliteComm", "LightBar", "NumberOfComm", "CommModule1CANSetup", "CommModule1SerialSetup", "CommModule2CANSetup", "CommModule2SerialSetup", "NumberOfRem", "DisplayTempsIn", "DisplayPressuresIn", "DateFormat" };
 			SupraHeadingToHide = new List<String>() { "SetPointAndRangeLock", "StartStopSetting", "AlarmSettings", "Meters", "SensorCalibrationOffsets", "AutoFreshAirSettings", "IntellisetAndProductShieldSettings", "EconomySettings", "TemperatureControlSettings", "Overrides", "RailSettings" };
 			#region Set DateFormat
