@@ -180,13 +180,16 @@ namespace Renritia.Tests
             Assert.Equal(25.5f, BitConverter.ToSingle(written[1].Data, 4));
 
             // The unit answers the reads in the order the section asks: HeatLockout,
-            // DoorSwitchType, LowFuel (bytes), MinimumSetpoint, MaximumSetpoint (floats),
-            // then the compartment 1 setpoint in hundredths.
+            // DoorSwitchType, LowFuel (bytes), MinimumSetpoint, MaximumSetpoint,
+            // UnitShutdownBelow, RunLowSpeedBelow (floats), then the compartment 1 setpoint in
+            // hundredths.
             UnitSends(ReplyId, 0x01, 0x00, 0x01, 0x00, 0x01);
             UnitSends(ReplyId, 0x01, 0x00, 0x08, 0x00, 0x02);
             UnitSends(ReplyId, 0x01, 0x00, 0x09, 0x00, 0x00);
             UnitSends(ReplyId, new byte[] { 0x01, 0x01, 0x08, 0x00 }.Concat(BitConverter.GetBytes(-30f)).ToArray());
             UnitSends(ReplyId, new byte[] { 0x01, 0x01, 0x09, 0x00 }.Concat(BitConverter.GetBytes(25.5f)).ToArray());
+            UnitSends(ReplyId, new byte[] { 0x01, 0x01, 0x1F, 0x00 }.Concat(BitConverter.GetBytes(-10f)).ToArray());
+            UnitSends(ReplyId, new byte[] { 0x01, 0x01, 0x20, 0x00 }.Concat(BitConverter.GetBytes(-5f)).ToArray());
             UnitSends(0x123A8120, new byte[] { 0x00, 0x00, 0x00, 0x00 }.Concat(BitConverter.GetBytes((short)-1850)).ToArray());
 
             ISection read = mapper.GetSectionInfo(SectionName.Configuration, Model);
@@ -197,6 +200,7 @@ namespace Renritia.Tests
             Assert.Equal("0", values["LowFuel"]);
             Assert.Equal("-30", values["MinimumSetpoint"]);
             Assert.Equal("25.5", values["MaximumSetpoint"]);
+            Assert.Equal("-10", values["UnitShutdownBelow"]);
             Assert.Equal("-18.5", values["SetPoint"]);
             Assert.Equal("0", values["Compartment2SetPoint"]);
         }

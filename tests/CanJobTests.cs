@@ -225,8 +225,8 @@ namespace Renritia.Tests
                     SupraPreInspection screen = (SupraPreInspection)dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0];
                     Func<string, object> field = name => typeof(SupraPreInspection).GetField(name, Private).GetValue(screen);
                     DataGridView configuration = (DataGridView)field("dgvConfiguration");
-                    Assert.Equal(new object[] { "Other settings", "Low fuel alarm" }, configuration.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).Select(row => row.Cells["dgvConfigurationElement"].Value));
-                    Assert.Equal("On", configuration.Rows.Cast<DataGridViewRow>().Last(row => row.Visible).Cells["dgvConfigurationValue"].Value);
+                    Assert.Equal(new object[] { "Other settings", "Low fuel alarm", "Unit shutdown below", "Run low speed below" }, configuration.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).Select(row => row.Cells["dgvConfigurationElement"].Value));
+                    Assert.Equal("On", configuration.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).ElementAt(1).Cells["dgvConfigurationValue"].Value);
                     Assert.Equal(4, ((DataGridView)field("dgvMeters")).Rows.Count);
                     Assert.Equal(new DateTime(2026, 11, 20, 7, 45, 10), ((DateTimePicker)field("txtMicrprocessorDate")).Value);
                     ((RadioButton)field("rdbUserDateTime")).Checked = true;
@@ -263,7 +263,7 @@ namespace Renritia.Tests
                     typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
                     ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
                     DataGridView configuration = (DataGridView)typeof(SupraPreInspection).GetField("dgvConfiguration", Private).GetValue(dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0]);
-                    DataGridViewCell lowFuel = configuration.Rows.Cast<DataGridViewRow>().Last(row => row.Visible).Cells["dgvConfigurationValue"];
+                    DataGridViewCell lowFuel = configuration.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).ElementAt(1).Cells["dgvConfigurationValue"];
                     configuration.CurrentCell = lowFuel;
                     configuration.BeginEdit(true);
                     ((ComboBox)configuration.EditingControl).SelectedItem = "Off";
