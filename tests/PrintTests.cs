@@ -83,7 +83,8 @@ namespace Renritia.Tests
                 {
                     if (File.GetLastWriteTime(pdf) >= start && !text.Contains(expected))
                     {
-                        text = CommonTests.Run("pdftotext", "-layout \"" + pdf + "\" -");
+                        // pdftotext gives the ligatures the printer drew (ff, fi) as one character each.
+                        text = CommonTests.Run("pdftotext", "-layout \"" + pdf + "\" -").Normalize(System.Text.NormalizationForm.FormKC);
                     }
                 }
             }
