@@ -117,6 +117,19 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void TemperatureGraph_TimeAxis_ReadsTheDatesInTheChosenFormat()
+        {
+            using (Reports_GraphView graph = TemperatureGraph())
+            {
+                // The first label of the bottom axis as the chart draws it, with the program's default month first.
+                Axis bottom = Field<TChart>(graph, "tChart1").Axes.Bottom;
+                double first = ((List<double>)typeof(Axis).GetMethod("LabelValues", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bottom, new object[] { 600 }))[0];
+                string label = (string)typeof(Axis).GetMethod("LabelText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bottom, new object[] { first });
+                Assert.Equal("03-04-2024\n08:00", label);
+            }
+        }
+
+        [Fact]
         public void TemperatureGraph_UserScale_KeepsLowAtTheBottom()
         {
             using (Reports_GraphView graph = TemperatureGraph())

@@ -431,7 +431,7 @@ namespace Renritia.UI
         private void PlotActualDate()
         {
             LineActualTime.Clear();
-            if (Members.DateUnit == Date.MMDDYYYY)
+            if (Members.DateUnit == Date.DDMMYYYY)
             {
                 strGraphDateFormat = "dd-MM-yyyy\nHH:mm";
             }
