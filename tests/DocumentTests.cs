@@ -118,7 +118,7 @@ namespace Renritia.Tests
         {
             List<byte[]> parts = new List<byte[]>
             {
-                DcxRecord(0, Start, PowerUp(model, 15, 2.0)),
+                DcxRecord(0, Start, ReportOpenTests.DcxPowerUp(model)),
                 DcxRecord(254, Start.AddMinutes(5), Sensors(2.5, 3.0)),
                 DcxRecord(17, Start.AddMinutes(10), 0),
                 DcxRecord(254, Start.AddMinutes(15), Sensors(3.5, 4.0)),

@@ -200,16 +200,15 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// Recorder data: a power up (model, interval and set point where the report reads them;
-        /// trailer, serial and model where the card's summary reads them, GetExtractionInfo) and
-        /// two readings of return and supply air.
+        /// Recorder data: a power up (set point 2.0 at 13; trailer, serial, model and logging
+        /// interval, 15 minutes, where the card's summary reads them, GetExtractionInfo) and two
+        /// readings of return and supply air.
         /// </summary>
         private static byte[] RecorderData()
         {
             byte[] powerUp = new byte[52];
-            Encoding.ASCII.GetBytes("NDP33LN6FBZ ").CopyTo(powerUp, 0);
-            powerUp[12] = 15;
             powerUp[13] = 36;
+            powerUp[51] = 3;
             Encoding.ASCII.GetBytes("TRAILER-01CS000100001NDP33LN6FBZ ").CopyTo(powerUp, 18);
             return Record(0, Start, powerUp).Concat(Record(254, Start.AddMinutes(5), Sensors(2.5, 3.0)))
                 .Concat(Record(254, Start.AddMinutes(15), Sensors(3.5, 4.0))).ToArray();
@@ -261,6 +260,24 @@ namespace Renritia.Tests
             List<Field> readings;
             Assert.True(CData.GetSensorDataForGraph("Return Air", out readings, false));
             Assert.Equal(new[] { "2.5", "3.5" }, readings.SelectMany(f => f.Element).Where(e => e.Name == "Return Air").Select(e => e.Value));
+        }
+
+        /// <summary>
+        /// The .dcx of a card's extraction, opened by the open dialog's loader, has its power up:
+        /// the file summary finds its set point, model and logging interval.
+        /// </summary>
+        [Fact]
+        public void CardExtractionOpensWithItsPowerUp()
+        {
+            InsertCard(program, Card(RecorderData()));
+            DeviceInfo device = OfflineDA.GetDevicesConnected().Single();
+            OfflineDA.ReadFilesFromDevice(device);
+            string dcx = Path.Combine(folder, "card.dcx");
+            File.Copy(device.AdvanceDownloadedFileNames.Single(), dcx);
+            Assert.Equal("Success", ReportOpenTests.Load(dcx));
+            List<Field> summary;
+            Assert.True(CData.GetFileInfo(out summary, CData.EndDate.ToOADate()));
+            Assert.Equal(new[] { "2", "NDP33LN6FBZ", "15 minutes" }, summary.Single().Element.Select(e => e.Value));
         }
     }
 }

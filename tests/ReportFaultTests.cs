@@ -62,7 +62,7 @@ namespace Renritia.Tests
         private string DcxFile()
         {
             byte[] sensors = new byte[] { 1 }.Concat(Raw(-7.5, 0).Take(2)).Concat(new byte[] { 2 }).Concat(Raw(3.0, 0).Take(2)).ToArray();
-            return Write("unit.dcx", DcxRecord(0, Start, PowerUp("NDP33LN6FBZ")), DcxRecord(254, Start.AddMinutes(5), sensors),
+            return Write("unit.dcx", DcxRecord(0, Start, DcxPowerUp("NDP33LN6FBZ")), DcxRecord(254, Start.AddMinutes(5), sensors),
                 DcxRecord(17, Start.AddMinutes(10), 0));
         }
 

@@ -65,9 +65,9 @@ namespace Renritia.Tests
         /// </summary>
         internal static void Open(string folder, params byte[][] more)
         {
-            byte[] powerUp = new byte[14];
-            Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 0);
-            powerUp[12] = 5;
+            byte[] powerUp = new byte[52];
+            Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 39);
+            powerUp[51] = 1;
             powerUp[13] = 36;
             string path = Path.Combine(folder, "unit.dcx");
             File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 0), Sensors(15, 4.0, -1.0),
@@ -149,7 +149,7 @@ namespace Renritia.Tests
             foreach (Enumerations.TextViewType type in new[] { Enumerations.TextViewType.SensorAndEvents, Enumerations.TextViewType.Events })
             {
                 List<string> lines = TextViewLines(type);
-                Assert.True(lines.Any(l => l.StartsWith("08:00") && l.Contains("NDP33LN6FBZ")), type + ": " + string.Join(" | ", lines));
+                Assert.True(lines.Any(l => l.StartsWith("08:00") && l.Contains("Setpoint")) && lines.Any(l => l.Contains("NDP33LN6FBZ")), type + ": " + string.Join(" | ", lines));
                 Assert.Contains(lines, l => l.StartsWith("08:10") && l.Contains("Door Open"));
             }
         }
