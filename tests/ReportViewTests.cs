@@ -185,5 +185,26 @@ namespace Renritia.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// The tabular view of a three-day file: under the entire-file filter its next day and end
+        /// buttons are enabled on the first day; under a range of days 2-3 it opens on day 2.
+        /// </summary>
+        [Fact]
+        public void TabularView_DayButtonsKeepToTheDateFilter()
+        {
+            Open(folder, Sensors(1450, 7.5, 8.5), Sensors(2900, 9.5, 10.5));
+            using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
+            {
+                view.Show();
+                Assert.True(Field<ToolStripButton>(view, "tsbRight").Enabled && Field<ToolStripButton>(view, "tsbEndDate").Enabled);
+            }
+            CData.DateFilter.SetDateFilter(CData.VirtDateList[1], CData.EndDate, Enumerations.DateFilterType.DateRange);
+            using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
+            {
+                view.Show();
+                Assert.Equal("03-05-2024", Field<ToolStripTextBox>(view, "tsbCurrentDate").Text);
+            }
+        }
     }
 }

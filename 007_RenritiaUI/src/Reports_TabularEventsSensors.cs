@@ -97,12 +97,12 @@ namespace Renritia.UI
 		public static extern bool SetDefaultPrinter(string szPrinter);
 
 		/// <summary>
-		/// Date range and entire file modes start at the first virtual date. The other modes start
-		/// at the filter's FromDate.
+		/// Entire file mode starts at the first virtual date. The other modes start at the filter's
+		/// FromDate.
 		/// </summary>
 		private void SetVirtualCurrentDate()
 		{
-			if (CData.DateFilter.DateFilterType != DateFilterType.DateRange && CData.DateFilter.DateFilterType != DateFilterType.AllDate)
+			if (CData.DateFilter.DateFilterType != DateFilterType.AllDate)
 			{
 				m_CurrentDate = CData.DateFilter.FromDate;
 				m_CurrentDateIndex = CData.GetIndexOfDate(CData.DateFilter.FromDate);
@@ -184,12 +184,12 @@ namespace Renritia.UI
 		/// <summary>
 		/// Returns the last second of the current virtual day, which is the next virtual date minus
 		/// one second: a next day starting at 00:00:00 gives 23:59:59. On the last day it uses
-		/// CData.EndDate in date range mode, or the filter's ToDate in other modes.
+		/// CData.EndDate in entire file mode, or the filter's ToDate in other modes.
 		/// </summary>
 		private DateTime GetEndDate()
 		{
 			DateTime result = default(DateTime);
-			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+			if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
 			{
 				if (m_CurrentDateIndex == CData.VirtDateList.Count - 1)
 				{
@@ -843,9 +843,9 @@ namespace Renritia.UI
 				tsbStartDate.ToolTipText = MessageResource.Reports_TabularEventsSensors_ToolTipStartDate + ":" + CData.ActualStartDate.ToString("MM-dd-yyyy");
 				tsbEndDate.ToolTipText = MessageResource.Reports_TabularEventsSensors_ToolTipEndDate + ":" + CData.ActualEndDate.ToString("MM-dd-yyyy");
 			}
-			// In date range mode the navigation buttons are limited only by the ends of
+			// In entire file mode the navigation buttons are limited only by the ends of
 			// ActualDateList.
-			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+			if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
 			{
 				tsbRight.Enabled = true;
 				tsbEndDate.Enabled = true;
@@ -912,7 +912,7 @@ namespace Renritia.UI
 			tsbStartDate.Enabled = false;
 			tsbLeft.ToolTipText = "";
 			tsbRight.ToolTipText = "";
-			// Outside date range mode, navigation is limited to the filter's From/To indexes. The
+			// Outside entire file mode, navigation is limited to the filter's From/To indexes. The
 			// start and end buttons are enabled only when the filter begins at the first virtual
 			// date or ends at the last.
 			int indexOfDate = CData.GetIndexOfDate(CData.DateFilter.FromDate);
@@ -1221,7 +1221,7 @@ namespace Renritia.UI
 			{
 				DateTime result = default(DateTime);
 				DateTime result2 = default(DateTime);
-				if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
+				if (CData.DateFilter.DateFilterType != DateFilterType.AllDate)
 				{
 					CData.GetActualDate(CData.DateFilter.FromDate, out result);
 					CData.GetActualDate(CData.DateFilter.ToDate, out result2);
