@@ -188,7 +188,8 @@ namespace Renritia.Tests
 
         /// <summary>
         /// The tabular view of a three-day file: under the entire-file filter its next day and end
-        /// buttons are enabled on the first day; under a range of days 2-3 it opens on day 2.
+        /// buttons are enabled on the first day; under a range of days 2-3, applied while it is open
+        /// or before it opens, it shows day 2.
         /// </summary>
         [Fact]
         public void TabularView_DayButtonsKeepToTheDateFilter()
@@ -198,8 +199,11 @@ namespace Renritia.Tests
             {
                 view.Show();
                 Assert.True(Field<ToolStripButton>(view, "tsbRight").Enabled && Field<ToolStripButton>(view, "tsbEndDate").Enabled);
+                // The range applied while the view is open turns it to the range's first day.
+                CData.DateFilter.SetDateFilter(CData.VirtDateList[1], CData.EndDate, Enumerations.DateFilterType.DateRange);
+                view.UpdateView();
+                Assert.Equal("03-05-2024", Field<ToolStripTextBox>(view, "tsbCurrentDate").Text);
             }
-            CData.DateFilter.SetDateFilter(CData.VirtDateList[1], CData.EndDate, Enumerations.DateFilterType.DateRange);
             using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
             {
                 view.Show();

@@ -34,8 +34,6 @@ namespace Renritia.Document
             FromSelDate,
             TRIP_RANGE,
             Minute,
-            select_event_range,
-            select_virtualDate_range,
             Previous,
         }
 

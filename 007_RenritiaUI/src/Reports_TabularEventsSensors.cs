@@ -166,10 +166,10 @@ namespace Renritia.UI
 
 		public void UpdateView()
 		{
-			// In event and virtual-date range modes, a current date outside the filter is reset to
-			// FromDate. Date range mode keeps the current index. The table is reloaded before the
+			// In date range mode (and FromSelDate), a current date outside the filter is reset to
+			// FromDate. Entire file mode keeps the current index. The table is reloaded before the
 			// grid is rebuilt.
-			if (CData.DateFilter.DateFilterType == DateFilterType.select_event_range || CData.DateFilter.DateFilterType == DateFilterType.select_virtualDate_range)
+			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
 			{
 				if (m_CurrentDate < CData.DateFilter.FromDate || m_CurrentDate > CData.DateFilter.ToDate)
 				{
@@ -391,9 +391,9 @@ namespace Renritia.UI
 				num = CData.VirtualDateRowDict[m_CurrentDate];
 			}
 			int count = tabularViewTable.Rows.Count;
-			// In event range mode the loop end is capped at the first row of the virtual date
+			// In date range mode the loop end is capped at the first row of the virtual date
 			// after the filter's end date. Rows past the range's last day are then never visited.
-			if (CData.DateFilter.DateFilterType == DateFilterType.select_event_range)
+			if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
 			{
 				int indexOfDate = CData.GetIndexOfDate(CData.DateFilter.ToDate);
 				if (CData.VirtDateList.Count > indexOfDate + 1)
@@ -426,10 +426,10 @@ namespace Renritia.UI
 					{
 						break;
 					}
-					if (CData.DateFilter.DateFilterType == DateFilterType.select_event_range)
+					if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
 					{
 						DateTime dateTime3 = DateTime.Parse(dataRow["Virtual Date Time"].ToString());
-						// Event range bounds are compared to the whole second. Rows before
+						// Date range bounds are compared to the whole second. Rows before
 						// FromDate are skipped, and the first row after ToDate ends the loop.
 						DateTime t = new DateTime(dateTime3.Year, dateTime3.Month, dateTime3.Day, dateTime3.Hour, dateTime3.Minute, dateTime3.Second);
 						dateTime3 = CData.DateFilter.FromDate;
@@ -1369,13 +1369,13 @@ namespace Renritia.UI
 				int num = 0;
 				int num2 = tabularViewTable.Rows.Count;
 				// A single-day export starts at the current virtual date's first row. An
-				// entire-file export in event or virtual-date range mode is bounded by the filter;
-				// date range mode exports the whole table.
+				// entire-file export in date range mode (and FromSelDate) is bounded by the filter;
+				// entire file mode exports the whole table.
 				if (!ExportEntireFile)
 				{
 					num = CData.VirtualDateRowDict[m_CurrentDate];
 				}
-				else if (CData.DateFilter.DateFilterType == DateFilterType.select_event_range || CData.DateFilter.DateFilterType == DateFilterType.select_virtualDate_range)
+				else if (CData.DateFilter.DateFilterType == DateFilterType.DateRange || CData.DateFilter.DateFilterType == DateFilterType.FromSelDate)
 				{
 					num = CData.VirtualDateRowDict[CData.DateFilter.FromDate];
 					int indexOfDate = CData.GetIndexOfDate(CData.DateFilter.ToDate);
@@ -1399,7 +1399,7 @@ namespace Renritia.UI
 					dateTime = DateTime.Parse(dataRow["Virtual Date Time"].ToString());
 					if (ExportEntireFile)
 					{
-						if (CData.DateFilter.DateFilterType == DateFilterType.select_event_range)
+						if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
 						{
 							DateTime dateTime2 = DateTime.Parse(dataRow["Virtual Date Time"].ToString());
 							if (dateTime2 < CData.DateFilter.FromDate)
