@@ -83,8 +83,9 @@ namespace Renritia.Tests
                 {
                     if (File.GetLastWriteTime(pdf) >= start && !text.Contains(expected))
                     {
-                        // pdftotext gives the ligatures the printer drew (ff, fi) as one character each.
-                        text = CommonTests.Run("pdftotext", "-layout \"" + pdf + "\" -").Normalize(System.Text.NormalizationForm.FormKC);
+                        // pdftotext gives the ligatures the printer drew (ff, fi, fl) as one character each,
+                        // which Mono's Normalize keeps: they are read as their letters.
+                        text = CommonTests.Run("pdftotext", "-layout \"" + pdf + "\" -").Replace("\uFB00", "ff").Replace("\uFB01", "fi").Replace("\uFB02", "fl");
                     }
                 }
             }
