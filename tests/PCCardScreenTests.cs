@@ -207,7 +207,7 @@ namespace Renritia.Tests
         private static byte[] RecorderData()
         {
             byte[] powerUp = new byte[52];
-            powerUp[13] = 36;
+            powerUp[13] = 64;
             powerUp[51] = 3;
             Encoding.ASCII.GetBytes("TRAILER-01CS000100001NDP33LN6FBZ ").CopyTo(powerUp, 18);
             return Record(0, Start, powerUp).Concat(Record(254, Start.AddMinutes(5), Sensors(2.5, 3.0)))
@@ -277,7 +277,7 @@ namespace Renritia.Tests
             Assert.Equal("Success", ReportOpenTests.Load(dcx));
             List<Field> summary;
             Assert.True(CData.GetFileInfo(out summary, CData.EndDate.ToOADate()));
-            Assert.Equal(new[] { "2", "NDP33LN6FBZ", "15 minutes" }, summary.Single().Element.Select(e => e.Value));
+            Assert.Equal(new[] { "2.0", "NDP33LN6FBZ", "15 minutes" }, summary.Single().Element.Select(e => e.Value));
         }
     }
 }

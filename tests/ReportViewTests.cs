@@ -68,7 +68,7 @@ namespace Renritia.Tests
             byte[] powerUp = new byte[52];
             Encoding.ASCII.GetBytes("NDP33LN6FBZ").CopyTo(powerUp, 39);
             powerUp[51] = 1;
-            powerUp[13] = 36;
+            powerUp[13] = 64;
             string path = Path.Combine(folder, "unit.dcx");
             File.WriteAllBytes(path, new[] { Record(0, 0, powerUp), Sensors(5, 2.5, 3.0), Record(17, 10, 0), Sensors(15, 4.0, -1.0),
                 Sensors(25, 3.5, 1.5), Record(17, 25, 1), Sensors(35, 3.0, 2.0) }.Concat(more).SelectMany(r => r).ToArray());
