@@ -138,6 +138,33 @@ namespace Renritia.Tests
             });
         }
 
+        /// <summary>
+        /// By Date of the second of three days writes the extraction's power up and that day's
+        /// reading only.
+        /// </summary>
+        [Fact]
+        public void CardDownloadByDateWritesThePowerUpAndTheDaysRecords()
+        {
+            byte[] data = RecorderData(), day2 = Record(254, Start.AddDays(1), Sensors(5, 6));
+            InsertCard(program, Card(data.Concat(day2).Concat(Record(254, Start.AddDays(2), Sensors(7, 8))).ToArray()));
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.SetData("file", dcx);
+                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
+                {
+                    ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbByDate")).Checked = true;
+                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpStartDate")).Value = Start.AddDays(1);
+                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpEndDate")).Value = Start.AddDays(1);
+                    ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
+                })));
+                Assert.Equal(new[] { MessageResource.ExtractionComplete }, driver.Answer(40));
+                Assert.Equal(data.Take(6 + data[5]).Concat(day2), File.ReadAllBytes(dcx));
+            });
+        }
+
         private static Form Main
         {
             get { return (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null); }

@@ -556,6 +556,10 @@ namespace Renritia.DataLink
         }
         /// <summary>
         /// This function Extracts the .f1 file into the folder specified in the savefilename.
+        /// The extraction holds .dcx records (field id, seconds since 1970, payload length,
+        /// payload): the last power up dated before StartDate is written first, then the records
+        /// dated inside StartDate..EndDate. Nothing is written, and false is returned, when no
+        /// record lies in the range.
         /// </summary>
         /// <param name="extractionFileName">.f1 file name</param>
         /// <param name="summaryInfo">Extraction summary information</param>
@@ -563,7 +567,26 @@ namespace Renritia.DataLink
         /// <returns></returns>
         public override bool ExtractFromCard(string extractionFileName, ref DownloadMembers.EXTRACTION_SUMMARY_INFO summaryInfo, string saveFileName)
         {
-            return false;
+            byte[] bArr = File.ReadAllBytes(extractionFileName);
+            byte[] powerUp = new byte[0];
+            MemoryStream records = new MemoryStream();
+            for (int i = 0; i + 6 <= bArr.Length; i += 6 + bArr[i + 5])
+            {
+                byte[] record = new byte[Math.Min(6 + bArr[i + 5], bArr.Length - i)];
+                Array.Copy(bArr, i, record, 0, record.Length);
+                DateTime time = Utilities.ManagedDateTimeConvertor(BitConverter.ToUInt32(bArr, i + 1));
+                if (time >= StartDate && time <= EndDate)
+                    records.Write(record, 0, record.Length);
+                else if (bArr[i] == 0 && time < StartDate)
+                    powerUp = record;
+            }
+            if (records.Length == 0)
+                return false;
+            FileStream fsNew = new FileStream(saveFileName, FileMode.Create);
+            fsNew.Write(powerUp, 0, powerUp.Length);
+            records.WriteTo(fsNew);
+            fsNew.Close();
+            return true;
         }
         /// <summary>
         /// Donwload type changing event handler
