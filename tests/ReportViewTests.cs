@@ -146,6 +146,33 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>
+        /// The temperature graph of a three-day file, in a window of the main window, under the
+        /// entire-file filter (24 hours a window): its scroll bar's right arrow, raised as a click
+        /// raises it under Mono, moves the chart two hours forward and the left arrow moves it back.
+        /// </summary>
+        [Fact]
+        public void TemperatureGraph_ScrollArrows_MoveTheChart()
+        {
+            Open(folder, Sensors(1450, 7.5, 8.5), Sensors(2900, 9.5, 10.5));
+            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(MainForm).GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, new ActiproSoftware.UIStudio.Dock.DockManager());
+            using (Reports_GraphView graph = new Reports_GraphView(main, Enumerations.GraphType.Temperature))
+            {
+                // The main window's tabbed window that the graph's scroll handler activates.
+                new ActiproSoftware.UIStudio.Dock.ToolWindow { Key = "Temperature", DockManager = main.DockManager };
+                graph.Show();
+                Axis bottom = Field<TChart>(graph, "tChart1").Axes.Bottom;
+                List<double> hours = new List<double>();
+                foreach (string arrow in new[] { "SmallIncrement", "SmallDecrement" })
+                {
+                    typeof(ScrollBar).GetMethod(arrow, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<HScrollBar>(graph, "hScrollBar"), null);
+                    hours.Add(Math.Round((DateTime.FromOADate(bottom.Minimum) - Start).TotalHours, 2));
+                }
+                Assert.Equal(new[] { 2.0, 0.0 }, hours);
+            }
+        }
+
         private static List<string> TextViewLines(Enumerations.TextViewType type)
         {
             using (Reports_TextView view = new Reports_TextView(type, null))

@@ -34,7 +34,6 @@ namespace Renritia.Document
             FromSelDate,
             TRIP_RANGE,
             Minute,
-            Previous,
         }
 
         public enum TimeScaleUserScale

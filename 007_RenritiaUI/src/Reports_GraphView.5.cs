@@ -423,12 +423,12 @@ namespace Renritia.UI
                 bool endScroll = false;
                 ActivateCurrentWindow();
                 SaveCrossHairPosition();
-                // When NoScrollSet is true, the whole range is shown. For a Previous filter the
+                // When NoScrollSet is true, the whole range is shown. For the entire-file filter the
                 // range comes from the data's start and end dates; for any other filter it comes
                 // from the filter's dates. The same rule applies in every branch below.
                 if (NoScrollSet)
                 {
-                    if (CData.DateFilter.DateFilterType != DateFilterType.Previous)
+                    if (CData.DateFilter.DateFilterType != DateFilterType.AllDate)
                     {
                         SetXMinMax(CData.DateFilter.FromDate, CData.DateFilter.ToDate);
                     }
@@ -449,7 +449,7 @@ namespace Renritia.UI
                             {
                                 DateTime maxVal = DateTime.FromOADate(tChart1.Axes.Bottom.Maximum);
                                 DateTime minVal = DateTime.FromOADate(tChart1.Axes.Bottom.Minimum);
-                                if (e.OldValue < hScrollBar.Maximum && maxVal != CData.EndDate)
+                                if (hScrollBar.Value < hScrollBar.Maximum && maxVal != CData.EndDate)
                                 {
                                     UpdateTimeScaleGraphOnScroll(true);
                                     // The virtual-date index is NewValue / maxNoOfScrollWin, with
@@ -463,7 +463,7 @@ namespace Renritia.UI
                                         if (index <= 0)
                                             index = 1;
                                         if (CData.VirtDateList[index - 1] > maxVal)
-                                            e.NewValue = e.OldValue;
+                                            e.NewValue = hScrollBar.Value;
                                     }
                                 }
                                 else
@@ -476,7 +476,7 @@ namespace Renritia.UI
                                 if (e.NewValue == hScrollBar.Maximum)
                                 {
                                     DateTime endDate;
-                                    if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                                    if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                         endDate = CData.EndDate;
                                     else
                                         endDate = CData.DateFilter.ToDate;
@@ -497,7 +497,7 @@ namespace Renritia.UI
                                 if (e.NewValue == hScrollBar.Maximum)
                                 {
                                     DateTime endDate;
-                                    if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                                    if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                         endDate = CData.EndDate;
                                     else
                                         endDate = CData.DateFilter.ToDate;
@@ -509,7 +509,7 @@ namespace Renritia.UI
 
                         case ScrollEventType.SmallDecrement:
                             {
-                                if (e.OldValue > hScrollBar.Minimum)
+                                if (hScrollBar.Value > hScrollBar.Minimum)
                                 {
                                     UpdateTimeScaleGraphOnScroll(false);
                                     if ((CData.VirtDateList.Count >= (int)(e.NewValue / maxNoOfScrollWin)))
@@ -520,13 +520,13 @@ namespace Renritia.UI
                                         if (index < 0)
                                             index = 0;
                                         if (CData.VirtDateList[index] < DateTime.FromOADate(tChart1.Axes.Bottom.Minimum))
-                                            e.NewValue = e.OldValue;
+                                            e.NewValue = hScrollBar.Value;
                                     }
                                 }
                                 if (e.NewValue == hScrollBar.Minimum)
                                 {
                                     DateTime startDate;
-                                    if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                                    if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                         startDate = CData.StartDate;
                                     else
                                         startDate = CData.DateFilter.FromDate;
@@ -555,7 +555,7 @@ namespace Renritia.UI
                                 if (e.NewValue == hScrollBar.Minimum)
                                 {
                                     DateTime startDate;
-                                    if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                                    if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                         startDate = CData.StartDate;
                                     else
                                         startDate = CData.DateFilter.FromDate;
@@ -576,7 +576,7 @@ namespace Renritia.UI
                             break;
                     }
                 }
-                else if (e.OldValue != e.NewValue)
+                else if (hScrollBar.Value != e.NewValue)
                 {
                     // Without a user scale, each scroll bar unit is one visible window width. For
                     // example, a width of 0.5 days, a StartDate of OA 45000 and NewValue 3 give
@@ -725,7 +725,7 @@ namespace Renritia.UI
             // 17:00 to 19:00 becomes 17:00 to 18:00. A window lying wholly outside the range
             // leaves the axis unchanged. With neither XUserScale nor XUserInput set, both ends are
             // still default DateTime values, so the early return is taken.
-            if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+            if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
             {
                 if (endDateTime <= CData.StartDate || startDateTime >= CData.EndDate)
                     return;
@@ -842,7 +842,7 @@ namespace Renritia.UI
                 }
             }
 
-            if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+            if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
             {
                 if (endDateTime <= CData.StartDate || startDateTime >= CData.EndDate)
                     return;
@@ -934,7 +934,7 @@ namespace Renritia.UI
                 int minscrollvalue = 0;
                 DateTime currentMinDate = DateTime.FromOADate(tChart1.Axes.Bottom.Minimum);
                 double diff = tChart1.Chart.Axes.Bottom.Maximum - tChart1.Chart.Axes.Bottom.Minimum;
-                if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                     minscrollvalue = (int)((currentMinDate.ToOADate() - CData.StartDate.ToOADate()) / diff);
                 else
                     minscrollvalue = (int)((currentMinDate.ToOADate() - CData.DateFilter.FromDate.ToOADate()) / diff);
@@ -955,7 +955,7 @@ namespace Renritia.UI
             {
                 int minscrollvalue = 0;
                 double maxminDiff = tChart1.Chart.Axes.Bottom.Maximum - tChart1.Chart.Axes.Bottom.Minimum;
-                if (CData.DateFilter.DateFilterType == DateFilterType.Previous)
+                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                     minscrollvalue = (int)((minDate.ToOADate() - CData.StartDate.ToOADate()) / maxminDiff);
                 else
                     minscrollvalue = (int)((minDate.ToOADate() - CData.DateFilter.FromDate.ToOADate()) / maxminDiff);
