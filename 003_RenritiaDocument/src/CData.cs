@@ -1220,7 +1220,7 @@ namespace Renritia.Document
             DateTime nextDateTime = currentDateTime;
             if (VirtDateList.Count > 1)
             {
-                while (nextDateTime < VirtDateList[VirtDateList.Count - 1])
+                while (currentDateTime < VirtDateList[VirtDateList.Count - 1])
                 {
                     for (int k = 0; k < VirtDateList.Count; k++)
                     {
@@ -1234,7 +1234,7 @@ namespace Renritia.Document
                             }
                             else
                             {
-                                if (currentDateTime > nextDateTime)
+                                if (currentDateTime >= nextDateTime)
                                     lastDateReached = true;
                                 nextDateTime = VirtDateList[VirtDateList.Count - 1];
                                 break;

@@ -1585,13 +1585,13 @@ namespace Renritia.UI
                         }
                         // With nothing highlighted, a backward search starts at the end of the
                         // date range and a forward one at its start. The range comes from
-                        // StartDate and EndDate under DateSelection, otherwise from the filter's
+                        // StartDate and EndDate under AllDate, otherwise from the filter's
                         // From and To dates.
                         if (!mainForm.IsHighLightOn(graphType.ToString(), out hightLightDateTime, chkEvtSearchBackward.Checked))
                         {
                             if (chkEvtSearchBackward.Checked)
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                 {
                                     hightLightDateTime = CData.EndDate.ToOADate();
                                 }
@@ -1601,7 +1601,7 @@ namespace Renritia.UI
                             }
                             else
                             {
-                                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                                 {
                                     hightLightDateTime = CData.StartDate.ToOADate();
                                 }
@@ -1634,7 +1634,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                         {
                             hightLightDateTime = CData.StartDate.ToOADate();
                         }
@@ -1695,7 +1695,7 @@ namespace Renritia.UI
                                 continue;
                             }
                         }
-                        if (CData.DateFilter.DateFilterType != DateFilterType.DateRange)
+                        if (CData.DateFilter.DateFilterType != DateFilterType.AllDate)
                         {
                             if (fieldDateTime < CData.DateFilter.FromDate)
                             {
@@ -1975,7 +1975,7 @@ namespace Renritia.UI
                 {
                     if (ckbBackwardSearch.Checked)
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                         {
                             HighLightPosition = CData.EndDate.ToOADate();
                         }
@@ -1985,7 +1985,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                        if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                         {
                             HighLightPosition = CData.StartDate.ToOADate();
                         }
@@ -1997,7 +1997,7 @@ namespace Renritia.UI
             }
             else
             {
-                if (CData.DateFilter.DateFilterType == DateFilterType.DateRange)
+                if (CData.DateFilter.DateFilterType == DateFilterType.AllDate)
                 {
                     HighLightPosition = CData.StartDate.ToOADate();
                 }
