@@ -91,6 +91,34 @@ namespace Renritia.Tests
             Assert.StartsWith("DC123456", summary.SelectMany(field => field.Element).Single(element => element.Name == "DataRecorderSerial").Value);
         }
 
+        /// <summary>
+        /// Download Live of an Advance unit of two records (1 and 2 December), All Data as the
+        /// first download of the run: the Download click of the screen writes both.
+        /// </summary>
+        [Fact]
+        public void AdvanceAllDataDownloadsEveryRecord()
+        {
+            string dcx = Path.Combine(folder, "advance.dcx");
+            bool done = false;
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done);
+            StandardDownloadStratergy.DLstartRecordNum = 0;
+            StandardDownloadStratergy.DLendRecordNum = 0;
+            using (new TestUnit(new[] { "ccn 50 00 05 04 = \"04.02.01\" 13*00 \"NDP33LN6FBZ \"", "ccn 30 00 05 03 = 0C 01 1A 08 00 64 00 01 00 0C 01 1A" }
+                .Concat(TestUnit.Recorder).Concat(new[] { "ccn 30 00 0D 03 = 01 00 0C 02 1A B4 00 00 00 00 00 0C 00 00 00" }).ToArray()))
+            using (DataRecorderDownload screen = new DataRecorderDownload(null))
+            {
+                typeof(DataRecorderDownload).GetMethod("DataRecorderDownload_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
+                AppDomain.CurrentDomain.SetData("file", dcx);
+                SetupScreenTests.AnswerFileDialog();
+                typeof(DataRecorderDownload).GetMethod("btnDownload_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
+            }
+            done = true;
+            Open(new MemoryStream(File.ReadAllBytes(dcx)));
+            List<DateTime> virtualDates, actualDates;
+            CData.GetDates(out virtualDates, out actualDates);
+            Assert.Equal(new[] { new DateTime(2026, 12, 1), new DateTime(2026, 12, 2) }, actualDates.Select(date => date.Date).Distinct());
+        }
+
         /// <summary>Downloads record 1 with the download given and returns the .dcx it writes.</summary>
         private static MemoryStream DownloadRecord(Download download)
         {

@@ -1117,8 +1117,9 @@ namespace Renritia.UI
                     }
 
                     // GetDLRecordRange reads Download.StartDate and EndDate, so it must run after
-                    // both passes above have set them.
-                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD)
+                    // both passes above have set them. An Advance unit downloads through the data
+                    // link strategy too, so its range is set the same way.
+                    if (MessageAdapter.m_enum_MessageType == enum_MessageType.STANDARD || MessageAdapter.m_enum_MessageType == enum_MessageType.ADVANCED)
                     {
                         GetDLRecordRange();
                     }
