@@ -59,6 +59,26 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// The screen from the menu, with no device set, offers no Write to Device; opened for a
+        /// card without a .set file it starts from the Default Configuration, which the card's
+        /// write takes.
+        /// </summary>
+        [Fact]
+        public void WriteToDeviceOnlyForADeviceAndANewCardStartsFromTheDefaults()
+        {
+            OnIntellisetScreen((screen, messages) => Assert.False(Field<Button>(screen, "btnWritetoDev").Visible));
+            UIManager.CurrentDevice = new DeviceInfo();
+            try
+            {
+                OnIntellisetScreen((screen, messages) => Assert.True(Field<RadioButton>(screen, "rbDefaultConfiguration").Checked));
+            }
+            finally
+            {
+                UIManager.CurrentDevice = null;
+            }
+        }
+
+        /// <summary>
         /// The IntelliSet screen shown, with the model family of the Advance and the message boxes
         /// answered and kept in "messages".
         /// </summary>

@@ -1451,6 +1451,7 @@ namespace Renritia.UI
             this.btnWritetoDev.Name = "btnWritetoDev";
             this.btnWritetoDev.Text = "Write to Device";
             this.btnWritetoDev.UseVisualStyleBackColor = true;
+            this.btnWritetoDev.Visible = false;
             this.btnWritetoDev.Click += new System.EventHandler(this.btnWritetoDev_Click);
             // 
             // btnConvertZenDotSet

@@ -145,7 +145,8 @@ namespace Renritia.UI
 
                     // Settings load only when a device is set. A pending .set file name switches
                     // the source to the card configuration, and the name is consumed by being
-                    // cleared afterwards.
+                    // cleared afterwards; without one the default configuration is chosen, its
+                    // handler detached so that it does not load a second time.
                     if (UIManager.CurrentDevice != null)
                     {
                         if (!string.IsNullOrEmpty(UIManager.DotSetFileName))
@@ -156,6 +157,12 @@ namespace Renritia.UI
                             rbCardConfiguration.Enabled = true;
                             rbCardConfiguration.Checked = true;
                             rbCurrentConfiguration.Visible = false;
+                        }
+                        else
+                        {
+                            rbDefaultConfiguration.CheckedChanged -= rbDefaultConfiguration_CheckedChanged;
+                            rbDefaultConfiguration.Checked = true;
+                            rbDefaultConfiguration.CheckedChanged += rbDefaultConfiguration_CheckedChanged;
                         }
                         UIManager.FromEditFileBtnClick = false;
                         // When an outdated .set file has already been saved, loading is skipped
