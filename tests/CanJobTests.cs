@@ -116,7 +116,7 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// Reefer setup live shows the CAN unit's Configuration and Functional values, refuses values
+        /// Reefer setup live shows the CAN unit's Configuration, Functional and Meters values, refuses values
         /// out of their ranges, and sends changed ones, which the unit keeps (read back by a new
         /// screen).
         /// </summary>
@@ -132,6 +132,8 @@ namespace Renritia.Tests
                     Assert.Equal("Door Closed Open", Cell(screen, "dgvConfiguration", "DoorSwitchType").Value);
                     Assert.Equal("-25", Cell(screen, "dgvConfiguration", "MinimumSetpoint").Value);
                     Assert.Equal("6", Cell(screen, "dgvFunctional", "DefrostInterval").Value);
+                    Assert.Equal("4840", Cell(screen, "dgvMeters", "EngineHours").Value);
+                    Assert.Equal("500", Cell(screen, "dgvMeters", "MaintenanceHourMeter1").Value);
                     // Each grid shows its rows by the group chosen, as a user chooses it.
                     typeof(DataMicroprocessorSetup).GetMethod("tsbConfiguration_Click", Private).Invoke(screen, new[] { typeof(DataMicroprocessorSetup).GetField("tsbOtherSettings", Private).GetValue(screen), EventArgs.Empty });
                     Assert.True(Cell(screen, "dgvConfiguration", "MinimumSetpoint").OwningRow.Visible);
