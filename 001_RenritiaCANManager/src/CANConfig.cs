@@ -335,10 +335,21 @@ namespace Renritia.CANManager
                             requestsCompleted++;
                             foreach (ZenithCANFunctionalByteParameter config in oCANParams)
                             {
-                                // In the drain loop the raw byte is stored for every enum, with no
-                                // division by 18.
+                                // In the drain loop the raw byte is stored, and the temperature
+                                // enums are divided by 18 as above.
                                 if ((int)config.ParamValueType == CANMsgRecv.Data[1] && (int)config.ParamEnumID == CANMsgRecv.Data[2])
+                                {
                                     config.ParamValue = CANMsgRecv.Data[4];
+                                    if (config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.PERISH_RESTART_TEMP ||
+                                        config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.PERISH_OVERRIDE_TEMP ||
+                                        config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.FROZEN_RESTART_TEMP ||
+                                        config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.FROZEN_OVERRIDE_TEMP ||
+                                        config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.FRESH_SHUTDOWN_OFFSET_TEMP ||
+                                        config.ParamEnumID == CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.FROZEN_SHUTDOWN_OFFSET_TEMP )
+                                    {
+                                        config.ParamValue = (double)CANMsgRecv.Data[4] / (double)(18);
+                                    }
+                                }
                             }
                         }
                     }
