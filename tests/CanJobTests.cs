@@ -458,5 +458,42 @@ namespace Renritia.Tests
                 Assert.Equal(new[] { "03.11.05", "01.02.03" }, grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value));
             }
         }
+
+        /// <summary>
+        /// A CAN download that cannot write its file reports the failure; one that can writes the
+        /// alarm file's header as plain text lines, as the data file's.
+        /// </summary>
+        [Fact]
+        public void CanDownloadReportsAFailureAndWritesTheAlarmFileHeaderAsText()
+        {
+            File.AppendAllLines(TestUnit.FileName, new[] { "can B20EBB1 00 = 3A83B5", "can B20EBB1 01 = 3A83B5" });
+            CANDriver driver = CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel));
+            AutoResetEvent failed = new AutoResetEvent(false);
+            AutoResetEvent completed = new AutoResetEvent(false);
+            CANDriver.NotifyOutputMessageHandler done = message =>
+            {
+                if (message.StartsWith("Extraction failed"))
+                    failed.Set();
+                else if (message == "Extraction Completed")
+                    completed.Set();
+            };
+            CANDriver.NotifyOutputMessageEvent += done;
+            try
+            {
+                string dataFile;
+                driver.Download(Path.Combine(folder, "missing"), CANEnums.DATA_EXTRACTION_REQUEST.ALL_SAVED_DATA, out dataFile);
+                Assert.True(failed.WaitOne(30000));
+
+                driver.Download(folder, CANEnums.DATA_EXTRACTION_REQUEST.ALL_SAVED_DATA, out dataFile);
+                Assert.True(completed.WaitOne(30000));
+                string[] header = File.ReadAllText(Path.ChangeExtension(dataFile, ".ZAX"), System.Text.Encoding.ASCII).Split('\n');
+                Assert.Equal("Extraction Method:SelbeRel " + Utilities.SelbeRelVersion, header[1]);
+                Assert.Equal("RECORDED ALARM BUFFER", header[2]);
+            }
+            finally
+            {
+                CANDriver.NotifyOutputMessageEvent -= done;
+            }
+        }
     }
 }

@@ -246,8 +246,8 @@ namespace Renritia.CANManager
         /// <param name="e"></param>
         private void bgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Cancellation is checked only once, before any work starts; after that, the recorder
-            // loops watch _cancelled themselves.
+            // Cancellation is checked before any work starts and again after it ends; in between,
+            // the recorder loops watch _cancelled themselves.
             if (_bgDownloadWorker.CancellationPending || _cancelled)
             {
                 // Send cancel request
@@ -258,6 +258,13 @@ namespace Renritia.CANManager
 
             // Perform extraction
             PerformExtraction();
+
+            if (_cancelled)
+            {
+                // Send cancel request
+                SendCancelRequest();
+                e.Cancel = true;
+            }
         }
 
         /// <summary>
@@ -267,9 +274,12 @@ namespace Renritia.CANManager
         /// <param name="e"></param>
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // e.Cancel is set only by the early check in DoWork, so a cancel that arrives
-            // mid-transfer is not reported here.
-            if (e.Cancelled)
+            // e.Cancel is set by DoWork for a cancel requested before or during the transfer.
+            if (e.Error != null)
+            {
+                CANDriver.RaiseNotifyOutputMessageEvent(string.Format("Extraction failed: {0}", e.Error.Message));
+            }
+            else if (e.Cancelled)
             {
                 CANDriver.RaiseNotifyOutputMessageEvent("Extraction Cancelled.");
             }
@@ -596,18 +606,18 @@ namespace Renritia.CANManager
             {
                 // Open the file to write
                 fs = new FileStream(AlarmFilePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
-                // The first line goes through Utility.StringToBytes, but the next two use
-                // BinaryWriter.Write(string), which writes a length prefix before the text.
+                // All header lines go through Utility.StringToBytes, so no length prefix is
+                // written before the text.
                 using (BinaryWriter sw = new BinaryWriter(fs, Encoding.ASCII))
                 {
                     // This uses the data file's name, not the alarm file's, and relies on
                     // _dataFileName having been set by the data-recorder pass.
                     sw.Write(Utility.StringToBytes(string.Format("Filename:{0}\n", _dataFileName)));
                     string extractMethod = string.Format("SelbeRel {0}", Utilities.SelbeRelVersion);
-                    sw.Write(string.Format("Extraction Method:{0}\n", extractMethod));
+                    sw.Write(Utility.StringToBytes(string.Format("Extraction Method:{0}\n", extractMethod)));
                     // No reset of _bytesTransfered or read of the size happens here, so progress
                     // continues from the data-recorder totals.
-                    sw.Write("RECORDED ALARM BUFFER\n");
+                    sw.Write(Utility.StringToBytes("RECORDED ALARM BUFFER\n"));
 
                     // Process CAN bus messages
                     while (_continue && !_cancelled)
