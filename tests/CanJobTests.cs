@@ -460,6 +460,30 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// A software package older than the newest board's software is refused, also when a
+        /// board with older software but a higher minor version answers after it.
+        /// </summary>
+        [Fact]
+        public void SoftwareUpgradeRefusesAPackageOlderThanABoardsSoftware()
+        {
+            File.AppendAllLines(TestUnit.FileName, new[] { "can 117EE802 01 01 00 = 12BA8002 AC 03 03 0B 05 ; 12BA3802 AC 00 02 0C 00" });
+            string package = Directory.CreateDirectory(Path.Combine(folder, "SW020000")).FullName;
+            CANDriver driver = CANDriver.GetInstance(Renritia.CANManager.Utility.GetSelectedDevice(Members.CANChannel));
+            AutoResetEvent refused = new AutoResetEvent(false);
+            CANDriver.NotifyTaskCompletedMessageHandler done = message => { if (message.Contains("Cannot write older software")) refused.Set(); };
+            CANDriver.NotifyTaskCompletedMessageEvent += done;
+            try
+            {
+                driver.UpgradeSoftware(package, false);
+                Assert.True(refused.WaitOne(30000));
+            }
+            finally
+            {
+                CANDriver.NotifyTaskCompletedMessageEvent -= done;
+            }
+        }
+
+        /// <summary>
         /// A CAN download that cannot write its file reports the failure; one that can writes the
         /// alarm file's header as plain text lines, as the data file's.
         /// </summary>

@@ -1346,13 +1346,13 @@ namespace Renritia.CANManager
                         bexFileName = tmpVersionFile;
 
                         // The 0xFF placeholder is replaced straight away by the parsed file name.
-                        // A missing image gives an empty name, which parses as 0.0.0.
+                        // A missing image gives an empty name and no version.
                         ver = new VersionNumber();
                         ver.Major = 0xFF;
                         ver.Minor = 0xFF;
                         ver.Test = 0xFF;
                         ver.BigVersionNumber = 0;
-                        ver = DetermineVersion(tmpVersionFile, ProgPrefix[(int)targetType]);
+                        ver = string.IsNullOrEmpty(tmpVersionFile) ? null : DetermineVersion(tmpVersionFile, ProgPrefix[(int)targetType]);
                     }
                 }
             }
@@ -1689,6 +1689,7 @@ namespace Renritia.CANManager
         private void ProgrammingHandler(bool bDelta)
         {
             bool bSomething = false;
+            bool anyFailed = false;
             int numToProgram = 0;
             for (int i = 0; i <= (int)SystemBoardIDType.LAST_TARGET; i++)
             {
@@ -1706,11 +1707,14 @@ namespace Renritia.CANManager
                         if (!ProcessProgrammingCmd(0x01, bDelta, (SystemBoardIDType)i) && programmingRequired)
                         {
                             PrintOutput(string.Format("Program Failure : {0}\n", (SystemBoardIDType)i));
+                            anyFailed = true;
                         }
                         numToProgram++;
                     }
                 }
             }
+            if (anyFailed)
+                valid = false;
         }
 
         private BoardToNode GetNodeFromBoard(SystemBoardIDType board)
@@ -2039,6 +2043,11 @@ namespace Renritia.CANManager
                             BoardToNode Node1 = this.GetNodeFromBoard(Board);
                             Node node;
                             node = GetSWType(availTarget);
+                            if (node == null || node.TargetNode != availTarget)
+                            {
+                                PrintOutput(string.Format("Unable to find the SW for : {0}\n", Board));
+                                return false;
+                            }
 
                             // With bDeltaOnly false the board is always marked for programming at
                             // this point. The checks below can still clear or set that mark.
@@ -2260,6 +2269,8 @@ namespace Renritia.CANManager
 
         public string ReadSoftwareVersion()
         {
+            if (targetSWVersion.Version == null)
+                targetSWVersion.Version = new VersionNumber();
             try
             {
                 // poll for version request 1 times
@@ -2577,17 +2588,12 @@ namespace Renritia.CANManager
                                                     tempSW.Version.Test = msgBuffer[4];
 
                                                     // Tracks the highest version reported by any board
-                                                    // with major below 30. Fields are compared one after
-                                                    // another, so a higher minor counts even when the
-                                                    // major is lower. PerformUpgradeSoftware uses this
+                                                    // with major below 30. The three fields are compared
+                                                    // together as one number. PerformUpgradeSoftware uses this
                                                     // value to refuse older packages.
                                                     if (tempSW.Version.Major < 30 && targetSWVersion.Version != null)
                                                     {
-                                                        if (tempSW.Version.Major > targetSWVersion.Version.Major)
-                                                            targetSWVersion = tempSW;
-                                                        else if (tempSW.Version.Minor > targetSWVersion.Version.Minor)
-                                                            targetSWVersion = tempSW;
-                                                        else if (tempSW.Version.Test > targetSWVersion.Version.Test)
+                                                        if (tempSW.Version.BigVersionNumber > targetSWVersion.Version.BigVersionNumber)
                                                             targetSWVersion = tempSW;
                                                     }
 
@@ -3217,7 +3223,7 @@ namespace Renritia.CANManager
                                 if (this.InstalledSWRecord[(int)SystemBoardIDType.DISPLAY_SMART_BOOTLOADER] == null)
                                     InstalledSWRecord[(int)SystemBoardIDType.DISPLAY_SMART_BOOTLOADER] = displaySBL;
 
-                                boardNode = this.GetNodeFromBoard(SystemBoardIDType.DISPLAY_SBL_COMPAT);
+                                boardNode = this.GetNodeFromBoard(SystemBoardIDType.DISPLAY_SMART_BOOTLOADER);
                                 if (boardNode != null)
                                 {
                                     boardNode.IsSelected = true;
