@@ -285,9 +285,13 @@ namespace Renritia.CANManager
             bool msgWaiting = false;
             try
             {
-                // This reports whether the bus-statistics request succeeded. It says nothing about
-                // whether the receive queue holds a message.
-                msgWaiting = Canlib.canRequestBusStatistics(channelHandle) == Canlib.canStatus.canOK;
+                // This reports whether the receive queue holds at least one message.
+                object level = null;
+                if (Canlib.canIoCtl(channelHandle, Canlib.canIOCTL_GET_RX_BUFFER_LEVEL, ref level) == Canlib.canStatus.canOK
+                    && level != null)
+                {
+                    msgWaiting = Convert.ToInt32(level) > 0;
+                }
             }
             catch (Exception ex)
             {

@@ -36,6 +36,7 @@ namespace canlibCLSNET
         public const int canOPEN_ACCEPT_VIRTUAL = 0x0020;
         public const int canCHANNELDATA_CARD_TYPE = 4;
         public const int canCHANNELDATA_CHANNEL_NAME = 13;
+        public const int canIOCTL_GET_RX_BUFFER_LEVEL = 8;
         public const int canIOCTL_FLUSH_TX_BUFFER = 11;
 
         public const int canHWTYPE_VIRTUAL = 1;
@@ -135,6 +136,13 @@ namespace canlibCLSNET
                 if (!_handles.ContainsKey(handle))
                 {
                     return canStatus.canERR_INVHANDLE;
+                }
+                if (func == canIOCTL_GET_RX_BUFFER_LEVEL)
+                {
+                    // As canRead: a handle that is off the bus has nothing to read.
+                    Handle h = _handles[handle];
+                    buffer = h.BusOn ? _bus[h.Channel].Count : 0;
+                    return canStatus.canOK;
                 }
                 // Frames are handed over as they are written, so there is never anything waiting to
                 // be sent.
@@ -240,14 +248,6 @@ namespace canlibCLSNET
                 flag = frame.Flag;
                 Array.Copy(frame.Data, msg, Math.Min(dlc, msg.Length));
                 return canStatus.canOK;
-            }
-        }
-
-        public static canStatus canRequestBusStatistics(int handle)
-        {
-            lock (_lock)
-            {
-                return _handles.ContainsKey(handle) ? canStatus.canOK : canStatus.canERR_INVHANDLE;
             }
         }
 
