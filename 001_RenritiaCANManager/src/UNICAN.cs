@@ -113,6 +113,7 @@ namespace Renritia.CANManager
                 {
                 }
             }
+            _channelList.Clear();
         }
 
         /// <summary>
