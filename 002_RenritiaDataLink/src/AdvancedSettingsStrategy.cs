@@ -372,7 +372,7 @@ namespace Renritia.DataLink
             // profiles compared.
             this.HandleInitProcess(dicIntellisets.Count, "Read Setting File");
 
-            IDictionaryEnumerator defaultEnumerator = intelliset.GetEnumerator();
+            IDictionaryEnumerator defaultEnumerator = ((Hashtable)intelliset.Clone()).GetEnumerator();
             while (defaultEnumerator.MoveNext())
             {
                 ISection defaultSection = (ISection)defaultEnumerator.Value;
@@ -721,9 +721,9 @@ namespace Renritia.DataLink
         public override bool WriteAllSectionToPCCard(DeviceInfo device, string fileName, string controllerName)
         {
             this.CheckForUseForAllIntellisets(false);
-            // A file name that contains the device ID is cut down to what follows "<id>" plus one
+            // A file name that starts with the device ID is cut down to what follows "<id>" plus one
             // separator character. For example, with ID 7, "7_TRIP.set" becomes "TRIP.set".
-            if (fileName.Contains(device.deviceID.ToString()))
+            if (Path.GetFileName(fileName).StartsWith(device.deviceID.ToString()) && Path.GetFileName(fileName).Length > device.deviceID.ToString().Length)
             {
                 FileInfo tmpFile = new FileInfo(fileName);
                 fileName = tmpFile.Name;
@@ -1664,7 +1664,7 @@ namespace Renritia.DataLink
             }
             if (SettingsUtility.Is4ByteInteger(element))
             {
-                element.Value = this.ReadFloatValue(dataStream, offset).ToString(Utilities.culture); // Applying Precision 
+                element.Value = this.ReadIntegerValue(dataStream, offset).ToString();
 
             }
             if (SettingsUtility.IsFloat(element))
