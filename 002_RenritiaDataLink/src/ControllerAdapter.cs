@@ -207,13 +207,18 @@ namespace Renritia.DataLink
                                 if (Members.EngFileDevModelsNew.ContainsKey(currentModelNumber))
                                 {
                                     // The mapped name is normalised with '*' to 'N' like the CAN
-                                    // models above, then looked up again by exact key. The result
-                                    // of this lookup is not checked before settings is used below.
+                                    // models above, then looked up again by exact key. A name with
+                                    // no provider is reported as an unsupported development model.
                                     currentModelNumber = Members.EngFileDevModelsNew[currentModelNumber];
                                     currentModelNumber = currentModelNumber.Replace("*", "N");
                                     settings = controllerSectionHandler.Providers[currentModelNumber];
                                     if (_oSbLogMessage != null)
                                         _oSbLogMessage.Append(String.Format("\r\nInitialize - EngFileDevModelsNew currentModelNumber {0}", currentModelNumber));
+                                    if (settings == null)
+                                    {
+                                        isDevUnsupportedModel = true;
+                                        break;
+                                    }
                                 }
                                 else
                                 {
