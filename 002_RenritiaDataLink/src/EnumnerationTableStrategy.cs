@@ -106,8 +106,8 @@ namespace Renritia.DataLink
                             MsgSectionMapper objSectionEnumMapper = new MsgSectionMapper();
                             int sectionElementCount = section.GetSectionElements().Length;
                             int transferStatus = objSectionEnumMapper.ConvertMsgToSection(bufReceive, ref section);
-                            // If mapping added elements to the group, the whole group is appended
-                            // to the parent section, so elements already present appear twice.
+                            // If mapping added elements to the group, the elements not yet in the
+                            // parent section are appended to it.
                             if (section.GetSectionElements().Length > sectionElementCount)
                             {
                                 ISectionElement[] temp2 = iSection.GetSectionElements();
@@ -117,20 +117,20 @@ namespace Renritia.DataLink
                                     arrayList.Add(sectionElement);
 
                                 foreach (SectionElement sectionElement in section.GetSectionElements())
-                                    arrayList.Add(sectionElement);
+                                    if (Array.IndexOf(temp2, sectionElement) < 0)
+                                        arrayList.Add(sectionElement);
 
                                 iSection.SetSectionElements(arrayList);
                             }
                             // With sensor config on, raw sensor values are shifted for display: 0
                             // becomes 1, 1 becomes 2, null becomes 3. SetSectionInformation
                             // reverses this before writing.
-                            if (iSection.Name == "Sensors")
+                            if (iSection.Name == "Sensors" && (TranferStatus)transferStatus == TranferStatus.SUCCESS)
                             {
-                                foreach (ISectionElement sectionElement in iSection.GetSectionElements())
+                                foreach (ISectionElement sectionElement in section.GetSectionElements())
                                 {
-                                    // This runs on every reply in the loop, so a value changed on
-                                    // one pass can be shifted again on the next, for example 0 to
-                                    // 1 and then to 2.
+                                    // This runs once per group, on the reply that completes it,
+                                    // and only for the elements of that group.
                                     if (Members.isSensorConfig)
                                     {
                                         if (sectionElement.Value == "0")
@@ -385,7 +385,8 @@ namespace Renritia.DataLink
                                     arrayList.Add(sectionElement);
 
                                 foreach (SectionElement sectionElement in section.GetSectionElements())
-                                    arrayList.Add(sectionElement);
+                                    if (Array.IndexOf(temp2, sectionElement) < 0)
+                                        arrayList.Add(sectionElement);
 
                                 iSection.SetSectionElements(arrayList);
                             }
