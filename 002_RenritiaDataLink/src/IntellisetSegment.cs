@@ -241,9 +241,8 @@ namespace Renritia.DataLink
         {
             AuditHandler.Trace("Enter: IntellisetSegment.LoadIntellisetHeader");
             int totalBytesWritten = 0;
-            // intellisetNum is capped at 16 for the old format, but nSSNum below is set from the
-            // full count. A header written from more than 16 groups therefore reports more entries
-            // than it has names or groups.
+            // intellisetNum is capped at 16 for the old format, and nSSNum below uses the same
+            // cap, so the header reports as many entries as it has names and groups.
             int intellisetNum = IntellisetDictionary.Keys.Count;
             int intellisetHeaderPrefixSize = intellisetHeaderPrefix.GetSize();
             byte[] intellisetHeaderData = new byte[intellisetHeaderPrefixSize];
@@ -258,7 +257,7 @@ namespace Renritia.DataLink
                 intellisetHeaderPrefix.nSSHdr = BitConverter.ToUInt16(Utilities.StrToByteArray("S2"), 0);
             }
 
-            intellisetHeaderPrefix.nSSNum = (ushort)IntellisetDictionary.Keys.Count;
+            intellisetHeaderPrefix.nSSNum = (ushort)((isOldVersion && intellisetNum > 16) ? 16 : intellisetNum);
             // Here "offset" is the byte size of the group data, taken from LoadIntellisets. It is
             // stored as the section size and later used to size the buffer in
             // WriteIntellisetChunkPair.
@@ -316,8 +315,7 @@ namespace Renritia.DataLink
             {
                 intellisetName = intellisetNameCollection[index].ToString();
                 // Pads each name with NULs to exactly 20 characters, for example "Main" plus 16
-                // NULs. Names longer than 20 are not cut, so they take more than their 20-byte
-                // slot.
+                // NULs. Names longer than 20 are cut to fit their 20-byte slot.
                 if (intellisetName.Length < intellisetNameSize)
                 {
                     for (int count = (intellisetNameSize - intellisetName.Length - 1),
@@ -327,8 +325,8 @@ namespace Renritia.DataLink
                     }
                 }
                 intellisetHeaderName = Utilities.StrToByteArray(intellisetName);
-                Buffer.BlockCopy(intellisetHeaderName, 0, temp, offset, intellisetHeaderName.Length);
-                offset += intellisetHeaderName.Length;
+                Buffer.BlockCopy(intellisetHeaderName, 0, temp, offset, Math.Min(intellisetHeaderName.Length, intellisetNameSize));
+                offset += intellisetNameSize;
             }
             
             AuditHandler.Trace("Exit: IntellisetSegment.WriteIntellisetNames");
