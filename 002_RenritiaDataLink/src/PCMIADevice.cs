@@ -985,6 +985,8 @@ namespace Renritia.DataLink
                     if (PCOperInitalization() && MCELIBWrapper.MCEInserted(slotNo) && EvaluateCard(slotNo))
                     {
                         MCELIBWrapper.MCEOpWithFile(slotNo, 0, MCELIBWrapper.OPERATION.PC_WRITE, fileName, 0, 0, ref errStat, 0);
+                        if (errStat != '\0')
+                            return false;
                         try
                         {
                             this.RepairAttributeMemory(Device);
