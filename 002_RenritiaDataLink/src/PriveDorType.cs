@@ -215,6 +215,11 @@ namespace Renritia.DataLink
                 }
             }
 
+            if (!mappingComplete)
+            {
+                return false;
+            }
+
             // Element 0 is the model number because the section was reduced to that element above.
             ISectionElement[] sectionElement = modelSection.GetSectionElements();
 
@@ -279,7 +284,8 @@ namespace Renritia.DataLink
                             {
                                 // An UpperFilters entry containing "vspDevUpr" marks the port as
                                 // not a usable adapter.
-                                hasAdapter = (key.GetValue("UpperFilters") as string[])[0].Contains("vspDevUpr") ? false : true;
+                                string[] upperFilters = key.GetValue("UpperFilters") as string[];
+                                hasAdapter = (upperFilters != null && upperFilters.Length > 0 && upperFilters[0].Contains("vspDevUpr")) ? false : true;
                                 break;
                             }
                         }
