@@ -362,6 +362,10 @@ namespace Renritia.DataLink
 
                 noOfBytesLoad += Members.GetSize(dataChunkHeader);
 
+                // The map lists only the IDs that produced a value, in the same order as the data.
+                mapCollection = new ArrayList(RepeatedID);
+                mapChunkHeader = LoadChunkHeader(mapCollection.Count * mapIDSize, 1);
+
                 if (RepeatedID.Count > 0)
                 {
                     RepeatedID.Clear();
@@ -370,9 +374,9 @@ namespace Renritia.DataLink
             }
             catch(Exception ex)
             {
-                // Any exception ends the pass early and is only logged; the returned count then
-                // covers no data and dataChunkHeader may be stale.
-                CANLogger.WriteLog(ele.Name);
+                // Any exception ends the pass early; it is logged and passed on to the caller.
+                CANLogger.WriteLog(ele != null ? ele.Name : ex.Message);
+                throw;
             }
             return noOfBytesLoad;
         }
@@ -392,8 +396,9 @@ namespace Renritia.DataLink
 
             // The map load must run first: LoadDataChunk relies on RepeatedID having been cleared
             // by it.
-            int noofBytesLoaded = LoadMapChunk(intellisetSections, isMaintenace) +
-                                  LoadDataChunk(intellisetSections, isMaintenace, controllerName);
+            LoadMapChunk(intellisetSections, isMaintenace);
+            int noofBytesLoaded = LoadDataChunk(intellisetSections, isMaintenace, controllerName);
+            noofBytesLoaded += mapChunkHeader.nSize + Members.GetSize(mapChunkHeader);
 
             AuditHandler.Trace("Exit: RenritiaChunkPair.LoadChunk");
 
