@@ -7,6 +7,7 @@ using Renritia.Common;
 using Renritia.Common.Resources;
 using Renritia.Communication;
 using Renritia.DataLink;
+using Renritia.DataLink.DownloadMembers;
 using Renritia.Driver;
 using Xunit;
 
@@ -189,6 +190,56 @@ namespace Renritia.Tests
             Assert.StartsWith("QQQZZ", dcx);
             Assert.Contains("DC123456", dcx);
             Assert.Contains("TRAILER-01", dcx);
+        }
+
+        /// <summary>
+        /// A recorder record: 2 id bytes, the field (0 energy, 1 vibration, 2 seismo summaries),
+        /// the device time, the comm source and the data length, then the data.
+        /// </summary>
+        private static byte[] RecorderRecord(byte field, DateTime time, byte[] data)
+        {
+            byte[] record = new byte[10 + data.Length];
+            record[0] = 0x5A;
+            record[1] = 0x01;
+            record[2] = field;
+            Array.Copy(BitConverter.GetBytes(Utilities.RenritiaUnmanagedDateTimeConvertor(time)), 0, record, 3, 4);
+            Array.Copy(BitConverter.GetBytes((short)data.Length), 0, record, 8, 2);
+            Array.Copy(data, 0, record, 10, data.Length);
+            return record;
+        }
+
+        [Fact]
+        public void CardExtractionKeepsTheEnergySummaryOfTheRangeWithNoOtherSummaries()
+        {
+            // An energy summary inside the range, a record, and a later energy summary past the
+            // end date; the card holds no vibration or seismo summary.
+            byte[] inRange = RecorderRecord(0, new DateTime(2026, 12, 2, 10, 0, 0), new byte[] { 1, 2, 3, 4 });
+            byte[] record = RecorderRecord(5, new DateTime(2026, 12, 3, 8, 0, 0), new byte[] { 7, 8, 9 });
+            byte[] afterEnd = RecorderRecord(0, new DateTime(2026, 12, 20, 10, 0, 0), new byte[] { 9, 9, 9, 9 });
+            MemoryStream card = new MemoryStream();
+            foreach (byte[] part in new[] { Ascii("Filename:CARD.ZDX\0"), inRange, record, afterEnd })
+            {
+                card.Write(part, 0, part.Length);
+            }
+            string cardFile = Path.Combine(folder, "card.zdx");
+            File.WriteAllBytes(cardFile, card.ToArray());
+
+            RenritiaDownloadStrategy strategy = new RenritiaDownloadStrategy();
+            strategy.StartDate = new DateTime(2026, 12, 1);
+            strategy.EndDate = new DateTime(2026, 12, 13);
+            EXTRACTION_SUMMARY_INFO summary = new EXTRACTION_SUMMARY_INFO();
+            string saved = Path.Combine(folder, "extract.zdx");
+            Assert.True(strategy.ExtractFromCard(cardFile, ref summary, saved));
+
+            // The kept summary is stamped with the start date.
+            byte[] stamped = (byte[])inRange.Clone();
+            Array.Copy(BitConverter.GetBytes(Utilities.RenritiaUnmanagedDateTimeConvertor(new DateTime(2026, 12, 1))), 0, stamped, 3, 4);
+            MemoryStream expected = new MemoryStream();
+            foreach (byte[] part in new[] { Ascii("Filename:extract.zdx Extraction Method:USB Drive\0"), stamped, record, new byte[3] })
+            {
+                expected.Write(part, 0, part.Length);
+            }
+            Assert.Equal(expected.ToArray(), File.ReadAllBytes(saved));
         }
 
         [Fact]

@@ -341,7 +341,7 @@ namespace Renritia.DataLink
                             // The block is the same array as ByteRemainingData, so stamping
                             // changes the buffer just read. A block already dated on the start day
                             // keeps its own time.
-                            if (ByteBlockEnergy == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day)
+                            if (zHdr.Time <= endDate && (ByteBlockEnergy == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day))
                             {
                                 ByteBlockEnergy = new byte[zHdr.Length + 10];
                                 ByteBlockEnergy = ByteRemainingData;
@@ -354,7 +354,7 @@ namespace Renritia.DataLink
 
                         if (zHdr.FieldID == 1)
                         {
-                            if (ByteBlockVibration == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day)
+                            if (zHdr.Time <= endDate && (ByteBlockVibration == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day))
                             {
                                 ByteBlockVibration = new byte[zHdr.Length + 10];
                                 ByteBlockVibration = ByteRemainingData;
@@ -367,7 +367,7 @@ namespace Renritia.DataLink
 
                         if (zHdr.FieldID == 2)
                         {
-                            if (ByteBlockSeismo == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day)
+                            if (zHdr.Time <= endDate && (ByteBlockSeismo == null || zHdr.Time.Year != startDate.Year || zHdr.Time.Month != startDate.Month || zHdr.Time.Day != startDate.Day))
                             {
                                 ByteBlockSeismo = new byte[zHdr.Length + 10];
                                 ByteBlockSeismo = ByteRemainingData;
@@ -395,9 +395,9 @@ namespace Renritia.DataLink
             }
             // Output order is: text header, energy summary, vibration summary, seismo summary,
             // then the records in file order.
-            listByteArray.Insert(0, ByteBlockEnergy);
-            listByteArray.Insert(1, ByteBlockVibration);
-            listByteArray.Insert(2, ByteBlockSeismo);
+            listByteArray.Insert(0, ByteBlockEnergy ?? new byte[0]);
+            listByteArray.Insert(1, ByteBlockVibration ?? new byte[0]);
+            listByteArray.Insert(2, ByteBlockSeismo ?? new byte[0]);
 
             // When the card's own header was found past byte 200, it is copied with its zero
             // terminator, and the extraction type is added before that terminator.
