@@ -119,9 +119,9 @@ namespace Renritia.DataLink
                     {
                         int pOffset = packStructure.PartitionOffsets[indexCount];
                         dataArray = RenritiaSettingsUtility.FillBitValue(dataArray, ele, pOffset, ele.BitLength);
-                        // A packed bit field also advances the byte position by one, so several
-                        // sub-byte fields in a row move it once each.
-                        index = index + 1;
+                        // A packed bit field moves the byte position just past the byte that holds
+                        // it, so several sub-byte fields sharing one byte move it only once.
+                        index = Math.Max(index, (pOffset + ele.BitLength + 7) / 8);
                     }
                     else
                     {
@@ -377,7 +377,7 @@ namespace Renritia.DataLink
                 size = 1;
                 dataArray = new byte[size];
 
-                if(element.Value == null)
+                if(string.IsNullOrEmpty(element.Value))
                     element.Value = "0";
                 if (element.Value == "Off")
 					element.Value = "0";
@@ -389,8 +389,8 @@ namespace Renritia.DataLink
 
             }
             // IsByte matches any 8-bit type other than the two excluded, including
-            // Float_Range_Temp, so it overrides the result from IsRangeProtectTemp.
-            if (IsByte(element))
+            // Float_Range_Temp, which is skipped here so the result from IsRangeProtectTemp stands.
+            if (IsByte(element) && !IsRangeProtectTemp(element))
             {
                 // For 1BytePressure,Int32_Off_Time,Functional_Long
                 size = 1;
@@ -608,8 +608,8 @@ namespace Renritia.DataLink
 
             AuditHandler.Trace("Exit: RenritiaSettingsUtility.GetElementBySSID");
 
-            // With no match this returns the last element looked at, not null.
-            return element;
+            // With no match this returns null.
+            return null;
         }
 
         /// <summary>
