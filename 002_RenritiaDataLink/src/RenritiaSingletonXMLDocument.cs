@@ -67,21 +67,23 @@ namespace Renritia.DataLink
 
             // The loaded xml object is singleton
             // If the model number is same as the source path, use the same loaded xml document.
+            XmlDocument result;
             if (File.Exists(xmlPath))
             {
                 // The cache is replaced whenever a different path is asked for, so alternating
                 // between two models reloads the file on each switch.
-                if (RenritiaSingletonXMLDocument.loadedXML == null || !(RenritiaSingletonXMLDocument.sourcePath.Equals(xmlPath)))
+                lock (RenritiaSingletonXMLDocument.lockXML)
                 {
-                    // Only the reload is locked; the staleness check runs outside it, so two
-                    // threads may both reload, and a caller may get the document while another
-                    // thread is replacing it.
-                    lock (RenritiaSingletonXMLDocument.lockXML)
+                    // The staleness check and the reload are both locked; the new document is
+                    // fully loaded before it replaces the cached one.
+                    if (RenritiaSingletonXMLDocument.loadedXML == null || !(RenritiaSingletonXMLDocument.sourcePath.Equals(xmlPath)))
                     {
-                        RenritiaSingletonXMLDocument.loadedXML = new XmlDocument();
-                        RenritiaSingletonXMLDocument.loadedXML.Load(xmlPath);
+                        XmlDocument document = new XmlDocument();
+                        document.Load(xmlPath);
+                        RenritiaSingletonXMLDocument.loadedXML = document;
                         RenritiaSingletonXMLDocument.sourcePath = xmlPath;
                     }
+                    result = RenritiaSingletonXMLDocument.loadedXML;
                 }
             }
             else
@@ -92,7 +94,7 @@ namespace Renritia.DataLink
             }
 
             AuditHandler.Trace("Exit: RenritiaSingletonXMLDocument.GetXMLDocumentInstanceByModelNumber");
-            return RenritiaSingletonXMLDocument.loadedXML;
+            return result;
         } 
         #endregion Static Methods
     }
