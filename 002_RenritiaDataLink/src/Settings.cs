@@ -429,7 +429,7 @@ namespace Renritia.DataLink
             // currentModelNumber, which is the new-setup path.
             if (!string.IsNullOrEmpty(fileName) && System.IO.File.Exists(fileName))
             {
-                using (System.IO.FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open))
+                using (System.IO.FileStream fs = System.IO.File.Open(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     dataBuffer = new byte[fs.Length];
                     // The cast to int limits the buffer to files below 2 GB, and a single Read is
