@@ -161,7 +161,6 @@ namespace Renritia.DataLink
             AuditHandler.Trace("Enter: SettingsUtility.FillBitValue");
 
             byte[] bitSelectorArray = new byte[] { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
-            byte[] bitsLeftShiftArray = new byte[] { 0xC0, 0x60, 0x30, 0x18, 0x0C, 0x06, 0x03 };
             byte orValue;
             
             if (element == null) return mainByte;
@@ -182,12 +181,11 @@ namespace Renritia.DataLink
             byte[] mainByteTemp = new byte[1];
             mainByteTemp[0] = mainByte[byteOffset];
 
-            // Masks exist only for 1- and 2-bit fields; a wider field keeps just its top two bits,
-            // and a start of 7 with length 2 runs past the mask table.
+            // Single bits use the selector table; wider fields are masked to their full width.
             if (bitLength == 1)
                 mainByte[byteOffset] = (byte)(thebyte & bitSelectorArray[startIndex]);
             else
-                mainByte[byteOffset] = (byte)(thebyte & bitsLeftShiftArray[startIndex]);
+                mainByte[byteOffset] = (byte)(thebyte & (((1 << bitLength) - 1) << difference));
 
             // ORs the new bits onto the earlier contents, so bits can be set here but never
             // cleared.
@@ -368,7 +366,8 @@ namespace Renritia.DataLink
                 dataValue = new byte[noOfBytes];
                 // The fraction is cut off, not rounded, and the truncated text is stored back on
                 // the element.
-                if (element.Value.Contains(".")) element.Value = element.Value.Split(new[] { '.' })[0];
+                string separator = Utilities.culture.NumberFormat.NumberDecimalSeparator;
+                if (element.Value.Contains(".") || element.Value.Contains(separator)) element.Value = element.Value.Split(new[] { ".", separator }, StringSplitOptions.None)[0];
                 byte[] TimeValueByteArray = Utilities.IntoByte(int.Parse(element.Value), noOfBytes);
                 Buffer.BlockCopy(TimeValueByteArray, 0, dataValue, 0, TimeValueByteArray.Length);
             }
@@ -542,9 +541,8 @@ namespace Renritia.DataLink
             }
             AuditHandler.Trace("Exit: SettingsUtility.GetElementBySSID");
             
-            // When nothing matches, the last element scanned is returned rather than null, and
-            // null comes back only when there are no elements at all.
-            return element;
+            // When nothing matches, null is returned.
+            return null;
         }
 
         /// <summary>
