@@ -1121,9 +1121,11 @@ namespace Renritia.DataLink
                     AddToTBCache(table, block, message);
 
 
+                    bool updateOfftime = false;
                     foreach (SectionElement element in tbMapper[key.ToString()])
                     {
                         object value = GetSectionElementData(message, element, sectionName.Name);
+                        updateOfftime |= _updateOfftime;
                         if (value != null)
                         {
                             element.Value = value.ToString();
@@ -1131,7 +1133,7 @@ namespace Renritia.DataLink
                     }
                     // Applies the OutOfRange result from the 32 model to the section, after all
                     // elements of this block are decoded.
-                    if (_updateOfftime)
+                    if (updateOfftime)
                     {
                         sectionName.UpdateSectionElement("OffTime", "4");
                         _updateOfftime = false;
@@ -1453,7 +1455,7 @@ namespace Renritia.DataLink
                         flag = true;
                         // The bytes are passed low first to BitConverter, which on little-endian
                         // hardware gives the same big-endian word as the StandbyHours branch.
-                        compVal = BitConverter.ToInt16(new byte[2] { byteTable[index + 1], byteTable[index] }, 0);
+                        compVal = BitConverter.ToUInt16(new byte[2] { byteTable[index + 1], byteTable[index] }, 0);
                         incomingLocation = index;
                         secs = index + 2;
                         // The word after the first non-empty one is checked too. If it holds data,
@@ -1504,7 +1506,7 @@ namespace Renritia.DataLink
         private object GetSectionElementData(COMCOSVRLib.LIIMSG message, SectionElement sectionElement, string sectionName)
         {
             // The flag is cleared on every decode. Only the OutOfRange branch on the 32 model sets
-            // it, and the caller reads it right after each block.
+            // it, and the caller reads it right after each decode.
             _updateOfftime=false;
             if (CommAdapter.ActiveConnection != null)
             {
@@ -2767,17 +2769,14 @@ namespace Renritia.DataLink
                 for (int i=0;i<3;i++)
                 {
                     status = objDriver.SendCCNMessage(1, ref objmsg, ref cMsg.RecivedMessage);
-                    if (status == CCNACCESS_SUCCESS_RESPPENDING || status == CCNACCESS_SUCCESS)
+                    if (i == 2 && status != CCNACCESS_SUCCESS_RESPPENDING && status != CCNACCESS_SUCCESS)
                     {
-                        if (i == 2 && status != CCNACCESS_SUCCESS_RESPPENDING && status != CCNACCESS_SUCCESS)
-                        {
-                            throw new CommunicationErrorException("Error sending data to device. Returned Error code:" + status.ToString());
-                        }
-                        else
-                        {
-                            if (status == CCNACCESS_SUCCESS_RESPPENDING || status == CCNACCESS_SUCCESS)
-                                break;
-                        }
+                        throw new CommunicationErrorException("Error sending data to device. Returned Error code:" + status.ToString());
+                    }
+                    else
+                    {
+                        if (status == CCNACCESS_SUCCESS_RESPPENDING || status == CCNACCESS_SUCCESS)
+                            break;
                     }
                 }
             }
@@ -3034,6 +3033,10 @@ namespace Renritia.DataLink
                                             return;
                                         }
                                     case Common.Enumerations.DataTypes.TYPE_DECIMALHEXTOFACTOR:
+                                        {
+                                            message.m_msgData[Convert.ToByte(3)] = Convert.ToByte(float.Parse(sectionElement.Value) * 18);
+                                            return;
+                                        }
                                     case Common.Enumerations.DataTypes.TYPE_FLOAT:
                                         {
                                             byte[] valByte = (Byte[])BitConverter.GetBytes(float.Parse(sectionElement.Value));
