@@ -364,7 +364,7 @@ namespace Renritia.DataLink
 								SetSectionElementData(message, element);
 							// When OperatingMode is "0", the message is sent at once with only the
 							// elements applied so far. It is sent again in full after the loop.
-							if (element.Name == "OperatingMode" && element.Value == "0")
+							if (element.Name == "OperatingMode" && element.Value == "0" && message.m_msgData != null)
 							{
 								//arrive to operate
 								WriteCCNMessage(table, block, message);
@@ -388,10 +388,12 @@ namespace Renritia.DataLink
 					LIIMSG message = GetFromTBCache(table,block);
 					foreach (SectionElement element in tbMapper[tableBlock.ToString()])
 					{
-						SetSectionElementData(message, element);
+						if (message.m_msgData != null)
+							SetSectionElementData(message, element);
 					}
 					AuditHandler.Trace("Writing CCN Message");
-					WriteCCNMessage(table, block, message);
+					if (message.m_msgData != null)
+						WriteCCNMessage(table, block, message);
 				}
 			}
             AuditHandler.Trace("Exit: SetSectionInformation");
@@ -869,7 +871,7 @@ namespace Renritia.DataLink
 								pressure_float = (float)Math.Round(pressure_float);
 							}
 							// Only the low byte is sent.
-							byte[] pressure_value = BitConverter.GetBytes((short)((byte)pressure_float));
+							byte[] pressure_value = BitConverter.GetBytes((short)((byte)Math.Round(pressure_float)));
 							if (message.m_msgData == null)
 								return;
 							message.m_msgData[(byte)Convert.ToByte(sectionElement.ByteOffset + 3)] = pressure_value[0];
@@ -946,13 +948,13 @@ namespace Renritia.DataLink
 
 				int status = 0;
 				count = 0;
-				// Up to 15 tries. A reply that matches neither the table nor the block counts as a
-				// failure. After the sixth try, each retry waits 60 ms.
+				// Up to 15 tries. A reply that does not match both the table and the block counts
+				// as a failure. After the sixth try, each retry waits 60 ms.
 				for (count = 0; count < 15 && (status != CCNACCESS_SUCCESS_RESPPENDING && status != CCNACCESS_SUCCESS) ; count++)
 				{
 					status = cAccess.SendCCNMessage(1, ref sendMessage, ref recMessage);
 					
-					if (recMessage.m_msgData[1] != table && recMessage.m_msgData[2] != block)
+					if (recMessage.m_msgData[1] != table || recMessage.m_msgData[2] != block)
 						status = CCNACCESS_ERROR_RETRIESEXH;
 					
 					Application.DoEvents();
