@@ -199,7 +199,7 @@ namespace Renritia.DataLink
             // Convert.ToByte throws when the build number is above 255, while the major and minor
             // casts above truncate silently.
             fileHeader.buildVersion = Convert.ToByte(version.Build);
-            string revision = version.Revision.ToString();
+            string revision = version.Revision.ToString("0000");
             //two bytes, each containing one half of the revision
             string revision1 = revision.Substring(0, 2);
             string revision2 = revision.Substring(2, 2);
