@@ -705,7 +705,7 @@ namespace Renritia.DataLink
                 ISection section1 = (ISection)defaultEnumerator.Value;
                 ISectionElement[] section1Elements = section1.GetSectionElements();
 
-                Hashtable tempHashtable = IntellisetDictionary[strIntellisetName];
+                Hashtable tempHashtable = new Hashtable(IntellisetDictionary[strIntellisetName]);
                 tempHashtable = RemoveKey(tempHashtable);
 
                 IDictionaryEnumerator clonedenumerator = tempHashtable.GetEnumerator();
@@ -1482,9 +1482,9 @@ namespace Renritia.DataLink
                     ascii.GetChars(asciiBytes, 0, asciiBytes.Length, asciiChars, 0);
                     actualItem = new string(asciiChars);
 
-                    if (actualItem.Trim().Length > 0)
+                    if (actualItem.TrimEnd('\0').Trim().Length > 0)
                     {
-                        element.Value = actualItem.Trim();
+                        element.Value = actualItem.TrimEnd('\0').Trim();
                     }
                     else if (actualItem.EndsWith("\0"))
                     {
