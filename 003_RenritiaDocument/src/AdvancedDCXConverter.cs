@@ -254,7 +254,7 @@ namespace Renritia.Document
 						   dcxheader.FieldID == 85 || dcxheader.FieldID == 86 || dcxheader.FieldID == 63 || dcxheader.FieldID == 74	)
 						{
 							byte[] tmp = new byte[dcxheader.Length];
-							ObjdcxStream.ReadByteFromStream(0, dcxheader.Length, ref tmp);
+							if (!isErrorevent) ObjdcxStream.ReadByteFromStream(0, dcxheader.Length, ref tmp);
 							EventFilter.SetEventEnabled(dcxheader.FieldID, false);     
 							continue;
 						}
