@@ -225,6 +225,43 @@ namespace Renritia.Tests
             Assert.Equal("17", events.Single().ID);
         }
 
+        /// <summary>
+        /// The graph asks for the events between two times; under a culture that writes a decimal
+        /// comma the times still make a valid filter.
+        /// </summary>
+        [Fact]
+        public void EventsBetweenTimes_UnderACommaCulture()
+        {
+            Open(AdvancedFile(), false);
+
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                List<Field> events;
+                CData.GetEventDataForGraphBetweenDateRange(out events, Start.AddMinutes(-1).ToOADate(), Start.AddMinutes(30).ToOADate());
+                Assert.Equal(new[] { "0", "17" }, events.Select(f => f.ID));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>
+        /// A date element that holds no date gives an empty text instead of hanging the view.
+        /// </summary>
+        [Fact]
+        public void DateElementWithoutValue_GivesEmptyText()
+        {
+            FieldElement element = new FieldElement { Name = "LastDefrost", Text = "Last defrost: %Value%", Unit = "MM/dd/yyyy HH:mm:ss", Value = string.Empty };
+            Field field = new Field { ID = "40", Type = "Event" };
+
+            System.Threading.Tasks.Task<string> text = System.Threading.Tasks.Task.Run(() => CData.GetTextForElement(element, field, false));
+            Assert.True(text.Wait(TimeSpan.FromSeconds(10)), "The text of the element was not made.");
+            Assert.Equal("Last defrost: ", text.Result);
+        }
+
         [Fact]
         public void FileOfNoFormat_IsRefused()
         {

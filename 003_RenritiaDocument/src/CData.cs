@@ -815,7 +815,7 @@ namespace Renritia.Document
         public static bool GetEventDataForGraphBetweenDateRange(out List<Field> FieldList, double XMin, double XMax)
         {
             DataRow[] dataRows = ((DataTable)new ZenithCache().GetCache("DCXEventDT")).Select("Type='Event' and EventID <> 142" +
-                " and VirtualDateTime > = " + XMin + " and VirtualDateTime <=  " + XMax);
+                " and VirtualDateTime > = " + XMin.ToString(CultureInfo.InvariantCulture) + " and VirtualDateTime <=  " + XMax.ToString(CultureInfo.InvariantCulture));
 
             FieldList = DCXEventsDA.GetFieldFromDataTableCache(dataRows);
 
@@ -2065,7 +2065,10 @@ namespace Renritia.Document
                             )
                         {
                             if (string.IsNullOrEmpty(element.Value))
+                            {
+                                strElementText = strElementText.Replace("%" + SplitValue + "%", string.Empty);
                                 continue;
+                            }
 
                             DateTime dt;
                             DateTime.TryParse(element.Value, out dt);
@@ -2689,6 +2692,8 @@ namespace Renritia.Document
                         }
                         else if (element.Type == "UInt_Date" || element.Unit == "MM/dd/yyyy HH:mm:ss" || element.Unit == "MM/dd/yyyy")
                         {
+                            if (string.IsNullOrEmpty(element.Value))
+                                strElementText = strElementText.Replace("%" + SplitValue + "%", string.Empty);
                             if (!string.IsNullOrEmpty(element.Value))
                             {
                                 DateTime dt = new DateTime();
