@@ -945,6 +945,7 @@ namespace Renritia.Document
             }
             catch (Exception)
             {
+                throw;
             }
         }
         /// <summary>
