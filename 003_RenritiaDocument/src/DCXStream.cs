@@ -108,7 +108,7 @@ namespace Renritia.Document
 
             // When the stream is too short, it sets EndOfStream and leaves the position and
             // ByteArray unchanged.
-            if ((MemStream.Length >= (currPosition + NumOfBytes)))
+            if ((MemStream.Length >= (currPosition + ByteOffset + NumOfBytes)))
             {
                 // The seek is relative to the current position, so callers wanting an absolute
                 // position must set the offset first.
