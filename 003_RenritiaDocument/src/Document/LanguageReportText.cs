@@ -105,10 +105,9 @@ namespace Document
                             // concatenate the results
                             for (int jD = 0; jD < strResourceTexts.Length; jD++)
                             {
-                                // Rejoining puts \C back only after even-indexed parts, so
-                                // "A\CB\CC" comes out as "A'\CB'C'" with the second separator
-                                // dropped.
-                                if (jD % 2 == 0)
+                                // Rejoining puts \C back between parts, so "A\CB\CC" comes out
+                                // as "A'\CB'\CC'".
+                                if (jD < strResourceTexts.Length - 1)
                                 {
                                     strStrippedContent += strResourceTexts[jD] + "\\C";
                                 }
