@@ -115,7 +115,11 @@ namespace Renritia.Document
                 if (alarmFieldElement != null)
                     alarmFieldElement.Enumeration = ParseKeyValuePairListToFieldEnumeration(SectionReader.ReadAlarmsFromXML(false, controlType));
                 else
-                    InsertAlarmElement(apxControlSystemAlarmField, GetAPXControlSystemAlarmElement());
+                {
+                    FieldElement systemAlarmElement = GetAPXControlSystemAlarmElement();
+                    systemAlarmElement.Enumeration = ParseKeyValuePairListToFieldEnumeration(SectionReader.ReadAlarmsFromXML(false, controlType));
+                    InsertAlarmElement(apxControlSystemAlarmField, systemAlarmElement);
+                }
             }
         }
 
