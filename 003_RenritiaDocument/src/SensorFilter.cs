@@ -305,9 +305,10 @@ namespace Renritia.Document
                     break;
             }
 
-            // This sets only the colour string. Color stays default (all zero), and that zero
-            // value is what SaveFilterToFile writes back.
+            // The colour string and Color are set to the same value, which is what
+            // SaveFilterToFile writes back.
             ObjSensor.LineColor = "A=255,R=255,G=255,B=0";
+            ObjSensor.Color = GetColorFromRGBString(ObjSensor.LineColor);
             ObjSensor.LineStyle = "Solid";
             ObjSensor.LineWidth = 1;
 
