@@ -41,7 +41,7 @@ namespace Renritia.Document
 
             // Only the bare default file name is redirected into the common Database-Filter
             // folder; any other name is used as given.
-            if (FileName.Contains("DefaultSetpoint.sen"))
+            if (FileName.Contains("DefaultSetpoint.sen") && !System.IO.Path.IsPathRooted(FileName))
             {
                 FileName = String.Format(Common.Utilities.glCommonFolderLocationString+@"\Database-Filter\{0}", FileName);
                 
@@ -219,6 +219,7 @@ namespace Renritia.Document
             {
                 objSetpoint.bEnable = _bEnabled;
                 SetPointsDict[SetPointID] = objSetpoint;
+                enumarator = SetPointsDict.GetEnumerator();
                 nSetPointsCount++;
                 return true;
             }
@@ -234,6 +235,7 @@ namespace Renritia.Document
             objSetpoint.LineStyle = LineStyle;
             objSetpoint.LineWidth = LineWidth;
             SetPointsDict[SetPointNo] = objSetpoint;
+            enumarator = SetPointsDict.GetEnumerator();
         }
 
         public static void UpdateSetPointLegendCheckStatus(int SetPointNo, bool bChecked)
@@ -241,6 +243,7 @@ namespace Renritia.Document
             strSetPoint objSetpoint = SetPointsDict[SetPointNo];
             objSetpoint.bCheckedInLegend = bChecked;
             SetPointsDict[SetPointNo] = objSetpoint;
+            enumarator = SetPointsDict.GetEnumerator();
         }
 
         public static bool GetSensorLegendCheckStatus(int SetPointNo)
