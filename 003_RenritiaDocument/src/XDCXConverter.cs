@@ -111,6 +111,7 @@ namespace Renritia.Document
         {
             byte[] ByteArray = new byte[2];
             long offset = ObjdcxStream.GetCurrentOffset();
+            isNewRenritiaHeader = false;
             string strValue = string.Empty;            
 
             FileInfo fileInfo =new FileInfo(ObjdcxStream.GetFileName());
