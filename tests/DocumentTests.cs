@@ -426,6 +426,46 @@ namespace Renritia.Tests
             Assert.Equal(-1, ZAXConverter.GetExtractSumm(Write("unit.txt", Encoding.ASCII.GetBytes("XY##")), out summary));
         }
 
+        /// <summary>
+        /// A .zdx with one trip start: the summary lists that trip start alone.
+        /// </summary>
+        [Fact]
+        public void ZdxFile_ExtractionSummary_ListsEachTripStartOnce()
+        {
+            string header = "Filename:unit.zdx\nComment:" + new string('-', 200) + "\n\0";
+            string path = Write("unit.zdx", new[] { Encoding.ASCII.GetBytes(header) }
+                .Concat(ZaxRecords("NDL233N0AFA", ZaxRecord(13, Start.AddMinutes(12), new byte[] { 0 }))).ToArray());
+            Renritia.DataLink.DownloadMembers.EXTRACTION_SUMMARY_INFO summary;
+
+            Assert.Equal(0, ZAXConverter.GetExtractSumm(path, out summary));
+            Assert.Equal(1, summary.num_trips);
+            Assert.Equal(Start.AddMinutes(12), new DateTime(2009, 1, 1).AddSeconds(summary.tripStarts[0]));
+        }
+
+        /// <summary>
+        /// A .zdx whose clock goes back twice: each Break Start sits on the timeline one second
+        /// after the record before it. After the first step back the timeline has moved on from
+        /// the clock: the 7:30 reading is placed 8:05 + (24 h - 35 min), at 7:30 the next day.
+        /// </summary>
+        [Fact]
+        public void ZdxFile_SecondBreakStartsAfterTheRecordBeforeIt()
+        {
+            string header = "Filename:unit.zdx\nComment:" + new string('-', 200) + "\n\0";
+            string path = Write("unit.zdx", Encoding.ASCII.GetBytes(header),
+                ZaxRecord(0, Start, PowerUp("NDL233N0AFA", 15, 2.0)),
+                ZaxRecord(254, Start.AddMinutes(5), ZaxSensors(2.5, 3.0)),
+                ZaxRecord(254, Start.AddMinutes(-30), ZaxSensors(3.5, 4.0)),
+                ZaxRecord(254, Start.AddMinutes(-60), ZaxSensors(4.5, 5.0)));
+            Open(path, false);
+
+            List<Field> breaks;
+            Assert.True(CData.GetBreaks(out breaks));
+            List<Field> starts = breaks.Where(f => f.Name == "Break Start").ToList();
+            Assert.Equal(2, starts.Count);
+            Assert.Equal(Start.AddMinutes(5).AddSeconds(1), DateTime.Parse(starts[0].VirtualDateTime));
+            Assert.Equal(Start.AddDays(1).AddMinutes(-30).AddSeconds(1), DateTime.Parse(starts[1].VirtualDateTime));
+        }
+
         #endregion
     }
 }

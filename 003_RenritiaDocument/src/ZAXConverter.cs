@@ -417,9 +417,9 @@ namespace Renritia.Document
 
                     errorCode = ProcessZaxHeader(ref zHeader, ref tenByteBuff);
 
-                    // Length 0 would make the tail indexing below fail. The 5000 cap limits how
-                    // much is read for a header that is likely false.
-                    if (zHeader.Length > 5000 || zHeader.Length == 0 || errorCode == EOF)
+                    // Length 0 or 1 would make the tail indexing below fail. The 5000 cap limits
+                    // how much is read for a header that is likely false.
+                    if (zHeader.Length > 5000 || zHeader.Length < 2 || errorCode == EOF)
                     {
 
                         isVerified = false;
@@ -466,9 +466,9 @@ namespace Renritia.Document
             catch (Exception ex)
             {
                 Renritia.Common.CANLogger.WriteLog(ex.ToString());
+                // An exception ends the search and is reported as EOF, so the caller stops reading.
+                return EOF;
             }
-            // The method returns 0 after an exception as well. The caller then uses whatever
-            // zHeader held at that point.
             return 0;
         }
 
@@ -605,7 +605,7 @@ namespace Renritia.Document
                 Field startField = new Field();
                 Field endField = new Field();
                 startField.ActualDateTime = m_PrevActDateTime.Add(m_tsOneSecond).ToString();
-                startField.VirtualDateTime = m_PrevActDateTime.Add(m_tsOneSecond).ToString();
+                startField.VirtualDateTime = m_PrevVirtDateTime.Add(m_tsOneSecond).ToString();
                 startField.ID = null;
                 startField.Name = "Break Start";
                 startField.Type = "Break";
@@ -1970,15 +1970,14 @@ namespace Renritia.Document
                     if (lastTripStart.Year == 1)
                         lastTripStart = firstRecord;
                     extInfo.lastTripStart = (int)Utilities.RenritiaUnmanagedDateTimeConvertor(lastTripStart);
-                    if (TripStarts.Count == 0)
-                        TripStarts.Add(extInfo.lastTripStart);
-
-                    extInfo.tripStarts = new int[TripStarts.Count];
+                    int tripCount = Math.Max(TripStarts.Count, 1);
+                    extInfo.tripStarts = new int[tripCount];
+                    extInfo.tripStarts[0] = extInfo.lastTripStart;
                     for (int TripIndex = 0; TripIndex < TripStarts.Count; TripIndex++)
                     {
                         extInfo.tripStarts[TripIndex] = (int)TripStarts[TripIndex];
                     }
-                    extInfo.num_trips = (short)TripStarts.Count;
+                    extInfo.num_trips = (short)tripCount;
 
                     //whenever no events are there
                     if (lastExtraction.Year == 1)
