@@ -252,6 +252,7 @@ namespace Renritia.Common
             this.filestream = (MemoryStream)info.GetValue("FileStream", typeof(MemoryStream));
             this.screenshotStream = (MemoryStream)info.GetValue("ScreenShotStream", typeof(MemoryStream));
             this.screenshotfilename = info.GetString("ScreenShotFileName");
+            this.modelName = info.GetString("ModelName");
         }
 
         /// <summary>
@@ -274,6 +275,7 @@ namespace Renritia.Common
             info.AddValue("Exception", this.exception, typeof(Exception));
             info.AddValue("ScreenShotStream", this.screenshotStream, typeof(MemoryStream));
             info.AddValue("ScreenShotFileName", this.ScreenShotFileName, typeof(string));
+            info.AddValue("ModelName", this.modelName, typeof(string));
             base.GetObjectData(info, context);///For getting base Exception Members only.
         }
 
