@@ -224,6 +224,8 @@ namespace Renritia.Tests
             {
                 using (MainForm main = new MainForm())
                 {
+                    // A new ini file starts on the serial link: CAN as PC Set Up chooses it.
+                    Members.ConnectionType = Enumerations.ConnectionType.CAN;
                     typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
                     ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
                     SupraPreInspection screen = (SupraPreInspection)dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0];
@@ -264,6 +266,8 @@ namespace Renritia.Tests
             {
                 using (MainForm main = new MainForm())
                 {
+                    // A new ini file starts on the serial link: CAN as PC Set Up chooses it.
+                    Members.ConnectionType = Enumerations.ConnectionType.CAN;
                     typeof(MainForm).GetMethod("menuItemSupraPreInspection_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
                     ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
                     DataGridView configuration = (DataGridView)typeof(SupraPreInspection).GetField("dgvConfiguration", Private).GetValue(dockManager.ToolWindows[typeof(SupraPreInspection).FullName].Controls[0]);
@@ -288,6 +292,8 @@ namespace Renritia.Tests
             {
                 using (MainForm main = new MainForm())
                 {
+                    // A new ini file starts on the serial link: CAN as PC Set Up chooses it.
+                    Members.ConnectionType = Enumerations.ConnectionType.CAN;
                     ActiproSoftware.UIStudio.Dock.DockManager dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)typeof(MainForm).GetField("dockManager", Private).GetValue(main);
                     for (int i = 0; i < 2; i++)
                     {

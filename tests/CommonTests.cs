@@ -93,6 +93,21 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void IniFileCreatedByHandlerStartsOnTheSerialConnection()
+        {
+            string path = Path.Combine(folder, "SelbeRel.ini");
+            IniFileHandler.CreateIniFile(new IniFile(path));
+            Members.ConnectionType = Enumerations.ConnectionType.USB;
+
+            Enumerations.Temperature temperature;
+            string port;
+            string[] recentFiles;
+            ReadBack(path, out temperature, out port, out recentFiles);
+
+            Assert.Equal(Enumerations.ConnectionType.Serial, Members.ConnectionType);
+        }
+
+        [Fact]
         public void IniFileEngineeringKeysSetDelayAndConnectionAudit()
         {
             string path = Path.Combine(folder, "SelbeRel.ini");

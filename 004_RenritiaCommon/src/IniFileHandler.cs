@@ -121,8 +121,8 @@ namespace Renritia.Common
                 // to offer.
                 iniFileInstance["USER"]["LastLoggedInUser"] = User.CurrentUserName;
                 iniFileInstance["USER"]["MonitorLastTab"] = "tpInputs";
-                iniFileInstance["USER"]["ConnectionType"] = "0";
-                // Region, ConnectionType and the model keys are set to "0" here. Language is never
+                iniFileInstance["USER"]["ConnectionType"] = Enumerations.ConnectionType.Serial.ToString();
+                // Region and the model keys are set to "0" here. Language is never
                 // created on this path and is only added later by SaveIniFile.
                 iniFileInstance["USER"]["Region"] = "0";
                 // The default software location is the common folder plus "\BEX\", the same path
