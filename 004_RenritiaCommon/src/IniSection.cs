@@ -45,9 +45,8 @@ namespace Renritia.Common
         public String[] GetKeys()
         {
             String[] arrKeys = new String[Count];
-            // The byte counter wraps after 255. With more than 256 keys, the index goes back to 0
-            // and overwrites earlier entries.
-            Byte _Count = 0;
+            // The int counter covers every key in the section.
+            int _Count = 0;
             foreach (KeyValuePair<string, string> x in this)
             {
                 arrKeys[_Count] = x.Key;
