@@ -308,6 +308,24 @@ namespace Renritia.Tests
             Assert.Contains("Line 14", text);
         }
 
+        [Fact]
+        public void PdfExportEndsAPageOneLineOverLongAndKeepsWholeTimes()
+        {
+            string path = Path.Combine(folder, "full.pdf");
+            PDFExport pdf = new PDFExport(path, 10, 10, 12);
+            pdf.WriteLineToPDF("Defrost end: 12:30:15");
+            for (int i = 1; i < 11; i++)
+            {
+                pdf.WriteLineToPDF("Line " + i);
+            }
+
+            // The last page holds one line more than LinesPerPage; ending it must not hang.
+            Assert.True(System.Threading.Tasks.Task.Run(() => pdf.EndPDFFile()).Wait(TimeSpan.FromSeconds(30)));
+            string text = Run("pdftotext", "-layout \"" + path + "\" -");
+            Assert.Contains("12:30:15", text);
+            Assert.Contains("Line 10", text);
+        }
+
         #endregion
 
         #region Logging

@@ -216,7 +216,7 @@ namespace Renritia.Common
                 // Pads the last page with blank rows so its number sits near the bottom, as on
                 // full pages. With 40 lines per page and 35 used, i runs 0 to 5 and adds 6 blank
                 // rows.
-                for (uint i = 0;  i <= (uint)(_linesPerPage - _currentLineNumberInPage) ;  i++)
+                for (uint i = 0;  i + _currentLineNumberInPage <= _linesPerPage ;  i++)
                 {
                     textAndtable.AddRow(false, _fontSize, "T1", alignPageNumber, new String[2] { "", "" });
                 }
@@ -280,7 +280,7 @@ namespace Renritia.Common
                     // Handling Pattern like HH:MM:SS:mmm
                     if ((splitString[0].Length > 7) && (splitString.Length > 2))
                     {
-                        splitString[1] += ":" + splitString[2];
+                        splitString[1] = String.Join(":", splitString, 1, splitString.Length - 1);
                     }
 
                     if (splitString[0].Length > 7)
