@@ -28,9 +28,9 @@ namespace Renritia.Common
 			green1 = Math.Round(green1 / 255, 3);
 			blue1 = Math.Round(blue1 / 255, 3);
 
-			red = red1.ToString();
-			green = green1.ToString();
-			blue = blue1.ToString();
+			red = red1.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			green = green1.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			blue = blue1.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 
