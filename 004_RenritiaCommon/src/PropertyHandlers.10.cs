@@ -58,13 +58,16 @@ namespace Renritia.Common
                 maxValueF = (float)Math.Round(maxValueF, 2);
             }
 
-            // This error text is set only when the value is out of range. Nothing here clears an
-            // earlier error.
+            // This error text is set when the value is out of range and cleared otherwise.
             if (cell != null)
             {
                 if ((value > maxValueF || value < minValueF))
                 {
                     cell.ErrorText = string.Format(MessageResource.SetPointValueChangeMessage, maxValueF.ToString(), minValueF.ToString(), unit);
+                }
+                else
+                {
+                    cell.ErrorText = string.Empty;
                 }
             }
         }
@@ -151,8 +154,8 @@ namespace Renritia.Common
                     // instead written back as "n.0 unit".
                     if ((index=value.ToString().IndexOf('.'))!=-1 )
                     {
-                        // value[index + 1] assumes at least one digit follows the point.
-                        if (value[index + 1] != '0' && context.Element.Name!="EngTempForSSRestart")
+                        // value[index + 1] is read only when a character follows the point.
+                        if (index + 1 < value.Length && value[index + 1] != '0' && context.Element.Name!="EngTempForSSRestart")
                         {
 
                             dataGridCell.ErrorText = string.Format(MessageResource.ValidationForIncrementsOfOne);
