@@ -473,6 +473,32 @@ namespace Renritia.Tests
             Assert.Equal("18000", element.Value);
         }
 
+        [Fact]
+        public void RangeLimitsWithAHalfDegreeStepKeepTheEnteredValues()
+        {
+            SectionElement element = new SectionElement();
+            element.Name = "Range1MinimumTemp";
+            element.Unit = "°C";
+            element.Increment = 0.5f;
+            element.MinValue = "-30";
+            element.MaxValue = "30";
+            element.ElementMap = "Range1MinimumTemp,Range1MaximumTemp";
+            Context context = TimerContext(element, "2.5 °C");
+            DataGridViewRow minRow = (DataGridViewRow)context.Control;
+            minRow.DataGridView.Rows.Add("Range1MaximumTemp", "8.5 °C");
+            DataGridViewRow maxRow = minRow.DataGridView.Rows[1];
+            context.ElementMapper["Range1MinimumTemp"] = element;
+            context.ElementMapper["Range1MaximumTemp"] = element;
+            context.ControlMapper["Range1MinimumTemp"] = minRow;
+            context.ControlMapper["Range1MaximumTemp"] = maxRow;
+
+            new PropertyHandlers().Range1MinMaxValueChange(context);
+
+            Assert.Equal("2.5 °C", minRow.Cells["dgvFunctionalValue"].Value);
+            Assert.Equal("8.5 °C", maxRow.Cells["dgvFunctionalValue"].Value);
+            Assert.Equal("", minRow.Cells["dgvFunctionalValue"].ErrorText);
+        }
+
         #endregion
     }
 }

@@ -80,9 +80,8 @@ namespace Renritia.Common
                     if (context.ControlMapper.ContainsKey(field))
                     {
                         r1MaxRow = context.ControlMapper["Range1MaximumTemp"] as DataGridViewRow;
-                        // This limit is parsed with NumberStyles.Any and the invariant culture, so
-                        // its decimal separator is '.' whatever Utilities.culture uses.
-                        float.TryParse(r1MaxRow.Cells[columnName].Value.ToString().ToString().Replace(" " + isCelsiusOrFarenheit, ""), NumberStyles.Any,CultureInfo.InvariantCulture, out range1MaxValue);
+                        // This limit is parsed with Utilities.culture, like the other limits.
+                        float.TryParse(r1MaxRow.Cells[columnName].Value.ToString().ToString().Replace(" " + isCelsiusOrFarenheit, ""), NumberStyles.Number, Utilities.culture, out range1MaxValue);
                     }
                 }
 
@@ -518,7 +517,7 @@ namespace Renritia.Common
                     string max = context.Element.MaxValue;
                     double tempMin = ConvertTemp(context.Element, ref min, false);
                     double tempMax = ConvertTemp(context.Element, ref max, false);
-                    double temprangeFirstMinvalue = 0;
+                    double temprangeFirstMinvalue = r1MinValue;
 
                     // The increment is matched by its text. With an increment of 1, values are
                     // floored, so 21.7 becomes 21 and the limits are floored the same way. With
@@ -562,7 +561,7 @@ namespace Renritia.Common
                     double tempMin = ConvertTemp(context.Element, ref min, false);
                     double tempMax = ConvertTemp(context.Element, ref max, false);
 
-                    double temprangeFirstMaxvalue = 0;
+                    double temprangeFirstMaxvalue = r1MaxValue;
                     if (context.Element.Increment > 0 && context.Element.Increment.ToString() == incrementOneddot.ToString())
                     {
                         temprangeFirstMaxvalue = Math.Floor(r1MaxValue);
@@ -647,7 +646,7 @@ namespace Renritia.Common
                     string max = context.Element.MaxValue;
                     double tempMin = ConvertTemp(context.Element, ref min, false);
                     double tempMax = ConvertTemp(context.Element, ref max, false);
-                    double temprangeSecondMinvalue = 0;
+                    double temprangeSecondMinvalue = r2MinValue;
 
                     // With an increment of 1, values are floored. With 0.1, they are rounded to
                     // one decimal away from zero.
@@ -687,7 +686,7 @@ namespace Renritia.Common
                     string max = context.Element.MaxValue;
                     double tempMin = ConvertTemp(context.Element, ref min, false);
                     double tempMax = ConvertTemp(context.Element, ref max, false);
-                    double temprangeSecondMaxvalue = 0;
+                    double temprangeSecondMaxvalue = r2MaxValue;
 
                     if (context.Element.Increment > 0 && context.Element.Increment.ToString() == incrementOneddot.ToString())
                     {
