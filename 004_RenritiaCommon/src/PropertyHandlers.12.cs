@@ -754,7 +754,7 @@ namespace Renritia.Common
                 value = "0.0";
             }
 
-            float flag = this.ConvertTemperatureValue(element, ref value, true);
+            float flag = this.ConvertTemperatureValue(element, ref value, false);
             float initialValue = flag;
             // Only a whole-number increment truncates. Other increments keep the one decimal place
             // from the conversion.
