@@ -454,9 +454,12 @@ namespace Renritia.Common
                     {
                         if (double.TryParse(element.Value, NumberStyles.Number, Utilities.culture, out value))
                         {
-                            // halfList, oneList and zeroList are appended to on every call, so
-                            // they keep entries from earlier calls. The later Add("7") and
-                            // Remove("7") act on that accumulated content.
+                            // halfList, oneList and zeroList are cleared and refilled on every
+                            // call, so the later Add("7") and Remove("7") act only on the
+                            // entries added here.
+                            halfList.Clear();
+                            oneList.Clear();
+                            zeroList.Clear();
                             halfList.AddRange(halfArr);
                             // In Fahrenheit the digit 7 is moved from the round-up set into the
                             // round-to-half set. So a converted value such as 40.7 becomes 40.5
@@ -501,7 +504,7 @@ namespace Renritia.Common
                                     // halfArr, zeroArr and oneArr.
                                     if (halfList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 0.5;
+                                        value = (int)value + Math.Sign(value) * 0.5;
                                     }
                                     else if (zeroList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
@@ -509,7 +512,7 @@ namespace Renritia.Common
                                     }
                                     else if (oneList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 1;
+                                        value = (int)value + Math.Sign(value);
                                     }
                                 }
                             }
@@ -520,6 +523,9 @@ namespace Renritia.Common
                     }
                     else
                     {
+                        halfList.Clear();
+                        oneList.Clear();
+                        zeroList.Clear();
                         halfList.AddRange(halfArr);
                         oneList.AddRange(oneArr);
                         zeroList.AddRange(zeroArr);
@@ -544,7 +550,7 @@ namespace Renritia.Common
                                     }
                                     if (halfList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 0.5;
+                                        value = (int)value + Math.Sign(value) * 0.5;
                                     }
                                     else if (zeroList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
@@ -552,7 +558,7 @@ namespace Renritia.Common
                                     }
                                     else if (oneList.Contains(value.ToString().Substring(value.ToString().IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 1;
+                                        value = (int)value + Math.Sign(value);
                                     }
                                 }
                             }
@@ -851,7 +857,7 @@ namespace Renritia.Common
                     {
                         // Only WarmProduceMinTemp may carry a nonzero first decimal digit. Other
                         // elements must be whole numbers.
-                        if ((formattedValue[index + 1] != '0') && (context.Element.Name != "WarmProduceMinTemp"))
+                        if ((index + 1 < formattedValue.Length) && (formattedValue[index + 1] != '0') && (context.Element.Name != "WarmProduceMinTemp"))
                         {
                             customTextBox.ErrorText = string.Format(MessageResource.ValidationForIncrementsOfOne);
                             return;
