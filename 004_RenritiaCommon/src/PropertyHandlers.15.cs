@@ -214,7 +214,7 @@ namespace Renritia.Common
                         hostElement = context.ElementMapper[name];
                         //Retrieving the row as control for corresponding element from the context
                         tRow = GetRow(dataGrid, name);
-                        var comboBoxCellElementValue = tRow.Cells[cellValue];
+                        var comboBoxCellElementValue = tRow != null ? tRow.Cells[cellValue] : null;
                         if (tRow != null && comboBoxCell != null)
                         {
                             if (comboBoxCell.EditedFormattedValue.ToString() == "Installed")
