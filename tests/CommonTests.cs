@@ -474,6 +474,31 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void KPaPressureAndFahrenheitProbeOffsetUseTheirOwnFactors()
+        {
+            PropertyHandlers handlers = new PropertyHandlers();
+            Members.PressureUnit = Enumerations.Pressure.KPa;
+            SectionElement pressure = new SectionElement();
+            pressure.Name = "DischargePressure";
+            pressure.Value = "10";
+            Context pressureContext = new Context();
+            pressureContext.Element = pressure;
+
+            handlers.ConvertPressureForOneDigitAfterDecimal(pressureContext);
+            Assert.Equal("68.9", pressure.Value);
+
+            Members.TemperatureUnit = Enumerations.Temperature.FAHRENHEIT;
+            SectionElement offset = new SectionElement();
+            offset.Name = "RATCalibrationOffset";
+            offset.Increment = 0.1f;
+            offset.Value = "2";
+            Context offsetContext = TimerContext(offset, "");
+
+            handlers.ConvertProbeCalibrationOffset(offsetContext);
+            Assert.Equal("3.6 °F", ((DataGridViewRow)offsetContext.Control).Cells["dgvFunctionalValue"].Value);
+        }
+
+        [Fact]
         public void RangeLimitsWithAHalfDegreeStepKeepTheEnteredValues()
         {
             SectionElement element = new SectionElement();

@@ -526,10 +526,10 @@ namespace Renritia.Common
                 {
                     if (float.TryParse(element.Value, System.Globalization.NumberStyles.Number, Utilities.culture, out result))
                     {
-                        // In kPa mode other pressures are multiplied by 0.4754, not the 6.894757
-                        // used by ConvertPressure, so the two methods give different kPa figures
+                        // In kPa mode other pressures are multiplied by 6.894757, the same factor
+                        // used by ConvertPressure, so the two methods give matching kPa figures
                         // for the same input.
-                        result = (float)(0.4754 * result);
+                        result = (float)(6.894757 * result);
                         result = (float)Math.Round(result, 1);
 
                         element.Value = result.ToString();
