@@ -70,14 +70,15 @@ namespace Renritia.Common
             DataGridViewTextBoxCell aCell = row.Cells[column] as DataGridViewTextBoxCell;
 
             aCell.ErrorText = string.Empty;
-            // float.Parse throws if the edited text, with its unit suffix removed, is not a number
+            // TryParse reports whether the edited text, with its unit suffix removed, is a number
             // in Utilities.culture.
-            float v = float.Parse(aCell.EditedFormattedValue.ToString().Replace((" " + context.Element.Unit), ""), Utilities.culture);
+            float v;
+            bool isNumber = float.TryParse(aCell.EditedFormattedValue.ToString().Replace((" " + context.Element.Unit), ""), NumberStyles.Float | NumberStyles.AllowThousands, Utilities.culture, out v);
             float dmin = float.Parse(context.Element.MinValue, Utilities.culture);
             float dmax = float.Parse(context.Element.MaxValue, Utilities.culture);
             // The range error takes priority. The step of 5 is only checked for values that are
             // inside the range.
-            if (v < dmin || v > dmax)
+            if (!isNumber || v < dmin || v > dmax)
             {
                 aCell.ErrorText = string.Format(MessageResource.MinMaxValue, dmin, dmax, context.Element.Unit);
             }
@@ -413,18 +414,17 @@ namespace Renritia.Common
                     {
                         if (int.TryParse(se.Value, out v))
                         {
-                            // The result is rounded to one decimal and then cast to int, so the
-                            // cast truncates the fraction. Example: 150 minutes gives 2.5, which
-                            // becomes 2. dBCDMod keeps the unrounded hours for the minute part of
-                            // the "H M" display.
-                            v = (int)Math.Round((dBCDMod = ((double)v / 60.00)), 1);
+                            // The result is floored to whole hours, so the fraction is dropped.
+                            // Example: 150 minutes gives 2.5, which becomes 2. dBCDMod keeps the
+                            // unrounded hours for the minute part of the "H M" display.
+                            v = (int)Math.Floor(dBCDMod = ((double)v / 60.00));
                         }
                     }
 
                 }
                 else if (int.TryParse(se.Value, out v))
                 {
-                    v = (int)Math.Round((dBCDMod = ((double)v / 60.00)), 1);
+                    v = (int)Math.Floor(dBCDMod = ((double)v / 60.00));
                 }
                 if (context.Control != null)
                 {
@@ -535,9 +535,9 @@ namespace Renritia.Common
                         value = (float)(1.8 * value + 32);
                         int integer = (int)(value);
 
-                        float intValue = (float)(value - integer);
+                        float intValue = (float)((decimal)value - integer);
 
-                        if (intValue > 0.4)
+                        if (intValue > 0.4f)
                         {
                             intValue = integer + 1;
                         }
@@ -1090,7 +1090,7 @@ namespace Renritia.Common
                 int v = 0;
                 string tempStr = cell.Value.ToString().Replace(" " + se.Unit, "");
                 if (se.Name == "EngineProtectHours" || se.Name == "TotalEngineHours" || se.Name == "EngineSleepHours" || se.Name == "TotalStandByHours" || se.Name == "SwitchOnProtectHours" || se.Name == "TotalSwitchOnHours" || se.Name == "SwitchOnSleepHours" || se.Name == "CompressorRunHours" ||
-                     se.Name == "HighSpeedHours"|| se.Name == "SwitchOnStandbyHours")
+                     se.Name == "HighSpeedHours"|| se.Name == "SwitchOnStandbyHours" || se.Name == "StandbyRunElectricMotorHours")
                 {
                     int hourIndex = cell.Value.ToString().IndexOf("H");
                     int min = cell.Value.ToString().IndexOf("M");
