@@ -786,9 +786,9 @@ namespace Renritia.Common
             if (refCell.Value != null && refCell.Value.Equals(true))
             {
               // Each dependent's checkbox state is recorded only the first time, when the
-              // selection equals the previous one, so a repeated "Yes" does not overwrite the
+              // selection differs from the previous one, so a repeated "Yes" does not overwrite the
               // original states with the forced true values.
-              if (!trueTable.ContainsValue(refCell) && !trueTable.ContainsKey(lockoutDependency[i]["Name"].ToString()) && preVal.Equals(refCell1.EditedFormattedValue.ToString()))
+              if (!trueTable.ContainsValue(refCell) && !trueTable.ContainsKey(lockoutDependency[i]["Name"].ToString()) && !preVal.Equals(refCell1.EditedFormattedValue.ToString()))
               {
                 trueTable.Add(lockoutDependency[i]["Name"].ToString(), refCell);
               }
@@ -796,7 +796,7 @@ namespace Renritia.Common
 
             if (refCell.Value != null && refCell.Value.Equals(false))
             {
-              if (!falTable.ContainsValue(refCell) && !falTable.ContainsKey(lockoutDependency[i]["Name"].ToString()) && preVal.Equals(refCell1.EditedFormattedValue.ToString()))
+              if (!falTable.ContainsValue(refCell) && !falTable.ContainsKey(lockoutDependency[i]["Name"].ToString()) && !preVal.Equals(refCell1.EditedFormattedValue.ToString()))
               {
                 falTable.Add(lockoutDependency[i]["Name"].ToString(), refCell);
               }
