@@ -237,9 +237,16 @@ namespace Renritia.Common
                                 comboBoxCell = rowHighSpeedPulldown.Cells[HighSpeedColumnName] as DataGridViewComboBoxCell;
                                 sect = context.ElementMapper["HighSpeedPulldown"];
 
-                                // High Speed Pulldown is never restored from a saved custom value;
-                                // it always goes back to the element's stored index.
-                                comboBoxCell.Value = comboBoxCell.Items[int.Parse(sect.Value)];
+                                // High Speed Pulldown is restored from the saved custom value when
+                                // there is one; otherwise it goes back to the element's stored index.
+                                if (string.IsNullOrEmpty(strHighSpeedVal))
+                                {
+                                    comboBoxCell.Value = comboBoxCell.Items[int.Parse(sect.Value)];
+                                }
+                                else
+                                {
+                                    comboBoxCell.Value = strHighSpeedVal;
+                                }
                             }                            
                         }
                         // Custom mode always unlocks all six rows for editing, whether or not the
@@ -356,7 +363,7 @@ namespace Renritia.Common
 sect = context.ElementMapper["HighSpeedPulldown"];
 if (strLastSelectedOpMode == "0")
 {
-    // This value is saved but never read in the restore path.
+    // This value is read back in the restore path when Custom is chosen again.
     strHighSpeedVal = comboBoxCell.Value.ToString();
 }
                             // EcoFuel forces High Speed Pulldown to item 0; OptiCold forces item
