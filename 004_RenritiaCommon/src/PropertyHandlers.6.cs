@@ -162,7 +162,7 @@ namespace Renritia.Common
                         }
                         else
                         {
-                            isection.Value = dConvertMinTempValue.ToString();
+                            isection.Value = dConvertMaxTempoffValue.ToString();
                             RowControl.Cells[columnName].Value = dConvertMaxTempoffValue.ToString() + " " + isection.Unit;
                         }
                         if (txtCell.EditedFormattedValue.ToString() == "Off")
