@@ -258,7 +258,7 @@ namespace Renritia.Common
                 }
             }
 
-            if (cellCheckDoorSwitchShutDownValue != null && unitOperationValue != null &&
+            if (cellCheckDoorSwitchShutDownValue != null && unitOperationValue != null && cellCheckDoorSwitchValue != null &&
                 unitOperationValue.EditedFormattedValue.ToString() == "Rail" &&
                 cellCheckDoorSwitchValue.EditedFormattedValue.ToString() != "Not installed")
             {
