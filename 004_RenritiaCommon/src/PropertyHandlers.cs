@@ -1134,10 +1134,16 @@ namespace Renritia.Common
                         int indexOfHour = txtBox.EditedFormattedValue.ToString().IndexOf("H");
                         int indexOfMin = txtBox.EditedFormattedValue.ToString().IndexOf("M");
 
+                        if (indexOfHour < 0 || indexOfMin < indexOfHour + 2)
+                        {
+                            cell.ErrorText = MessageResource.InvalidInput;
+                            return false;
+                        }
+
                         string hour = txtBox.EditedFormattedValue.ToString().Substring(0, indexOfHour);
                         // The text must have the form "<hours>H <minutes>M". The minutes start two
-                        // characters after the 'H'. If there is no 'H' or 'M', the index is -1 and
-                        // Substring throws.
+                        // characters after the 'H'. If there is no 'H' or 'M', the input is
+                        // reported as invalid.
                         decimal min1 = Convert.ToDecimal(txtBox.EditedFormattedValue.ToString().Substring(indexOfHour + 2, indexOfMin - (indexOfHour + 2)));
                         // The minutes become a fraction of an hour, so "2H 30M" gives 2 + 0.5 =
                         // 2.5.
@@ -1158,7 +1164,7 @@ namespace Renritia.Common
                             value = value.ToString().Replace(" " + element.Unit, "");
                         }
 
-                        // The unchanged text is kept so that the integer range test below runs on
+                        // The unchanged text is kept so that the range test below runs on
                         // it and not on the padded ".0" form.
                         string copyValue = value;
 
@@ -1195,10 +1201,9 @@ namespace Renritia.Common
                         }
                         
                         value = copyValue;
-                        int n = 0;
-                        // A value with a fraction fails int.TryParse, so decimal input is never
-                        // range checked here.
-                        if (result && int.TryParse(value, out n))
+                        decimal n = 0;
+                        // The whole value, fraction included, is range checked here.
+                        if (result && decimal.TryParse(value, System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out n))
                         {
                             if (n < min || n > max)
                             {
@@ -1331,6 +1336,11 @@ namespace Renritia.Common
                         int indexOfHour = cell1.EditedFormattedValue.ToString().IndexOf("H");
                         int indexOfMin = cell1.EditedFormattedValue.ToString().IndexOf("M");
 
+                        if (indexOfHour < 0 || indexOfMin < indexOfHour + 2)
+                        {
+                            return;
+                        }
+
                         string hour = cell1.EditedFormattedValue.ToString().Substring(0, indexOfHour);
                         decimal min = Convert.ToDecimal(cell1.EditedFormattedValue.ToString().Substring(indexOfHour + 2, indexOfMin - (indexOfHour + 2)));
                         min = min > 0 ? min / 60 : min;
@@ -1341,6 +1351,11 @@ namespace Renritia.Common
 
                         indexOfHour = cell2.EditedFormattedValue.ToString().IndexOf("H");
                         indexOfMin = cell2.EditedFormattedValue.ToString().IndexOf("M");
+
+                        if (indexOfHour < 0 || indexOfMin < indexOfHour + 2)
+                        {
+                            return;
+                        }
 
                         hour = cell2.EditedFormattedValue.ToString().Substring(0, indexOfHour);
                         min = Convert.ToDecimal(cell2.EditedFormattedValue.ToString().Substring(indexOfHour + 2, indexOfMin - (indexOfHour + 2)));
