@@ -99,10 +99,10 @@ namespace Renritia.Common
             int iOriginalLength = 0;
             try
             {
-                if ((this.elementField != null) && (this.elementField.Length != 0))
+                if (fieldElements != null)
                 {
-                    iOriginalLength = this.elementField.Length;
-                    System.Array.Resize<SectionElement>(ref this.elementField, this.elementField.Length + fieldElements.Count);
+                    iOriginalLength = (this.elementField != null) ? this.elementField.Length : 0;
+                    System.Array.Resize<SectionElement>(ref this.elementField, iOriginalLength + fieldElements.Count);
                     iTempIndex = iOriginalLength;
                     for (; iTempIndex < (iOriginalLength + fieldElements.Count); iTempIndex++)
                     {
