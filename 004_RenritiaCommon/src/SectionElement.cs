@@ -521,7 +521,7 @@ namespace Renritia.Common
             get
             {
                 Enumerations.ShowIn enum_ReturnValue = 0;
-                string[] arrStrings = ShowIn.Split('|');
+                string[] arrStrings = ShowIn == null ? new string[0] : ShowIn.Split('|');
 
                 foreach (string str in arrStrings)
                 {
