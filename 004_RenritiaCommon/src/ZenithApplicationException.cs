@@ -59,7 +59,10 @@ namespace Renritia.Common
             set
             {
                 filename = value;
-                FileStream = null;
+                if (File.Exists(filename))
+                {
+                    FileStream = null;
+                }
             }
         }
 
@@ -218,7 +221,7 @@ namespace Renritia.Common
         /// <param name="miscdata">Miscellaneous data if any.</param>
         public ZenithApplicationException(System.Exception e, string message, string filename,
             string errorreproducingsteps, string datetime, string miscdata)
-            : base()
+            : base(message)
         {
             this.Exception = e;
             this.Message = message;
@@ -226,7 +229,9 @@ namespace Renritia.Common
             this.DateTime = datetime;
             this.MiscData = miscdata;
             this.ErrorReproducingSteps = errorreproducingsteps;
-            SaveScreenShot("C:\\test.jpeg");
+            string shotFile = Path.Combine(Path.GetTempPath(), "test.jpeg");
+            SaveScreenShot(shotFile);
+            this.ScreenShotFileName = shotFile;
         }
 
         /// <summary>
@@ -239,14 +244,16 @@ namespace Renritia.Common
         /// <param name="miscdata">Miscellaneous data if any.</param>
         public ZenithApplicationException(System.Exception e, string message, string filename,
             string datetime, string miscdata)
-            : base()
+            : base(message)
         {
             this.Exception = e;
             this.Message = message;
             this.FileName = filename;
             this.DateTime = datetime;
             this.MiscData = miscdata;
-            SaveScreenShot("C:\\test.jpeg");
+            string shotFile = Path.Combine(Path.GetTempPath(), "test.jpeg");
+            SaveScreenShot(shotFile);
+            this.ScreenShotFileName = shotFile;
         }
 
         /// <summary>
@@ -281,7 +288,7 @@ namespace Renritia.Common
         {
             if (bScreenShotSave)
             {
-                ScreenShotFileName = "C:\\test.jpeg";
+                ScreenShotFileName = Path.Combine(Path.GetTempPath(), "test.jpeg");
             }
             BinaryFormatter formatter = new BinaryFormatter();
             FileStream fs = File.Create(FileName);
