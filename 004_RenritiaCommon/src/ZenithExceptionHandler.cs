@@ -30,7 +30,7 @@ namespace Renritia.Common
             }
             catch (Exception)
             {
-                Logger.Write("Exception while logging exception");
+                Trace.WriteLine("Exception while logging exception: " + log.Message);
             }
         }
     }
