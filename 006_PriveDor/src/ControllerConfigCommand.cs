@@ -130,6 +130,7 @@ namespace PriveDor
             message = new ArrayList();
             ISectionElement[] sectionElements = section.GetSectionElements();
             Utilities.CreateBitMappedList();
+            controlConfigDict.Clear();
             foreach (SectionElement sectElement in sectionElements)
             {
                 if ((string.IsNullOrEmpty(sectElement.UniqueParameterID) == false))
@@ -137,10 +138,12 @@ namespace PriveDor
                     UniqueParameterID UniqueParamID = Utilities.GetParameterType(sectElement.UniqueParameterID);
                     Utilities.SetBitMappedList(UniqueParamID.EnumerationId);
                     ArrayList sectElementData = GetElementData(sectElement);
-                    // Dictionary.Add throws if the same id is already present. That happens when
-                    // two elements share an id, or when this instance is used for a second write,
-                    // because controlConfigDict is never cleared.
-                    controlConfigDict.Add(UniqueParamID.EnumerationId, sectElementData);
+                    // For a duplicate id only the first element's value is kept, and
+                    // controlConfigDict is cleared at the start of each write.
+                    if (controlConfigDict.ContainsKey(UniqueParamID.EnumerationId) == false)
+                    {
+                        controlConfigDict.Add(UniqueParamID.EnumerationId, sectElementData);
+                    }
                 }
             }
             BitMappedList = Utilities.GetBitMappedList();
@@ -305,13 +308,13 @@ namespace PriveDor
                             }
                             try
                             {
-                                // A value that fails to parse is swallowed, bData stays null, and
-                                // no value bytes are sent for this element.
+                                // A value that fails to parse aborts the request, as for
+                                // System.Float.
                                 bData = BitConverter.GetBytes(float.Parse(element.Value));
                             }
                             catch (Exception)
                             {
-                                // do nothing;
+                                throw;
                             }
                         }
                         break;
