@@ -300,6 +300,10 @@ namespace PriveDor
             currentIndex = 0;
             byte bCommandID = response[currentIndex + 1];
             currentIndex++;
+            if (bCommandID != 0)
+            {
+                return Convert.ToInt32(bCommandID);
+            }
             byte bBitMapBits = response[currentIndex + 1];
             currentIndex++;
             byte bBitMapBytes = Utilities.GetTotalBitMapBytes(bBitMapBits);
