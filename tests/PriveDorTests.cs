@@ -156,6 +156,27 @@ namespace Renritia.Tests
             Assert.Null(mapper.ConvertSectiontoMsg(section, Members.ZenithCommand.OverrideAccessControlRead));
         }
 
+        private static ISection SectionOf(params SectionElement[] elements)
+        {
+            Section section = new Section();
+            section.SetSectionElements(new ArrayList(elements));
+            return section;
+        }
+
+        [Fact]
+        public void FunctionalValuesReadBackCanBeWrittenAgain()
+        {
+            // A range temperature of -10 (read back from byte 90) and a restart temperature shown
+            // as not applicable, which is sent as 0.
+            ISection section = SectionOf(
+                new SectionElement { Name = "RangeTemp", UniqueParameterID = "0200001", Type = "Float_Range_Temp", BitLength = 8, Value = "-10" },
+                new SectionElement { Name = "PerishRestartTemp", UniqueParameterID = "0200002", Type = "Float_Delta_Temp", BitLength = 8, Value = Renritia.Common.Resources.ControlResource.NotApplicable });
+
+            byte[] frame = new SectionMsgMapper().ConvertSectiontoMsg(section, Members.ZenithCommand.SetConfigurationData);
+
+            Assert.Equal(new byte[] { 0x01, 3, 0x06, 90, 0 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
+        }
+
         /// <summary>
         /// The data link reads every command set with GetConfigurationData and writes it with
         /// SetConfigurationData; each set answers with its own read and write command ids.

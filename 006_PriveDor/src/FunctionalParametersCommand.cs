@@ -110,12 +110,12 @@ namespace PriveDor
                             this.parameterType = byte.Parse(ParamType.ParameterType);
                             isParameterTypeStored = true;
                         }
+                        Utilities.SetBitMappedList(ParamType.EnumerationId);
+                        ArrayList elementData = GetElementData(element);
+                        // Dictionary.Add throws if the same enumeration id is already stored in
+                        // USBDataDict.
+                        this.USBDataDict.Add(ParamType.EnumerationId, elementData);
                     }
-                    Utilities.SetBitMappedList(ParamType.EnumerationId);
-                    ArrayList elementData = GetElementData(element);
-                    // Dictionary.Add throws if the same enumeration id is already stored in
-                    // USBDataDict.
-                    this.USBDataDict.Add(ParamType.EnumerationId, elementData);
                 }
             }
             this.BitMappedList = Utilities.GetBitMappedList();
@@ -391,9 +391,10 @@ namespace PriveDor
                 if (element.UniqueParameterID != null)
                 {
                     UniqueParameterID paramType = Utilities.GetParameterType(element.UniqueParameterID);
-                    // GetParameterType is assumed to resolve every non-null id here. A duplicate
+                    // Ids that GetParameterType does not resolve are skipped. A duplicate
                     // enumeration id makes Add throw.
-                    this.SectElementsdic.Add(paramType.EnumerationId, element);
+                    if (paramType != null)
+                        this.SectElementsdic.Add(paramType.EnumerationId, element);
                 }
             }
         }
@@ -544,7 +545,7 @@ namespace PriveDor
                     if (element.Value == null)
                         break;
                     value = new byte[1];
-                    decimal decValue = decimal.Parse(element.Value);
+                    decimal decValue = element.Value == ControlResource.NotApplicable ? 0m : decimal.Parse(element.Value);
 
                     // For restart and override temperatures held in 8 bits, ActualValue is encoded
                     // rather than Value. A "not applicable" restart value is sent as 0, and
@@ -600,7 +601,7 @@ namespace PriveDor
                     value = new byte[1];
                     // Encoded as value * 3 + 120.5 and then truncated to a byte. For example, 10
                     // gives 150.5, which becomes 150. Results outside 0-255 do not fit in a byte.
-                    value[0] = (byte)(byte.Parse(element.Value) * 3 + 120.5);
+                    value[0] = (byte)(decimal.Parse(element.Value) * 3 + 120.5m);
                     break;
                 case "Float_Temp_Special":
                     if (element.Value == null)
