@@ -493,8 +493,8 @@ namespace PriveDor
                             temp = new byte[glength];
                             Buffer.BlockCopy(data, currIndex, temp, 0, glength);
                             // ToInt32 needs at least 4 bytes, so a System.Int32 element with
-                            // BitLength under 32 throws here. SetSectionElement swallows the
-                            // exception and leaves the element unchanged.
+                            // BitLength under 32 throws here. SetSectionElement passes the
+                            // exception on to the caller.
                             int val = BitConverter.ToInt32(temp, 0);
                             value = val.ToString();
                             currIndex += glength;
@@ -609,6 +609,7 @@ namespace PriveDor
             }
             catch
             {
+                throw;
             }
             if (Value != null)
             {
@@ -692,7 +693,7 @@ namespace PriveDor
                     UniqueParameterID UParamID = Utilities.GetParameterType(e.UniqueParameterID);
                     Utilities.SetBitMappedList(UParamID.EnumerationId);
                     ArrayList dataList = GetElementData(e);
-                    USBDataDict.Add(UParamID.EnumerationId, dataList);
+                    USBDataDict[UParamID.EnumerationId] = dataList;
                 }
             }
             BitMappedList = Utilities.GetBitMappedList();
