@@ -665,7 +665,8 @@ namespace PriveDor
                 CmdMsg.Add(byte.Parse(BitMappedList[count].ToString()));
             }
             count = 0;
-            // Any bytes left in lstCommandData from an earlier write are appended as well.
+            // Data bytes from an earlier write are not part of this request.
+            lstCommandData.Clear();
             for (; count < lstCommandData.Count; count++)
             {
                 CmdMsg.Add(byte.Parse(lstCommandData[count].ToString()));
@@ -971,6 +972,7 @@ namespace PriveDor
             CmdMsg.Add(CommandID);
             CmdMsg.Add(TypeOfSenOrActuator);
             CmdMsg.Add(ValueType);
+            lstCommandData.Clear();
             CmdMsg.Add(ValidBitMapBits);
             count = 0;
             count = BitMappedList.Count - 1;
