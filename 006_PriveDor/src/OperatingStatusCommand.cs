@@ -277,9 +277,9 @@ namespace PriveDor
         }
 
         /// <summary>
-        /// Uses up BitLength / 8 bytes but shows only the first one. For example, 16 bits uses 2
-        /// bytes and shows the value of the first byte. A BitLength under 8 gives an empty array,
-        /// so indexing [0] throws.
+        /// Uses up BitLength / 8 bytes and shows them as one unsigned value, low byte first as in
+        /// the other replies. For example, 16 bits uses 2 bytes, and 2C 01 shows as 300. A
+        /// BitLength under 8 gives an empty array, so indexing [0] throws.
         /// </summary>
         private string GetCommandValue(int enumerationID, byte[] data)
         {
@@ -293,7 +293,10 @@ namespace PriveDor
                 bElementValue = new byte[noOfBytes];
                 Array.Copy(data, currentIndex, bElementValue, 0, bElementValue.Length);
                 currentIndex += bElementValue.Length;
-                strElementValue = bElementValue[0].ToString();
+                ulong elementValue = bElementValue[0];
+                for (int i = 1; i < bElementValue.Length; i++)
+                    elementValue |= (ulong)bElementValue[i] << (8 * i);
+                strElementValue = elementValue.ToString();
             }
 
             return strElementValue;
