@@ -122,7 +122,7 @@ namespace PriveDor
             if (section !=null)
             {
                 ISectionElement[] ParametersList = section.GetSectionElements();
-                if (ParametersList != null)
+                if (ParametersList != null && ParametersList.Length > 0)
                 {
                     //IOChangeSets for IO can have one or more parameters, but for Pretrip it should be having only one parameter
                     byte ret;
