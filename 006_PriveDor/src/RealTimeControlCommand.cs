@@ -117,13 +117,14 @@ namespace PriveDor
             }
         }
         /// <summary>
-        /// RTCDataDict is not cleared here, so a second write on the same instance with the same
-        /// enumeration IDs makes Dictionary.Add throw.
+        /// RTCDataDict is cleared here, so a second write on the same instance starts from an
+        /// empty dictionary.
         /// </summary>
         private int CreateWriteDataRequest(ISection section, out ArrayList message)
         {
             int response = ErrorCodes.ErrorCode.APPL_NO_ERROR;
             message = new ArrayList();
+            RTCDataDict.Clear();
 
             foreach (SectionElement sectionElement in section.GetSectionElements())
             {
