@@ -245,15 +245,15 @@ namespace PriveDor
 
           for (int Index = 0; Index < ValidBytes; Index++)
           {
-            // Unlike the read path, the bytes are kept in wire order here.
-            ImplementedBitMappedParameters[Index] = response[CurrentIndex + Index];
+            // Stored in reverse, as in the read path, so that BitArray bit 0 is the lowest parameter ID.
+            ImplementedBitMappedParameters[ValidBytes - Index - 1] = response[CurrentIndex + Index];
           }
           CurrentIndex += ValidBytes;
           byte[] ValidBitMappedParameters = new byte[ValidBytes];
 
           for (int Index = 0; Index < ValidBytes; Index++)
           {
-            ValidBitMappedParameters[Index] = response[CurrentIndex + Index];
+            ValidBitMappedParameters[ValidBytes - Index - 1] = response[CurrentIndex + Index];
           }
           CurrentIndex += ValidBytes;
 
