@@ -104,6 +104,7 @@ namespace PriveDor
         private int CreateWriteDataRequest(ISection section, out ArrayList MessageList)
         {
             ISectionElement[] ParametersList = section.GetSectionElements();
+            USBDataDict.Clear();
 
             Utilities.CreateBitMappedList();
 
