@@ -348,9 +348,10 @@ namespace PriveDor
 					bitmappedList.Add(response[i]);
 				}
 
-				// Both the queue length and the entry count are built by adding the two bytes, not
-				// by combining them as high and low; numItems is not used below.
-				lenQueue = Convert.ToInt16(response[2] + response[3]);
+				// The queue length is the low byte plus the high byte times 256; the entry count is
+				// built by adding the two bytes, not by combining them as high and low; numItems is
+				// not used below.
+				lenQueue = Convert.ToInt32(response[2] + response[3] * 256);
 				short numItems = Convert.ToInt16(response[4] + response[5]);
 				byte low;
 				byte hi;
