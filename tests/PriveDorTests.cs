@@ -177,6 +177,27 @@ namespace Renritia.Tests
             Assert.Equal(new byte[] { 0x01, 3, 0x06, 90, 0 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
         }
 
+        [Fact]
+        public void MultiByteAndEmptyReplyValuesAreReadInPlace()
+        {
+            // Operating status: a 16-bit value comes low byte first, like every other reply value.
+            ISection status = SectionOf(
+                new SectionElement { Name = "Counter", UniqueParameterID = "1800000", Type = "System.Int32", BitLength = 16 },
+                new SectionElement { Name = "Mode", UniqueParameterID = "1800001", Type = "System.Int32", BitLength = 8 });
+            byte[] statusData = { 0x00, 0x00, 2, 0x03, 0x03, 0x2C, 0x01, 0x07 };
+            Assert.Equal(0, new MessageResponse().ParseResponseMsg(ReplyFrame(18, statusData), ref status));
+            Assert.Equal(new[] { "300", "7" }, status.GetSectionElements().Select(e => e.Value).ToArray());
+
+            // Unit data: a version of length 0 is the length byte alone; the model number follows it.
+            ISection unit = SectionOf(
+                new SectionElement { Name = "Version", UniqueParameterID = "0300000", Type = "System.Int", BitLength = 8 },
+                new SectionElement { Name = "UnitModelNo", UniqueParameterID = "0300001", Type = "System.String", BitLength = 96 });
+            List<byte> unitData = new List<byte> { 0x00, 0x00, 2, 0x03, 0x03, 0x00 };
+            unitData.AddRange(Ascii(ModelNumber));
+            Assert.Equal(0, new MessageResponse().ParseResponseMsg(ReplyFrame(0x03, unitData.ToArray()), ref unit));
+            Assert.Equal(ModelNumber, unit.GetSectionElements()[1].Value);
+        }
+
         /// <summary>
         /// The data link reads every command set with GetConfigurationData and writes it with
         /// SetConfigurationData; each set answers with its own read and write command ids.

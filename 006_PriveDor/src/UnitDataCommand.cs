@@ -189,6 +189,7 @@ namespace PriveDor
             ISectionElement[] sectElements = ((ISection)section).GetSectionElements();
             Utilities.CreateBitMappedList();
 
+			unitDataDict.Clear();
 			bool modelNoBlank = false;
             //Create Request
             foreach (SectionElement sectElement in sectElements)
@@ -203,8 +204,7 @@ namespace PriveDor
 				UniqueParameterID parameterid = Utilities.GetParameterType(sectElement.UniqueParameterID);
                 Utilities.SetBitMappedList(parameterid.EnumerationId);
                 ArrayList val = GetElementData(sectElement);
-				// Add throws if two elements map to the same enumeration id, and the dictionary is
-				// not cleared between calls.
+				// Add throws if two elements map to the same enumeration id.
 				unitDataDict.Add(parameterid.EnumerationId, val);
                 
             }
@@ -530,6 +530,8 @@ namespace PriveDor
 
                             this.currentIndex += (retBytes.Length);
                         }
+                        else
+                            this.currentIndex += 1;
                     }
                     else if (element.Type == "System.Byte")
                     {
