@@ -177,6 +177,7 @@ namespace PriveDor
 
             ISectionElement[] sectElements = ((ISection)section).GetSectionElements();
             Utilities.CreateBitMappedList();
+			userDefinedCmdDict.Clear();
 
 			//Create Request
             foreach (SectionElement sectElement in sectElements)
