@@ -222,9 +222,9 @@ namespace Renritia.UI
 
                     try
                     {
-                        // Fetches up to totalRecords matching rows, starting at the current
-                        // offset, with the same filter the grid uses.
-                        DataSet dsAuditList = AuditManager.GetAuditsBySearch(dtpAuditFromDate.Value.ToString(ConstantResource.DateFormat), dtpAuditToDate.Value.ToString(ConstantResource.DateFormat), cmbAuditOperation.SelectedValue.ToString().Trim(), totalRecords, offset);
+                        // Fetches up to totalRecords matching rows, starting at the first
+                        // row, with the same filter the grid uses.
+                        DataSet dsAuditList = AuditManager.GetAuditsBySearch(dtpAuditFromDate.Value.ToString(ConstantResource.DateFormat), dtpAuditToDate.Value.ToString(ConstantResource.DateFormat), cmbAuditOperation.SelectedValue.ToString().Trim(), totalRecords, 0);
                         if (dsAuditList.Tables.Count >= 1 && dsAuditList != null)
                         {
                             foreach (DataRow dr in dsAuditList.Tables[ConstantResource.ZeroValue].Rows)
