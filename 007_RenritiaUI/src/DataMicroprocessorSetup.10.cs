@@ -422,8 +422,8 @@ namespace Renritia.UI
                                         }
                                         DataGridViewRow RemoteTempSensor = (DataGridViewRow)uiContext.ControlMapper[tempSensor];
                                         DataGridViewRow RTSOffset = (DataGridViewRow)uiContext.ControlMapper[element.Name];
-                                        if (RemoteTempSensor != null && RemoteTempSensor.Cells[3].Value.ToString() == "On" ||
-                                            (RemoteTempSensor.Cells[3].Value.ToString() == "RRAT" || RemoteTempSensor.Cells[3].Value.ToString() == "RSAT" || RemoteTempSensor.Cells[3].Value.ToString() == LanguageElementResource.GetOtherLanguageText("Installed")))
+                                        if (RemoteTempSensor != null && RemoteTempSensor.Cells[3].Value != null && (RemoteTempSensor.Cells[3].Value.ToString() == "On" ||
+                                            (RemoteTempSensor.Cells[3].Value.ToString() == "RRAT" || RemoteTempSensor.Cells[3].Value.ToString() == "RSAT" || RemoteTempSensor.Cells[3].Value.ToString() == LanguageElementResource.GetOtherLanguageText("Installed"))))
                                         {
                                             dgvConfiguration.Rows[rows.Index].Visible = true;
                                             dgvConfiguration.Rows[rows.Index].Tag = true;
@@ -542,8 +542,8 @@ namespace Renritia.UI
             {
                 DataGridViewRow row1 = (DataGridViewRow)uiContext.ControlMapper["RemoteTempSensor1"];
                 DataGridViewRow row2 = (DataGridViewRow)uiContext.ControlMapper["RTS1Offset"];
-                if (row1 != null && row1.Cells[3].Value.ToString() == "On" ||
-                    (row1.Cells[3].Value.ToString() == "RRAT" || row1.Cells[3].Value.ToString() == "RSAT"))
+                if (row1 != null && row1.Cells[3].Value != null && (row1.Cells[3].Value.ToString() == "On" ||
+                    (row1.Cells[3].Value.ToString() == "RRAT" || row1.Cells[3].Value.ToString() == "RSAT")))
                 {
                     if (row2 != null)
                     {
@@ -573,8 +573,8 @@ namespace Renritia.UI
             {
                 DataGridViewRow row1 = (DataGridViewRow)uiContext.ControlMapper["RemoteTempSensor2"];
                 DataGridViewRow row2 = (DataGridViewRow)uiContext.ControlMapper["RTS2Offset"];
-                if (row1 != null && row1.Cells[3].Value.ToString() == "On" ||
-                    (row1.Cells[3].Value.ToString() == "RRAT" || row1.Cells[3].Value.ToString() == "RSAT"))
+                if (row1 != null && row1.Cells[3].Value != null && (row1.Cells[3].Value.ToString() == "On" ||
+                    (row1.Cells[3].Value.ToString() == "RRAT" || row1.Cells[3].Value.ToString() == "RSAT")))
                 {
                     if (row2 != null)
                     {
