@@ -476,9 +476,17 @@ namespace Renritia.UI
             catch (InvalidOperationException)
             {
                 CommitEditRowsForIntelliset();
+                dgvConfiguration.Rows.Clear();
+                dgvFunctional.Rows.Clear();
+                dgvMeters.Rows.Clear();
+                dgvSensors.Rows.Clear();
+                dgvEvents.Rows.Clear();
+                dgvIntervals.Rows.Clear();
+                dgvEventsAndIntervals.Rows.Clear();
+                dgvCustomMessages.Rows.Clear();
+                dgvPrinter.Rows.Clear();
             }
 
-            // The tab strip buttons are hidden even when clearing stopped early.
             ClearTabStripButtons();
             AuditHandler.Trace("Exit: ClearDataGrid");
         }
