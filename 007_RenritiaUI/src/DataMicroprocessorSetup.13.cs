@@ -361,10 +361,11 @@ namespace Renritia.UI
                                             {
                                                 if (paramIntellisetDictionary.Key != tempIntelliset.Key)
                                                 {
-                                                    curElementChildIntelliset = GetChildIntellisetElement(tempIntellisetDictionary, tempIntelliset.Key, curElementParentIntelliset.Name);
+                                                    ISectionElement foundChildElement = GetChildIntellisetElement(tempIntellisetDictionary, tempIntelliset.Key, curElementParentIntelliset.Name);
 
-                                                    if (curElementChildIntelliset != null && curElementParentIntelliset.Value != null && curElementChildIntelliset.Value != null)
+                                                    if (foundChildElement != null && curElementParentIntelliset.Value != null && foundChildElement.Value != null)
                                                     {
+                                                        curElementChildIntelliset = foundChildElement;
                                                         // For custom messages a blank or whitespace-only
                                                         // value falls back to the element's Text, so two
                                                         // presets with empty messages compare by their
