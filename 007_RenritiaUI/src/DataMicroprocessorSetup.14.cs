@@ -81,6 +81,8 @@ namespace Renritia.UI
                     catch (Exception ex)
                     {
                         AuditHandler.LogError(ex.ToString());
+                        HandleException(ex.Message);
+                        return;
                     }
 
                     MessageBox.Show(MessageResource.CopySuccesfullMessage, ControlResource.ViewCopyIntelliset, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -463,6 +465,7 @@ namespace Renritia.UI
         private DialogResult IsSaveDataGrid(bool IsClose)
         {
             DialogResult dr = DialogResult.None;
+            this.hasErrors = false;
 
             // Asks only when something was edited. When nothing was edited it returns None and
             // clears hasErrors.
@@ -501,8 +504,6 @@ namespace Renritia.UI
                     }
                 }    
             }
-
-            this.hasErrors = false;
 
             return dr;
         }
