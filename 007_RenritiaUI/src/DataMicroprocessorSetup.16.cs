@@ -91,6 +91,7 @@ namespace Renritia.UI
                                                     string minString = string.Empty;
                                                     string maxString = string.Empty;
                                                     string defaultString=string.Empty;
+                                                    double minutesPerUnit = 0;
 
                                                     if (sectionelement.Value != null)
                                                     {
@@ -144,10 +145,12 @@ namespace Renritia.UI
                                                             if (sectionelement.Unit == "Hours")
                                                             {
                                                                 convertedValue = value / 60;
+                                                                minutesPerUnit = 60;
                                                             }
                                                             else if (sectionelement.Unit == "Days")
                                                             {
                                                                 convertedValue = value / 1440;
+                                                                minutesPerUnit = 1440;
                                                             }
 
                                                             actualvalue = convertedValue;
@@ -190,33 +193,33 @@ namespace Renritia.UI
                                                             if (sectionelement.Name == "FreshProtectCont")
                                                             {
                                                                 // A FreshProtectCont value of exactly -12.1 counts
-                                                                // as accepted even outside its range, and break then
-                                                                // leaves the element loop, so the remaining elements
-                                                                // of this section are neither clamped nor reported.
+                                                                // as accepted even outside its range, and continue then
+                                                                // skips only this element, so the remaining elements
+                                                                // of this section are still checked.
                                                                 if (actualvalue == System.Math.Round(-12.1, 1))
-                                                                    break;
+                                                                    continue;
                                                             }
                                                             else if (sectionelement.Name == "CPCActivationTemp")
                                                             {
                                                                 // A CPCActivationTemp value of exactly -31 is
-                                                                // accepted the same way, and break also ends the
-                                                                // scan of this section's remaining elements.
+                                                                // accepted the same way, and continue also skips
+                                                                // only this element.
                                                                 if (actualvalue == System.Math.Round(-31d, 1))
-                                                                    break;
+                                                                    continue;
                                                             }
 
-                                                            // The clamp writes the stored MinValue or MaxValue
-                                                            // string back into the element, but the report below
+                                                            // The clamp writes the MinValue or MaxValue back into
+                                                            // the element, in minutes for reset intervals, but the report below
                                                             // keeps the value as read, so the dialog shows what
                                                             // the file held and not the corrected figure.
                                                             if (actualvalue < minimumValue)
                                                             {
-                                                                sectionelement.Value = sectionelement.MinValue;
+                                                                sectionelement.Value = minutesPerUnit > 0 ? (minimumValue * minutesPerUnit).ToString() : sectionelement.MinValue;
 
                                                             }
                                                             if (actualvalue > maximumValue)
                                                             {
-                                                                sectionelement.Value = sectionelement.MaxValue;
+                                                                sectionelement.Value = minutesPerUnit > 0 ? (maximumValue * minutesPerUnit).ToString() : sectionelement.MaxValue;
                                                             }
 
 
