@@ -115,6 +115,26 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// An event turned off in the data recorder setup is sent with its bit cleared, and the
+        /// other bits of its byte are kept.
+        /// </summary>
+        [Fact]
+        public void DataRecorderSetupSendsAnEventTurnedOff()
+        {
+            using (DataMicroprocessorSetup setup = new DataMicroprocessorSetup(Enumerations.EnumSetupModes.Live))
+            {
+                SectionElement eventOff = new SectionElement { Value = "0", ByteOffset = 27, BitOffset = 0, BitLength = 1 };
+                Section events = new Section();
+                events.SetSectionElements(new System.Collections.ArrayList { eventOff });
+                DL_DATACORDER_HEADER header = new DL_DATACORDER_HEADER { localSensorConfig = new byte[8], networkSensorConfig = new byte[8], localSensorAlarms = new byte[2], eventConfigMask = new byte[6] };
+                header.eventConfigMask[3] = 0x03;
+                object[] args = { events, header };
+                typeof(DataMicroprocessorSetup).GetMethod("SetEventsStatus", Private).Invoke(setup, args);
+                Assert.Equal(0x02, ((DL_DATACORDER_HEADER)args[1]).eventConfigMask[3]);
+            }
+        }
+
+        /// <summary>
         /// Runs in the program's domain: "seen" is the monitor's first value and the number of wait
         /// windows shown (closed then); the monitor is closed with its Close button.
         /// </summary>

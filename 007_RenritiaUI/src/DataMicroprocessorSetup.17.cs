@@ -669,8 +669,8 @@ namespace Renritia.UI
             byte[] headerValue = Members.Unpack(DLSendHeader);
             Array.Copy(headerValue, recordedEvents, 30);
             #region column5 clear
-            // Only bytes 24, 25, 26 and 29 are cleared first. Every other byte keeps its current
-            // bits, since the loop below only ORs bits in and never clears any.
+            // Bytes 24, 25, 26 and 29 are cleared first. In every other byte the loop below
+            // clears only each element's own bits before setting them, so other bits are kept.
             recordedEvents[24] = 0;
             recordedEvents[25] = 0;//Newly added
             recordedEvents[26] = 0;
@@ -691,11 +691,10 @@ namespace Renritia.UI
                 lbytTempHeader = recordedEvents[IEle.ByteOffset];
 
                 int intMask = lintByteMask[IEle.BitLength];
-                lintByteMask[IEle.BitLength] = (byte)intMask;
-                lintByteMask[IEle.BitLength] <<= IEle.BitOffset;
+                intMask = (intMask << IEle.BitOffset) & 0xff;
 
-                lbytTempHeader = (byte)lbytTempHeader;
-                lbytTempValue = (byte)lbytTempValue;
+                lbytTempHeader = (byte)(lbytTempHeader & ~intMask);
+                lbytTempValue = (byte)(lbytTempValue & intMask);
 
                 lbytTempHeader = (byte)(lbytTempHeader | lbytTempValue);
                 recordedEvents[IEle.ByteOffset] = (byte)lbytTempHeader;
