@@ -363,14 +363,13 @@ namespace Renritia.UI
                 IDictionaryEnumerator confEnum = (IDictionaryEnumerator)configIntelisets.GetEnumerator();
                 ArrayList arrBummyList = new ArrayList();
                 // Removing from a Dictionary while enumerating it makes the next MoveNext throw,
-                // so the loop stops right after the one removal. RP: keys are only collected here
-                // and removed after the loop.
+                // so remove-moisture and RP: keys are only collected here and removed after the
+                // loop.
                 while (confEnum.MoveNext())
                 {
                     if (SettingsManager.Setup.IsRemoveMoistureIntelliset(confEnum.Key.ToString()))
                     {
-                        configIntelisets.Remove(confEnum.Key.ToString());
-                        break;
+                        arrBummyList.Add(confEnum.Key.ToString());
                     }
                     else if (isRemoveRP && confEnum.Key.ToString().StartsWith("RP:"))
                     {
@@ -378,7 +377,7 @@ namespace Renritia.UI
                     }
                 }
 
-                if (isRemoveRP)
+                if (arrBummyList.Count > 0)
                 {
                     foreach (object item in arrBummyList)
                     {
