@@ -190,7 +190,7 @@ namespace Renritia.UI
                                         cell.ErrorText = MessageResource.InvalidInputFormat;
                                     }
                                 }
-                                if (int.TryParse(value, out intValue) || isValidTime)
+                                if (isValidTime || int.TryParse(value, out intValue))
                                 {
                                     //min max comparision need to be performed
                                     if (!string.IsNullOrEmpty(element.MinValue) && !string.IsNullOrEmpty(element.MaxValue))
@@ -337,7 +337,7 @@ namespace Renritia.UI
                                         cell.ErrorText = MessageResource.InvalidInputFormat;
                                     }
                                 }
-                                if (float.TryParse(value, System.Globalization.NumberStyles.Number, Utilities.culture, out floatValue) || isValidTime)
+                                if (isValidTime || float.TryParse(value, System.Globalization.NumberStyles.Number, Utilities.culture, out floatValue))
                                 {
                                     //min max comparision need to be performed
                                     if (!string.IsNullOrEmpty(element.MinValue) && !string.IsNullOrEmpty(element.MaxValue))
