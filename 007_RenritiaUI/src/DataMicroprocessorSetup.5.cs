@@ -404,9 +404,8 @@ namespace Renritia.UI
                                     if (dgv.Rows[e.RowIndex].Cells["dgvConfigurationElement"].Value != null)
                                     {
                                         // Remote Temp Sensor 2 and 3 share the RAT-2 and CURB RAT
-                                        // flags, so whichever of those rows changed last decides
-                                        // both flags. For example, choosing RAT-2 on sensor 2 and
-                                        // then any other value on sensor 3 clears IsRAT2Set.
+                                        // flags, so each flag stays set while either of those
+                                        // rows holds its value.
                                         if (dgv.Rows[e.RowIndex].Cells["dgvConfigurationElement"].Value.ToString() ==
                                             "Remote Temp Sensor 2"  ||
                                             dgv.Rows[e.RowIndex].Cells["dgvConfigurationElement"].Value.ToString() == 
@@ -414,7 +413,12 @@ namespace Renritia.UI
                                         {
                                             //Sets the RAT-2 flag on combobox selection of RAT-2.
                                             string strSelectedvalue = (string)dgv.Rows[e.RowIndex].Cells["dgvConfigurationValue"].Value.ToString();
-                                            if (strSelectedvalue == "RAT-2")
+                                            string strOtherSensor = dgv.Rows[e.RowIndex].Cells["dgvConfigurationElement"].Value.ToString() == "Remote Temp Sensor 2" ? "Remote Temp Sensor 3" : "Remote Temp Sensor 2";
+                                            string strOthervalue = dgv.Rows.Cast<DataGridViewRow>()
+                                                .Where(r => r.Cells["dgvConfigurationElement"].Value != null && r.Cells["dgvConfigurationElement"].Value.ToString() == strOtherSensor)
+                                                .Select(r => Convert.ToString(r.Cells["dgvConfigurationValue"].Value))
+                                                .FirstOrDefault();
+                                            if (strSelectedvalue == "RAT-2" || strOthervalue == "RAT-2")
                                             {
                                                 IsRAT2Set = true;
                                             }
@@ -424,7 +428,7 @@ namespace Renritia.UI
                                             }
 
                                             //Sets the CURB RAT flag on combobox selection of CURB RAT (Remote temperature sensor 2 or 3).
-                                            if (strSelectedvalue == "CURB RAT")
+                                            if (strSelectedvalue == "CURB RAT" || strOthervalue == "CURB RAT")
                                             {
                                                 IsCurbRATSet = true;
                                             }
