@@ -543,12 +543,12 @@ namespace Renritia.UI
             cbControllerType.Items.AddRange(temp.ToArray());
             selectedLocation = cmbLocationType.SelectedItem.ToString();
             // The controller type comes from the pending model. NGT models over Bluetooth and all
-            // other named models use ModelToControlTypeDictionary, and the key is taken as-is
-            // without replacing '*'. The Configs labels mean STANDARD. DataCard with no model
+            // other named models use ModelToControlTypeDictionary; NGT models over Bluetooth use
+            // the key with '*' replaced by 'N', other models use it as-is. The Configs labels mean STANDARD. DataCard with no model
             // keeps the previous choice, and everything else defaults to ADVANCE.
             if (Members.ConnectionType == ConnectionType.BlueTooth && Members.NGTModels != null && Members.NGTModels.Contains(modifiedModelNumber))
             {
-                tempControlType = ModelToControlTypeDictionary[modifiedModelNumber];
+                tempControlType = ModelToControlTypeDictionary[modifiedModelNumber.Replace("*", "N")];
             }
             else if (modifiedModelNumber == "16 Configs" || modifiedModelNumber == "32 Configs")
             {
