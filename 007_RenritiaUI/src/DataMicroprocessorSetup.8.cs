@@ -210,7 +210,7 @@ namespace Renritia.UI
                                             data = "10";
                                     }
 
-                                    if (int.TryParse(data, out tmpValue) || isCityPiekStart)
+                                    if (isCityPiekStart || int.TryParse(data, out tmpValue))
                                     {
                                         if (!string.IsNullOrEmpty(tmpElement.MinValue) && !string.IsNullOrEmpty(tmpElement.MaxValue))
                                         {
@@ -270,7 +270,7 @@ namespace Renritia.UI
                                             valueCell.ErrorText = MessageResource.InvalidInputFormat;
                                     }
 
-                                    if (float.TryParse(data, NumberStyles.Number, Utilities.culture, out tmpValue) || isCityPiekStart)
+                                    if (isCityPiekStart || float.TryParse(data, NumberStyles.Number, Utilities.culture, out tmpValue))
                                     {
                                         if (!string.IsNullOrEmpty(tmpElement.MinValue) && !string.IsNullOrEmpty(tmpElement.MaxValue))
                                         {
