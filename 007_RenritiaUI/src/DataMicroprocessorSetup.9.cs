@@ -1476,7 +1476,7 @@ namespace Renritia.UI
                                                             {
                                                                 dataGridViewTextBoxCellColValue.Value = dataGridView.Rows[rowNo].Cells[colValue].Value;
                                                             }
-                                                            if (sectionElement.Unit != null && sectionElement.Value != "Off" && sectionElement.Value != Renritia.Common.Resources.ControlResource.NotApplicable && (!dataGridViewTextBoxCellColValue.Value.ToString().Contains(sectionElement.Unit)))
+                                                            if (sectionElement.Unit != null && dataGridViewTextBoxCellColValue.Value != null && sectionElement.Value != "Off" && sectionElement.Value != Renritia.Common.Resources.ControlResource.NotApplicable && (!dataGridViewTextBoxCellColValue.Value.ToString().Contains(sectionElement.Unit)))
                                                             {
                                                                 dataGridViewTextBoxCellColValue.Value = dataGridViewTextBoxCellColValue.Value?.ToString() + " " + sectionElement.Unit;
                                                             }
