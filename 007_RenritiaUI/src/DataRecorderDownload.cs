@@ -1732,6 +1732,7 @@ namespace Renritia.UI
                 StandardDownloadStratergy.DLendRecordNum = 0;
 
                 bool searchStatus = false;
+                int searchRetryCount = 0;
                 rcode = WriteDLSearchTable(ref local_searchTable);
                 if (rcode != 1)
                 {
@@ -1760,6 +1761,14 @@ namespace Renritia.UI
                     else
                     {
                         //havent done yet, go back and try again
+                        searchRetryCount++;
+                        // Same overall wait as the trip-start status poll: 20 tries of 5 s, here in 100 ms steps.
+                        if (searchRetryCount > 20 * 5000 / 100)
+                        {
+                            searchStatus = true;
+                            StandardDownloadStratergy.DLstartRecordNum = 0;
+                            StandardDownloadStratergy.DLendRecordNum = 0;
+                        }
                         Thread.Sleep(100);
                     }
 
