@@ -115,6 +115,26 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// The data recorder monitor names an out-of-range network sensor alarm after its sensor:
+        /// alarm 78 is the first network sensor.
+        /// </summary>
+        [Fact]
+        public void DataRecorderMonitorNamesTheNetworkSensorOfAnAlarm()
+        {
+            using (DataRecorderMonitor monitor = new DataRecorderMonitor())
+            {
+                char[] alarms = new char[20];
+                alarms[0] = (char)1;
+                alarms[2] = (char)1;
+                alarms[3] = (char)78;
+                typeof(DataRecorderMonitor).GetField("AlarmMessage", Private).SetValue(monitor, alarms);
+                typeof(DataRecorderMonitor).GetMethod("PopulateDLAlarms", Private).Invoke(monitor, null);
+                DataGridView grid = (DataGridView)typeof(DataRecorderMonitor).GetField("dgvAlarms", Private).GetValue(monitor);
+                Assert.EndsWith("Network Sensor 1, out of range", (string)grid.Rows[0].Cells["dgvAlarmName"].Value);
+            }
+        }
+
+        /// <summary>
         /// An event turned off in the data recorder setup is sent with its bit cleared, and the
         /// other bits of its byte are kept.
         /// </summary>

@@ -895,6 +895,7 @@ namespace Renritia.UI
                                             dataValueCell.ReadOnly = true;
                                             if (dataValueCell.Value.ToString() == "Off")
                                                 dataGridView.Rows[iRecNum].Cells[dgvDataValues].Value = "Not Enabled";
+                                            break;
                                         }
                                         else if (sensorElement.Value == "4")
                                         {
@@ -1257,7 +1258,7 @@ namespace Renritia.UI
             }
             else if (alarm > 77 && alarm <= 85)
             {
-                sensorNum = alarm - 77 + 1;
+                sensorNum = alarm - 78 + 1;
                 alarmstr = "Network Sensor " + sensorNum.ToString() + ", out of range";
             }
             else
