@@ -109,10 +109,15 @@ namespace Renritia.UI.Dialog
             comPort.DataBits = 8;
             comPort.Parity = Parity.None;
             comPort.StopBits = StopBits.One;
-            // The shared static driver is dropped before Open. Unlike GetBaudRate, this path does
-            // not disconnect an open port on it first.
+            // The shared static driver is dropped before Open. As in GetBaudRate, an open port on
+            // it is disconnected first.
             if (USBDriver.zenithDriver != null)
             {
+                if (USBDriver.zenithDriver.Port != null && USBDriver.zenithDriver.Port.IsOpen)
+                {
+                    USBDriver.zenithDriver.Disconnect();
+                    ControllerAdapter.setActiveControllerNull();
+                }
                 USBDriver.zenithDriver = null;
             }
 
