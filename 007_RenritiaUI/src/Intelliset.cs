@@ -887,6 +887,12 @@ namespace Renritia.UI
                 {
                     iMTname = MTMode;
                 }
+
+                while (this.IsIntellisetNameUsed(iMTname))
+                {
+                    iMTCount++;
+                    iMTname = MTMode + iMTCount.ToString();
+                }
                 {
 
                     TreeNode nextNodeSleep = new TreeNode(iMTname);
@@ -912,6 +918,27 @@ namespace Renritia.UI
             {
                 this.HandleException(ex);
             }
+        }
+
+        private bool IsIntellisetNameUsed(string name)
+        {
+            foreach (TreeNode tnParent in tvIntelliset.Nodes)
+            {
+                if (tnParent.Text == name)
+                {
+                    return true;
+                }
+
+                foreach (TreeNode tn in tnParent.Nodes)
+                {
+                    if (tn.Text == name)
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
         }
 
         private void OnItemAddIntelliSleepMenuClick(object sender, EventArgs e)
@@ -2098,14 +2125,19 @@ namespace Renritia.UI
                 for (int i = 1; i < intelliSets.Count; i++)
                 {
                     TreeNode currentNode = new TreeNode((string)intelliSets[i]);
-                    // Special names get their Name set to their text, so Nodes.Find, which matches
-                    // on Name, can locate them later. Other children are left without a Name.
+                    // Special names get their Name set to their text, and the remove-moisture
+                    // preset its key, so Nodes.Find, which matches on Name, can locate them later.
+                    // Other children are left without a Name.
                     if (currentNode.Text.Equals(INTELLI_SLEEP) ||
                         currentNode.Text.Equals(INTELLI_RANGEPROTECT) ||
-                        currentNode.Text.Equals(MTMode) ||
-                        (currentNode.Tag != null && currentNode.Tag.ToString().Equals(REMOVEMOISTURE_NAME)))
+                        currentNode.Text.Equals(MTMode))
                     {
                         currentNode.Name = currentNode.Text;
+                    }
+                    else if (this.IsRemoveMoistureIntelliset(currentNode.Text))
+                    {
+                        currentNode.Name = REMOVEMOISTURE_NAME;
+                        currentNode.Tag = REMOVEMOISTURE_NAME;
                     }
                     this.tvIntelliset.Nodes[0].Nodes.Add(currentNode);
                 }
@@ -2793,28 +2825,40 @@ namespace Renritia.UI
                 TreeNode tx = x as TreeNode;
                 TreeNode ty = y as TreeNode;
 
+                // Sleep and remove-moisture nodes compare greater than any other node in either
+                // position, with sleep last, so they stay at the end in either direction.
+                int rx = GetFixedRank(tx);
+                int ry = GetFixedRank(ty);
+                if (rx != ry)
+                {
+                    return rx - ry;
+                }
+
                 if (!this.reverse)
                 {
-                    // A sleep or remove-moisture node in the x position always compares greater,
-                    // which pushes it after its neighbour in either direction. In the y position
-                    // it is compared by text like any other node.
-                    if (tx.Text == INTELLI_SLEEP || (tx.Tag != null && tx.Tag.ToString() == REMOVEMOISTURE_NAME))
-                    {
-                        return 1;
-                    }
 
                     // The arguments are swapped, y before x, which yields descending order.
                     return String.Compare(ty.Text, tx.Text);
                 }
                 else
                 {
-                    if (tx.Text == INTELLI_SLEEP || (tx.Tag != null && tx.Tag.ToString() == REMOVEMOISTURE_NAME))
-                    {
-                        return 1;
-                    }
-
                     return String.Compare(tx.Text, ty.Text);
                 }
+            }
+
+            private static int GetFixedRank(TreeNode node)
+            {
+                if (node.Text == INTELLI_SLEEP)
+                {
+                    return 2;
+                }
+
+                if (node.Tag != null && node.Tag.ToString() == REMOVEMOISTURE_NAME)
+                {
+                    return 1;
+                }
+
+                return 0;
             }
         }
         #endregion
