@@ -466,6 +466,8 @@ namespace Renritia.UI
                         else
                         {
                             lstHiddenScreens.Remove(lstHiddenScreens.Keys[i]);
+                            i--;
+                            loopTo2--;
                         }
                     }
 
