@@ -271,6 +271,8 @@ namespace Renritia.UI
                     frmRange.ShowDialog();
                     if (frmRange.result == DialogResult.Cancel)
                     {                        
+                        Utilities.isZAXExport = false;
+                        Utilities.isZAXPDForExcelExport = false;
                         return;
                     }
                     activeForm.ExportZAXTabular();
@@ -285,6 +287,7 @@ namespace Renritia.UI
                     frmRange.ShowDialog();
                     if (frmRange.result == DialogResult.Cancel)
                     {                        
+                        Utilities.isSensorEventsTabExport = false;
                         return;
                     }
                     activeForm.ExportSenEventsTabular();
@@ -881,17 +884,17 @@ namespace Renritia.UI
                 {
                     driverKey = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\PcCGoCls");
                     driverKey.SetValue("DisplayName", "PcCGoCls", RegistryValueKind.String);
-                    // A single byte array is reused for every binary value, so the order matters.
+                    // A single byte array is reused for every DWORD value, so the order matters.
                     // Each SetValue stores the byte as it is at that moment. ErrorControl gets 0
                     // from the zero-filled new array.
                     byte[] keyValue = new byte[1];
-                    driverKey.SetValue("ErrorControl", keyValue, RegistryValueKind.Binary);
+                    driverKey.SetValue("ErrorControl", (int)keyValue[0], RegistryValueKind.DWord);
                     driverKey.SetValue("ImagePath", @"\SystemRoot\PcCGoCls.sys", RegistryValueKind.String);
-                    // Start is written as the single byte 3, then Type as the single byte 1.
+                    // Start is written as the DWORD 3, then Type as the DWORD 1.
                     keyValue[0] = 3;
-                    driverKey.SetValue("Start", keyValue, RegistryValueKind.Binary);
+                    driverKey.SetValue("Start", (int)keyValue[0], RegistryValueKind.DWord);
                     keyValue[0] = 1;
-                    driverKey.SetValue("Type", keyValue, RegistryValueKind.Binary);
+                    driverKey.SetValue("Type", (int)keyValue[0], RegistryValueKind.DWord);
                 }
             }
             catch (Exception)
