@@ -85,7 +85,9 @@ namespace Renritia.UI
                         toolWindow.State = ToolWindowState.Default;
                     }
                 }
+                toolWindow.DockChanged -= new EventHandler(OnToolWindowStyleChanged);
                 toolWindow.DockChanged += new EventHandler(OnToolWindowStyleChanged);
+               toolWindow.StyleChanged -= new EventHandler(OnToolWindowQuickContextMenuChanged);
                toolWindow.StyleChanged += new EventHandler(OnToolWindowQuickContextMenuChanged);
             }
             catch (Exception ex)
@@ -203,11 +205,11 @@ namespace Renritia.UI
                 {
                     if (toolWindow.State == ToolWindowState.Default)
                     {
-                        Utilities.glbQuicklinkAutohidden = false;
+                        Utilities.glbReportsAutohidden = false;
                     }
                     else
                     {
-                        Utilities.glbQuicklinkAutohidden = true;
+                        Utilities.glbReportsAutohidden = true;
                     }
 
                     (toolWindow.Controls[0] as Reports_QuickLinks).FormClose = true;
