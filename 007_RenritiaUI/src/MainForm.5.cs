@@ -640,6 +640,7 @@ namespace Renritia.UI
                                     else if (lstHiddenScreens.ContainsKey(lstHiddenScreens.Keys[nHiddenScreens]))
                                     {
                                         lstHiddenScreens.Remove(lstHiddenScreens.Keys[nHiddenScreens]);
+                                        nHiddenScreens--;
                                     }
                                 }
                             }
