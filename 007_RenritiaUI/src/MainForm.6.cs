@@ -53,7 +53,8 @@ namespace Renritia.UI
                 }
 
                 // isIntelliSetItemClicked keeps a second click from rebuilding the window while
-                // this block runs; it is cleared on the cancel path and at the end of the block.
+                // this block runs; it is cleared on the cancel path, at the end of the block and
+                // in the catch below.
                 // The mode flags below are set even when the block is skipped.
                 if (!isIntelliSetItemClicked)
                 {
@@ -141,6 +142,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
+                isIntelliSetItemClicked = false;
                 // Only the stack trace is logged; the exception message and type are not.
                 AuditHandler.LogError(ex.StackTrace); //To Handle Exception Publishing policy
             }
@@ -240,6 +242,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
+                isIntelliSetItemClicked = false;
                 AuditHandler.LogError(ex.StackTrace); //To Handle Exception Publishing policy
             }
         }
