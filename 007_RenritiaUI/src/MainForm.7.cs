@@ -261,6 +261,10 @@ namespace Renritia.UI
         private void menuItemTRUviewQuickLink_CheckedChanged(Object sender, EventArgs e)
         {
             ToolWindow toolWindow = dockManager.ToolWindows[typeof(Reports_QuickLinks).FullName];
+            if (toolWindow == null)
+            {
+                return;
+            }
             // The menu check state decides between showing and closing. A direct call with null
             // arguments relies on the state having been toggled first.
             if (menuItemTRUviewQuickLink.CheckState == CheckState.Checked)       //Quick link reports
@@ -692,7 +696,7 @@ namespace Renritia.UI
                 if ((ToolStripMenuItem)sender != menuItemReports)
                 {
                     //Don't move from report view to quick link if open from menu link.
-                    Control qlink = qlinkWindow.Controls[0];
+                    Control qlink = qlinkWindow != null ? qlinkWindow.Controls[0] : null;
                     if (isReportsQuickLinkClicked)
                     {
                         if (quickLink != null)
@@ -725,7 +729,7 @@ namespace Renritia.UI
                         // isReportsQuickLinkClicked. Later calls only reactivate the window.
                         isReportsQuickLinkClicked = false;
                     }
-                    else
+                    else if (qlinkWindow != null)
                     {
                         qlinkWindow.Activate();
                     }
