@@ -631,7 +631,7 @@ namespace Renritia.UI
                 menuItemSelbeRelExport.Enabled = true;
                 menuItemSelbeRelPrint.Enabled = true;
             }
-            catch (Exception ex) { AuditHandler.LogError(ex.StackTrace); }
+            catch (Exception ex) { isIntelliSetItemClicked = false; AuditHandler.LogError(ex.StackTrace); }
         }
         void OnIntellisetMenuItemClick(object sender, EventArgs e)
         {
@@ -705,7 +705,7 @@ namespace Renritia.UI
                 menuItemSelbeRelExport.Enabled = true;
                 menuItemSelbeRelPrint.Enabled = true;
             }
-            catch (Exception ex) { AuditHandler.LogError(ex.StackTrace); }
+            catch (Exception ex) { isIntelliSetItemClicked = false; AuditHandler.LogError(ex.StackTrace); }
         }
         private void CreateEditDotSetFileClosing(object sender, TabbedMdiWindowEventArgs e)
         {
