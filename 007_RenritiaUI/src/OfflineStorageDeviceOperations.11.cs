@@ -95,7 +95,7 @@ namespace Renritia.UI
                                 break;
                             }
                         }
-                        if (Dirs1 != null)
+                        if (Dirs1 != null && Dirs1.Length > 0)
                         {
                             // The loop stops at the first subfolder of PROGRAM either way: if its
                             // name starts with SW it is taken as the program folder, otherwise the
@@ -127,7 +127,7 @@ namespace Renritia.UI
                         }
                         else
                         {
-                            // A missing PROGRAM folder is signalled by nulling Dirs, which the
+                            // A missing or empty PROGRAM folder is signalled by nulling Dirs, which the
                             // check below turns into the "should contain PROGRAM\SW" error.
                             Dirs = null;
                         }
@@ -329,7 +329,7 @@ namespace Renritia.UI
                     // Three selections are accepted: a parent folder holding PROGRAM, the PROGRAM
                     // folder itself, or an SW folder. The name tests here are case-insensitive,
                     // but the PROGRAM subfolder lookup below is not.
-                    if (!(d.Name.ToUpper().Equals("PROGRAM") || d.Name.ToUpper().Contains("SW")))
+                    if (!(d.Name.ToUpper().Equals("PROGRAM") || d.Name.ToUpper().StartsWith("SW")))
                     {
                         foreach (DirectoryInfo dirinfo1 in Dirs)
                         {
@@ -390,7 +390,7 @@ namespace Renritia.UI
                         softwareVersion = d.Name;
                         IsFolderAvailable = true;
                     }
-                    if (Dirs == null)
+                    if (Dirs == null || !IsFolderAvailable)
                     {
                         MessageBox.Show(MessageResource.WirteOperationFiailSelectedFolderShouldContainProgramSW, ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -527,6 +527,7 @@ namespace Renritia.UI
                     Button btnWriteToDevice = page.Controls["tlpMain"].Controls["tlpInfoSetting"].Controls["tlpSetingWritToCard"].Controls["btnWriteToDevice"] as Button;
                     System.Windows.Forms.GroupBox gbSet = page.Controls["tlpMain"].Controls["tlpInfoSetting"].Controls["tlpSetingWritToCard"].Controls["gbSettingFiles"] as System.Windows.Forms.GroupBox;
                     System.Windows.Forms.TreeView tvSetFolder = page.Controls["tlpMain"].Controls["tlpInfoSetting"].Controls["tlpSetingWritToCard"].Controls["gbSettingFiles"].Controls["tvSettingsFolder"] as System.Windows.Forms.TreeView;
+                    tvSetFolder.MouseDown -= new MouseEventHandler(this.tvSetFolder1_Mousedown);
                     tvSetFolder.MouseDown += new MouseEventHandler(this.tvSetFolder1_Mousedown);
                     System.Windows.Forms.GroupBox gbCardInfo = page.Controls["tlpMain"].Controls["tlpInfoSetting"].Controls["tlpDevInfo"].Controls["gbCardInfo"] as System.Windows.Forms.GroupBox;
                     System.Windows.Forms.Label lblUSBDev = page.Controls["tlpMain"].Controls["tlpInfoSetting"].Controls["tlpDevInfo"].Controls["gbCardInfo"].Controls["lblUSBDev"] as System.Windows.Forms.Label;
