@@ -75,9 +75,9 @@ namespace Renritia.UI
                         }
                         FileName = (treeViewSetFolder.SelectedNode.Parent.Tag as string) + "\\" + treeViewSetFolder.SelectedNode.Text;
                         FileInfo NewfileInfo = new FileInfo(FileName);
-                        // Extension includes the dot and is compared case-sensitively, so "A.SET"
-                        // falls through to the directory check.
-                        if (NewfileInfo.Extension == ".set" || NewfileInfo.Extension == ".txt")
+                        // Extension includes the dot and is compared without regard to case, so
+                        // "A.SET" is handled as a settings file.
+                        if (string.Equals(NewfileInfo.Extension, ".set", StringComparison.OrdinalIgnoreCase) || string.Equals(NewfileInfo.Extension, ".txt", StringComparison.OrdinalIgnoreCase))
                         {
                             if (NewfileInfo.Exists)
                             {
