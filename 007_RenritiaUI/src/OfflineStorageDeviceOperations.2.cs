@@ -231,6 +231,19 @@ namespace Renritia.UI
             catch (Exception ex)
             {
                 ZenithExceptionHandler.LogExceptions(ex);
+
+                SetBtnRefresnTxt(ControlResource.OfflineStorageDevice_btnScanForDevice);
+                EnableRefBtn(null);
+
+                if ((thrdToChkPCCard != null) && (thrdToChkPCCard.ThreadState == System.Threading.ThreadState.Suspended))
+                {
+                    thrdToChkPCCard.Resume();
+                }
+
+                if (!this.btnClose.InvokeRequired)
+                {
+                    this.btnClose.Enabled = true;
+                }
             }
         }
 
