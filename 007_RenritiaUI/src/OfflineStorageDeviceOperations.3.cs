@@ -68,8 +68,12 @@ namespace Renritia.UI
                             // The format is compared case-insensitively against FAT and FAT32. Any
                             // other drive is warned about and skipped entirely, so it gets no tree
                             // node and is not in the invalid-drive list. Reading DriveFormat
-                            // throws for a drive that is not ready, and that ends the whole scan
-                            // in the catch below.
+                            // throws for a drive that is not ready, so such a drive is skipped
+                            // first.
+                            if (!drv.IsReady)
+                            {
+                                continue;
+                            }
                             if (drv.DriveFormat.ToUpper() != "FAT" && drv.DriveFormat.ToUpper() != "FAT32")
                             {
                                 MessageBox.Show(string.Format(drvName + MessageResource.USBNotUsedToDownloadData, MessageResource.FileSystemTypeIsNotFat32),
@@ -773,8 +777,9 @@ namespace Renritia.UI
                     if (tn.Text == strUSBNodeName)
                     {
                         tn.Remove();
+                        break;
                     }
-                    else
+                    else if (tn == this.tnUsbRootNode.LastNode)
                     {
                         return -1;
                     }
@@ -800,8 +805,9 @@ namespace Renritia.UI
                     if (tn.Text == strPCMCIANodeName)
                     {
                         tn.Remove();
+                        break;
                     }
-                    else
+                    else if (tn == this.tnPcmciaRootNode.LastNode)
                     {
                         return -1;
                     }
