@@ -176,12 +176,15 @@ namespace Renritia.UI
                 // On ParseInputFileFailed the progress display is reset, Close is enabled again
                 // and the reversed flag is cleared. No message is shown.
                 UIManager.ReadWriteFlag = false;
-                var pb = page.Controls[0].Controls[0].Controls[1] as ProgressBar;
-                var lblStatus = page.Controls[0].Controls[0].Controls[0] as Label;
-                pb.Visible = false;
-                pb.MarqueeAnimationSpeed = 0;
-                lblStatus.Text = string.Empty;
-                btnClose.Enabled = true;
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    var pb = page.Controls[0].Controls[0].Controls[1] as ProgressBar;
+                    var lblStatus = page.Controls[0].Controls[0].Controls[0] as Label;
+                    pb.Visible = false;
+                    pb.MarqueeAnimationSpeed = 0;
+                    lblStatus.Text = string.Empty;
+                    btnClose.Enabled = true;
+                }));
                 device.IsCardInReverse = false;
             }
 
@@ -452,7 +455,16 @@ namespace Renritia.UI
                     string dirName = Path.GetDirectoryName(sourcePath);
                     dirName = Path.Combine(dirName, Path.GetFileNameWithoutExtension(sourcePath));
                     if(Directory.Exists(dirName))
-                        Directory.Delete(dirName, true);
+                    {
+                        try
+                        {
+                            Directory.Delete(dirName, true);
+                        }
+                        catch (Exception ex)
+                        {
+                            ZenithExceptionHandler.LogExceptions(ex);
+                        }
+                    }
                 }
             }
         }
