@@ -262,12 +262,6 @@ namespace Renritia.UI
                 // Stays set after this method returns; nothing here resets it.
                 Utilities.glblnIsAdvanceUSBOperation = true;
 
-                //delete the existing advance bin
-                if (File.Exists(strbinName))
-                {
-                    File.Delete(strbinName);
-                }
-
                 // The card is created on the advance USB page's own DeviceInfo; devinfo is only
                 // used for the type comparison and drive lookup above.
                 TabStripPage tabPage = GetAdvanceUSBTabPage();
@@ -278,6 +272,11 @@ namespace Renritia.UI
                     if (!CheckDependentWindow(devInfo))
                     {
                         return;
+                    }
+                    //delete the existing advance bin
+                    if (File.Exists(strbinName))
+                    {
+                        File.Delete(strbinName);
                     }
                     this.DisablingUIControls();
                     this.InitializingDeviceInfo(devInfo);
