@@ -249,10 +249,12 @@ namespace Renritia.UI
                         }
                         // The whole file is read into memory so it can be validated before
                         // anything is copied.
-                        FileStream inStream = new FileStream(writeFileInfo.FullName, FileMode.Open);
-                        byte[] ConfigurationFileBytes = new byte[inStream.Length];
-                        inStream.Read(ConfigurationFileBytes, 0, (int)inStream.Length);
-                        inStream.Close();
+                        byte[] ConfigurationFileBytes;
+                        using (FileStream inStream = new FileStream(writeFileInfo.FullName, FileMode.Open, FileAccess.Read))
+                        {
+                            ConfigurationFileBytes = new byte[inStream.Length];
+                            inStream.Read(ConfigurationFileBytes, 0, (int)inStream.Length);
+                        }
                         string fileValidationResult = string.Empty;
                         // InvalidSettingsFile is swallowed so the result stays empty, which shows
                         // the write-failed message below instead of an error.
@@ -311,8 +313,9 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                // Any failure is only logged; the user gets no message.
+                // Any failure is logged and the user is told the write failed.
                 ZenithExceptionHandler.LogExceptions(ex);
+                MessageBox.Show(MessageResource.PCCardOpsWriteFailed, ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
