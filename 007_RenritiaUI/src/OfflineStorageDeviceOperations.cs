@@ -425,8 +425,12 @@ namespace Renritia.UI
                             System.IO.DriveInfo drive = new System.IO.DriveInfo(driveLetter);
                             // DriveFormat reports names such as "FAT", "FAT32", "NTFS" or "exFAT";
                             // only the first two pass, so exFAT ("EXFAT" after ToUpper) is
-                            // rejected. DriveFormat throws IOException for a drive that is not
-                            // ready, and that ends the whole load in the outer handler.
+                            // rejected. A drive that is not ready is skipped, because DriveFormat
+                            // would throw IOException for it.
+                            if (!drive.IsReady)
+                            {
+                                continue;
+                            }
                             if (drive.DriveFormat.ToUpper() != "FAT" && drive.DriveFormat.ToUpper() != "FAT32")
                             {
                                 MessageBox.Show(string.Format(MessageResource.FileSystemTypeIsNotFat32, driveLetter), ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
