@@ -61,6 +61,30 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// OK with nothing changed (the stored mode of operation kept) gives Cancel: no mode
+        /// change is reported, so the caller keeps its open screens and connection.
+        /// </summary>
+        [Fact]
+        public void PcSetUpOkWithNothingChangedGivesCancel()
+        {
+            Members.ConnectionType = ConnectionType.Serial;
+            Members.CANChannel = "No CAN Device Found";
+            Members.PortID = "COM1";
+            Members.ModeOfOperation = "Normal/Connected Mode";
+            Members.TemperatureUnit = Temperature.CELSIUS;
+            MainForm main = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(MainForm).GetField("sBPort", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, new ToolStripStatusLabel());
+            using (PCSetUp setup = new PCSetUp(main))
+            {
+                setup.Show();
+                Assert.Equal("Normal/Connected Mode", Field<ComboBox>(setup, "cbModeofOperation").SelectedItem);
+                Field<Button>(setup, "btnOk").PerformClick();
+                Assert.False(setup.isModeofOperationChanged);
+                Assert.Equal(DialogResult.Cancel, setup.result);
+            }
+        }
+
+        /// <summary>
         /// Edit opens with the user's role chosen; Active unticked alone is stored, and the user
         /// can no longer sign in.
         /// </summary>

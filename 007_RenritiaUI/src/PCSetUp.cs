@@ -136,13 +136,11 @@ namespace Renritia.UI
                 {
                     Utilities.glblnAppInDemoMode = false;
                 }
-                Members.ModeOfOperation = cbModeofOperation.SelectedItem.ToString();
-
                 if (Members.TemperatureUnit != (Temperature)cbTemperature.SelectedIndex ||
                     Members.PressureUnit != (Pressure)cbPressure.SelectedIndex ||
                     Members.DateUnit != (Date)cbDate.SelectedIndex ||
                    Members.PortID != (string)cbPort.SelectedItem.ToString() ||
-                   Members.ModeOfOperation != cbModeofOperation.SelectedIndex.ToString() ||
+                   Members.ModeOfOperation != cbModeofOperation.SelectedItem.ToString() ||
                    Members.ConnectionType != ((rbCAN.Checked) ? ConnectionType.CAN : ConnectionType.Serial) ||
                    Members.CANChannel != cbCANChannel.SelectedItem.ToString() ||
                     Utilities.RegionData != cbRegion.SelectedIndex)
@@ -160,7 +158,7 @@ namespace Renritia.UI
                         {
                             isCOMPortChanged = true;
                         }
-                        if (Members.ModeOfOperation != cbModeofOperation.SelectedIndex.ToString())
+                        if (Members.ModeOfOperation != cbModeofOperation.SelectedItem.ToString())
                         {
                             isModeofOperationChanged = true;
                         }
