@@ -26,6 +26,7 @@ namespace Renritia.UI
         private Int32 index = 0;
         private bool isFirstPage = true;
         private bool IsIntellisetReport = false;
+        private bool skippingPages = false;
         private int setup;
         private string dateTime = System.DateTime.Now.ToString();
         /// <summary>
@@ -57,6 +58,33 @@ namespace Renritia.UI
 
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
+            // For a page range, the pages before FromPage are laid out on a scratch surface so
+            // that the first page sent to the printer is FromPage.
+            if (!skippingPages && e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages)
+            {
+                skippingPages = true;
+                try
+                {
+                    using (Bitmap scratch = new Bitmap(1, 1))
+                    using (Graphics g = Graphics.FromImage(scratch))
+                    {
+                        g.PageUnit = GraphicsUnit.Inch;
+                        g.PageScale = 0.01f;
+                        PrintPageEventArgs skip = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+                        skip.HasMorePages = true;
+                        while (skip.HasMorePages && _pageNum + 1 < e.PageSettings.PrinterSettings.FromPage)
+                        {
+                            skip.HasMorePages = false;
+                            OnPrintPage(skip);
+                        }
+                    }
+                }
+                finally
+                {
+                    skippingPages = false;
+                }
+            }
+
             _pageNum = _pageNum + 1;
             // Mono's printer Graphics (not the preview's) draws text one unit to a point and lines
             // and images in its page unit: both in points, then hundredths of an inch as on .NET
