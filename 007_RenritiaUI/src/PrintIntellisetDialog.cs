@@ -139,9 +139,10 @@ namespace Renritia.UI
                 if (Renritia.Common.Members.IsSelbeRelExport)
                     this.btnOk.Text = "OK";
 
-                // If the chosen window is not visible, the user is told and the dialog closes. The
-                // caption is always the print text, even in preview mode.
-                if (!((DataMicroprocessorSetup)dockManager.ToolWindows[UIManager.ToolWindowString].Controls[0]).Visible)
+                // If no window was chosen or the chosen window is not visible, the user is told and
+                // the dialog closes. The caption is always the print text, even in preview mode.
+                if (UIManager.ToolWindowString == null
+                    || !((DataMicroprocessorSetup)dockManager.ToolWindows[UIManager.ToolWindowString].Controls[0]).Visible)
                 {
                     if (Renritia.Common.Members.PrintMode == Renritia.Common.Enumerations.Printing.Print)
                         System.Windows.Forms.MessageBox.Show(Renritia.Common.Resources.ControlResource.PrintDialog_PrintErrorMsg,
