@@ -237,6 +237,7 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
