@@ -171,7 +171,7 @@ namespace Renritia.UI.Reports
         /// <param name="e"></param>
         private void TabularDataViewer_Load(object sender, EventArgs e)
         {
-            if (_dgvTabEventsSensors == null && _dgvTabEventsSensors.DataSource == null)
+            if (_dgvTabEventsSensors == null)
             {
                 // Marking the report rendered lets the form close. FormClosing refuses to close
                 // while this flag is false.
@@ -938,7 +938,7 @@ namespace Renritia.UI.Reports
                         CData.GetModelNumbers(out modelNoDs);
                         // The FromTo check treats the rows as ordered by virtual date time,
                         // because the first row past ToDate ends the loop.
-                        for (int index = 0; index < numRows; index++)
+                        for (int index = _previrewEntireFile ? selectedIndex : 0; index < numRows; index++)
                         {
                             bool valid = false;
                             DataRow dr = tabularData.Rows[index];
@@ -2099,7 +2099,8 @@ namespace Renritia.UI.Reports
                                 }
                                 else if (sensorName == "Events")
                                 {
-                                    colName = "Events";
+                                    //Skip Event column, as the header loop does.
+                                    colName = "";
                                 }
                                 else
                                 {
