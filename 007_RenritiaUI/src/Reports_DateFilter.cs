@@ -202,7 +202,8 @@ namespace Renritia.UI
                         }
                         else
                         {
-                            TimeSpan ts = targetDate - CData.VirtDateList[iVirtualStartIndex];
+                            TimeSpan ts = targetDate - CData.ActualDateList[iVirtualStartIndex];
+                            virtualstDate = CData.VirtDateList[iVirtualStartIndex].Add(ts);
                         }
                     }
                     else
@@ -246,8 +247,8 @@ namespace Renritia.UI
                         }
                         else
                         {
-                            TimeSpan ts = CData.VirtDateList[iVirtualEndIndex] - targetDate;
-                            virtualendDate = CData.VirtDateList[iVirtualEndIndex].Add(ts);
+                            TimeSpan ts = CData.ActualDateList[iVirtualEndIndex] - targetDate;
+                            virtualendDate = CData.VirtDateList[iVirtualEndIndex].Subtract(ts);
                         }
                     }
                     else
@@ -445,7 +446,7 @@ namespace Renritia.UI
 
                     if (selectedDateIndex == -1)
                     {
-                        for (int idx = 0; idx <= CData.ActualDateList.Count; idx++)
+                        for (int idx = 0; idx < CData.ActualDateList.Count; idx++)
                         {
                             DateTime ActualDate = CData.ActualDateList[idx];
 
@@ -531,11 +532,11 @@ namespace Renritia.UI
                         //the selected date might not contain the exact time instance as saved in the actualDatesList. Hence the below condition.
                         if (selectedDateIndex == -1)
                         {
-                            for (int idx = 0; idx <= CData.ActualDateList.Count; idx++)
+                            for (int idx = 0; idx < CData.ActualDateList.Count; idx++)
                             {
                                 DateTime ActualDate = CData.ActualDateList[idx];
 
-                                if (ActualDate > selectedTime && ActualDate < dtTimePickerEndDt.Value)
+                                if (ActualDate > selectedTime)
                                 {
 
 
@@ -916,7 +917,7 @@ namespace Renritia.UI
             // names the first later event's date and false is returned.
             if (CData.GetActualIndexOfDate(date) == -1)
             {
-                for (int idx = 0; idx <= CData.ActualDateList.Count; idx++)
+                for (int idx = 0; idx < CData.ActualDateList.Count; idx++)
                 {
                     DateTime ActualDate = CData.ActualDateList[idx];
                     if (ActualDate > date)
