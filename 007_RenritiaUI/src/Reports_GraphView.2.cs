@@ -267,7 +267,7 @@ namespace Renritia.UI
                 else if (fElement.Value != "Out of Range High" && fElement.Value != "Out of Range Low" && fElement.Value != OUT_OF_RANGE)
                 {
                     bNumber = true;
-                    sValue = Convert.ToDouble(fElement.Value, Renritia.Common.Utilities.culture);
+                    sValue = 0;
                 }
                 if (bNumber)
                 {
