@@ -213,7 +213,7 @@ namespace Renritia.UI
             adjTimeSpan = DateTime.FromOADate(tChart1.Chart.Axes.Bottom.Maximum) - DateTime.FromOADate(tChart1.Chart.Axes.Bottom.Minimum);
             if (adjTimeSpan.Minutes != 0)
             {
-                adjTimeSpan = new TimeSpan(adjTimeSpan.Hours, 0, 0);
+                adjTimeSpan = new TimeSpan(adjTimeSpan.Days, adjTimeSpan.Hours, 0, 0);
             }
 
             if (adjTimeSpan > TimeSpan.Parse("12:00:00"))
@@ -314,7 +314,7 @@ namespace Renritia.UI
                 }
                 else
                 {
-                    var increment = CalculateIcrement(true, newTimeSpan.Hours);
+                    var increment = CalculateIcrement(false, newTimeSpan.Hours);
                     tChart1.Chart.Axes.Bottom.Increment = increment >= 0 ? increment : 0;
                 }
             }
