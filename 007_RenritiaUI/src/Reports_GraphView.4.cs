@@ -550,7 +550,7 @@ namespace Renritia.UI
                 tChart1.Invoke(new UpdateUIHandler(SetSyncScrollTextBox));
                 return;
             }
-            DateTime dt = DateTime.FromOADate((double)tChart1.Axes.Bottom.CalcPosPoint((int)cursorTool1.XValue));
+            DateTime dt = DateTime.FromOADate(cursorTool1.XValue);
             DateTime dtActual;
             CData.GetActualDateForGraph(dt, out dtActual);
             string strDate = "";
