@@ -33,7 +33,7 @@ namespace Renritia.UI
             // events and breaks are then replotted against the new scale.
             if (maxYValForEntireGraph != maxYVal || minYValForEntireGraph != minYVal)
             {
-                tChart1.Chart.Axes.Left.SetMinMax(maxYValForEntireGraph, minYValForEntireGraph);
+                tChart1.Chart.Axes.Left.SetMinMax(minYValForEntireGraph, maxYValForEntireGraph);
                 tChart1.Refresh();
                 maxYVal = maxYValForEntireGraph;
                 minYVal = minYValForEntireGraph;
@@ -333,7 +333,7 @@ namespace Renritia.UI
                     tChart1.Chart.Axes.Left.SetMinMax(min, max);
                     // The restored range is kept only if it stays within the Y limits, allowing
                     // scaleTolerance.
-                    if ((tChart1.Chart.Axes.Left.Minimum - scaleTolerance) <= lowerYLimit &&
+                    if ((tChart1.Chart.Axes.Left.Minimum - scaleTolerance) >= lowerYLimit &&
                         (tChart1.Chart.Axes.Left.Maximum + scaleTolerance) <= upperYLimit)
                     {
                         ClearEvents();
@@ -512,7 +512,7 @@ namespace Renritia.UI
                                 if (hScrollBar.Value > hScrollBar.Minimum)
                                 {
                                     UpdateTimeScaleGraphOnScroll(false);
-                                    if ((CData.VirtDateList.Count >= (int)(e.NewValue / maxNoOfScrollWin)))
+                                    if ((CData.VirtDateList.Count > (int)(e.NewValue / maxNoOfScrollWin)))
                                     {
                                         int index = (int)(e.NewValue / maxNoOfScrollWin);
                                         // The index is clamped at 0 here because element index
@@ -965,7 +965,7 @@ namespace Renritia.UI
                 }
                 else
                 {
-                    hScrollBar.Value = minscrollvalue;
+                    hScrollBar.Value = Math.Min(minscrollvalue, hScrollBar.Maximum);
                 }
                 // At the last position the window is aligned to end on EndDate.
                 if (hScrollBar.Value == hScrollBar.Maximum)
