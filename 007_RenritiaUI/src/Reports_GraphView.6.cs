@@ -100,6 +100,8 @@ namespace Renritia.UI
         private void tChart1_ClickLegend(object sender, MouseEventArgs e)
         {
             int legendIndex = tChart1.Legend.Clicked(e.X, e.Y);
+            if (legendIndex < 0)
+                return;
             LegendItem legendItem = tChart1.Legend.Items[legendIndex];
             int setpointIndex = 0;
             // Setpoint titles are checked first. A title that matches neither list falls back to
@@ -231,7 +233,7 @@ namespace Renritia.UI
                     k = 0;
 
                 // If this point is where a break line starts, the gap has no value to show.
-                double leftvalue = series.XValues[k];
+                double leftvalue = series.XValues[Math.Min(k, series.Count - 1)];
                 for (int iNoOfLines = 0; iNoOfLines < LineBreakObj.Count; iNoOfLines++)
                 {
                     FastLine breakLine = LineBreakObj[iNoOfLines] as FastLine;
