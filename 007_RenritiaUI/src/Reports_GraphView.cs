@@ -425,7 +425,7 @@ namespace Renritia.UI
 
             maxYVal = max;
             minYVal = min;
-            tChart1.Chart.Axes.Left.SetMinMax(maxYVal, minYVal);
+            tChart1.Chart.Axes.Left.SetMinMax(minYVal, maxYVal);
         }
 
         private void PlotActualDate()
@@ -689,7 +689,7 @@ namespace Renritia.UI
                             maxYVal = value;
                         // Readings without an element plot as 0 but never lower minYVal.
                         if (element != null)
-                            if (noOfSensors == 0 || minYVal > value)
+                            if (!sensorAdded || minYVal > value)
                                 minYVal = value;
                     }
                     sensorAdded = true;
@@ -758,7 +758,7 @@ namespace Renritia.UI
                         if (!sensorAdded || maxYVal < value)
                             maxYVal = value;
                         if (element != null)
-                            if (noOfSensors == 0 || minYVal > value)
+                            if (!sensorAdded || minYVal > value)
                                 minYVal = value;
                     }
                     sensorAdded = true;
