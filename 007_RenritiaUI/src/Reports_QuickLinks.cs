@@ -103,9 +103,9 @@ namespace Renritia.UI
                 Renritia.Controls.Toolbox.TabCollection g = htToolbox.Categories;
                 Renritia.Controls.Toolbox.Tab preferences = g["Preferences"];
                 // The tab is found by its designer text "Preferences", which Localize never
-                // changes. It is removed in every application type, including 02 where Localize
+                // changes. It is removed in every application type except 02, where Localize
                 // made it visible.
-                if (g.Contains(preferences))
+                if (MainForm.appType != "02" && g.Contains(preferences))
                 {
                     g.Remove(preferences);
                 }
