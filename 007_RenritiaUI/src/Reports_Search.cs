@@ -1656,7 +1656,7 @@ namespace Renritia.UI
                         // The typed alarm text must equal an entry of CData.AlarmList exactly,
                         // with case counting. Otherwise the search stops with AlarmNameInvalid
                         // before any record is read.
-                        if (cbAlarmList.Text != "Any Alarm")
+                        if (cbAlarmList.Text != "Any Alarm" && cbAlarmList.Text != MessageResource.AnyAlaram)
                         {
                             if (CheckAlarmName())
                             {
@@ -1842,7 +1842,7 @@ namespace Renritia.UI
                         if (!ckbBackwardSearch.Checked)
                             CData.ProcessNextDate("254", sensorField, currentHighLightedDateTime);
                         else
-                            CData.ProcessPreviousDate("254", name, currentHighLightedDateTime);
+                            CData.ProcessPreviousDate("254", sensorField, currentHighLightedDateTime);
                         SensorDateTime = CData.IsSensorValuePresent(sensorField,
                         cbSearchCriteria.SelectedItem.ToString(), criteriaValue);
                     }
