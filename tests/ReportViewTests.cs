@@ -227,6 +227,35 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// With every event switched off in the event filter, the tabular view has no Events
+        /// column: it lists the readings only, and a row that holds only an event (the door opening
+        /// at 08:10) is left out.
+        /// </summary>
+        [Fact]
+        public void TabularView_WithAllEventsOffListsOnlyTheReadings()
+        {
+            List<int> visible = Enumerable.Range(0, 256).Where(EventFilter.GetEventVisibility).ToList();
+            visible.ForEach(id => EventFilter.UpdateEvent(id, false));
+            try
+            {
+                using (Reports_TabularEventsSensors view = new Reports_TabularEventsSensors(null))
+                {
+                    view.Show();
+                    DataGridView grid = Field<DataGridView>(view, "dgv_TabEventsSensors");
+                    List<string> rows = grid.Rows.Cast<DataGridViewRow>()
+                        .Select(row => string.Join(";", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToList();
+                    Assert.False(grid.Columns.Contains("colEvents"));
+                    Assert.DoesNotContain(rows, row => row.StartsWith("08:10"));
+                    Assert.Contains("08:05;2.0;2.5;3.0", rows);
+                }
+            }
+            finally
+            {
+                visible.ForEach(id => EventFilter.UpdateEvent(id, true));
+            }
+        }
+
+        /// <summary>
         /// The tabular view of a three-day file: under the entire-file filter its next day and end
         /// buttons are enabled on the first day; under a range of days 2-3, applied while it is open
         /// or before it opens, it shows day 2.

@@ -765,7 +765,10 @@ namespace Renritia.UI
 									num6++;
 								}
 							}
-							dgv_TabEventsSensors["colEvents", rowIndex].Value = text6;
+							if (dgv_TabEventsSensors.Columns.Contains("colEvents"))
+							{
+								dgv_TabEventsSensors["colEvents", rowIndex].Value = text6;
+							}
 							if (text2.EndsWith("2") && dgv_TabEventsSensors.Columns.Contains("colSP3"))
 							{
 								dgv_TabEventsSensors["colSP3", rowIndex].Value = string.Empty;
@@ -1053,7 +1056,7 @@ namespace Renritia.UI
 			if (UIManager.AcronymListOff)
 			{
 				tsbAcronymListOn.Text = ControlResource.Reports_GraphView_BtnAcronymListOff;
-				UIManager.AcronymListOff = true;
+				UIManager.AcronymListOff = false;
 				mainForm.GraphAcronymList();
 			}
 			else
@@ -1555,8 +1558,10 @@ namespace Renritia.UI
 					streamWriter.WriteLine(text5);
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				CANLogger.WriteLog("Exception occured at WriteToDelimitedFile " + ex.ToString());
+				MessageBox.Show(ex.Message);
 			}
 			finally
 			{
@@ -1645,10 +1650,10 @@ namespace Renritia.UI
 				}
 				else
 				{
-					// With an empty grid, the toolbar date text has its dashes turned into
-					// slashes, is parsed, and is mapped through GetActualIndexOfDate back to a
+					// With an empty grid, the toolbar date text is parsed in the format it was
+					// written with, and is mapped through GetActualIndexOfDate back to a
 					// virtual date.
-					int actualIndexOfDate = CData.GetActualIndexOfDate(DateTime.Parse(tsbCurrentDate.Text.Replace('-', '/')));
+					int actualIndexOfDate = CData.GetActualIndexOfDate(DateTime.ParseExact(tsbCurrentDate.Text, (Members.DateUnit == Date.DDMMYYYY) ? "dd-MM-yyyy" : "MM-dd-yyyy", CultureInfo.CurrentCulture));
 					DateTime dateTime = CData.VirtDateList[actualIndexOfDate];
 					num = dateTime.ToOADate();
 				}
