@@ -1723,7 +1723,8 @@ namespace Renritia.UI
             {
                 date = DateTime.Parse((dgvTextView.Rows[0].Tag as Document.Field).VirtualDateTime);
             }
-            elementText = dgvTextView.SelectedRows[0].Cells[0].Value.ToString();
+            if (dgvTextView.SelectedRows.Count > 0)
+                elementText = dgvTextView.SelectedRows[0].Cells[0].Value.ToString();
             return date;
         }
         #endregion Get ConfigurationDate and time
@@ -2289,7 +2290,7 @@ namespace Renritia.UI
 
                         }
 
-                        if (fld.Element != null && Document.EventFilter.GetEventVisibility(int.Parse(fld.ID)))
+                        if (fld.Element != null && (string.IsNullOrEmpty(fld.ID) || Document.EventFilter.GetEventVisibility(int.Parse(fld.ID))))
                         {
                             bool isParamADependent = Document.CData.FindField(fld.ID);
                             foreach (var obj in fld.GetFieldElements())
