@@ -506,9 +506,11 @@ namespace Renritia.UI
             }
             catch (Exception ex)
             {
-                // Exceptions, including the parse errors from IsSWUPgradeRequired, go only to the
-                // log box, which is hidden unless auditing is enabled.
+                // Exceptions, including the parse errors from IsSWUPgradeRequired, go to the log
+                // box and a message box, and Browse and Close are enabled again.
                 this.OnShowSwUpgradeLogMessage(ex.Message);
+                this.SetButtonStatus(true);
+                MessageBox.Show(this, ex.Message, MessageResource.SoftwareUpgrade, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -771,6 +773,13 @@ namespace Renritia.UI
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                CANDriver.NotifyTaskCompletedMessageEvent -= new CANDriver.NotifyTaskCompletedMessageHandler(CANDriver_NotifyTaskCompletedMessageEvent);
+                CANDriver.NotifyDownloadSizeEvent -= new CANDriver.NotifyDownloadSizeHandler(CANDriver_NotifyDownloadSizeEvent);
+                CANDriver.NotifyUpgradeProgressEvent -= new CANDriver.NotifyUpgradeProgressHandler(CANDriver_UpgradeProgressEvent);
+                CANDriver.NotifyOutputMessageEvent -= new CANDriver.NotifyOutputMessageHandler(CANDriver_ShowLogEvent);
             }
             base.Dispose(disposing);
         }
