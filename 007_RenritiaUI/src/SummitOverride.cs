@@ -265,7 +265,6 @@ namespace Renritia.UI
                 if (flagDLOverrideShutdownHold)
                 {
                     tmrTimer.Stop();
-                    tmrTimer.Close();
                     flagDLOverrideShutdownHold = false; //reset the flag
                     Thread.Sleep(3000); //this sleep is necessary so at least this send will be written in the command log of the driver
                     
@@ -276,7 +275,6 @@ namespace Renritia.UI
                 if (flagSendCommand)
                 {
                     tmrTimer.Stop();
-                    tmrTimer.Close();
                     flagSendCommand = false;
                     // The array is cleared first so bits from an earlier request do not carry into
                     // this one.
