@@ -224,7 +224,7 @@ namespace Renritia.UI
                                             editingDataGridViewCell.ErrorText = Renritia.Common.Resources.MessageResource.InvalidInputFormat;
                                         }
                                     }
-                                    if (int.TryParse(changedValue, out timeValue) || ptstauto)
+                                    if (ptstauto || int.TryParse(changedValue, out timeValue))
                                     {
                                         if (!string.IsNullOrEmpty(element.MinValue) && !string.IsNullOrEmpty(element.MaxValue))
                                         {
@@ -381,7 +381,7 @@ namespace Renritia.UI
                                             editingDataGridViewCell.ErrorText = Renritia.Common.Resources.MessageResource.InvalidInputFormat;
                                         }
                                     }
-                                    if (float.TryParse(changedValue, NumberStyles.Number, Renritia.Common.Utilities.culture, out floatValueChanged) || ptsactauto)
+                                    if (ptsactauto || float.TryParse(changedValue, NumberStyles.Number, Renritia.Common.Utilities.culture, out floatValueChanged))
                                     {
                                         if (!string.IsNullOrEmpty(element.MinValue) && !string.IsNullOrEmpty(element.MaxValue))
                                         {
