@@ -814,9 +814,17 @@ namespace Renritia.UI
             catch (InvalidOperationException)
             {
                 // A grid that cannot be cleared at that moment throws InvalidOperationException,
-                // and pending edits are committed instead. Grids listed after the one that threw
-                // keep their rows in this pass.
+                // so pending edits are committed and every grid is cleared again.
                 CommitEditRowsForIntelliset();
+                dgvConfiguration.Rows.Clear();
+                dgvFunctional.Rows.Clear();
+                dgvMeters.Rows.Clear();
+                dgvSensors.Rows.Clear();
+                dgvEvents.Rows.Clear();
+                dgvIntervals.Rows.Clear();
+                dgvEventsAndIntervals.Rows.Clear();
+                dgvCustomMessages.Rows.Clear();
+                dgvPrinter.Rows.Clear();
             }
             // Runs whether or not clearing succeeded, so the group buttons are always hidden.
             ClearTabStripButtons();
