@@ -271,12 +271,12 @@ namespace Renritia.UI
                                                     }
                                                     else
                                                     {
-                                                        // break leaves the element loop, so the remaining
-                                                        // elements of this section are not examined for this
+                                                        // continue skips only this element, so the remaining
+                                                        // elements of this section are still examined for this
                                                         // intelliset.
                                                         if (ele.Name == "FreshProtectCont" && val == Math.Round(-12.1, 1))
                                                         {
-                                                            break;
+                                                            continue;
                                                         }
 
                                                         if (val < min)
