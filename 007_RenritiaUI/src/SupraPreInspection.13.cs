@@ -976,7 +976,9 @@ namespace Renritia.UI
                     textbox.ContextMenuStrip = tempContextMenuStrip;
                     this.ctlDataGridTextBox = e.Control as TextBox;
                     isMessageDisplayed = true;
+                    textbox.KeyPress -= GridEdited_KeyPress;
                     textbox.KeyPress += GridEdited_KeyPress;
+                    textbox.KeyDown -= GridEdited_KeyDown;
                     textbox.KeyDown += GridEdited_KeyDown;
                 }
                 else if (dataGridView.CurrentCell is DataGridViewComboBoxCell)
