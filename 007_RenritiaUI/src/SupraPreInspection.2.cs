@@ -101,7 +101,7 @@ namespace Renritia.UI
                         }
                         else
                         {
-                            dateTimeText = DateTime.Now.Date.ToString(ConstantResource.DateFormat1) + " " + DateTime.Now.TimeOfDay.ToString(ConstantResource.DateFormat1);
+                            dateTimeText = DateTime.Now.Date.ToString(ConstantResource.DateFormat1) + " " + DateTime.Now.ToString(ConstantResource.TimeFormat);
                         }
                         // Convert.ToDateTime parses with the current culture. A result it cannot
                         // read throws, is caught below and is reported through HandleException.
