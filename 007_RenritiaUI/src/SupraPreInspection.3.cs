@@ -275,8 +275,8 @@ namespace Renritia.UI
       
         /// <summary>
         /// Asks to save only when a grid was edited and no load is in progress. Returns Yes or No
-        /// from the prompt, otherwise None. The edit flags and hasErrors are cleared before
-        /// returning, whatever the answer.
+        /// from the prompt, otherwise None. The edit flags are cleared before returning, whatever
+        /// the answer; hasErrors is cleared unless the answer is Yes.
         /// </summary>
         private DialogResult IsSaveDataGrid(bool IsClose)
         {
@@ -312,7 +312,8 @@ namespace Renritia.UI
                IsIntellisetGridEdited = false;
            }
         }
-        this.hasErrors = false;
+        if (result != DialogResult.Yes)
+            this.hasErrors = false;
           return result;
     }
 
@@ -574,9 +575,10 @@ namespace Renritia.UI
                                                 // holds a null value is skipped, so match ends true
                                                 // only if at least one child was compared and none
                                                 // differed.
-                                                _iSectionElement1 = GetChildIntellisetElement(CurrentIntelisets, kvChildIntelliset.Key, _iSectionElement.Name);
-                                                if (_iSectionElement1 != null && _iSectionElement.Value != null && _iSectionElement1.Value != null)
+                                                ISectionElement childElement = GetChildIntellisetElement(CurrentIntelisets, kvChildIntelliset.Key, _iSectionElement.Name);
+                                                if (childElement != null && _iSectionElement.Value != null && childElement.Value != null)
                                                 {
+                                                    _iSectionElement1 = childElement;
 
                                                     // For custom messages a blank value falls back to
                                                     // the element's Text, so two blank messages compare
