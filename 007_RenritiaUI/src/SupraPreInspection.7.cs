@@ -166,7 +166,7 @@ namespace Renritia.UI
                                         // in Utilities.culture.
                                         float fl;
                                         fl = float.Parse(val1, Utilities.culture);
-                                        fl = (float)((fl - 32) / 1.8);
+                                        fl = (element.Type == DataTypes.TemperatureDelta.ToString()) ? (float)(fl / 1.8) : (float)((fl - 32) / 1.8);
                                         val1 = fl.ToString(Utilities.culture);
                                     }
                                 }
