@@ -441,6 +441,8 @@ namespace Renritia.UI
                     catch (Exception f)
                     {
                         AuditHandler.LogError(f.ToString());
+                        HandleException(f.Message);
+                        return;
                     }
                     MessageBox.Show(MessageResource.CopySuccesfullMessage, ControlResource.ViewCopyIntelliset, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -965,11 +967,11 @@ namespace Renritia.UI
                     }
                     else if (tempRemainder < increment / (float)2.0)
                     {
-                        result = absValue - tempRemainder;
+                        result = remainder;
                     }
                     else
                     {
-                        result = absValue - tempRemainder + increment;
+                        result = remainder + increment;
                     }
                     if (negResult)
                     {
@@ -1055,7 +1057,7 @@ namespace Renritia.UI
                             }
                             // For an "Off" max off time, 10 is recorded, so unchecking Off
                             // restores 10.
-                            if (element.Name == "PerishMaxOffTime" || element.Name == "FrozenMaxOffTime")
+                            else if (element.Name == "PerishMaxOffTime" || element.Name == "FrozenMaxOffTime")
                             {
                                 if (Cell.Value.ToString() == "Off")
                                 {
