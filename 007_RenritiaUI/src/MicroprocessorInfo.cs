@@ -66,27 +66,6 @@ namespace Renritia.UI
                     microprocessorInfoSection = ControllerAdapter.ActiveController.GetInfo(SectionName.MicroInfo, true);
                 }
                 uiManager.ConstructMicroprocessroInfoUI(pnlMicroprocessorInfo, microprocessorInfoSection);
-                // UIManager.GetMicroprocessorInfoFromUI copies back combo boxes only: each text box
-                // built for an editable value becomes an editable combo box of its name, place and
-                // value.
-                for (int i = 0; i < pnlMicroprocessorInfo.Controls.Count; i++)
-                {
-                    TextBox textBox = pnlMicroprocessorInfo.Controls[i] as TextBox;
-                    if (textBox != null)
-                    {
-                        ComboBox comboBox = new ComboBox();
-                        comboBox.Name = textBox.Name;
-                        comboBox.Enabled = textBox.Enabled;
-                        comboBox.Location = textBox.Location;
-                        comboBox.Width = 150;
-                        comboBox.MaxLength = textBox.MaxLength;
-                        comboBox.Text = textBox.Text;
-                        pnlMicroprocessorInfo.Controls.Add(comboBox);
-                        pnlMicroprocessorInfo.Controls.SetChildIndex(comboBox, i);
-                        pnlMicroprocessorInfo.Controls.Remove(textBox);
-                        textBox.Dispose();
-                    }
-                }
                 btnSend.Enabled = btnSWUpgrade.Enabled = true;
                 AuditHandler.AuditLog(Privileges.MicroprocessorInfoGet.ToString(), (int)Privileges.MicroprocessorInfoGet);
             }

@@ -424,12 +424,12 @@ namespace Renritia.UI
                                     oldvalue = unmergedElement.Value;
                                 }
                                 // Everything from here to the end of the change-detection switch
-                                // sits inside this check. Only ComboBox controls are written back
-                                // and flagged as changed; text boxes and labels with matching
+                                // sits inside this check. Only ComboBox and TextBox controls are
+                                // written back and flagged as changed; labels with matching
                                 // names leave their elements untouched. A disabled combo copies
                                 // its Text through the else branch below, and an enabled Int32
                                 // combo writes its item key.
-                                if (control is ComboBox)
+                                if (control is ComboBox || control is TextBox)
                                 {
                                     if (control.Enabled == true)
                                     {
@@ -437,7 +437,7 @@ namespace Renritia.UI
                                         // evaporator combos are written back in this branch, and
                                         // they store the selected item's key, not its index. Other
                                         // enabled Int32 combos leave their elements as they were.
-                                        if (element.Type == "System.Int32")
+                                        if (element.Type == "System.Int32" && control is ComboBox)
                                         {
                                             ComboBox cb = control as ComboBox;
                                             //Added step 1 (Get the original evaporator for comparison later)
@@ -935,8 +935,9 @@ namespace Renritia.UI
             }
 
             // In demo mode the model's last digit decides which evaporator combos the model combo
-            // drives. '2' drives C1Evap and C2Evap and hides the third row; '3' drives C2Evap and
-            // C3Evap. Other endings hide all evaporator rows and clear the Tag. A missing
+            // drives. '1' drives C1Evap and hides the third row; '2' drives C1Evap and C2Evap and
+            // hides the third row; '3' drives C2Evap and C3Evap. Other endings hide all
+            // evaporator rows and clear the Tag. A missing
             // evaporator control throws KeyNotFoundException, which is swallowed and leaves the
             // Tag as it was.
             if (Utilities.glblnAppInDemoMode && cb.Name == "UnitModelNo")
@@ -958,7 +959,7 @@ namespace Renritia.UI
                         c3Evap.Visible = false;
                     }
 
-                    if (lastDigit.Equals("2"))
+                    else if (lastDigit.Equals("2"))
                     {
                         cb.Tag = "C1Evap,C2Evap";
                         lblC3Evap.Visible = false;
@@ -1660,7 +1661,10 @@ namespace Renritia.UI
                     if (IsUltimaSoftwareInstalled)
                     {
                         cbLocations.Items.Remove(Region.NAO.ToString());
-                        modifiedRegion = "NAO";
+                        if (modifiedRegion == Region.NAO.ToString())
+                        {
+                            modifiedRegion = string.Empty;
+                        }
                     }
                 }
                 else if (cb.SelectedItem.ToString() == ControlType.Standard.ToString())
