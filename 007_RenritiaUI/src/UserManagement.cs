@@ -341,6 +341,12 @@ namespace Renritia.UI
                         return;
                     }
 
+                    if (User.CurrentUserName == this.dgUsers.SelectedRows[0].Cells["UserName"].Value.ToString())
+                    {
+                        MessageBox.Show(MessageResource.ValidationForUserDeletion, MessageResource.UserManagement, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return;
+                    }
+
                     DataGridViewCell dataGridViewCell = this.dgUsers.SelectedRows[0].Cells[ConstantResource.ID];
                     if (this.dgUsers.SelectedRows[0].Cells[ConstantResource.DataGridHeaderRoleName].Value.ToString().Trim() == ConstantResource.SystemAdministrator)
                     {
