@@ -91,7 +91,7 @@ namespace COMCOSVRLib
     public delegate void ICWCCNAccessUnsolEvent_UnsolicitedEventEventHandler([In] short port, [In] short CCNID, [In] ref LIIMSG msg);
     #endregion
     #region ICWCCNDiagAccess
-    [ComImport(), Guid("15B8CBCC-C24E-11D1-A84D-00C04FD8F21A"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeLibType(TypeLibTypeFlags.FDual)]
+    [ComImport(), Guid("15B8CBCC-C24E-11D1-A84D-00C04FD8F21A"), InterfaceType(ComInterfaceType.InterfaceIsDual), TypeLibType(TypeLibTypeFlags.FDual)]
     public interface ICWCCNDiagAccess
     {
         #region Methods
