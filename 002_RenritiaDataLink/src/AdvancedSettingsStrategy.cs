@@ -1195,7 +1195,7 @@ namespace Renritia.DataLink
             {
                 ISection defaultSection = (ISection)defaultEnumerator.Value;
                 ISectionElement[] defaultIntellisetCollection = defaultSection.GetSectionElements();
-                Hashtable tmpIntellisetSection = this.IntellisetDictionary[strIntellisetName];
+                Hashtable tmpIntellisetSection = new Hashtable(this.IntellisetDictionary[strIntellisetName]);
                 tmpIntellisetSection = RemoveKey(tmpIntellisetSection);
                 IDictionaryEnumerator enumerator = tmpIntellisetSection.GetEnumerator();
                 HandleProcessProgress();
