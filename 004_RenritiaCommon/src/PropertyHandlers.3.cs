@@ -578,8 +578,11 @@ namespace Renritia.Common
                     {
                         if (double.TryParse(se.Value, NumberStyles.Number, Utilities.culture, out value))
                         {
-                            // These shared lists are added to on every call and never cleared, so
-                            // they keep growing. Only whether a list contains a digit is used.
+                            // These shared lists are cleared and refilled on every call, so the
+                            // "7" moved below does not stay in the half list for later calls.
+                            halfList.Clear();
+                            oneList.Clear();
+                            zeroList.Clear();
                             halfList.AddRange(halfArr);
                             halfList.Add("7");
                             oneList.AddRange(oneArr);
@@ -621,7 +624,7 @@ namespace Renritia.Common
                                     // containing a '.'.
                                     if (halfList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 0.5;
+                                        value = (int)value + Math.Sign(value) * 0.5;
 
                                     }
                                     else if (zeroList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
@@ -630,7 +633,7 @@ namespace Renritia.Common
                                     }
                                     else if (oneList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
                                     {
-                                        value = (int)value + 1;
+                                        value = (int)value + Math.Sign(value);
                                     }
                                 }
                             }
@@ -644,6 +647,9 @@ namespace Renritia.Common
                     else
                     {
                         // To convert roundoff in celsius.
+                        halfList.Clear();
+                        oneList.Clear();
+                        zeroList.Clear();
                         halfList.AddRange(halfArr);
                         oneList.AddRange(oneArr);
                         zeroList.AddRange(zeroArr);
@@ -671,7 +677,7 @@ namespace Renritia.Common
 
                                         if (halfList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
                                         {
-                                            value = (int)value + 0.5;
+                                            value = (int)value + Math.Sign(value) * 0.5;
 
                                         }
                                         else if (zeroList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
@@ -680,7 +686,7 @@ namespace Renritia.Common
                                         }
                                         else if (oneList.Contains(value.ToString().Substring((value.ToString()).IndexOf('.') + 1, 1)))
                                         {
-                                            value = (int)value + 1;
+                                            value = (int)value + Math.Sign(value);
                                         }
                                     }
                                 }
@@ -797,6 +803,9 @@ namespace Renritia.Common
 
             if (Members.TemperatureUnit == Enumerations.Temperature.FAHRENHEIT)
             {
+                halfList.Clear();
+                oneList.Clear();
+                zeroList.Clear();
                 halfList.AddRange(halfArr);
                 oneList.AddRange(oneArr);
                 zeroList.AddRange(zeroArr);
@@ -808,7 +817,7 @@ namespace Renritia.Common
                 {
                     if (halfList.Contains(dResult.ToString().Substring(dResult.ToString().IndexOf('.') + 1, 1)))
                     {
-                        dResult = (int)dResult + 0.5f;
+                        dResult = (int)dResult + Math.Sign(dResult) * 0.5f;
 
                     }
                     else if (zeroList.Contains(dResult.ToString().Substring(dResult.ToString().IndexOf('.') + 1, 1)))
@@ -817,7 +826,7 @@ namespace Renritia.Common
                     }
                     else if (oneList.Contains(dResult.ToString().Substring(dResult.ToString().IndexOf('.') + 1, 1)))
                     {
-                        dResult = (int)dResult + 1;
+                        dResult = (int)dResult + Math.Sign(dResult);
                     }
                 }
             }
@@ -986,6 +995,9 @@ namespace Renritia.Common
                     double dResult;
                     if (double.TryParse(cell.Value.ToString().Replace(" " + se.Unit, ""), NumberStyles.Number, Utilities.culture, out dResult))
                     {
+                        halfList.Clear();
+                        oneList.Clear();
+                        zeroList.Clear();
                         halfList.AddRange(halfArr);
                         oneList.AddRange(oneArr);
                         zeroList.AddRange(zeroArr);
@@ -1032,7 +1044,7 @@ namespace Renritia.Common
                                     dResult = Math.Round(dResult, 1, MidpointRounding.AwayFromZero);
                                     if (halfList.Contains(dResult.ToString().Substring((dResult.ToString()).IndexOf('.') + 1, 1)))
                                     {
-                                        dResult = (int)dResult + 0.5;
+                                        dResult = (int)dResult + Math.Sign(dResult) * 0.5;
 
                                     }
                                     else if (zeroList.Contains(dResult.ToString().Substring((dResult.ToString()).IndexOf('.') + 1, 1)))
@@ -1041,7 +1053,7 @@ namespace Renritia.Common
                                     }
                                     else if (oneList.Contains(dResult.ToString().Substring((dResult.ToString()).IndexOf('.') + 1, 1)))
                                     {
-                                        dResult = (int)dResult + 1;
+                                        dResult = (int)dResult + Math.Sign(dResult);
                                     }
                                 }
                             }
