@@ -959,11 +959,11 @@ namespace Renritia.Common
                     string maxVal = context.Element.MaxValue; 
                     double minimumTemperature = this.ConvertTemperatureValue(element, ref minVal, true);
                     double maximumTemperature = this.ConvertTemperatureValue(element, ref maxVal, true);
-                    double tempValue = 0;
+                    double tempValue = rMinValue;
                     if (context.Element.Increment > 0)
                     {
                         // The increment is matched by its string form. With an increment other
-                        // than 1 or 0.1, tempValue stays 0 and the cell is overwritten with 0.
+                        // than 1 or 0.1, tempValue keeps the entered value.
                         if (context.Element.Increment.ToString() == tempVal.ToString())
                         {
                             // Whole-degree increments floor the value and both limits. For
@@ -1010,7 +1010,7 @@ namespace Renritia.Common
                     string maxVal = context.Element.MaxValue;
                     double minimumTemperature = this.ConvertTemperatureValue(element, ref minVal, true);
                     double maximumTemperature = this.ConvertTemperatureValue(element, ref maxVal, true);
-                    double tempValue = 0;
+                    double tempValue = rMaxValue;
                     if (context.Element.Increment > 0)
                     {
                         if (context.Element.Increment.ToString() == tempVal.ToString())
