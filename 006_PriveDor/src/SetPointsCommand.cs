@@ -316,6 +316,7 @@ namespace PriveDor
       ISectionElement[] ParametersList = section.GetSectionElements();
 
       Utilities.CreateBitMappedList();
+      SetPointDataDict.Clear();
 
       foreach (SectionElement sectionElement in ParametersList)
       {
@@ -325,8 +326,8 @@ namespace PriveDor
           Utilities.SetBitMappedList(uniqueParameterID.EnumerationId);
 
           ArrayList SetPointDataList = GetElementData(sectionElement);
-          // SetPointDataDict is never cleared, so a repeated ID on a reused instance makes
-          // Dictionary.Add throw.
+          // SetPointDataDict is cleared at the start of each write; a repeated ID within one
+          // section still makes Dictionary.Add throw.
           SetPointDataDict.Add(uniqueParameterID.EnumerationId, SetPointDataList);
         }
       }
