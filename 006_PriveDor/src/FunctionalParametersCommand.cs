@@ -98,6 +98,7 @@ namespace PriveDor
             ISectionElement[] elementList = section.GetSectionElements();
 
             Utilities.CreateBitMappedList();
+            this.USBDataDict.Clear();
             foreach (SectionElement element in elementList)
             {
                 if (String.IsNullOrEmpty(element.UniqueParameterID) == false)
