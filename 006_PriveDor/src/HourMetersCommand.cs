@@ -265,9 +265,7 @@ namespace PriveDor
                 UniqueParameterID UParamID = Utilities.GetParameterType(e.UniqueParameterID);
                 Utilities.SetBitMappedList(UParamID.EnumerationId);
                 ArrayList dataList = GetElementData(e);
-                // Throws if the same enumeration ID is added twice. Entries stay in the dictionary
-                // for the life of this instance.
-                USBDataDict.Add(UParamID.EnumerationId, dataList);
+                USBDataDict[UParamID.EnumerationId] = dataList;
             }
             BitMappedList = Utilities.GetBitMappedList();
             ValidBitMapBits = Utilities.GetValidBitMapBits();
