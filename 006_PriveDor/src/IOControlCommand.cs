@@ -547,7 +547,8 @@ namespace PriveDor
             BitMappedList = Utilities.GetBitMappedList();
             ValidBitMapBits = Utilities.GetValidBitMapBits();
 
-
+            // Data bytes from an earlier write are not part of this request.
+            lstCommandData.Clear();
             LstRet = GetCommandMessage();
             return tcode;
         }
