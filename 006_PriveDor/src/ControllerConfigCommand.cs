@@ -54,10 +54,11 @@ namespace PriveDor
         }
 
         /// <summary>
-        /// Expected reply layout is the command byte, a byte holding the bit count, then the
-        /// valid-bits bitmap and the data-present bitmap, each with its highest byte first, then
-        /// the element values in ascending id order. Values are written into the elements of the
-        /// section passed in, not into a new section.
+        /// Expected reply layout is the command byte, a status byte (a nonzero status is returned
+        /// as is), a byte holding the bit count, then the valid-bits bitmap and the data-present
+        /// bitmap, each with its highest byte first, then the element values in ascending id
+        /// order. Values are written into the elements of the section passed in, not into a new
+        /// section.
         /// </summary>
         private int ParseReadDataResponse(byte[] response, ref ISection section)
         {
@@ -66,6 +67,10 @@ namespace PriveDor
             currentIndex = 0;
             byte bCommandID = response[currentIndex + 1];
             currentIndex++;
+            if (bCommandID != 0)
+            {
+                return Convert.ToInt32(bCommandID);
+            }
             byte bBitMapBits = response[currentIndex + 1];
             currentIndex++;
             byte bBitMapBytes = Utilities.GetTotalBitMapBytes(bBitMapBits);
