@@ -240,6 +240,10 @@ namespace Renritia.UI
         private void menuItemToolbox_CheckedChanged(Object sender, EventArgs e)
         {
             ToolWindow toolWindow = dockManager.ToolWindows[typeof(QuickLink).FullName];
+            if (toolWindow == null)
+            {
+                return;
+            }
             // The check state is read from the menu item, not from the sender, so this handler can
             // also be called directly with null arguments.
             if (menuItemToolbox.CheckState == CheckState.Checked)       //State of the tool box
