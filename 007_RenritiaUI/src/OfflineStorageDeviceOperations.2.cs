@@ -122,8 +122,12 @@ namespace Renritia.UI
                             DriveInfo driverInf = new DriveInfo(drive);
 
                             // Drives that are not FAT or FAT32 are left out of the list.
-                            // DriveFormat throws on a drive that is not ready, and the outer catch
-                            // then ends the rest of the scan.
+                            // DriveFormat throws on a drive that is not ready, so such a drive is
+                            // skipped first.
+                            if (!driverInf.IsReady)
+                            {
+                                continue;
+                            }
                             if (driverInf.DriveFormat.ToUpper() != "FAT" && driverInf.DriveFormat.ToUpper() != "FAT32")
                             {
 
