@@ -116,11 +116,11 @@ namespace Renritia.UI
                 }
                 else
                 {
-                    // The span is rebuilt from its Hours component alone, dropping minutes and
-                    // seconds; e.g. 5 h 40 min becomes 5 h.
+                    // The span is rebuilt from its Days and Hours components, dropping minutes
+                    // and seconds; e.g. 5 h 40 min becomes 5 h.
                     if (adjTimeSpan.Minutes != 0)
                     {
-                        adjTimeSpan = new TimeSpan(adjTimeSpan.Hours, 0, 0);
+                        adjTimeSpan = new TimeSpan(adjTimeSpan.Days, adjTimeSpan.Hours, 0, 0);
                     }
 
                     if (adjTimeSpan > TimeSpan.Parse("12:00:00"))
@@ -305,7 +305,7 @@ namespace Renritia.UI
             {
                 if (newTimeSpan.Minutes != 0)
                 {
-                    newTimeSpan = new TimeSpan(newTimeSpan.Hours, 0, 0);
+                    newTimeSpan = new TimeSpan(newTimeSpan.Days, newTimeSpan.Hours, 0, 0);
                 }
 
                 if (newTimeSpan > TimeSpan.Parse("12:00:00"))
