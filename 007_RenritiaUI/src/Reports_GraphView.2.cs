@@ -952,7 +952,7 @@ namespace Renritia.UI
             if (UIManager.AcronymListOff == true)
             {
                 tsbAcronymListOn.Text = (ControlResource.Reports_GraphView_BtnAcronymListOff);
-                UIManager.AcronymListOff = true;
+                UIManager.AcronymListOff = false;
                 mainform.GraphAcronymList();
             }
             else
