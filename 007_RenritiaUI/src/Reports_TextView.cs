@@ -3898,7 +3898,7 @@ namespace Renritia.UI
                             curSheetName = prevActDate.ToString("MM-dd-yyyy");
                     }
 
-                    if (fld.Element != null && Document.EventFilter.GetEventVisibility(int.Parse(fld.ID)))
+                    if (fld.Element != null && (string.IsNullOrEmpty(fld.ID) || Document.EventFilter.GetEventVisibility(int.Parse(fld.ID))))
                     {
                         bool isParamADependent = Document.CData.FindField(fld.ID);
                         foreach (var obj in fld.GetFieldElements())
