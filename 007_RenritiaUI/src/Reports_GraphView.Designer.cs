@@ -959,13 +959,13 @@ namespace Renritia.UI
                         * */
                     SetYAxisMinMax();
 
-                    tChart1.Chart.Axes.Left.SetMinMax(maxYVal + scaleTolerance, minYVal - scaleTolerance);
+                    tChart1.Chart.Axes.Left.SetMinMax(minYVal - scaleTolerance, maxYVal + scaleTolerance);
                 }
                 else if (YUserScale)
                 {
-                    tChart1.Chart.Axes.Left.SetMinMax(upperYLimit, lowerYLimit);
+                    tChart1.Chart.Axes.Left.SetMinMax(lowerYLimit, upperYLimit);
                     if (graphType == GraphType.AllSensors)
-                        tChart1.Chart.Axes.Right.SetMinMax(rightUpperYLimit, rightLowerYLimit);
+                        tChart1.Chart.Axes.Right.SetMinMax(rightLowerYLimit, rightUpperYLimit);
                 }
 
 
