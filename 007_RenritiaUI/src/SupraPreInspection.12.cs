@@ -171,7 +171,7 @@ namespace Renritia.UI
                                         // Enumerated ones are only looked at for SSParameters.
                                         if (ele.Enumeration == null)
                                         {
-                                            double val = 0, min = 0, max = 0, def = 0;
+                                            double val = 0, min = 0, max = 0, def = 0, minutesPerUnit = 0;
                                             string valStr = string.Empty, minStr = string.Empty, maxStr = string.Empty, defStr = string.Empty;
                                             if (ele.Value != null)
                                             {
@@ -229,9 +229,11 @@ namespace Renritia.UI
                                                     // the scan.
                                                     double hoursValue = double.Parse(ele.Value.ToString()), valToConvert = 0;
                                                     if (ele.Unit == "Hours")
-                                                        valToConvert = hoursValue / 60;
+                                                        minutesPerUnit = 60;
                                                     else if (ele.Unit == "Days")
-                                                        valToConvert = hoursValue / (24 * 60);
+                                                        minutesPerUnit = 24 * 60;
+                                                    if (minutesPerUnit > 0)
+                                                        valToConvert = hoursValue / minutesPerUnit;
 
                                                     val = valToConvert;
                                                     double.TryParse(ele.MinValue.ToString(), out min);
@@ -281,14 +283,15 @@ namespace Renritia.UI
 
                                                         if (val < min)
                                                         {
-                                                            // The element is clamped to its limit. The report
-                                                            // still shows the value read before clamping,
-                                                            // because valStr and val were taken earlier.
-                                                            ele.Value = ele.MinValue;
+                                                            // The element is clamped to its limit, in minutes for
+                                                            // reset intervals. The report still shows the value
+                                                            // read before clamping, because valStr and val were
+                                                            // taken earlier.
+                                                            ele.Value = minutesPerUnit > 0 ? (min * minutesPerUnit).ToString() : ele.MinValue;
                                                         }
                                                         if (val > max)
                                                         {
-                                                            ele.Value = ele.MaxValue;
+                                                            ele.Value = minutesPerUnit > 0 ? (max * minutesPerUnit).ToString() : ele.MaxValue;
                                                         }
 
                                                         if (Members.TemperatureUnit == Temperature.FAHRENHEIT)
