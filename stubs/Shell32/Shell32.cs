@@ -1,5 +1,5 @@
 // Stand-in for Shell32 (the Windows shell's COM objects Shell, Folder, FolderItem), written from
-// OfflineStorageDeviceOperations.11.cs in 007_RenritiaUI. As the shell does, it shows a zip file
+// OfflineStorageDeviceOperations.USBMicroProgram.cs in 007_RenritiaUI. As the shell does, it shows a zip file
 // as a folder: NameSpace opens a directory or a zip archive, Items lists its top-level entries,
 // and CopyHere copies an item (a folder with all it holds, or a file) into the folder for real,
 // extracting it when it comes from an archive. Copies overwrite without asking.
