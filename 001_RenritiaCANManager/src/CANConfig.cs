@@ -785,7 +785,7 @@ namespace Renritia.CANManager
                                         break;
                                     case CANEnums.ZENITH_PARAM_VALUE_TYPE.FUNCTIONAL_BYTE:
                                         if (config.ParamEnumID == (int)CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.ODOMETER_UNIT_VALUE ||
-                                           config.ParamEnumID == (int)CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.SHORT_POWER_OUTAGE_MODE) //BugId 1815
+                                           config.ParamEnumID == (int)CANEnums.ZENITH_FUNC_PARAM_BYTE_ENUM.SHORT_POWER_OUTAGE_MODE)
                                         {
                                             // The display text "Off" is turned into 0 and stored
                                             // back into the parameter before it is converted.

@@ -237,7 +237,6 @@ namespace Renritia.CANManager
                                     Thread.CurrentThread.CurrentCulture = original;
                                     element.Value = value;
                                 }
-                                //Fix for ATR-1437
                                 if (errorCode == "0" || errorCode == "1")
                                 {
                                     section.UpdateSectionElement("DieselElectricRelay", errorCode);
@@ -567,7 +566,6 @@ namespace Renritia.CANManager
                                     Thread.CurrentThread.CurrentCulture = original;
                                     element.Value = value;
                                 }
-                                //Fix for ATR-1437
                                 if (errorCode == "0" || errorCode == "1")
                                 {
                                     section.UpdateSectionElement("DieselElectricRelay", errorCode);
@@ -1024,7 +1022,7 @@ namespace Renritia.CANManager
                         List<string> EngineSensorsList = new List<string>() { "EngineLoadRPSI", "EngineFuelTemp", "EngineInjectorPressure", "EngineBarometricPressure", "EngineFuelRate", "EngineTotalFuelUsed" ,"EngineOilTemp","EngineFuelInletPress"};
                         // For this one model number, the listed engine sensors are made visible
                         // before the read filter runs, so that they get requested.
-                        if (Utilities.SelModelNumber == "NDK373N6LF0")//ATR-7279
+                        if (Utilities.SelModelNumber == "NDK373N6LF0")
                         {
                             if (EngineSensorsList.Contains(element.Name))
                             {
@@ -1046,7 +1044,6 @@ namespace Renritia.CANManager
                              || canParamID.MessageType == 12
                              || canParamID.MessageType == 10
                              || canParamID.MessageType == 11
-                               //Fix for ATR-342
                              || (canParamID.MessageType == 2 && element.Name == "ContinuousRunorStart")))
                         {
                             ZenithCANParameter requestParameter = new ZenithCANParameter();
@@ -1211,7 +1208,7 @@ namespace Renritia.CANManager
                         // ATL or Tier 4i models
                         element.Visible = true;
                     }
-                    //TPACK-2426 Eco Mode Configuration
+                    // Eco Mode Configuration
                     if (element.Name == "EcoMode")
                     {
                         if (Utilities.SelModelNumber == "NDUF7CN0AHN" || Utilities.SelModelNumber == "NDUG7CN0AHN")//TPACK TC25 & TC35 2020
@@ -1657,7 +1654,6 @@ namespace Renritia.CANManager
                                 || canParamID.MessageType == 3))
 
                             {
-                                //Fix For CR-O0013 ----- Start
                                 if ((element.Name.Equals("CityPiekStartHEV") || element.Name.Equals("CityPiekEndHEV")))
                                 {
                                     string cityPnStart = element.Value;
@@ -1671,7 +1667,6 @@ namespace Renritia.CANManager
                                         element.Value = cityPnStart;
                                     }
                                 }
-                                //Fix For CR-O0013 ----- End                           
 
                                 if (canParamID.LockOut == 0)
                                 {
