@@ -415,7 +415,7 @@ namespace Renritia.DataLink
 
             iCount++;
 
-            /*DECC-272: Not required in OS other than XP because in newer OS driver will take card on the fly*/
+            /* Not required in OS other than XP because in newer OS driver will take card on the fly*/
             if (Environment.GetEnvironmentVariable("ProgramFiles(x86)") == null)
             {
                 try
@@ -2355,7 +2355,7 @@ namespace Renritia.DataLink
                         Array.Copy(extractionRecord, 24 - (MAINHEADERLENGTH), summInfo.unitDescript.TrailerID, 0, 10);
                         string tId = new string(summInfo.unitDescript.TrailerID);
                         tId = GetValidTrailerID(tId);
-                        // VC-3790 show trailer id upto character space
+                        // Show the trailer id up to the first space.
                         if (tId.Contains(" "))
                         {
                             tId = tId.Substring(0, tId.IndexOf(' '));
@@ -2489,7 +2489,7 @@ namespace Renritia.DataLink
             return new string(tIdArray);
         }
         #region DECC-264
-        //DECC-264: Methods ported from the legacy C++ library:
+        // Methods ported from the legacy C++ library:
         //OpenPCTable
         //InitializePCCard
         //EvaluateCard

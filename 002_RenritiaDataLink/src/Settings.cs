@@ -350,9 +350,7 @@ namespace Renritia.DataLink
         private bool isFileChanged;
         private bool blnIsModelSelectedbyUser = false;
         private bool isSummitFile;
-        //Iris 2.0.0 BugO-1077
         public bool Renritia_file_Type;
-        //Bug O -1160
         public bool Advance_file_type = false;
 
         /// <summary>
@@ -881,10 +879,8 @@ namespace Renritia.DataLink
         private string GetModelId()
         {
             string header = string.Empty;
-            //Bug O-1077
             Renritia_file_Type = false;
             Advance_file_type = false;
-            //Bug O-1160
             try
             {
                 if (dataBuffer != null && dataBuffer.Length > 0)
@@ -902,7 +898,7 @@ namespace Renritia.DataLink
                         // BlockCopy throw, and the catch at the end turns that into
                         // InvalidSettingsFile.
                         byte[] arrayHeader = new byte[lenHeader];
-                        //Check 1- BrirorenMate Issue For RenritiaCommand Configuration File.. Refer defect: 444061.
+                        //Check 1- BrirorenMate Issue For RenritiaCommand Configuration File..
                         if (arrayHeader.Length < lenHeader)
                         {
                             //Iris 2.0.0
@@ -916,7 +912,6 @@ namespace Renritia.DataLink
                         return header;
                     }
 
-                    //Bug 1160
 
                     //Advance Checksum check
 
@@ -927,7 +922,7 @@ namespace Renritia.DataLink
                     ConfigurationFileHeader fileHeader = new ConfigurationFileHeader();
                     int len = Members.GetSize(fileHeader);
                     byte[] array = new byte[len];
-                    //Check 1- BrirorenMate Issue For RenritiaCommand Configuration File.. Refer defect: 444061.
+                    //Check 1- BrirorenMate Issue For RenritiaCommand Configuration File..
                     if (dataBuffer.Length < len)
                     {
                         this.setup = null;

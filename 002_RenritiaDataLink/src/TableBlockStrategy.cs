@@ -151,7 +151,7 @@ namespace Renritia.DataLink
 								   (element.Type == DataTypes.TempDif.ToString())
 								   )
 								{
-									//SV-2937 This elemenet's we have set max as 75 and min as -22
+									//This elemenet's we have set max as 75 and min as -22
 									//so if incoming value is bigger then its max value then setting max value to it
 									
 									if (element.Name == "FrozenShutdownOffset")
@@ -267,7 +267,7 @@ namespace Renritia.DataLink
 							    (element.Type == DataTypes.TempDif.ToString())
 							    )
 						    {
-								//SV-2937 This elemenet's we have set max as 75 and min as -22
+								//This elemenet's we have set max as 75 and min as -22
 								//so if incoming value is bigger then its max value then setting max value to it
 								if (element.Name == "FrozenShutdownOffset")
 								{
@@ -831,7 +831,6 @@ namespace Renritia.DataLink
 							}
 							break;
 						case DataTypes.Pressure:
-                            //SV-2319
 							if (sectionElement.Name == "PerishRestartTemp"
 							    || sectionElement.Name == "PerishOverrideTemp"
 							    || sectionElement.Name == "FrozenRestartTemp"

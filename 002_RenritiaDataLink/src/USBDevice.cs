@@ -57,7 +57,7 @@ using Renritia.Common.Resources;
 
 namespace Renritia.DataLink
 {
-    //NDE6986-17 - Analyzer must detect USBs the same as main panel and be able to show log files, intelliset, and all other USB functions.
+    // Analyzer must detect USBs the same as main panel and be able to show log files, intelliset, and all other USB functions.
     // Fixes reading downloads not showing correct number of existing downloads. 
     public class USBDevice : BaseOfflineDevice
     {
