@@ -147,7 +147,7 @@ namespace Renritia.Common
             MultiTempParameters.Add("C3 Minimum Setpoint");
         }
 
-        //#82 - Connection Settings
+        // Connection Settings
         public enum ConnectionType
         {
             Serial = 0,
@@ -188,14 +188,14 @@ namespace Renritia.Common
             BaudRate9600 = 9600,
             COMM_9600 = 9600,
         }
-        //#418 - IntelliSet
+        // IntelliSet
 
         public enum OpreationResult : byte
         {
             Failure = 0x00,
             Success = 0x01
         }
-        //#480 - Application Configuration
+        // Application Configuration
 
         public enum AuditLogType : byte
         {
@@ -422,7 +422,7 @@ namespace Renritia.Common
         }
 
 
-        //#241 - Application Settings
+        // Application Settings
         public enum Date : byte
         {
             MMDDYYYY = 0x00,
@@ -430,7 +430,7 @@ namespace Renritia.Common
             DD_MM_YYYY = DDMMYYYY,
         }
 
-        //#252 Datalink Configuration
+        // Datalink Configuration
         public enum Status : byte
         {
             /// <summary>
@@ -661,7 +661,7 @@ namespace Renritia.Common
             CANChannel,
         }
 
-        //#163 - Setup Engineering Features
+        // Setup Engineering Features
 
         public enum SystemRoles : byte
         {
@@ -756,7 +756,7 @@ namespace Renritia.Common
             SetDateTime = 0x56,
         }
 
-        //#200 Reports
+        // Reports
         public enum Printing : byte
         {
             Print = 0x00,
@@ -764,13 +764,13 @@ namespace Renritia.Common
             Ignore,
         }
 
-        //#201 Reports Open
+        // Reports Open
         public enum ReportsOpenStatus : byte
         {
             InvalidFileFormat = 0x00,
             Success
         }
-        //#424 - Page Setup
+        // Page Setup
         public enum Region
         {
             NAO = 0x00,
@@ -790,8 +790,8 @@ namespace Renritia.Common
             COMPARTMENT3
         }
 
-        //#424 - Page Setup
-        //#497 - Engineering Features - Stand Alone Mode
+        // Page Setup
+        // Engineering Features - Stand Alone Mode
         public enum ModelFamily : byte
         {
             Standard = 0x00,

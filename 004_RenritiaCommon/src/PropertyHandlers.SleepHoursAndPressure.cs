@@ -152,7 +152,7 @@ namespace Renritia.Common
                             // "15.1M" or "60M".
                             totalEngineHoursCell.Value = totalEngineHrsvalue + "H " + Math.Round((totalHrs - Math.Floor(totalHrs)) * 60, 1) + "M";
                         }
-                        // CR 262 - set isTimerReachedMax to true if Total hours Renritia sleep meter reaches more than 25 hours
+                        // Set isTimerReachedMax to true if Total hours Renritia sleep meter reaches more than 25 hours
                         if (totalSleeepHrs > 25)
                         {
                             // Utilities.isTimerReachedMax is shared state, so any one of the total
@@ -240,7 +240,7 @@ namespace Renritia.Common
                             }
                         }
 
-                        // CR 262 - set isTimerReachedMax to true if Total hours meter reaches more than 25 hours of sleep
+                        // Set isTimerReachedMax to true if Total hours meter reaches more than 25 hours of sleep
                         if (totalHours > 25)
                         {
                             Utilities.isTimerReachedMax = true;

@@ -622,7 +622,7 @@ namespace Renritia.Common
                     MaxValue = ConvertTemperatureValue(element, ref maxTempValue, false);
                     MinValue = ConvertTemperatureValue(element, ref minTempValue, false);
                 }
-                //BugId : 184623 Unable to set FrozenShutdowmOffSet with negative values
+                // Negative values must be accepted here, e.g. for FrozenShutdowmOffSet.
                 if (textBoxValue > MaxValue || textBoxValue < MinValue)
                 {
                     customTextBox.ErrorText = string.Format(MessageResource.SetPointValueChangeMessage,
@@ -841,7 +841,6 @@ namespace Renritia.Common
                 // steps.
                 float maxValueRange = ConvertTemp(context.Element, ref maxConvertedValue, false);
                 float minValueRange = ConvertTemp(context.Element, ref minConvertedValue, false);
-                //BugId : 64765 The warm produce set point broken -67 shows min -32 value bug issue fixed
                 if ((Members.TemperatureUnit == Temperature.FAHRENHEIT) && (unit == "°F"))
                 {
                     minValueRange = (float)Math.Round(minValueRange, 0);

@@ -268,7 +268,7 @@ namespace Renritia.Common
                         //Float is result with lower precision. Hence rounding error might occur and
                         //this might cause to decrease resolution.
 
-                        //rId:2372 - Display a rounded up value, so that the value doesnt reduce by 1 pt (bug - in case 26.6 --> 25.9)
+                        // Display a rounded up value, so that the value doesnt reduce by 1 pt (e.g. 26.6 --> 25.9)
                         float valToRround = value;
                         // With a 1 degree step, the fraction is rounded at the first decimal so
                         // the setpoint does not lose a degree to float error.
@@ -376,7 +376,7 @@ namespace Renritia.Common
                         //Float is result with lower precision. Hence rounding error might occur and
                         //this might cause to decrease resolution.
 
-                        //rId:2372 - Display a rounded up value, so that the value doesnt reduce by 1 pt (bug - in case 26.6 --> 25.9)
+                        // Display a rounded up value, so that the value doesnt reduce by 1 pt (e.g. 26.6 --> 25.9)
                         float valToRround = value;
                         if (element.Increment == 1)
                             valToRround = TruncateFloat(value);
@@ -424,7 +424,7 @@ namespace Renritia.Common
                         //Float is result with lower precision. Hence rounding error might occur and
                         //this might cause to decrease resolution.
 
-                        //rId:2372 - Display a rounded up value, so that the value doesnt reduce by 1 pt (bug - in case 26.6 --> 25.9)
+                        // Display a rounded up value, so that the value doesnt reduce by 1 pt (e.g. 26.6 --> 25.9)
                         float valToRround = value;
                         if (element.Increment == 1)
                             valToRround = TruncateFloat(value);
@@ -521,7 +521,7 @@ namespace Renritia.Common
                         //Float is result with lower precision. Hence rounding error might occur and
                         //this might cause to decrease resolution.
 
-                        //rId:2372 - Display a rounded up value, so that the value doesnt reduce by 1 pt (bug - in case 26.6 --> 25.9)
+                        // Display a rounded up value, so that the value doesnt reduce by 1 pt (e.g. 26.6 --> 25.9)
                         float valToRround = value;
                         if (element.Increment == 1)
                             valToRround = TruncateFloat(value);
@@ -569,7 +569,7 @@ namespace Renritia.Common
                         //Float is result with lower precision. Hence rounding error might occur and
                         //this might cause to decrease resolution.
 
-                        //rId:2372 - Display a rounded up value, so that the value doesnt reduce by 1 pt (bug - in case 26.6 --> 25.9)
+                        // Display a rounded up value, so that the value doesnt reduce by 1 pt (e.g. 26.6 --> 25.9)
                         float valToRround = value;
                         if (element.Increment == 1)
                             valToRround = TruncateFloat(value);
@@ -935,7 +935,6 @@ namespace Renritia.Common
         /// <summary>
         /// float rounds the value, and takes the truncated form by value
         /// e.g. 85.6 gets rounded to 86, then truncated to 85.78 -> 85 --> Zenith 85 (not 86), val passed = 85 
-        /// Issue Logged:2372 
         /// </summary>
         /// <param name="val"></param>
         /// <returns></returns>

@@ -95,7 +95,7 @@ namespace Renritia.Common
             {
                 // Name substitution happens before the path and base-model lookups, so both use
                 // the substituted name.
-                if (fileName == "BLANKMODEL") //#896 - NP-726 - Temporary Work around
+                if (fileName == "BLANKMODEL") // Temporary workaround
                 {
                     fileName = "NDE33EN6BFX";
                 }
