@@ -56,7 +56,6 @@ namespace Renritia.UI
                     DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle();
                     dataGridViewCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-                    //DTS-3655
                     if (DataLink.MessageAdapter.m_enum_MessageType == DataLink.enum_MessageType.PM_ND_Data_Recorder_CT411 || cbModelFamily.Text.Contains( "Standard"))
                     {
                         tsbSensors.Visible  = false;
@@ -1434,7 +1433,7 @@ namespace Renritia.UI
                                                                 dataGridView.Rows[rowNo].Cells[colValue] = ctbCell;
                                                             }
                                                         }
-                                                        else //GP-2966 GP-2967 GP-2968 GP-2969 GP-2960
+                                                        else
                                                         {
                                                             DataGridViewTextBoxCell dataGridViewTextBoxCellColValue = new DataGridViewTextBoxCell();
                                                             // Custom message length is capped from BitLength, at

@@ -392,7 +392,7 @@ namespace Renritia.UI
                             // Only the first element handled in this pass runs with a clean
                             // context.
                             uiContext.CleanContext = false;
-                            //CR53 Change Highlight the out of range params in red,CR286 Color Black instead of red
+                            // Highlight the out of range params.
                             if (outOfRangeIntellisetValues != null && outOfRangeIntellisetValues.Count > 0 && setupMode != EnumSetupModes.ViewCopyIntelliset)
                             {
                                 string intellisetCheck = "";
@@ -516,7 +516,6 @@ namespace Renritia.UI
                                         }
                                         else
                                         {
-                                            //CR: 402
                                             mOriginalValue = element.MinValue;
                                         }
                                     }
@@ -577,7 +576,7 @@ namespace Renritia.UI
             }
         }
 
-        private void ConvertRangeProtectTemperature(string eleValue, ref string convertedValue)//CR:235
+        private void ConvertRangeProtectTemperature(string eleValue, ref string convertedValue)
         {
             float temp_Value = 0;
             if (null != eleValue)
@@ -606,7 +605,7 @@ namespace Renritia.UI
             }
         }
 
-        private void ConvertRangeProtectMinMaxTemp(string eleMinMaxValue, ref string convertedValue)//CR:235
+        private void ConvertRangeProtectMinMaxTemp(string eleMinMaxValue, ref string convertedValue)
         {
             float tempValue;
             if (null != eleMinMaxValue)

@@ -74,7 +74,7 @@ namespace Renritia.UI
         /// </summary>
         private void LoadModelDetails()
         {
-            //TFS # 648 - Enable the combo box for location and type as they will not be populated with controller data
+            // Enable the combo box for location and type as they will not be populated with controller data
             cbLocations.Enabled = cbControllerType.Enabled = true;
             cbModelNumber.Enabled = cbModelFamily.Enabled = true;
             cbModelNumber.Items.Clear();
@@ -100,7 +100,6 @@ namespace Renritia.UI
             ModelToControlTypeDictionary = ModelHelper.FillModelInfoWithControllerStrategy();
             ModelToFamilyNameDictionary = ModelHelper.FillModelWithModelFamilyInformation();
 
-            //TFS# 671
             List<string> obj = GetLocationInformation();
             cbLocations.Items.AddRange(obj.ToArray());
             List<string> cntlobj = GetControllerTypeInformation();
@@ -108,9 +107,9 @@ namespace Renritia.UI
 
             if (Members.ConnectionType == ConnectionType.CAN)
             {
-                //as per TFS-838: on clicking EDIT FILE button from Main menu screen, in configure unit screen the combo box is empty
+                // The family list is filled here, or the combo box is empty in configure unit after EDIT FILE on the Main menu.
 
-                //TFS#11379 changes related to Family Name setting
+                // Family names for CAN.
                 cbModelFamily.Items.Add("Vector");
                 cbModelFamily.Items.Add(MODELFAMILY_ULTIMA);
             }
@@ -120,7 +119,7 @@ namespace Renritia.UI
                 // modes.
                 foreach (string siteLocation in mxmlReader.GetComboBoxValues("ModelFamily"))
                 {
-                    //as per MMR: 191 do not display Standard Micro in Configure Unit wizard 
+                    // Do not display Standard Micro in Configure Unit wizard
                     if (siteLocation == "Standard Micro" && 
                         (SetupModes == EnumSetupModes.DataMicroprocessorSetupWitoutHeader || SetupModes == EnumSetupModes.DataMicroprocessorAlarmReset))
                     {
@@ -178,14 +177,13 @@ namespace Renritia.UI
             //check for active controller is available
             isActiveControllerAvailable = false;
             Members.CurrConectedModelNo = string.Empty;
-            //SDT#614: When connected via Demo mode - no need to read from controller.
+            // When connected via Demo mode - no need to read from controller.
             if (SetupModes == EnumSetupModes.DataMicroprocessorSetup && Renritia.Common.Utilities.glblnAppInDemoMode)
             {
                 isActiveControllerAvailable = false;
                 Utilities.glIsControllerAvailable = isActiveControllerAvailable;
                 lvblnLoadingFirsttime = true;
                 btnAdditionalInfo.Visible = false;
-                //TFS# 821
                 cbModelFamily.SelectedIndex = Utilities.gliCurrModelFamily;
                 return;
             }
@@ -252,9 +250,9 @@ namespace Renritia.UI
                     return;
                 }
 
-                //as per TFS-838:handled issue SELECT Model by default when cliked file from main this will not apply
+                // After Edit File on the Main menu, SELECT Model is not selected by default.
                 
-                //as per TFS: 838 while clicking the Edit file button In main menu, we should retain the old settings 
+                // After the Edit file button in the Main menu, the old settings are retained.
                 if (UIManager.FromEditFileBtnClick && Utilities.gliCurrModelFamily == (int)ModelFamily.Standard)
                 {
                     if (SetupModes == EnumSetupModes.DataMicroprocessorSetupWitoutHeader ||
@@ -279,7 +277,7 @@ namespace Renritia.UI
                         return;
                     }
                 }
-                //TFS#871 - Changed the condition from ModelFamily.StandardMicro to default Ultra
+                // The default is Ultra rather than StandardMicro.
                 // If header model had been selected from select model PC-Card screen. upon clicking Edit File from Main.
                 if (cbModelFamily != null && Utilities.gliCurrModelFamily < cbModelFamily.Items.Count)
                 {
@@ -295,7 +293,7 @@ namespace Renritia.UI
         /// </summary>
         private void PopulateEvapControl()
         {
-            //MMR 367 and 506 implementation - Not to disable Evap option in EasTrak Less configure unit to avoid customer setup variation
+            // Do not disable the Evap option in EasTrak Less configure unit to avoid customer setup variation
             if (MessageAdapter.m_enum_MessageType == enum_MessageType.ConfigurationDetails_EvapConfigurations ||
                 MessageAdapter.m_enum_MessageType == enum_MessageType.ConfigurationDetails_WithoutEvapConfigurations)
             {
@@ -820,9 +818,9 @@ namespace Renritia.UI
                     }
 
                     #endregion
-                    //TFS#4175, 4176, 4178 - macro string got be stored as per the language translations ENGLISH or SPANISH,
+                    //macro string got be stored as per the language translations ENGLISH or SPANISH,
                     //                      reason being macro codes won't have different language versions and the SQL table of macros will accept only ENGLISH version as its primary keys.
-                    if (dataGridView.Name == "dgvCustomMessages" && MessageAdapter.m_enum_MessageType != enum_MessageType.ConfigurationDetails_WithoutEvapConfigurations)// SDT-1484 - convert the message only when save from UI. If it is 2.5.1.0 SSntMMR#1 don't convert - Zenith Messge
+                    if (dataGridView.Name == "dgvCustomMessages" && MessageAdapter.m_enum_MessageType != enum_MessageType.ConfigurationDetails_WithoutEvapConfigurations)// Convert the message only when save from UI. If it is 2.5.1.0 SSntMMR#1 don't convert - Zenith Messge
                     {
                         // Null value and default become empty first so Trim cannot fail. A message
                         // equal to its default after trimming is blanked in online setup mode and
@@ -850,7 +848,7 @@ namespace Renritia.UI
                         }
                     }
 
-                    //TFS# 441 Thermistor Options
+                    // Thermistor Options
                     ISectionElementFunctionHandler[] functionHandlers = element.GetFunctionHandlers();
                     // Function handlers run after Value is updated and receive this element and
                     // row through uiContext.

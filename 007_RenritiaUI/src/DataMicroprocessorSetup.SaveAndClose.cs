@@ -709,7 +709,7 @@ namespace Renritia.UI
 
                     if (this.hasErrors)
                     {
-                        //Bug fix #8718, this is to handle with the situation when the validation failed for the first time,
+                        // This handles the situation when the validation failed for the first time,
                         //but has succeeded second time, and the model has been changed after the first validation failure,
                         //we need to present a message to the user.
                         selectionModelHandle = false;

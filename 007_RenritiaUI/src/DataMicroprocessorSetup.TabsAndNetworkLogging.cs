@@ -236,7 +236,7 @@ namespace Renritia.UI
                 }
                 else if (rbCardConfiguration.Checked)
                 {
-                    //0000011263: Settings from card are not picked but default settings are picked.
+                    // Card settings for another model are not used; the default settings are used instead.
                     if ((UIManager.CurrentDevice.fileNames[0].Length > 0) && (!UIManager.CurrentDevice.fileNames[0].Contains(selectedModelNumber)))
                     {
                         // When the card's first file does not contain the selected model number,
@@ -257,7 +257,7 @@ namespace Renritia.UI
                     //this can be edited setting (either saved or default)
                     // and/or newly loaded
                     lstrFileName = txtSettingsFileName.Text;
-                        //fix for the bug 1898 - remove the extra dots in the file name except for the file extension dot
+                        // Remove the extra dots in the file name except for the file extension dot
                         var lobjFileInfo = new FileInfo(lstrFileName);
                         Destfile = lobjFileInfo.Name;
                         // Dots other than the extension become spaces, so "my.cfg.v2.set" becomes

@@ -213,7 +213,7 @@ namespace Renritia.UI
 
         #region Support Methods
 
-        // Trac Id:4643 to solve popup messages
+        // Keeps the length warning popup from showing more than once.
         private bool isMessageDisplayed = false;
 
         // Temp Settings Used.

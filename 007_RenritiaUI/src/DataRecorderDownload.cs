@@ -698,7 +698,7 @@ namespace Renritia.UI
                     }
                     else if (MessageAdapter.m_enum_MessageType == enum_MessageType.APX)
                     {
-                        // Bug 597861 - disable Commission and Download screens for commission and download cases for CAN devices.
+                        // Disable Commission and Download screens for commission and download cases for CAN devices.
 
                         if (Members.ConnectionType != ConnectionType.CAN)
                         {
@@ -780,7 +780,7 @@ namespace Renritia.UI
                         txtLastTripStart.Text = lastTripStart.ToString(dateFormat);
                         txtRecordingInterval.Text = recordingInterval;
                         LoadTripStarts();
-                        //bug 704610 - Program always display all data in menu commission download when download for datalink
+                        // Without the last download time, a datalink download in commission download always shows all data.
                         LoadLastDownloadTime();
 
                         // MinValue means the dates were not loaded, as on CAN or with a null
@@ -933,7 +933,7 @@ namespace Renritia.UI
                     {
                         actualDownload.StartDate = dtpStartDate.Value;
 
-                        //bug 704092 - Download by date does not work with the time in the window is included.
+                        // Download by date works on whole days, so the time part is dropped.
                         dtpStartDate.Value = new DateTime(dtpStartDate.Value.Year, dtpStartDate.Value.Month, dtpStartDate.Value.Day);
                         DateTime selectedEndDate = new DateTime(dtpEndDate.Value.Year, dtpEndDate.Value.Month, dtpEndDate.Value.Day);
 

@@ -62,11 +62,11 @@ namespace Renritia.UI
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(MicroprocessorMonitor).FullName]);
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(DataRecorderMonitor).FullName]);
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(MicroprocessorOverride).FullName]);
-            //SW-540 Added Production Line Screen Windows Collection
+            // Production Line Screen
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(ProductionLineScreen).FullName]);
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(ComponentTestMode).FullName]);
             lstToolWindowScreens.Add(dockManager.ToolWindows[typeof(ServiceMode).FullName]);
-            //SW-786 Show recording messagebox only when user navigates from Online Screen to Offline Screen
+            // Show recording messagebox only when user navigates from Online Screen to Offline Screen
             for (int i = 0; i < lstToolWindowScreens.Count; i++)
             {
                 // Only the first open window not hosting baseForm is handled. It is closed or the
@@ -148,7 +148,6 @@ namespace Renritia.UI
                     return;
                 }
                 tmpSerialObj.ConnectToCom();
-                //modified for Zenith SW ticket 101
                 MessageAdapter.isMessage = false;
 
                 if (twReeferSetup == null)
@@ -192,12 +191,10 @@ namespace Renritia.UI
                     twReeferSetup.Text = ControlResource.ResourceManager.GetString(EnumSetupModes.Live.ToString());
                    
                     CloseAllButThisMenuEnabling();
-                    //under Ticket SW-136
                     if (Utilities.glblnAppInDemoMode == true)
                     {
                         statusLblMessage.Text = "Demo Mode";
                     }                    
-                    // Modified for Issue Zenith SW 101
                     if (MessageAdapter.isMessage)
                     {
                         MessageBox.Show(MdiParent, Renritia.Common.Resources.MessageResource.ValidationForCCNDrivers, ControllerAdapter.strAppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -934,7 +931,7 @@ namespace Renritia.UI
             // Base disposal runs first, because if this process carries the killed name, Kill ends
             // it and nothing after the call runs.
             base.Dispose(disposing);
-            // For ANT-289. Closing SELBEREL process closes independent processes.
+            // Closing SELBEREL process closes independent processes.
             CloseCurrentProcess();
         }
         #endregion

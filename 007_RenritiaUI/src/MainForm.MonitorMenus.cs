@@ -215,7 +215,7 @@ namespace Renritia.UI {
 						}
 					}
 					else if (dockManager.ToolWindows.Count > 2) {
-						//When COM Port, port and channel are unchanged, when selecting PC Setup all Online screens should be restarted Defect #886
+						//When COM Port, port and channel are unchanged, when selecting PC Setup all Online screens should be restarted
 						ActiproSoftware.UIStudio.Dock.ToolWindow _preWindow = null;
 						if (dockManager.ToolWindows["Renritia.UI.MicroprocessorInfo"] != null) {
 							message = "Set Micro Information";

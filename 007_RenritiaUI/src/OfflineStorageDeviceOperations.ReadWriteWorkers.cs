@@ -37,7 +37,7 @@ namespace Renritia.UI
                 // before the first check.
                 do
                 {
-                    //BUG# 9013072:Should not do any read write operation when device is accessed somewhere in application.
+                    // No read or write operation runs while the device is accessed elsewhere in the application.
                 } while (isThrdToChkPCCardAccessingDev);
 
                 TabStripPage page = o as TabStripPage;
@@ -83,7 +83,7 @@ namespace Renritia.UI
                 // elsewhere.
                 do
                 {
-                    //BUG# 9013072:Should not do any read write operation when device is accessed somewhere in application.
+                    // No read or write operation runs while the device is accessed elsewhere in the application.
                 } while (isThrdToChkPCCardAccessingDev);
                 UIManager.ReadWriteFlag = true;
                 device = page.Tag as DeviceInfo;
@@ -107,7 +107,7 @@ namespace Renritia.UI
                             // breaks this lookup here and in ShowStatus and UpdateCreateStatus.
                             var pb = page.Controls[0].Controls[0].Controls[1] as ProgressBar;
                             var lblStatus = page.Controls[0].Controls[0].Controls[0] as Label;
-                            /////// 9007236: Offline device is not responding if error status shows after clicking
+                            /////// Offline device is not responding if error status shows after clicking
                             ///  advance button under refresh traffic download folder.
                             btnRefresh.Enabled = true;
                             pb.Visible = false;
@@ -128,11 +128,11 @@ namespace Renritia.UI
                     {
                         readDeviceStatus = new delUpdateLabelStatus(this.UpdateReadStatus);
 
-                        //BUG# 9009424: Card not extracted traffic when insert completely reverse and done message is shown when 
+                        // Card not extracted traffic when insert completely reverse and done message is shown when
                         // Check Fault and download is clicked from Service Monitor or Driver Panel without selecting the traffic folder.
                         if (UIManager.FromDownloadClick && device.cardType != enum_CardType.EXTRACTION)
                         {
-                            // BUG# 9017754: Offline device is not opening, after clicking check fault on VIM 
+                            // Offline device is not opening, after clicking check fault on VIM
                             StopWaitWindow();
                             // Reached when a download was requested but the PC card is not an
                             // extraction card.
@@ -160,7 +160,7 @@ namespace Renritia.UI
                 }
 
 
-                // 9007217: PROG:  Unable to Read Device When Carte extract is done. 
+                // Handles reading the device after a Carte extract.
                 if (LoadDownloadUI)
                 {
                     // May clear LoadDownloadUI and tell the user there is nothing to download.
@@ -169,7 +169,7 @@ namespace Renritia.UI
 
                 UIManager.ReadWriteFlag = false;
             }
-            //BUG# 9010582: PROG :7610352\7610432 :RenritiaDocks.exe has stopped working 
+            // Without this catch, RenritiaDocks.exe stopped working
             // if used card for other device which is not IBC100A or TMS-DL
             catch (ParseInputFileFailed)
             {
@@ -198,7 +198,7 @@ namespace Renritia.UI
 
 
         /// <summary>
-        /// BUG# 9007217: PROG:  Unable to Read Device When Carte extract is done. 
+        /// Used when reading the device after a Carte extract.
         /// </summary>
         /// <param name="device"></param>
         private void CheckBoxIfDownloadAvailable(DeviceInfo device)
@@ -247,7 +247,7 @@ namespace Renritia.UI
         }
 
         /// <summary>
-        /// BUG# 9007217: PROG:  Unable to Read Device When Carte extract is done. 
+        /// Used when reading the device after a Carte extract.
         /// </summary>
         private void CheckBoxIfDownloadAvailable()
         {
@@ -288,7 +288,7 @@ namespace Renritia.UI
         {
             try
             {
-                //BUG #9009057 : PROG:Invalid window handle exception is thrown when retry to read after bex file is modified.
+                // Avoids an invalid window handle exception when a read is retried after the bex file is modified.
                 TabStripPage page = null;
                 // On a USB tab that hosts the nested tabStrip2, the write goes to its selected
                 // inner page. Otherwise it goes to the selected top-level page.
@@ -311,7 +311,7 @@ namespace Renritia.UI
 
                 if (page != null)
                 {
-                    /// Bug# 9010696: Should not make readonly fields to be enable/disable in 
+                    /// Should not make readonly fields to be enable/disable in
                     /// the datadownload screen and Edit Device Prg History screen for Modify Attribute operation.
                     DisablingUIControls();
                     // The write runs on its own thread. WriteWorkerThread enables the tab pages
@@ -337,7 +337,7 @@ namespace Renritia.UI
                 // Same wait as for read and repair.
                 do
                 {
-                    //BUG# 9013072:Should not do any read write operation when device is accessed somewhere in application.
+                    // No read or write operation runs while the device is accessed elsewhere in the application.
                 } while (isThrdToChkPCCardAccessingDev);
 
                 TabStripPage page = o as TabStripPage;
@@ -358,8 +358,8 @@ namespace Renritia.UI
                     // is typed by its extension.
                     enum_FileType fileType = enum_FileType.BEX;
 
-                    // Bug# 9017733: the Browse button in the "Edit Device Program Configuration" screen, allows to select files other than
-                    // .set files,  the scope of .set file is only intellicode files as per the CR.
+                    // The Browse button in the "Edit Device Program Configuration" screen, allows to select files other than
+                    // .set files,  the scope of .set file is only intellicode files.
                     // So here also the check for '.Set' extension is included along with 'txt' extension.
                     if (fi.Extension == ".SET" || fi.Extension == ".set"
                         || fi.Extension == ".TXT" || fi.Extension == ".txt")
@@ -390,7 +390,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        //BUG# 9007913:  device should not be checked when updating the status of read from card of usb device 
+                        // Device should not be checked when updating the status of read from card of usb device
                         //and the count is reset to zero always in end of thread.
                         readDeviceStatus = new delUpdateLabelStatus(this.UpdateReadUSBStatus);
                     }
@@ -405,12 +405,12 @@ namespace Renritia.UI
                     // set. After a failed write the current device is read again.
                     if (Members.isWriteSuccessful)
                     {
-                        // BUG# 9008537 : Write success message should be shown when clicking OK button.
+                        // Write success message should be shown when clicking OK button.
                         if (PCMIADevice.IsIntellisetSizeMore32K == false)
                         {
                             MessageBox.Show(MessageResource.Writeoperationsucceeded, Renritia.Common.Resources.ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
-                        // BUG# 9007971: Selected device should not required to Click WRite button second time
+                        // Selected device should not required to Click WRite button second time
                         // after clicking Refresh button first time to write .dbx file in USB.
                         // When clicking Refresh button second time, for this we need page for USB device.
                         // Page can be used to get the selected device to display the file contents, 
@@ -427,7 +427,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        // BUG# 9005356: After refresh, few block of data missing in the file browse - 
+                        // After refresh, few block of data missing in the file browse -
                         // The modified folders cannot be written into PCCard device and hence retry is shown.
                         // The same type reading has to be done after close and reopen.
                         btnRefreshCurrDevice_Click(null, null);
@@ -543,7 +543,7 @@ namespace Renritia.UI
                 {
                     return;
                 }
-                /// BUG# 9009424: Card not extracted traffic when insert completely reverse and done message is shown when 
+                /// Card not extracted traffic when insert completely reverse and done message is shown when
                 /// Check Fault and download is clicked from Service Monitor or Driver Panel without selecting the traffic folder.
                 pb.Visible = true;
                 // DoWork runs on a pool thread, so the bar and label are changed through Invoke.
@@ -553,7 +553,7 @@ namespace Renritia.UI
                 {
                     if (page.Tag is DeviceInfo)
                     {
-                        /// BUG# 9016598: Cross thread exception in both Serice Monitor and Driver Panel
+                        /// Invoke avoids a cross thread exception in both Serice Monitor and Driver Panel
                         if (InvokeRequired)
                         {
                             Invoke(new MethodInvoker(() =>

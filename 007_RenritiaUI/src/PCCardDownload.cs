@@ -257,7 +257,7 @@ namespace Renritia.UI
                     this.dtpEndDate.Value = this.localEndDate;
                     uint endTripSeconds = 0;
 
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         endTripSeconds = Utilities.RenritiaUnmanagedDateTimeConvertor(localEndDate);
                     }
@@ -271,7 +271,7 @@ namespace Renritia.UI
                     // next trip at 08:00:00 becomes 08:00:00 on the previous day, then 07:59:59 on
                     // the next trip's day.
                     endTripSeconds -= 86400;
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         localEndDate = Utilities.RenritiaManagedDateTimeConvertor(endTripSeconds);
                     }
@@ -298,7 +298,7 @@ namespace Renritia.UI
             AuditHandler.Trace(Constants.ENTER + Constants.DOWNLOADBYDATE);
 
             uint endDateSeconds = 0;
-            if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+            if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
             {
                 endDateSeconds = Utilities.RenritiaUnmanagedDateTimeConvertor(localEndDate);
             }
@@ -311,7 +311,7 @@ namespace Renritia.UI
             // 23:59:59.
             endDateSeconds += NUMBER_OF_SECONDS_PER_DAY;
 
-            if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+            if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
             {
                 localEndDate = Utilities.RenritiaManagedDateTimeConvertor(endDateSeconds);
             }
@@ -577,7 +577,7 @@ namespace Renritia.UI
                 // Only these exact seven models have '*' replaced by 'N'. For example,
                 // "NEK530*6LF0" becomes "NEK530N6LF0". Only currentModelNumber changes; the text
                 // box still shows '*'.
-                if (currentModelNumber.Trim() == "NEK530*6LF0" || currentModelNumber.Trim() == "NDK537*6LF0" || currentModelNumber.Trim() == "NDK537*6LFJ2" || currentModelNumber.Trim() == "NDK537*6LFJ3" || currentModelNumber.Trim() == "NDKA3H*6LF0" || currentModelNumber.Trim() == "NDKA3H*6LFJ2" || currentModelNumber.Trim() == "NDKA3H*6LFJ3") //1.15.0.15 - Changed to fix Issue#2020
+                if (currentModelNumber.Trim() == "NEK530*6LF0" || currentModelNumber.Trim() == "NDK537*6LF0" || currentModelNumber.Trim() == "NDK537*6LFJ2" || currentModelNumber.Trim() == "NDK537*6LFJ3" || currentModelNumber.Trim() == "NDKA3H*6LF0" || currentModelNumber.Trim() == "NDKA3H*6LFJ2" || currentModelNumber.Trim() == "NDKA3H*6LFJ3")
                 {
                     currentModelNumber = currentModelNumber.Replace("*", "N");
                 }
@@ -611,7 +611,7 @@ namespace Renritia.UI
             {
                 // ZDX data uses the Renritia converters. All other formats use the plain ones. A
                 // value must be converted back with the same pair it came from.
-                if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                 {
                     firstRecord = Utilities.RenritiaManagedDateTimeConvertor((uint)extractionSumm.firstRecord);
                     lastRecord = Utilities.RenritiaManagedDateTimeConvertor((uint)extractionSumm.lastRecord);
@@ -659,7 +659,7 @@ namespace Renritia.UI
             {
                 //Clear the List of Trip Start Dates
                 cmbTripStarts.Items.Clear();
-                if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                 {
                     // num_trips bounds the loop, so tripStarts must hold at least that many
                     // entries. With zero trips the combo stays empty and TripChanged returns
@@ -823,7 +823,7 @@ namespace Renritia.UI
                     // last record's day. downloadFirstRecord holds the upper bound in this branch.
                     DateTime sDateTime1 = new DateTime(firstRecord.Year, firstRecord.Month, firstRecord.Day);
                     DateTime sDateTime2 = new DateTime(lastRecord.Year,  lastRecord.Month,  lastRecord.Day, 23, 59, 59);
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         firstRec = Utilities.RenritiaUnmanagedDateTimeConvertor(sDateTime1);
                         downloadFirstRecord = Utilities.RenritiaUnmanagedDateTimeConvertor(sDateTime2);
@@ -846,7 +846,7 @@ namespace Renritia.UI
 
                     objDownload.DataDownloadType = 1;
 
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         startDate = Utilities.RenritiaUnmanagedDateTimeConvertor(objDownload.StartDate);
                         endDate = Utilities.RenritiaUnmanagedDateTimeConvertor(objDownload.EndDate);
@@ -889,7 +889,7 @@ namespace Renritia.UI
                 {
 
                     objDownload.EndDate = lastRecord;
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         endDate = Utilities.RenritiaUnmanagedDateTimeConvertor(lastRecord);
                     } 
@@ -898,7 +898,7 @@ namespace Renritia.UI
                         endDate = Utilities.UnmanagedDateTimeConvertor(lastRecord);
                     }
                     uint startDateSeconds = endDate - SECONDS_PER_30_DAYS;
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         objDownload.StartDate = Utilities.RenritiaManagedDateTimeConvertor(startDateSeconds);
                     }
@@ -931,7 +931,7 @@ namespace Renritia.UI
                 }
                 // Recomputes the final range in the active format's seconds so every method is
                 // checked against the same bounds.
-                if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                 {
                     firstRec = Utilities.RenritiaUnmanagedDateTimeConvertor(firstRecord);
                     startDate = Utilities.RenritiaUnmanagedDateTimeConvertor(objDownload.StartDate);
@@ -1130,7 +1130,7 @@ namespace Renritia.UI
                     if (lastDownLoad.Count != 0 && objDownload != null)
                     {
                         //Convert the Last Downloaded Date value, into ctm, [since it is used to get the data from DU]
-                        if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                        if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                         {
                             objDownload.LastDownload = Utilities.RenritiaManagedDateTimeConvertor(lastDownLoad[ExtractionIndex]);
                         }
@@ -1175,7 +1175,7 @@ namespace Renritia.UI
                 if (this.rbLast30days.Checked == true)
                 {
                     uint endDate = 0;
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         endDate = Utilities.RenritiaUnmanagedDateTimeConvertor(lastRecord);
                     }
@@ -1186,7 +1186,7 @@ namespace Renritia.UI
                     // Preview only. btnDownload recomputes the same 30-day start when saving.
                     uint startDate = endDate - SECONDS_PER_30_DAYS;
                     DateTime sDateTime = firstRecord;
-                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia) //1.20.2.0 - TRUT4-1107 - cust1224
+                    if (XDCXConverter.FileFormat == DCXFormatType.Renritia)
                     {
                         sDateTime = Utilities.RenritiaManagedDateTimeConvertor(startDate);
                     }
@@ -1294,11 +1294,9 @@ namespace Renritia.UI
             // with the default, non-advanced USB behaviour.
             try
             {
-                //1.18.2.0 - TRUT4-1164 - cust2116
                 Renritia.Common.Utilities.glblnIsAdvanceUSBOperation = false;
                 Renritia.Common.Utilities.isFromUSB = false;
                 PCCardDownload.DeviceInfo = null;
-                //1.18.2.0 - TRUT4-1164 - cust2116 - End
             }
             catch (Exception ex)
             {

@@ -410,7 +410,7 @@ namespace Renritia.UI
                                             // PpsPressureStraight Actual is float but Calibration is byte(round off value)
                                             // In order to send to proper value array calibration will be array element 2 has to have roundoff value,
                                             // so that convertion will create proper array falls under proper calibrartion 
-                                            if (string.Compare(element.Name, "ProductShieldFreshTemp") != 0)// AMS-7247: if condition added to not to round-off for ProductShieldFresh
+                                            if (string.Compare(element.Name, "ProductShieldFreshTemp") != 0)// ProductShieldFresh is not rounded off.
                                                 maxValue = (float)(Math.Round((double)(maxValue)));
 
                                             ValidateFloat(editingDataGridViewCell, floatValueChanged, minValue, maxValue, element.Unit);
@@ -462,7 +462,7 @@ namespace Renritia.UI
                             {
                                 // In the custom-messages grid, an empty cell clears the restore
                                 // point instead of calling ToString on a null Value.
-                                if (ReferenceDataGridView.Name == "dgvCustomMessages" && editingDataGridViewCell.Value == null) //AMS-11617
+                                if (ReferenceDataGridView.Name == "dgvCustomMessages" && editingDataGridViewCell.Value == null)
                                 {
                                     mOriginalValue = null;
 
@@ -578,8 +578,7 @@ namespace Renritia.UI
                             else if (dataGridViewCell is ControlLibrary.CustomDataGridViewTextBoxCell)
                             {
                                 CustomDataGridViewTextBoxCell cellType = (CustomDataGridViewTextBoxCell)dataGridViewCell;
-                                //AMS-12204
-                                //Updated for TRUT-1682. Enable End Time after checkbox got off
+                                // Enable End Time after checkbox got off
                                 if (!cellType.Checked && element.Unit != null && !dataGridViewCell.EditedFormattedValue.ToString().Contains(" " + element.Unit) && cellType.StoredValue != "Off")
                                 {
                                     // "off" in any letter case is kept as typed. The cell is

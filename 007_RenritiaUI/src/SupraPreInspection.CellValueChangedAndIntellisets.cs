@@ -105,7 +105,6 @@ namespace Renritia.UI
                                 }
                             }
                         }
-                        // For Issue Number : 4273601
                         if (dgv == dgvConfiguration)
                         {
                             foreach (DataGridViewRow row in dgvConfiguration.Rows)
@@ -345,7 +344,6 @@ namespace Renritia.UI
                     }
                     else if (dgv[e.ColumnIndex, e.RowIndex] is DataGridViewComboBoxCell)
                     {
-                        // For Issue Number : 4273601
                         if (dgv == dgvConfiguration)
                         {
                             foreach (DataGridViewRow row in dgvConfiguration.Rows)
@@ -778,7 +776,7 @@ namespace Renritia.UI
                 btnConvertZenDotSet.Visible = false;
                 btnIntelliset.Enabled = true;
                 btnSave.Enabled = true;
-                btnSave.Text = Renritia.Common.Resources.ControlResource.ResourceManager.GetString("Intelliset_menuItemCopy");//Added for issue # 4282595 
+                btnSave.Text = Renritia.Common.Resources.ControlResource.ResourceManager.GetString("Intelliset_menuItemCopy");
             }
             else if (isActiveControllerAvailable)
             {

@@ -320,7 +320,7 @@ namespace Renritia.UI
             PerformValidation(this.dgvConfiguration);
             PerformValidation(this.dgvMeters);
             PerformValidation(this.dgvFunctional);
-            //#4060 std IntellesetSS Sel Param in Fuelling Pg 4
+            // std IntellesetSS Sel Param in Fuelling Pg 4
             if ((this.isstdIntellesetSSParamCheckforAllInt) || ((isUsedInAllIntellesetChanged == true) && (isUsedInAllIntellesetValue == false)))
                 SetRowVisibility(dgvFunctional);
             //Task:2512 Call-merger Group changes in the Configuration screen

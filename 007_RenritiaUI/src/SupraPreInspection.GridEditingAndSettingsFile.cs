@@ -160,7 +160,7 @@ namespace Renritia.UI
 
                                 }
                                 IsDataGridEdited = true;
-                                if (SetupModes == EnumSetupModes.SingleUnitConfiguration && IsIntellisetGridEdited)//issue 11462
+                                if (SetupModes == EnumSetupModes.SingleUnitConfiguration && IsIntellisetGridEdited)
                                {
                                    IsIntellisetGridEdited = true;
                                }
@@ -261,7 +261,7 @@ namespace Renritia.UI
                                     tempTextBox.Text = Convert.ToString(averageFuelRate);
                                 }
                                 IsDataGridEdited = true;
-                                if (SetupModes == EnumSetupModes.SingleUnitConfiguration && IsIntellisetGridEdited)//issue 11462
+                                if (SetupModes == EnumSetupModes.SingleUnitConfiguration && IsIntellisetGridEdited)
                                {
                                    IsIntellisetGridEdited = true;
 
@@ -275,7 +275,7 @@ namespace Renritia.UI
                     }
                 }
 
-                if (bDoValidation && e.KeyChar == 27 && sender is DataGridViewTextBoxEditingControl)// issue 10473
+                if (bDoValidation && e.KeyChar == 27 && sender is DataGridViewTextBoxEditingControl)
                 {
                     DataGridViewTextBoxEditingControl t = sender as DataGridViewTextBoxEditingControl;
                     DataGridView g = t.EditingControlDataGridView;
@@ -283,7 +283,7 @@ namespace Renritia.UI
                     int rowindex = t.EditingControlRowIndex;
                     DataGridViewCell cell = g[s, rowindex];
 
-                    t.EditingControlFormattedValue = mOriginalValue;// issue 10473
+                    t.EditingControlFormattedValue = mOriginalValue;
                     bDoValidation = false;
 
                     if (cell is CustomDataGridViewTextBoxCell && (cell as CustomDataGridViewTextBoxCell).Checked)
@@ -304,7 +304,6 @@ namespace Renritia.UI
                         ctlDataGridTextBox.MaxLength &&
                         isMessageDisplayed)
                     {
-                        //issue 10304
                         MessageBox.Show(
                             MessageResource.ValidationForCustomMessage + ctlDataGridTextBox.MaxLength.ToString() + " Characters/Numbers/Spaces",
                             UIManager.TrimAppName(UIManager.AppName),
@@ -381,13 +380,12 @@ namespace Renritia.UI
 
                 uiContext.Element = uiContext.ElementMapper[tempTag.Name];
 
-                //issue 11682 moved after element assignment
                 ISectionElement curElement = uiContext.Element;
 
                 Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
 
-                //issue 11227: if original value is changed, field value changed is set to true for all the dependant intersets in the ElementMap dict.
-                //issue 11682 if element value change it should update FVC in elements mapped to it in isElementReadOnlyOrEditable dep element.
+                // If the original value is changed, field value changed is set to true for all the dependant intersets in the ElementMap dict.
+                // If the element value change it should update FVC in elements mapped to it in isElementReadOnlyOrEditable dep element.
                 if (tempCell.FormattedValue.ToString().ToLower() != tempCell.EditedFormattedValue.ToString().ToLower())
                 {
                     // uiContext is shared, so the element captured before GetDisplayValue is put
@@ -500,7 +498,6 @@ namespace Renritia.UI
                     }
                     intellisetLoaded = string.Empty;
                     Utilities.glblnIsDefaultSettings = true;
-                    //Fix for issue 10739
                     Utilities.glblnRangeProtectLoaded = false;
                     IntellisetsLoad();
 
@@ -527,7 +524,7 @@ namespace Renritia.UI
 
                     Utilities.glblnIsDefaultSettings = false;
                 }
-                Intelliset.strCopy = null;  // Fix for issue 11272
+                Intelliset.strCopy = null;
             }
             catch (Exception ex)
             {
@@ -575,7 +572,6 @@ namespace Renritia.UI
                     // When Send stays off, the default button is re-enabled unless the previous
                     // configuration is selected.
                     if (!rbPreviousConfiguration.Checked)  
-                        //Issue fixed:11011
                     {
                         rbDefaultConfiguration.Enabled = true;
                     }
@@ -586,7 +582,6 @@ namespace Renritia.UI
                 
             }
 
-            // 11.0.0.3022 fixes for issues 10765, 10773
             ReLoadDisplayAllDataRecorder();
 
         }
@@ -645,7 +640,7 @@ namespace Renritia.UI
 
         private void rbPreviousConfiguration_CheckedChanged(object sender, EventArgs e)
         {
-            //11039 : Fix for 12 series and 16 series model not loading Intelliset value
+            // 12 series and 16 series models load their Intelliset value here too.
             if (!rbPreviousConfiguration.Checked && outOfRangeIntellisetValues != null)
             {
                 outOfRangeIntellisetValues.Clear();
@@ -665,10 +660,10 @@ namespace Renritia.UI
             // isPreviousConfigChecked unchanged.
             if (txtSettingsFileName.Text != string.Empty && txtSettingsFileName.Enabled == true && rbDefaultConfiguration.Checked == true)
             {
-                //Fixed the issue#10728, refreshing the data grid when user
+                // Refresh the data grid when the user
                 //selects Default configuration.
                 txtSettingsFileName.Text = string.Empty;
-                DotSetFileName = txtSettingsFileName.Text; // issue 10775
+                DotSetFileName = txtSettingsFileName.Text;
                 return;
             }
             Renritia.Common.Members.isPreviousConfigChecked = rbPreviousConfiguration.Checked;
@@ -705,11 +700,10 @@ namespace Renritia.UI
                 // backed-up adapter are put back, and the browsed name is cleared from the screen.
                 if ((tmpToShowSetting != null) && (tmpToShowSetting.FileBuffer == null))
                 {
-                    //Fix for 11220
                     lvstrLoadedFileName = lvstrPreviousLoadedFileName;
                     lblCurrentFile.Text = "";
                     txtSettingsFileName.Text = "";
-                    DotSetFileName = txtSettingsFileName.Text;  // issue 10775
+                    DotSetFileName = txtSettingsFileName.Text;
 
                     if (tmpPreviousSettings != null)
                     {
@@ -719,21 +713,18 @@ namespace Renritia.UI
                     tmpSettingsAdapter.Setup = tmpToShowSetting;
                     settingsAdapter = tmpSettingsAdapter;
 
-                    //added fix for #11039 for 16 series
                     if (tmpPreviousSettings == null)
                     {
                         if (setupMode == EnumSetupModes.SingleUnitConfiguration)
                         {
                             IntellisetsLoad();
                         }
-                        //Fix for 11220 ends here
                         return;
                     }
                     else
                     {
                         if (tmpToShowSetting.FileBuffer == null)
                         {
-                            //Fix for 11220 ends here
                             if (setupMode == EnumSetupModes.SingleUnitConfiguration)
                             {
                                 IntellisetsLoad();
@@ -755,7 +746,6 @@ namespace Renritia.UI
                     //  Immediately after load, let us replace * with N first
                     modelname = modelname.Replace("*", "N");
 
-                    //Issue 11593
 
                     if (SetupModes == EnumSetupModes.ControllerInspection
                         && isActiveControllerAvailable &&
@@ -780,7 +770,7 @@ namespace Renritia.UI
                     // The indexer throws if the controller's model is not in the dictionary; the
                     // caller's handler receives the exception.
                     string sCurModelFamilyName = ModelToFamilyNameDictionary[this.modelforCAN.Replace("*", "N")];
-                    //11155 - if the series  is different then change the intelliset
+                    // If the series  is different then change the intelliset
                     if (modelInfo != sCurModelFamilyName)
                     {
                         selectionModelHandle = false;
@@ -794,7 +784,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        //11029 - if the model in the setting file is different than the one selected, then
+                        // If the model in the setting file is different than the one selected, then
                         // the model in the seeting file has to be selcetd in the drop down.
                         //Changed the if condition by checking if model numbers were different and also checked if user browsed for file and opened file.
                         if (modelforCAN.Replace('*', 'N') != SettingsManager.ModelNumber && !UIManager.FromEditFileBtnClick)
@@ -825,7 +815,7 @@ namespace Renritia.UI
         {
             Cursor actCur = Cursor.Current;
             string strSETFullname = string.Empty;
-            //added the novus1088 fix for 10939, if browse is clicked on command center for controller then  Fresh off is false
+            // If browse is clicked on command center for controller then  Fresh off is false
             Renritia.Common.PropertyHandlers.isProductFreshOff = false;
             IsSaveDataGrid(false);
             
@@ -835,7 +825,7 @@ namespace Renritia.UI
 
                 // for 11.0.0.5022 get the MaintenanceHourMeter from the .set file if it exists.
                 Utilities.gliCurrentSetupMode = (int)setupMode;
-                //fix for Novus1088 10955,if grid is edited then the browse button search path should not change from command centerto inspection center
+                // If the grid is edited then the browse button search path should not change from command centerto inspection center
                 if (IsDataGridEdited == false && hasErrors == false)  // 11.0.0.5031
                 {
                     OpenFileDialog ofdFile = new OpenFileDialog();
@@ -889,7 +879,7 @@ namespace Renritia.UI
                         Cursor.Current = Cursors.WaitCursor;
 
                         txtSettingsFileName.Text = ofdFile.FileName;
-                        DotSetFileName = txtSettingsFileName.Text;  // issue 10775
+                        DotSetFileName = txtSettingsFileName.Text;
                         //show the Unit number on the form
 
                         FileInfo LoadedfileInfo = new FileInfo(ofdFile.FileName);
@@ -931,7 +921,7 @@ namespace Renritia.UI
                         // straight after the load.
                         isActiveControllerAvailable = false;
 
-                        // Bug Id - 11157 While loading .SET file using Browse, cap reference value should get reset
+                        // While loading .SET file using Browse, cap reference value should get reset
                         ResetCustOpModeValues();
                         // We need to disable the controller operations while loading a file.
 
@@ -947,7 +937,7 @@ namespace Renritia.UI
                         btnSend.Enabled = isActiveControllerAvailable;
 
 
-                        // Bug-11036-If our machine is not connected to any controller, using browse button if load remote or load card configuration
+                        // If our machine is not connected to any controller, using browse button if load remote or load card configuration
                         // was not clicked check defaultconfig radio button, if one of the above sent then check the last one
                         rbPreviousConfiguration.Checked = true;
 
@@ -959,7 +949,7 @@ namespace Renritia.UI
                         LoadDataGrid(dgvEventsAndIntervals, iSections[SectionName.Economy] as ISection);
 
                         isBrowseClicked = false;
-                        Intelliset.strCopy = null;  // Fix for issue 11272
+                        Intelliset.strCopy = null;
 
                         if (SetupModes == EnumSetupModes.ViewCopyIntelliset)
                         {
@@ -994,7 +984,6 @@ namespace Renritia.UI
                                 }
                             }
                             
-                            // PW#25464
                             // OH:11.02  Loaded Sensor12.4 setting file will be automatically converted to new one click save button
                             if (Renritia.Common.Members.IsSensor124SetFile == true) 
                             {
@@ -1012,7 +1001,7 @@ namespace Renritia.UI
                             }    
                         }
                     }
-                    else//issue 11366 when cancel clicked on browsefile then filename shoulbe empty
+                    else // When cancel is clicked on browse, the file name should be empty
                     {
                         ofdFile.FileName = string.Empty;
                     }
@@ -1021,7 +1010,7 @@ namespace Renritia.UI
             }
             catch (UnknownModelNumber xer)
             {
-                //fix for 11257, only one message box should be displayed
+                // Only one message box should be displayed
                 MessageBox.Show(xer.Message, MessageResource.InvalidFile,
                                MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // An unknown model returns the screen to the default configuration and loads it

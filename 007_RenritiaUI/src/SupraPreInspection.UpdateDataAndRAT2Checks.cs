@@ -313,7 +313,6 @@ namespace Renritia.UI
                             }
                         }
                         //Moved the below code out of setupmode condition, in case if user want to change only the lockout status in supra setup/pre inspection page.
-                        // --Bug 1402
                         if (!(string.IsNullOrEmpty(lockoutCode)))
                         {
                             // The per-parameter lockout value is written in every mode, so

@@ -440,7 +440,7 @@ namespace Renritia.UI
                                         if (element.Type == "System.Int32" && control is ComboBox)
                                         {
                                             ComboBox cb = control as ComboBox;
-                                            //Added step 1 (Get the original evaporator for comparison later)
+                                            // Get the original evaporator for comparison later.
                                             if (cb.Name == "C1Evap")
                                             {
                                                 // The old value is the key of the combo's first
@@ -3198,7 +3198,7 @@ namespace Renritia.UI
                 List<string> collection = null;
                 modelDetailsMapper = new Dictionary<string, string>();
                 List<string> modelFamilyList = new List<string>();
-                //Fix for Defect : Standard Micro is the default selected value in Location picker even after selecting a controller type as Premium and stays the same to control type.
+                // Clear the active controller, or Standard Micro stays selected in the Location picker after a Premium controller type is selected.
                 ControllerAdapter.setActiveControllerNull();
 
                 if (ControllerAdapter.ActiveController == null||  ControllerAdapter.ActiveController.Strategy ==null)
