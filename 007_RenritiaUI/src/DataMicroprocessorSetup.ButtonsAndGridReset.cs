@@ -463,34 +463,34 @@ namespace Renritia.UI
             AuditHandler.Trace("Enter: ClearDataGrid");
             try
             {
-                dgvConfiguration.Rows.Clear();
-                dgvFunctional.Rows.Clear();
-                dgvMeters.Rows.Clear();
-                dgvSensors.Rows.Clear();
-                dgvEvents.Rows.Clear();
-                dgvIntervals.Rows.Clear();
-                dgvEventsAndIntervals.Rows.Clear();
-                dgvCustomMessages.Rows.Clear();
-                dgvPrinter.Rows.Clear();
+                ClearGridRows();
             }
             catch (InvalidOperationException)
             {
                 CommitEditRowsForIntelliset();
-                dgvConfiguration.Rows.Clear();
-                dgvFunctional.Rows.Clear();
-                dgvMeters.Rows.Clear();
-                dgvSensors.Rows.Clear();
-                dgvEvents.Rows.Clear();
-                dgvIntervals.Rows.Clear();
-                dgvEventsAndIntervals.Rows.Clear();
-                dgvCustomMessages.Rows.Clear();
-                dgvPrinter.Rows.Clear();
+                ClearGridRows();
             }
 
             ClearTabStripButtons();
             AuditHandler.Trace("Exit: ClearDataGrid");
         }
 
+
+        /// <summary>
+        /// Empties the rows of every grid.
+        /// </summary>
+        private void ClearGridRows()
+        {
+            dgvConfiguration.Rows.Clear();
+            dgvFunctional.Rows.Clear();
+            dgvMeters.Rows.Clear();
+            dgvSensors.Rows.Clear();
+            dgvEvents.Rows.Clear();
+            dgvIntervals.Rows.Clear();
+            dgvEventsAndIntervals.Rows.Clear();
+            dgvCustomMessages.Rows.Clear();
+            dgvPrinter.Rows.Clear();
+        }
 
         private void ClearTabStripButtons()
         {

@@ -799,35 +799,35 @@ namespace Renritia.UI
             AuditHandler.Trace("Enter: ClearDataGrid");
             try
             {
-                dgvConfiguration.Rows.Clear();
-                dgvFunctional.Rows.Clear();
-                dgvMeters.Rows.Clear();
-                dgvSensors.Rows.Clear();
-                dgvEvents.Rows.Clear();
-                dgvIntervals.Rows.Clear();
-                dgvEventsAndIntervals.Rows.Clear();
-                dgvCustomMessages.Rows.Clear();
-                dgvPrinter.Rows.Clear();
+                ClearGridRows();
             }
             catch (InvalidOperationException)
             {
                 // A grid that cannot be cleared at that moment throws InvalidOperationException,
                 // so pending edits are committed and every grid is cleared again.
                 CommitEditRowsForIntelliset();
-                dgvConfiguration.Rows.Clear();
-                dgvFunctional.Rows.Clear();
-                dgvMeters.Rows.Clear();
-                dgvSensors.Rows.Clear();
-                dgvEvents.Rows.Clear();
-                dgvIntervals.Rows.Clear();
-                dgvEventsAndIntervals.Rows.Clear();
-                dgvCustomMessages.Rows.Clear();
-                dgvPrinter.Rows.Clear();
+                ClearGridRows();
             }
             // Runs whether or not clearing succeeded, so the group buttons are always hidden.
             ClearTabStripButtons();
             AuditHandler.Trace("Exit: ClearDataGrid");
         }
+        /// <summary>
+        /// Empties the rows of every grid.
+        /// </summary>
+        private void ClearGridRows()
+        {
+            dgvConfiguration.Rows.Clear();
+            dgvFunctional.Rows.Clear();
+            dgvMeters.Rows.Clear();
+            dgvSensors.Rows.Clear();
+            dgvEvents.Rows.Clear();
+            dgvIntervals.Rows.Clear();
+            dgvEventsAndIntervals.Rows.Clear();
+            dgvCustomMessages.Rows.Clear();
+            dgvPrinter.Rows.Clear();
+        }
+
         private void ClearTabStripButtons()
         {
             tsbSetPointAndRangeLock.Visible = false;
