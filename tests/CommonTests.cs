@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.EnterpriseLibrary.Logging.TraceListeners;
@@ -522,6 +524,23 @@ namespace Renritia.Tests
             Assert.Equal("2.5 °C", minRow.Cells["dgvFunctionalValue"].Value);
             Assert.Equal("8.5 °C", maxRow.Cells["dgvFunctionalValue"].Value);
             Assert.Equal("", minRow.Cells["dgvFunctionalValue"].ErrorText);
+        }
+
+        #endregion
+
+        #region Report exceptions
+
+        [Fact]
+        public void ReportFileRefusesAFileHoldingAnotherObject()
+        {
+            string path = Path.Combine(folder, "users.bin");
+            using (FileStream stream = File.Create(path))
+            {
+                new BinaryFormatter().Serialize(stream, new List<string> { "sysadmin" });
+            }
+            ZenithApplicationException read = null;
+            Assert.Throws<SerializationException>(() => new ZenithApplicationException().DeSerializeFromFile(path, ref read));
+            Assert.Null(read);
         }
 
         #endregion

@@ -311,6 +311,7 @@ namespace Renritia.Common
         {
             ///Deserializing the file
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new ZenithApplicationException.ReportFileBinder();
             FileStream strm = File.Open(FileName, FileMode.Open);
             ex = (ZenithApplicationException)(formatter.Deserialize(strm));
             strm.Close();

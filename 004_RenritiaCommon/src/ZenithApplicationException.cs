@@ -304,6 +304,7 @@ namespace Renritia.Common
         public void DeSerializeFromFile(string FileName, ref ZenithApplicationException ex)
         {
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new ReportFileBinder();
             FileStream fs = File.Open(FileName, FileMode.Open);
             ex = (ZenithApplicationException)formatter.Deserialize(fs);
             fs.Close();
@@ -386,6 +387,28 @@ namespace Renritia.Common
             // save all remaining system level info in the
             // ApplicationException object.
             base.GetObjectData(info, context);
+        }
+
+        /// <summary>
+        /// Lets a report file make only the types that a saved report holds: the exceptions and
+        /// their data, the file and screenshot streams, and the target method with its types.
+        /// </summary>
+        internal sealed class ReportFileBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !(typeof(Exception).IsAssignableFrom(type)
+                    || type == typeof(MemoryStream) || type == typeof(Type)
+                    || type.FullName == "System.Collections.ListDictionaryInternal"
+                    || type.FullName == "System.Collections.ListDictionaryInternal+DictionaryNode"
+                    || type.FullName == "System.Reflection.MemberInfoSerializationHolder"
+                    || type.FullName == "System.UnitySerializationHolder"))
+                {
+                    throw new SerializationException("A report file does not hold the type " + typeName + ".");
+                }
+                return type;
+            }
         }
     }
 }
