@@ -543,6 +543,17 @@ namespace Renritia.Tests
             Assert.Null(read);
         }
 
+        [Fact]
+        public void InvalidModelReportReadsBackFromItsOwnFile()
+        {
+            BRIRORENViewInvalidModelException report = new BRIRORENViewInvalidModelException("NDL99X");
+            string path = Path.Combine(folder, "model.bin");
+            report.SerializeToFile(path, false);
+            BRIRORENViewInvalidModelException read = null;
+            report.DeSerializeFromFile(path, ref read);
+            Assert.Equal("NDL99X", read.ModelName);
+        }
+
         #endregion
     }
 }

@@ -307,13 +307,13 @@ namespace Renritia.Common
         /// It is being called in the BRIRORENViewFramework.
         /// </summary>
         /// <param name="FileName"></param>
-        public void DeSerializeFromFile(string FileName,ref ZenithApplicationException ex)
+        public void DeSerializeFromFile(string FileName,ref BRIRORENViewInvalidModelException ex)
         {
             ///Deserializing the file
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             formatter.Binder = new ZenithApplicationException.ReportFileBinder();
             FileStream strm = File.Open(FileName, FileMode.Open);
-            ex = (ZenithApplicationException)(formatter.Deserialize(strm));
+            ex = (BRIRORENViewInvalidModelException)(formatter.Deserialize(strm));
             strm.Close();
             
         }
