@@ -544,6 +544,27 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void ReportOfAnExceptionThrownInAConstructorReadsBack()
+        {
+            Exception cause = null;
+            try
+            {
+                new FileStream(Path.Combine(folder, "unit.dcx"), FileMode.Open);
+            }
+            catch (FileNotFoundException e)
+            {
+                cause = e;
+            }
+            ZenithApplicationException report = new ZenithApplicationException(cause, "Open failed", null, "now", "misc");
+            string path = Path.Combine(folder, "report.bin");
+            report.SerializeToFile(path, false);
+            ZenithApplicationException read = null;
+            report.DeSerializeFromFile(path, ref read);
+            Assert.Equal("Open failed", read.Message);
+            Assert.IsType<FileNotFoundException>(read.Exception);
+        }
+
+        [Fact]
         public void InvalidModelReportReadsBackFromItsOwnFile()
         {
             BRIRORENViewInvalidModelException report = new BRIRORENViewInvalidModelException("NDL99X");

@@ -272,7 +272,7 @@ namespace Renritia.Common
             errorreproducingsteps = info.GetString("ErrorReproducingSteps");
             datetime = info.GetString("DateTime1");
             miscdata = info.GetString("MiscData");
-            target = (MethodInfo)info.GetValue("Target", typeof(MethodInfo));
+            target = info.GetValue("Target", typeof(MethodBase)) as MethodInfo;
             exception = (Exception)info.GetValue("Exception", typeof(Exception));
             filestream = (MemoryStream)info.GetValue("FileStream", typeof(MemoryStream));
             screenshotStream = (MemoryStream)info.GetValue("ScreenShotStream", typeof(MemoryStream));
