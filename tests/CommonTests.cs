@@ -565,6 +565,15 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void ReportSavesItsScreenshotWhenItHoldsNoFile()
+        {
+            ZenithApplicationException report = new ZenithApplicationException(new IOException("Port busy"), "Open failed", null, "now", "misc");
+            string path = Path.Combine(folder, "shot.jpeg");
+            report.SaveScreenShotStreamToFile(path);
+            Assert.Equal(File.ReadAllBytes(report.ScreenShotFileName), File.ReadAllBytes(path));
+        }
+
+        [Fact]
         public void InvalidModelReportReadsBackFromItsOwnFile()
         {
             BRIRORENViewInvalidModelException report = new BRIRORENViewInvalidModelException("NDL99X");

@@ -335,7 +335,7 @@ namespace Renritia.Common
             byte[] data = screenshotStream.ToArray();
             fs.Write(data, 0, data.Length);
             fs.Close();
-            filestream.Dispose();
+            screenshotStream.Dispose();
         }
 
         /// <summary>
