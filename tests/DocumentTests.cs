@@ -297,13 +297,16 @@ namespace Renritia.Tests
                 .Concat(new byte[] { 0x14 }).Concat(BitConverter.GetBytes(supplyAir)).ToArray();
         }
 
-        /// <summary>A data-link (Standard 32) file: readings at 8:05 and 8:15, the door opened at 8:10.</summary>
-        internal static byte[] DataLinkFile()
+        /// <summary>
+        /// A data-link (Standard 32) file: readings at 8:05 and 8:15 (or the readings given), the door
+        /// opened at 8:10.
+        /// </summary>
+        internal static byte[] DataLinkFile(byte[] readings = null)
         {
             // The configuration: index, type, 15 minute interval, unit id and serials, sensors 165 and
             // 166 (id, format, reading, resolution).
             byte[] config = new byte[] { 1, 0, 1, 15 }.Concat(new byte[27]).Concat(new byte[] { 2, 165, 4, 1, 0, 166, 4, 1, 0 }).ToArray();
-            byte[] readings = DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
+            readings = readings ?? DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
             byte[] events = { 17, 4, 8, 10, 0 };
             byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0, 0, 1, 0 }
                 .Concat(BitConverter.GetBytes((ushort)events.Length)).Concat(BitConverter.GetBytes((ushort)readings.Length))
@@ -327,6 +330,21 @@ namespace Renritia.Tests
 
             Assert.True(CData.GetEventDataForGraph(out fields));
             Assert.Equal("Door Open", Values(fields, "DoorStatus").Single());
+        }
+
+        /// <summary>
+        /// One-byte thermistor readings (format 3) are signed: raw -100 is -4 and raw -20 is 2.15.
+        /// </summary>
+        [Fact]
+        public void DataLinkFile_OneByteThermistorReadingsBelowZeroRaw()
+        {
+            byte[] readings = new byte[] { 0, 8, 5, 7, 2, 0x03, unchecked((byte)-100), 0x03, 40 }
+                .Concat(new byte[] { 0, 8, 15, 7, 2, 0x03, unchecked((byte)-20), 0x03, 40 }).ToArray();
+            Open(Write("datalink.dcx", DataLinkFile(readings)), false);
+
+            List<Field> fields;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out fields, false));
+            Assert.Equal(new[] { "-4", "2.15" }, Values(fields, "Return Air"));
         }
 
         #endregion

@@ -918,10 +918,10 @@ namespace Renritia.Document
                     {
                         sensorElement.Type = "System.Byte";
                         ProcessFieldElement(ref sensorElement, field);
-                        double res = double.Parse(sensorElement.Value, Utilities.culture);
-                        // A 1-byte thermistor uses a piecewise encoding: -127 means out of range,
-                        // -126 means open, then three linear bands follow. For example, raw -100
-                        // gives -4, raw 0 gives 3.15, and raw 40 gives 10.
+                        double res = (sbyte)byte.Parse(sensorElement.Value, Utilities.culture);
+                        // A 1-byte thermistor is a signed byte in a piecewise encoding: -127 means
+                        // out of range, -126 means open, then three linear bands follow. For
+                        // example, raw -100 gives -4, raw 0 gives 3.15, and raw 40 gives 10.
                         if (res == -127.0)     // out of range thermistor
                         {
                             inRange = false;
