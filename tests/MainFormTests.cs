@@ -5,7 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Renritia.Common;
+using Renritia.Framework;
 using Xunit;
 
 namespace Renritia.Tests
@@ -88,6 +90,55 @@ namespace Renritia.Tests
             {
                 Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
             }
+        }
+
+        /// <summary>
+        /// Starts the installed program (sysadmin) and ends it, which saves its window layout;
+        /// changes the saved layout, starts it again, lets it restore its windows, uses it and
+        /// ends it.
+        /// </summary>
+        public static void InProgramWithLayout(string folder, Action<XmlDocument> change, Action<MainFormDriver> use)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            string registry = Path.Combine(folder, "registry");
+            string registryBefore = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            try
+            {
+                MainFormDriver driver = Start(root, Path.Combine(folder, "common"), registry);
+                int layoutId = driver.FormLayoutId;
+                Assert.True(Exit(driver), "File > Exit did not end the program");
+                XmlDocument layout = Utilities.ByteToXml((byte[])ProfileManager.GetSettings(layoutId).Tables[0].Rows[0]["data"]);
+                change(layout);
+                ProfileManager.UpdateSettings(layoutId, Utilities.XmlToByte(layout));
+                StartResult result;
+                driver = Launch(registry, "sysadmin", "admin1", out result);
+                UseAndExit(driver, () =>
+                {
+                    Assert.True(result.MainWindowShown, string.Join(Environment.NewLine, result.Log));
+                    // The windows are restored after the main window shows; their messages are
+                    // answered until none comes for a few seconds.
+                    while (driver.Answer(5).Count > 0)
+                    {
+                    }
+                    use(driver);
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registryBefore);
+            }
+        }
+
+        /// <summary>Puts a tool window keyed so first in the layout.</summary>
+        public static void AddWindowFirst(XmlDocument layout, string key, string caption)
+        {
+            XmlElement window = layout.CreateElement("ToolWindow");
+            window.SetAttribute("Key", key);
+            window.SetAttribute("Text", caption);
+            window.SetAttribute("CanBecomeDocument", "True");
+            layout.DocumentElement.PrependChild(window);
         }
 
         /// <summary>
@@ -176,6 +227,16 @@ namespace Renritia.Tests
             bool open = false;
             main.Invoke(new MethodInvoker(() => open = dockManager.ToolWindows[key].Active));
             return open;
+        }
+
+        /// <summary>The type name of the screen in the tool window keyed so, or null when empty.</summary>
+        public string ToolWindowForm(string key)
+        {
+            Form main = MainForm;
+            var dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            string form = null;
+            main.Invoke(new MethodInvoker(() => form = dockManager.ToolWindows[key].Controls.OfType<Form>().Select(screen => screen.GetType().Name).FirstOrDefault()));
+            return form;
         }
 
         /// <summary>

@@ -138,6 +138,24 @@ namespace Renritia.Tests
             DataSet layout = ProfileManager.GetSettings(layoutId);
             Assert.False(layout.Tables[0].Rows[0].IsNull("data"));
         }
+
+        /// <summary>
+        /// A saved layout that holds the audit window while auditing is off (no marker file here):
+        /// the audit window is dropped, and the window after it is still filled with its screen.
+        /// </summary>
+        [Fact]
+        public void SavedLayoutFillsTheWindowAfterADroppedAuditWindow()
+        {
+            MainFormDriver.InProgramWithLayout(work, layout =>
+            {
+                MainFormDriver.AddWindowFirst(layout, "Renritia.UI.MicroprocessorInfo", "");
+                MainFormDriver.AddWindowFirst(layout, "Renritia.UI.AuditManagement", "");
+            }, driver =>
+            {
+                Assert.DoesNotContain("Renritia.UI.AuditManagement", driver.ToolWindowKeys(null));
+                Assert.Equal("MicroprocessorInfo", driver.ToolWindowForm("Renritia.UI.MicroprocessorInfo"));
+            });
+        }
     }
 
     /// <summary>What the start showed.</summary>

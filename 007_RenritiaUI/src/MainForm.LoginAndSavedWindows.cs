@@ -643,6 +643,7 @@ namespace Renritia.UI
                             dockOne = dockManager.ToolWindows[i];
                             dockOne.Close();
                             dockOne.Dispose();
+                            i--;
                             continue;
                         }
 
