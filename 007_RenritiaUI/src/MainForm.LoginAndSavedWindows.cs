@@ -598,6 +598,7 @@ namespace Renritia.UI
                                 {
                                     dockOne.Close();
                                     dockOne.Dispose();
+                                    i--;
                                     continue;
                                 }
 
@@ -612,6 +613,7 @@ namespace Renritia.UI
                                 {
                                     dockOne.Close();
                                     dockOne.Dispose();
+                                    i--;
                                     continue;
                                 }
                             }
@@ -627,6 +629,7 @@ namespace Renritia.UI
                             {
                                 dockOne.Close();
                                 dockOne.Dispose();
+                                i--;
                                 continue;
                             }
                             bf = (BaseForm)System.Activator.CreateInstance(Type.GetType(keyType));
