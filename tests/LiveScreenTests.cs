@@ -64,6 +64,17 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// An override write that does not reach the unit (its link is gone) fails to the override
+        /// screen, which reports it instead of taking the outputs as sent.
+        /// </summary>
+        [Fact]
+        public void OverrideWriteThatFailsReachesTheScreen()
+        {
+            unit.Dispose();
+            Assert.ThrowsAny<Exception>(() => new RenritiaOverride().SetSectionInformation(new Section()));
+        }
+
+        /// <summary>
         /// Micro monitor shows the labels of the group chosen, also when it has as many rows as
         /// the group before.
         /// </summary>

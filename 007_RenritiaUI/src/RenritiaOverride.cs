@@ -43,12 +43,14 @@ namespace Renritia.UI
         {
             try
             {
-                // Any exception from the write is discarded, so the caller is not told whether the
-                // write reached the controller.
+                // Any exception from the write goes on to the caller, which reports it, so a write
+                // that did not reach the controller is not taken as sent.
                 ControllerAdapter.ActiveController.SetInfo(secMicrOverride, ZenithCommand.WriteOverrideData);
             }
             catch (System.Exception )
-            {}
+            {
+                throw;
+            }
         }
 
         /// <summary>
