@@ -580,7 +580,10 @@ namespace Renritia.UI
                             vars.year = Convert.ToChar(temp);
                         }
                         byte[] theData = Members.Unpack(vars);
-                        StandardMessageType.DLWrite(theMessage, theData);
+                        if (!StandardMessageType.DLWrite(theMessage, theData))
+                        {
+                            return;
+                        }
                     }
                     else
                     {
@@ -616,8 +619,9 @@ namespace Renritia.UI
                         ControllerAdapter.ActiveController.SetTime(this.sectionDateTime);
                     }
                     
-                    // Reached only when the send completed without an exception. The pre-trip and
-                    // date-range returns skip the audit entry.
+                    // Reached only when the send completed without an exception and, over the data
+                    // link, the write succeeded. The pre-trip, date-range and failed-write returns
+                    // skip the audit entry.
                     AuditHandler.AuditLog(Privileges.SetDateTime.ToString(), (int)Privileges.SetDateTime);
                     MessageBox.Show(MessageResource.DateTimeCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     // Re-reads the controller clock so the displayed value follows the command
