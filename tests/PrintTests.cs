@@ -332,6 +332,38 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// The blank worksheet of the maintenance setup (File > Print on the Maintenance screen,
+        /// Blank Worksheet, Maintenance File) prints the maintenance settings of each section: the
+        /// defrost interval, made a maintenance setting of the model here, under Functional.
+        /// </summary>
+        [Fact]
+        public void MaintenanceBlankWorksheet_PrintsTheFunctionalSettings()
+        {
+            Utilities.gliCurrModelFamily = 1;
+            Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
+            using (UserControl host = new UserControl())
+            using (DockManager dockManager = new DockManager { HostContainerControl = host })
+            using (DataMicroprocessorSetup screen = new DataMicroprocessorSetup(Renritia.Common.Enumerations.EnumSetupModes.Maintenance) { TopLevel = false, Dock = DockStyle.Fill })
+            {
+                ToolWindow window = new ToolWindow();
+                window.Controls.Add(screen);
+                window.DockManager = dockManager;
+                screen.Visible = true;
+                window.Key = "CreateEditDotSetFile";
+                window.DockTo(dockManager, DockOperationType.FloatAsTabbedDocument);
+                host.CreateControl();
+                UIManager.ToolWindowString = window.Key;
+                ((ISection)screen.iSections[Renritia.Common.Enumerations.SectionName.Functional]).GetSectionElements().Single(e => e.Name == "DefrostInterval").Maintenance = true;
+
+                // The print engine as the printing dialog starts it: maintenance (2), blank worksheet (0).
+                object engine = Activator.CreateInstance(typeof(DataMicroprocessorSetup).Assembly.GetType("Renritia.UI.PrintEngine"), true);
+                Answering(() => engine.GetType().GetMethod("ShowPriview").Invoke(engine, new object[] { dockManager, 2, 0, false }),
+                    dialog => dialog.GetType().Name == "DialogForm" && Ok(dialog));
+            }
+            Assert.Matches(@"Functional\s+Parameter.*\s+Defrost interval", Printed("Blank Worksheet for Maintenance"));
+        }
+
+        /// <summary>
         /// The preview of Print IntelliSets, its text selected and scrolled to the right (in a
         /// narrow window), closes without a fault.
         /// </summary>

@@ -2464,6 +2464,9 @@ namespace Renritia.UI
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "180", "90", "80", "80");
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_DefaultVal, ControlResource.Print_Locked, ControlResource.Print_MySetting);
+                    processSectionElements(iSection);
+
+                    //For Meters Section
                     iSection = iSections[Enumerations.SectionName.Meters] as ISection;
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbMeters_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "220", "245", "95", "90", null);
