@@ -173,6 +173,23 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>
+        /// The legend properties of the voltage graph, of a file with battery voltage readings,
+        /// load the battery voltage's line: its style and width as the default filter gives them.
+        /// </summary>
+        [Fact]
+        public void VoltageGraph_LegendProperties_LoadTheBatteryVoltageLine()
+        {
+            Open(folder, Record(254, 40, new byte[] { 3 }.Concat(BitConverter.GetBytes((short)(12.5 * 32))).ToArray()));
+            using (Reports_LegendProperties properties = new Reports_LegendProperties(null, Enumerations.GraphType.Voltage.ToString()))
+            {
+                properties.Show();
+                Assert.Equal("BV", Field<ComboBox>(properties, "comboBxSeries").Text);
+                Assert.Equal("Solid", Field<ComboBox>(properties, "comboBxLineStyle").SelectedItem);
+                Assert.Equal("1", Field<ComboBox>(properties, "comboBxLineWidth").SelectedItem);
+            }
+        }
+
         private static List<string> TextViewLines(Enumerations.TextViewType type)
         {
             using (Reports_TextView view = new Reports_TextView(type, null))

@@ -49,7 +49,7 @@ namespace Renritia.UI
             strSensors tstrSensor;
             // The acronym is what the series combo shows, so these dictionaries map a picked entry
             // back to its sensor name or setpoint number. A repeated acronym makes Add throw.
-            while (SensorFilter.GetNextEnableAndVisibleSensor(GraphType.Temperature, out tstrSensor))
+            while (SensorFilter.GetNextEnableAndVisibleSensor(graphtype, out tstrSensor))
             {
                 sensorIDDict.Add(tstrSensor.Acronym, tstrSensor.sensorName);
             }
