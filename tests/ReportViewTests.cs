@@ -190,6 +190,38 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>
+        /// The range dialog of the text view names the date format that its dates are shown in,
+        /// day first and month first.
+        /// </summary>
+        [Fact]
+        public void TextView_RangeSelect_NamesTheFormatOfItsDates()
+        {
+            List<string> shown = new List<string>();
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                try
+                {
+                    foreach (Renritia.Common.Enumerations.Date unit in new[] { Renritia.Common.Enumerations.Date.DDMMYYYY, Renritia.Common.Enumerations.Date.MMDDYYYY })
+                    {
+                        Members.DateUnit = unit;
+                        using (Reports_RangeSelect range = new Reports_RangeSelect(view, null, false))
+                        {
+                            range.Show();
+                            shown.Add(Field<Label>(range, "lblCurrentDate").Text + " " + Field<Label>(range, "lblDtFormat").Text);
+                        }
+                    }
+                }
+                finally
+                {
+                    Members.DateUnit = Renritia.Common.Enumerations.Date.MMDDYYYY;
+                }
+            }
+            Assert.Equal(new[] { "04-03-2024 " + Renritia.Common.Resources.ControlResource.DataRecMonitor_lblDateFormatDDMM,
+                "03-04-2024 " + Renritia.Common.Resources.ControlResource.DataRecMonitor_lblDateFormatMMDD }, shown);
+        }
+
         private static List<string> TextViewLines(Enumerations.TextViewType type)
         {
             using (Reports_TextView view = new Reports_TextView(type, null))

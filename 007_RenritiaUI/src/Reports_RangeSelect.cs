@@ -87,12 +87,12 @@ namespace Renritia.UI
       if (Members.DateUnit == Date.DDMMYYYY)
       {
         strDateFormat = "dd-MM-yyyy";
-        lblDtFormat.Text = ControlResource.DataRecMonitor_lblDateFormatMMDD;
+        lblDtFormat.Text = ControlResource.DataRecMonitor_lblDateFormatDDMM;
       }
       else
       {
         strDateFormat = "MM-dd-yyyy";
-        lblDtFormat.Text = ControlResource.DataRecMonitor_lblDateFormatDDMM;
+        lblDtFormat.Text = ControlResource.DataRecMonitor_lblDateFormatMMDD;
       }
 
       // This flag alone chooses between CDataZAX and CData as the source of the range.
