@@ -209,6 +209,27 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// Supra pre-inspection: Remote Temp Sensor 2 or 3, whose list offers both RAT-2 and CURB
+        /// RAT, set to RAT-2 offers Return Air 2 for Temp Control, set to CURB RAT Curb Return Air.
+        /// </summary>
+        [Theory]
+        [InlineData("RemoteTempSensor2", "CheckIfRemoteTempSensor2SetToRAT2")]
+        [InlineData("RemoteTempSensor3", "CheckIfRemoteTempSensor3SetToRAT2")]
+        public void SupraPreInspectionOffersTheReturnAirOfTheRemoteSensor(string sensor, string check)
+        {
+            using (SupraPreInspection screen = new SupraPreInspection())
+            {
+                FieldInfo field = typeof(SupraPreInspection).GetField("uiContext", Private);
+                object context = field.GetValue(screen);
+                System.Collections.Generic.Dictionary<string, object> controls = new System.Collections.Generic.Dictionary<string, object>();
+                typeof(Context).GetProperty("ControlMapper").SetValue(context, controls);
+                field.SetValue(screen, context);
+                Assert.Equal(SetupScreenTests.RemoteSensorChoices, SetupScreenTests.TempControlOffered(screen, controls, sensor,
+                    () => typeof(SupraPreInspection).GetMethod(check, Private).Invoke(screen, null)));
+            }
+        }
+
+        /// <summary>
         /// Supra pre-inspection, opened from the main window, shows the CAN unit's settings (every
         /// grid filled) and clock, sends a user date and the PC's date, which the unit keeps, and
         /// refreshes.

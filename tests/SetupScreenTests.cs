@@ -79,6 +79,58 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// Remote Temp Sensor 2 or 3, whose list offers both RAT-2 and CURB RAT, set to RAT-2: Temp
+        /// Control offers Return Air 2; set to CURB RAT then, Curb Return Air in its place, and
+        /// back to RAT-2, Return Air 2 again.
+        /// </summary>
+        [Theory]
+        [InlineData("RemoteTempSensor2", "CheckIfRemoteTempSensor2SetToRAT2")]
+        [InlineData("RemoteTempSensor3", "CheckIfRemoteTempSensor3SetToRAT2")]
+        public void RemoteSensorSetToRat2OffersReturnAir2ForTempControl(string sensor, string check)
+        {
+            OnIntellisetScreen((screen, messages) =>
+            {
+                Assert.Equal(RemoteSensorChoices, TempControlOffered(screen, Field<Context>(screen, "uiContext").ControlMapper, sensor,
+                    () => typeof(DataMicroprocessorSetup).GetMethod(check, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null)));
+            });
+        }
+
+        /// <summary>Temp Control's choices after the remote sensor is set to RAT-2, CURB RAT and RAT-2 again.</summary>
+        internal static readonly string[] RemoteSensorChoices = { "Return Air, Supply Air, Return Air 2", "Return Air, Supply Air, Curb Return Air", "Return Air, Supply Air, Return Air 2" };
+
+        /// <summary>
+        /// Temp Control's choices after each of RAT-2, CURB RAT and RAT-2 is chosen for the remote
+        /// sensor and the check run: rows as a setup screen maps them in controls (Temp Control's
+        /// choice in cell 2, the sensor's in cell 3), in a grid on the screen.
+        /// </summary>
+        internal static List<string> TempControlOffered(Control screen, Dictionary<string, object> controls, string sensor, Action check)
+        {
+            DataGridView grid = new DataGridView { AllowUserToAddRows = false };
+            grid.Columns.Add("Use", "Use");
+            grid.Columns.Add("Parameter", "Parameter");
+            grid.Columns.Add(new DataGridViewComboBoxColumn { Name = "Control" });
+            grid.Columns.Add(new DataGridViewComboBoxColumn { Name = "Sensor" });
+            screen.Controls.Add(grid);
+            grid.Rows.Add(2);
+            DataGridViewComboBoxCell control = (DataGridViewComboBoxCell)grid.Rows[0].Cells[2];
+            control.Items.AddRange("Return Air", "Supply Air");
+            control.Value = "Return Air";
+            DataGridViewComboBoxCell remote = (DataGridViewComboBoxCell)grid.Rows[1].Cells[3];
+            remote.Items.AddRange("Off", "On", "RAT-2", "CURB RAT");
+            controls["TempControl"] = grid.Rows[0];
+            controls[sensor] = grid.Rows[1];
+
+            List<string> offered = new List<string>();
+            foreach (string choice in new[] { "RAT-2", "CURB RAT", "RAT-2" })
+            {
+                remote.Value = choice;
+                check();
+                offered.Add(string.Join(", ", control.Items.Cast<string>()));
+            }
+            return offered;
+        }
+
+        /// <summary>
         /// The IntelliSet screen shown, with the model family of the Advance and the message boxes
         /// answered and kept in "messages".
         /// </summary>

@@ -44,15 +44,20 @@ namespace Renritia.UI
                 if (uiContext.ControlMapper.ContainsKey("TempControl"))
                 {
                     DataGridViewComboBoxCell returnAirCell = (DataGridViewComboBoxCell)((DataGridViewRow)uiContext.ControlMapper["TempControl"]).Cells[2];
-                    // The option added depends on whether sensor 3's item list offers "CURB RAT",
-                    // not on which of the two values is selected.
-                    if (((DataGridViewComboBoxCell)remoteTempSensor3Row.Cells[3]).Items.Contains("CURB RAT"))
+                    // The option added depends on which of the two values sensor 3 holds. The
+                    // other option, left from an earlier pass, is removed, the selection moved off
+                    // it first.
+                    if (remoteTempSensor3Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
+                        if (returnAirCell.EditedFormattedValue.ToString() == "Return Air 2") { returnAirCell.Value = returnAirCell.Items[0]; }
+                        returnAirCell.Items.Remove("Return Air 2");
                         if (!returnAirCell.Items.Contains("Curb Return Air")) { returnAirCell.Items.Add("Curb Return Air"); }
                         IsCurbRATSet = true;
                     }
                     else
                     {
+                        if (returnAirCell.EditedFormattedValue.ToString() == "Curb Return Air") { returnAirCell.Value = returnAirCell.Items[0]; }
+                        returnAirCell.Items.Remove("Curb Return Air");
                         // Only one of "Return Air 2" and "Curb Return Air" is ever added, so the
                         // list never holds both.
                         if (!returnAirCell.Items.Contains("Return Air 2") && !returnAirCell.Items.Contains("Curb Return Air")) { returnAirCell.Items.Add("Return Air 2"); }

@@ -969,10 +969,16 @@ namespace Renritia.UI
                     var rowMappedControl = (DataGridViewRow)uiContext.ControlMapper["TempControl"];
                     DataGridViewComboBoxCell combo = (DataGridViewComboBoxCell)rowMappedControl.Cells[2];
 
-                    // Whether the sensor list offers CURB RAT decides which Temp Control option is
-                    // added, not which of the two is selected.
-                    if (((DataGridViewComboBoxCell)Row.Cells[3]).Items.Contains("CURB RAT"))
+                    // The selected sensor decides which Temp Control option is offered. The option
+                    // of the other choice, left from an earlier pass, is removed, the selection
+                    // moved off it first.
+                    if (Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
+                        if (rowMappedControl.Cells[2].EditedFormattedValue.ToString() == "Return Air 2")
+                        {
+                            combo.Value = combo.Items[0];
+                        }
+                        combo.Items.Remove("Return Air 2");
                         if (!combo.Items.Contains("Curb Return Air"))
                         {
                             combo.Items.Add("Curb Return Air");
@@ -981,6 +987,11 @@ namespace Renritia.UI
                     }
                     else
                     {
+                        if (rowMappedControl.Cells[2].EditedFormattedValue.ToString() == "Curb Return Air")
+                        {
+                            combo.Value = combo.Items[0];
+                        }
+                        combo.Items.Remove("Curb Return Air");
                         if (!combo.Items.Contains("Return Air 2") && !combo.Items.Contains("Curb Return Air"))
                         {
                             combo.Items.Add("Return Air 2");

@@ -820,8 +820,8 @@ namespace Renritia.UI
         }
 
         /// <summary>
-        /// Cell 3 holds the sensor's role. Whether the sensor combo offers "CURB RAT" decides which
-        /// option is added, not which role is chosen. IsRAT2Set is raised in both cases.
+        /// Cell 3 holds the sensor's role, which decides which option is added; the other one, left
+        /// from an earlier pass, is removed. IsRAT2Set is raised in both cases.
         /// </summary>
         private void CheckIfRemoteTempSensor2SetToRAT2()
         {
@@ -831,17 +831,30 @@ namespace Renritia.UI
                 if (uiContext.ControlMapper.ContainsKey("TempControl"))
                 {
                     DataGridViewComboBoxCell dgvcombo = (DataGridViewComboBoxCell)((DataGridViewRow)uiContext.ControlMapper["TempControl"]).Cells[2];
-                    if (((DataGridViewComboBoxCell)RemoteTempSensor2Row.Cells[3]).Items.Contains("CURB RAT"))
+                    if (RemoteTempSensor2Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
+                        if (dgvcombo.EditedFormattedValue.ToString() == "Return Air 2")
+                        {
+                            dgvcombo.Value = dgvcombo.Items[0];
+                        }
+                        dgvcombo.Items.Remove("Return Air 2");
                         if (!dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Curb Return Air");
                         }
                         IsCurbRATSet = true;
                     }
-                    else if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
+                    else
                     {
-                        dgvcombo.Items.Add("Return Air 2");
+                        if (dgvcombo.EditedFormattedValue.ToString() == "Curb Return Air")
+                        {
+                            dgvcombo.Value = dgvcombo.Items[0];
+                        }
+                        dgvcombo.Items.Remove("Curb Return Air");
+                        if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
+                        {
+                            dgvcombo.Items.Add("Return Air 2");
+                        }
                     }
                     IsRAT2Set = true;
                 }
@@ -886,17 +899,30 @@ namespace Renritia.UI
                 if (uiContext.ControlMapper.ContainsKey("TempControl"))
                 {
                     DataGridViewComboBoxCell dgvcombo = (DataGridViewComboBoxCell)((DataGridViewRow)uiContext.ControlMapper["TempControl"]).Cells[2];
-                    if (((DataGridViewComboBoxCell)RemoteTempSensor3Row.Cells[3]).Items.Contains("CURB RAT"))
+                    if (RemoteTempSensor3Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
+                        if (dgvcombo.EditedFormattedValue.ToString() == "Return Air 2")
+                        {
+                            dgvcombo.Value = dgvcombo.Items[0];
+                        }
+                        dgvcombo.Items.Remove("Return Air 2");
                         if (!dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Curb Return Air");
                         }
                         IsCurbRATSet = true;
                     }
-                    else if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
+                    else
                     {
-                        dgvcombo.Items.Add("Return Air 2");
+                        if (dgvcombo.EditedFormattedValue.ToString() == "Curb Return Air")
+                        {
+                            dgvcombo.Value = dgvcombo.Items[0];
+                        }
+                        dgvcombo.Items.Remove("Curb Return Air");
+                        if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
+                        {
+                            dgvcombo.Items.Add("Return Air 2");
+                        }
                     }
                 }
                 IsRAT2Set = true;
