@@ -173,6 +173,55 @@ namespace Renritia.Tests
             }
         }
 
+        /// <summary>
+        /// The legend properties of the voltage graph, of a file with battery voltage readings,
+        /// load the battery voltage's line: its style and width as the default filter gives them.
+        /// </summary>
+        [Fact]
+        public void VoltageGraph_LegendProperties_LoadTheBatteryVoltageLine()
+        {
+            Open(folder, Record(254, 40, new byte[] { 3 }.Concat(BitConverter.GetBytes((short)(12.5 * 32))).ToArray()));
+            using (Reports_LegendProperties properties = new Reports_LegendProperties(null, Enumerations.GraphType.Voltage.ToString()))
+            {
+                properties.Show();
+                Assert.Equal("BV", Field<ComboBox>(properties, "comboBxSeries").Text);
+                Assert.Equal("Solid", Field<ComboBox>(properties, "comboBxLineStyle").SelectedItem);
+                Assert.Equal("1", Field<ComboBox>(properties, "comboBxLineWidth").SelectedItem);
+            }
+        }
+
+        /// <summary>
+        /// The range dialog of the text view names the date format that its dates are shown in,
+        /// day first and month first.
+        /// </summary>
+        [Fact]
+        public void TextView_RangeSelect_NamesTheFormatOfItsDates()
+        {
+            List<string> shown = new List<string>();
+            using (Reports_TextView view = new Reports_TextView(Enumerations.TextViewType.SensorAndEvents, null))
+            {
+                view.Show();
+                try
+                {
+                    foreach (Renritia.Common.Enumerations.Date unit in new[] { Renritia.Common.Enumerations.Date.DDMMYYYY, Renritia.Common.Enumerations.Date.MMDDYYYY })
+                    {
+                        Members.DateUnit = unit;
+                        using (Reports_RangeSelect range = new Reports_RangeSelect(view, null, false))
+                        {
+                            range.Show();
+                            shown.Add(Field<Label>(range, "lblCurrentDate").Text + " " + Field<Label>(range, "lblDtFormat").Text);
+                        }
+                    }
+                }
+                finally
+                {
+                    Members.DateUnit = Renritia.Common.Enumerations.Date.MMDDYYYY;
+                }
+            }
+            Assert.Equal(new[] { "04-03-2024 " + Renritia.Common.Resources.ControlResource.DataRecMonitor_lblDateFormatDDMM,
+                "03-04-2024 " + Renritia.Common.Resources.ControlResource.DataRecMonitor_lblDateFormatMMDD }, shown);
+        }
+
         private static List<string> TextViewLines(Enumerations.TextViewType type)
         {
             using (Reports_TextView view = new Reports_TextView(type, null))
