@@ -799,10 +799,11 @@ namespace Renritia.UI
                             message.block = 1;
                             message.offset = 0;
                             message.messageLength = offsetLength;
-                            if (StandardMessageType.DLWrite(message, newData))
+                            if (!StandardMessageType.DLWrite(message, newData))
                             {
-                                MessageBox.Show(MessageResource.TripCommentCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                return;
                             }
+                            MessageBox.Show(MessageResource.TripCommentCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else
                         {
@@ -946,10 +947,15 @@ namespace Renritia.UI
                             }
                             byte offsets = Convert.ToByte(comment.Length + 3);
                             message.messageLength = offsets;
-                            if (StandardMessageType.DLWrite(message, data))
+                            if (!StandardMessageType.DLWrite(message, data))
                             {
-                                MessageBox.Show(MessageResource.TripStartCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                return;
                             }
+                            MessageBox.Show(MessageResource.TripStartCmdSent, ControlResource.Commands, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else
+                        {
+                            return;
                         }
 
                     }
