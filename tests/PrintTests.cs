@@ -332,12 +332,14 @@ namespace Renritia.Tests
         }
 
         /// <summary>
-        /// The blank worksheet of the maintenance setup (File > Print on the Maintenance screen,
-        /// Blank Worksheet, Maintenance File) prints the maintenance settings of each section: the
-        /// defrost interval, made a maintenance setting of the model here, under Functional.
+        /// The blank worksheet and the current set file worksheet of the maintenance setup (File >
+        /// Print on the Maintenance screen, Maintenance File) print the maintenance settings of each
+        /// section: the defrost interval, made a maintenance setting of the model here, under Functional.
         /// </summary>
-        [Fact]
-        public void MaintenanceBlankWorksheet_PrintsTheFunctionalSettings()
+        [Theory]
+        [InlineData(0, "Blank Worksheet for Maintenance")]
+        [InlineData(1, "Worksheet for Maintenance File")]
+        public void MaintenanceWorksheet_PrintsTheFunctionalSettings(int format, string title)
         {
             Utilities.gliCurrModelFamily = 1;
             Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
@@ -355,12 +357,12 @@ namespace Renritia.Tests
                 UIManager.ToolWindowString = window.Key;
                 ((ISection)screen.iSections[Renritia.Common.Enumerations.SectionName.Functional]).GetSectionElements().Single(e => e.Name == "DefrostInterval").Maintenance = true;
 
-                // The print engine as the printing dialog starts it: maintenance (2), blank worksheet (0).
+                // The print engine as the printing dialog starts it: maintenance (2), the format.
                 object engine = Activator.CreateInstance(typeof(DataMicroprocessorSetup).Assembly.GetType("Renritia.UI.PrintEngine"), true);
-                Answering(() => engine.GetType().GetMethod("ShowPriview").Invoke(engine, new object[] { dockManager, 2, 0, false }),
+                Answering(() => engine.GetType().GetMethod("ShowPriview").Invoke(engine, new object[] { dockManager, 2, format, false }),
                     dialog => dialog.GetType().Name == "DialogForm" && Ok(dialog));
             }
-            Assert.Matches(@"Functional\s+Parameter.*\s+Defrost interval", Printed("Blank Worksheet for Maintenance"));
+            Assert.Matches(@"Functional\s+Parameter.*\s+Defrost interval", Printed(title));
         }
 
         /// <summary>

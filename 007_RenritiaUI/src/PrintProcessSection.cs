@@ -2489,6 +2489,7 @@ namespace Renritia.UI
                     updateColumnWidthHeading(row, 0, ControlResource.DataMicroprocessorSetup_tsbFunctional_Text, null, null, null, null);
                     updateColumnWidthHeading(row, 1, "280", "295", "75", null, null);
                     updateColumnWidthHeading(row, 2, ControlResource.Print_Parameter, ControlResource.Print_Setting, ControlResource.Print_Locked, null, null);
+                    processSectionElements(iSection);
 
                     //For Meters Section
                     iSection = iSections[Enumerations.SectionName.Meters] as ISection;
