@@ -109,6 +109,42 @@ namespace Renritia.Tests
             Assert.False(ProfileManager.AuthenticateUser("journeyman", "pass1"));
         }
 
+        /// <summary>
+        /// A save that the database refuses, then the dialog closed with its close box: the
+        /// caller finds no success message to show.
+        /// </summary>
+        [Fact]
+        public void EditRefusedByTheDatabaseLeavesNoSuccessMessage()
+        {
+            ProfileManager.AddUser(new User { UserName = "journeyman", Password = Encryption.Encrypt("pass1"), RoleID = 3, Status = true, CreatedBy = 1 });
+            using (SQLiteConnection connection = new SQLiteConnection(Utilities.GetZenithConnectionString()))
+            using (SQLiteCommand command = new SQLiteCommand("CREATE TRIGGER refused BEFORE UPDATE ON users BEGIN SELECT RAISE(ABORT, 'refused'); END", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            User user = new User { UserID = 1, UserName = "journeyman", Password = "pass1", RoleID = 3, Status = true };
+            User.IsEditMode = true;
+            bool done = false;
+            ReeferSetupLiveTests.CloseMessageBoxes(() => done);
+            try
+            {
+                using (AddUser edit = new AddUser(user))
+                {
+                    edit.Show();
+                    Field<CheckBox>(edit, "chkStatus").Checked = false;
+                    Field<Button>(edit, "btnSave").PerformClick();
+                    edit.Close();
+                }
+            }
+            finally
+            {
+                done = true;
+            }
+            Assert.Equal(string.Empty, User.SuccessMessage);
+            Assert.True(Convert.ToBoolean(ProfileManager.GetAllUser().Tables[0].Rows[0]["status"]));
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);

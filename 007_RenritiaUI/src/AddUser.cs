@@ -112,10 +112,12 @@ namespace Renritia.UI
             {
                 // This must stay ahead of the general catch. SQLiteException derives from
                 // Exception, and C# rejects a catch that can never be reached.
+                User.SuccessMessage = string.Empty;
                 HandleDatabaseException( exception.Message );
             }
             catch ( Exception exception )
             {
+                User.SuccessMessage = string.Empty;
                 HandleException( exception.Message );
             }
         }
