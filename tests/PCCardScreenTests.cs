@@ -165,6 +165,35 @@ namespace Renritia.Tests
             });
         }
 
+        /// <summary>
+        /// By Date of a day between two recorded days extracts nothing: no file is written, and
+        /// the extraction is not marked Processed.
+        /// </summary>
+        [Fact]
+        public void CardDownloadByDateOfADayWithoutRecordsLeavesTheExtractionUnprocessed()
+        {
+            InsertCard(program, Card(RecorderData().Concat(Record(254, Start.AddDays(2), Sensors(7, 8))).ToArray()));
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.SetData("file", dcx);
+                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
+                {
+                    ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbByDate")).Checked = true;
+                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpStartDate")).Value = Start.AddDays(1);
+                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpEndDate")).Value = Start.AddDays(1);
+                    ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
+                })));
+                Assert.Empty(driver.Answer(10));
+                driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("status", Main.Invoke(new Func<string[]>(() =>
+                    ((ListView)Field("Renritia.UI.PCCardDownload", "lstExtraction")).Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(item => item.Text).ToArray()))));
+                Assert.DoesNotContain(MessageResource.Processed, (string[])driver.Domain.GetData("status"));
+                Assert.False(File.Exists(dcx));
+            });
+        }
+
         private static Form Main
         {
             get { return (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null); }

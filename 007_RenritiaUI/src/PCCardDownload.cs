@@ -1009,6 +1009,11 @@ namespace Renritia.UI
                     {
                         MessageBox.Show(MessageResource.ExtractionComplete, ControlResource.PCCardDownload, MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
                     }
+                    else
+                    {
+                        // Nothing was extracted (no record in the range): the status stays.
+                        return;
+                    }
                     lstExtractionStatus[ExtractionIndex] = MessageResource.Processed;
                     // isLastDownload is set only by rbSinceLastDownloadEvent_CheckedChanged.
                     if (objDownload.isLastDownload)
