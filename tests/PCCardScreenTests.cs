@@ -194,6 +194,69 @@ namespace Renritia.Tests
             });
         }
 
+        /// <summary>
+        /// Repair Attribute on the card's page, while the slot scan holds the card (the window
+        /// minimized meanwhile stops the scan): no message until the repair has run; once the scan
+        /// lets the card go, the repair ends with its message and the card's attribute memory
+        /// repaired.
+        /// </summary>
+        [Fact]
+        public void RepairAttributeTellsItsEndOnceTheCardIsRepaired()
+        {
+            InsertCard(program, Card(RecorderData()));
+            string attribute = Path.Combine(program, "PCCard", "slot0.attr.bin");
+            File.WriteAllBytes(attribute, new byte[2048]);
+            try
+            {
+                MainFormDriver.InProgram(folder, driver =>
+                {
+                    Assert.True(driver.ClickMenu("menuItemOfflineStorageOperations", 10));
+                    driver.Domain.DoCallBack(HoldCardAndRepair);
+                    List<string> held;
+                    try
+                    {
+                        held = driver.Answer(5);
+                    }
+                    finally
+                    {
+                        driver.Domain.DoCallBack(() => Utilities.glblnisAppMinimized = false);
+                    }
+                    List<string> after = driver.Answer(20);
+                    Assert.Empty(held);
+                    Assert.Equal(new[] { MessageResource.AttributeMemoryRepairCompleted }, after);
+                    Assert.Equal(1, File.ReadAllBytes(attribute)[0]);
+                });
+            }
+            finally
+            {
+                File.Delete(attribute);
+            }
+        }
+
+        /// <summary>
+        /// Runs in the program's domain: once the card is read, the window is minimized (no slot
+        /// scan runs then), the card held as a scan under way holds it, and Repair Attribute is
+        /// clicked on the card's page.
+        /// </summary>
+        private static void HoldCardAndRepair()
+        {
+            PropertyInfo reading = Assembly.Load("Renritia.UI").GetType("Renritia.UI.UIManager").GetProperty("ReadWriteFlag");
+            for (int i = 0; i < 200 && (bool)reading.GetValue(null, null); i++)
+                System.Threading.Thread.Sleep(100);
+            // What the main window's Resize sets on a minimize (there is no window manager here
+            // to minimize it).
+            Utilities.glblnisAppMinimized = true;
+            // A scan that had started ends.
+            System.Threading.Thread.Sleep(2000);
+            Main.Invoke(new MethodInvoker(() =>
+            {
+                Form screen = ((Control)Field("Renritia.UI.OfflineStorageDeviceOperations", "btnRefresh")).FindForm();
+                screen.GetType().GetField("isThrdToChkPCCardAccessingDev", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, true);
+                MethodInfo click = screen.GetType().GetMethod("OnRepairAttributeLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+                Main.BeginInvoke(new MethodInvoker(() => click.Invoke(screen, new object[] { null, null })));
+            }));
+        }
+
         private static Form Main
         {
             get { return (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null); }

@@ -54,6 +54,8 @@ namespace Renritia.UI
                     this.Invoke(delRepairAttribute, new object[] { page, deviceInfo });
                 }
                 UIManager.ReadWriteFlag = false;
+                // Told once the repair has ended, on the UI thread.
+                this.Invoke(new MethodInvoker(() => MessageBox.Show(MessageResource.AttributeMemoryRepairCompleted, ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Information)));
             }
             catch (Exception e)
             {

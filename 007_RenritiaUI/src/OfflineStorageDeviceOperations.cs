@@ -622,8 +622,6 @@ namespace Renritia.UI
                         ShowStatus(objTabPage, "Repairing Attribute Memory");
                         Thread thrdWorkerThread = new Thread(new ParameterizedThreadStart(this.CreateWorkerThread_RepairAttribute));
                         thrdWorkerThread.Start(objTabPage); //Start worker thread for attribute memory repair
-
-                        MessageBox.Show(MessageResource.AttributeMemoryRepairCompleted, ControlResource.OfflineStorageDevice_FormName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
             }
