@@ -131,6 +131,32 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// A settings strategy configured under a name with an asterisk (for an N) is in the
+        /// setup screens' map of models to controller types, under the model's name.
+        /// </summary>
+        [Fact]
+        public void ModelConfiguredWithAnAsteriskKeepsItsControllerType()
+        {
+            Directory.CreateDirectory(folder);
+            string program = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomainSetup setup = new AppDomainSetup { ApplicationBase = program, ConfigurationFile = Path.Combine(folder, "Renritia.UI.exe.config") };
+            File.WriteAllText(setup.ConfigurationFile, File.ReadAllText(Path.Combine(program, "Renritia.UI.exe.config"))
+                .Replace("<add name=\"NDL233N0AFA\" type=\"Renritia.DataLink.ZenithSettingsStrategy\"", "<add name=\"NDL233*0AFA\" type=\"Renritia.DataLink.ZenithSettingsStrategy\""));
+            AppDomain domain = AppDomain.CreateDomain("ModelHelper", null, setup);
+            try
+            {
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("types", Renritia.UI.Utility.ModelHelper.FillModelInfoWithControllerStrategy()));
+                Dictionary<string, string> types = (Dictionary<string, string>)domain.GetData("types");
+                Assert.Equal("ZENITH", types["NDL233N0AFA"]);
+                Assert.Equal("ADVANCE", types["NDP33LN6FBZ"]);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
         /// The IntelliSet screen shown, with the model family of the Advance and the message boxes
         /// answered and kept in "messages".
         /// </summary>

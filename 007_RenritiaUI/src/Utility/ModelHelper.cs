@@ -27,14 +27,14 @@ namespace Renritia.UI.Utility
                 // A failing provider is logged and skipped; the rest are still read.
                 try
                 {
-                    // The rewritten name is also the key for the provider lookup, so a row is
-                    // added only when a provider exists under the rewritten name.
+                    // The provider is looked up under its own name; the rewritten name is the
+                    // key of the row added.
                     string modelname = item.Name.Replace('*', 'N');
                     if (modelname == "16 Configs")
                         modelname = "Standard 16";
                     if (modelname == "32 Configs")
                         modelname = "Standard 32";
-                    ps = cmsh.Providers[modelname];
+                    ps = cmsh.Providers[item.Name];
                     if (ps != null)
                     {
                         if (ps.Type == "Renritia.DataLink.AdvancedSettingsStrategy")
