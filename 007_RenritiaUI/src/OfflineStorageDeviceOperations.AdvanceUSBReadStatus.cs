@@ -81,7 +81,7 @@ namespace Renritia.UI
                 // The tree is rebuilt from scratch, and the folder nodes added depend on the card
                 // type. A combination card gets both the settings and the program folder.
                 treeView.Nodes.Clear();
-                if ((device.cardType == enum_CardType.CONFIG_ONLY || device.cardType == enum_CardType.MAINTENANCE || device.cardType == enum_CardType.PROGRAM_AND_CONFIG))
+                if ((device.cardType == enum_CardType.SMARTSET_ONLY || device.cardType == enum_CardType.CONFIG_ONLY || device.cardType == enum_CardType.MAINTENANCE || device.cardType == enum_CardType.PROGRAM_AND_CONFIG))
                 {
                     CreateSETFolderNode(treeView, page, device);
                 }
