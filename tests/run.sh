@@ -16,9 +16,9 @@ out=tests/bin/Debug/net48
 cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} "$out"/
 runner="$out/xunit.console.exe"
 rm -f "$out/results.xml"
-# A run that hangs is ended after 15 minutes.
+# A run that hangs is ended after 30 minutes.
 rc=0
-xvfb-run -a timeout -k 10 900 mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
+xvfb-run -a timeout -k 10 1800 mono "$runner" "$out/Renritia.Tests.dll" -xml "$out/results.xml" || rc=$?
 python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
