@@ -49,15 +49,13 @@ namespace Renritia.UI
                     // it first.
                     if (remoteTempSensor3Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
-                        if (returnAirCell.EditedFormattedValue.ToString() == "Return Air 2") { returnAirCell.Value = returnAirCell.Items[0]; }
-                        returnAirCell.Items.Remove("Return Air 2");
+                        UIManager.RemoveComboOption(returnAirCell, "Return Air 2");
                         if (!returnAirCell.Items.Contains("Curb Return Air")) { returnAirCell.Items.Add("Curb Return Air"); }
                         IsCurbRATSet = true;
                     }
                     else
                     {
-                        if (returnAirCell.EditedFormattedValue.ToString() == "Curb Return Air") { returnAirCell.Value = returnAirCell.Items[0]; }
-                        returnAirCell.Items.Remove("Curb Return Air");
+                        UIManager.RemoveComboOption(returnAirCell, "Curb Return Air");
                         // Only one of "Return Air 2" and "Curb Return Air" is ever added, so the
                         // list never holds both.
                         if (!returnAirCell.Items.Contains("Return Air 2") && !returnAirCell.Items.Contains("Curb Return Air")) { returnAirCell.Items.Add("Return Air 2"); }

@@ -974,11 +974,7 @@ namespace Renritia.UI
                     // moved off it first.
                     if (Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
-                        if (rowMappedControl.Cells[2].EditedFormattedValue.ToString() == "Return Air 2")
-                        {
-                            combo.Value = combo.Items[0];
-                        }
-                        combo.Items.Remove("Return Air 2");
+                        UIManager.RemoveComboOption(combo, "Return Air 2");
                         if (!combo.Items.Contains("Curb Return Air"))
                         {
                             combo.Items.Add("Curb Return Air");
@@ -987,11 +983,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (rowMappedControl.Cells[2].EditedFormattedValue.ToString() == "Curb Return Air")
-                        {
-                            combo.Value = combo.Items[0];
-                        }
-                        combo.Items.Remove("Curb Return Air");
+                        UIManager.RemoveComboOption(combo, "Curb Return Air");
                         if (!combo.Items.Contains("Return Air 2") && !combo.Items.Contains("Curb Return Air"))
                         {
                             combo.Items.Add("Return Air 2");

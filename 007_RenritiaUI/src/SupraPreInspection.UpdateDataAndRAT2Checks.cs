@@ -833,11 +833,7 @@ namespace Renritia.UI
                     DataGridViewComboBoxCell dgvcombo = (DataGridViewComboBoxCell)((DataGridViewRow)uiContext.ControlMapper["TempControl"]).Cells[2];
                     if (RemoteTempSensor2Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
-                        if (dgvcombo.EditedFormattedValue.ToString() == "Return Air 2")
-                        {
-                            dgvcombo.Value = dgvcombo.Items[0];
-                        }
-                        dgvcombo.Items.Remove("Return Air 2");
+                        UIManager.RemoveComboOption(dgvcombo, "Return Air 2");
                         if (!dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Curb Return Air");
@@ -846,11 +842,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (dgvcombo.EditedFormattedValue.ToString() == "Curb Return Air")
-                        {
-                            dgvcombo.Value = dgvcombo.Items[0];
-                        }
-                        dgvcombo.Items.Remove("Curb Return Air");
+                        UIManager.RemoveComboOption(dgvcombo, "Curb Return Air");
                         if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Return Air 2");
@@ -901,11 +893,7 @@ namespace Renritia.UI
                     DataGridViewComboBoxCell dgvcombo = (DataGridViewComboBoxCell)((DataGridViewRow)uiContext.ControlMapper["TempControl"]).Cells[2];
                     if (RemoteTempSensor3Row.Cells[3].EditedFormattedValue.ToString() == "CURB RAT")
                     {
-                        if (dgvcombo.EditedFormattedValue.ToString() == "Return Air 2")
-                        {
-                            dgvcombo.Value = dgvcombo.Items[0];
-                        }
-                        dgvcombo.Items.Remove("Return Air 2");
+                        UIManager.RemoveComboOption(dgvcombo, "Return Air 2");
                         if (!dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Curb Return Air");
@@ -914,11 +902,7 @@ namespace Renritia.UI
                     }
                     else
                     {
-                        if (dgvcombo.EditedFormattedValue.ToString() == "Curb Return Air")
-                        {
-                            dgvcombo.Value = dgvcombo.Items[0];
-                        }
-                        dgvcombo.Items.Remove("Curb Return Air");
+                        UIManager.RemoveComboOption(dgvcombo, "Curb Return Air");
                         if (!dgvcombo.Items.Contains("Return Air 2") && !dgvcombo.Items.Contains("Curb Return Air"))
                         {
                             dgvcombo.Items.Add("Return Air 2");

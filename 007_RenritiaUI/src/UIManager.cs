@@ -190,6 +190,19 @@ namespace Renritia.UI
         #endregion Public Members
 
         /// <summary>
+        /// Removes an option from a combo cell; a selection of that option first moves to the
+        /// cell's first item.
+        /// </summary>
+        internal static void RemoveComboOption(DataGridViewComboBoxCell combo, string option)
+        {
+            if (combo.EditedFormattedValue.ToString() == option)
+            {
+                combo.Value = combo.Items[0];
+            }
+            combo.Items.Remove(option);
+        }
+
+        /// <summary>
         /// Filter appname
         /// </summary>
         /// <param name="appname"></param>
