@@ -150,16 +150,7 @@ namespace Renritia.Tests
             string dcx = Path.Combine(folder, "card.dcx");
             MainFormDriver.InProgram(folder, driver =>
             {
-                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
-                driver.Domain.SetData("file", dcx);
-                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
-                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
-                {
-                    ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbByDate")).Checked = true;
-                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpStartDate")).Value = Start.AddDays(1);
-                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpEndDate")).Value = Start.AddDays(1);
-                    ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
-                })));
+                DownloadSecondDayByDate(driver, dcx);
                 Assert.Equal(new[] { MessageResource.ExtractionComplete }, driver.Answer(40));
                 Assert.Equal(data.Take(6 + data[5]).Concat(day2), File.ReadAllBytes(dcx));
             });
@@ -176,16 +167,7 @@ namespace Renritia.Tests
             string dcx = Path.Combine(folder, "card.dcx");
             MainFormDriver.InProgram(folder, driver =>
             {
-                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
-                driver.Domain.SetData("file", dcx);
-                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
-                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
-                {
-                    ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbByDate")).Checked = true;
-                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpStartDate")).Value = Start.AddDays(1);
-                    ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpEndDate")).Value = Start.AddDays(1);
-                    ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
-                })));
+                DownloadSecondDayByDate(driver, dcx);
                 Assert.Empty(driver.Answer(10));
                 driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("status", Main.Invoke(new Func<string[]>(() =>
                     ((ListView)Field("Renritia.UI.PCCardDownload", "lstExtraction")).Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(item => item.Text).ToArray()))));
@@ -231,6 +213,23 @@ namespace Renritia.Tests
             {
                 File.Delete(attribute);
             }
+        }
+
+        /// <summary>
+        /// Download USB/PC card, By Date of the second day, into the file given.
+        /// </summary>
+        private static void DownloadSecondDayByDate(MainFormDriver driver, string dcx)
+        {
+            Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+            driver.Domain.SetData("file", dcx);
+            driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+            driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
+            {
+                ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbByDate")).Checked = true;
+                ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpStartDate")).Value = Start.AddDays(1);
+                ((DateTimePicker)Field("Renritia.UI.PCCardDownload", "dtpEndDate")).Value = Start.AddDays(1);
+                ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
+            })));
         }
 
         /// <summary>
