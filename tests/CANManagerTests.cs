@@ -206,6 +206,21 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void BlankModelWriteEndsAsFailedWhenTheUnitStopsAcknowledging()
+        {
+            CANDriver driver = CANDriver.GetInstance(Utility.GetSelectedDevice(Members.CANChannel));
+            // The unit acknowledges the strategy entry, then answers no block frame.
+            UnitSends(0x12BA83AA, 0xAC, 0x30);
+            bool written = true;
+            Thread write = new Thread(() => written = driver.WriteUnitInfo("UnitModelNo", "BLANKMODEL", "US"));
+            write.IsBackground = true;
+            write.Start();
+
+            Assert.True(write.Join(10000));
+            Assert.False(written);
+        }
+
+        [Fact]
         public void SecurityCheckRefusesAStickWhoseFileFailsItsCrc()
         {
             string stick = Path.Combine(Path.GetTempPath(), "CANManagerTests" + Guid.NewGuid().ToString("N"));

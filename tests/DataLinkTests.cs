@@ -159,6 +159,31 @@ namespace Renritia.Tests
         }
 
         [Fact]
+        public void GroupedSettingPutsItsByteFieldAfterTheFlagsSharingOneByte()
+        {
+            // Two flags share the first byte of a 16-bit packet; a whole byte follows them.
+            string database = Path.Combine(System.Windows.Forms.Application.StartupPath, "Database");
+            string model = Path.Combine(database, "PACKED01.xml");
+            Directory.CreateDirectory(database);
+            File.WriteAllText(model, "<Parameters><SSIDFamily><PacketStructure SSID=\"77\" BitLength=\"16\" PartitionOffsets=\"0,1,8\" Parameters=\"Flag1,Flag2,Level\" /></SSIDFamily></Parameters>");
+            try
+            {
+                SettingsUtility.SetControllerName("PACKED01");
+                ISectionElement[] elements =
+                {
+                    new SectionElement { Name = "Flag1", Type = "System.Boolean", BitLength = 1, Value = "1" },
+                    new SectionElement { Name = "Flag2", Type = "System.Boolean", BitLength = 1, Value = "1" },
+                    new SectionElement { Name = "Level", Type = "System.Byte", BitLength = 8, Value = "5" },
+                };
+                Assert.Equal(new byte[] { 0xC0, 0x05 }, SettingsUtility.FillElementCollectionValue(elements, "77"));
+            }
+            finally
+            {
+                File.Delete(model);
+            }
+        }
+
+        [Fact]
         public void DataRecorderDownloadWritesADcxFileFromTheRecordersMemory()
         {
             Members.ConnectionType = Enumerations.ConnectionType.Serial;

@@ -92,6 +92,22 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// A download cancelled at 23:59:59 and started again after midnight starts at once,
+        /// without waiting out a day.
+        /// </summary>
+        [Fact]
+        public void DownloadAfterACancelBeforeMidnightStartsAtOnce()
+        {
+            StandardDownloadStratergy strategy = new StandardDownloadStratergy();
+            typeof(StandardDownloadStratergy).GetField("clickOnCancelTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(strategy, 86399.0);
+            using (new TestUnit(Unit))
+            {
+                Assert.NotNull(ControllerAdapter.ActiveController);
+                Assert.NotNull(DownloadRecord(new Download(strategy)));
+            }
+        }
+
+        /// <summary>
         /// Download Live of an Advance unit of two records (1 and 2 December), All Data as the
         /// first download of the run: the Download click of the screen writes both.
         /// </summary>

@@ -859,12 +859,10 @@ namespace Renritia.CANManager
             bool wirteResult = false;
             try
             {
-                // The blank sentinel goes to the block-write sequence, and the result is reported
-                // as true whatever that sequence does.
+                // The blank sentinel goes to the block-write sequence, whose result is reported.
                 if (modelNumber == "BLANKMODEL")
                 {
-                    WriteBlankModel(modelNumber, oUNICAN);
-                    return true;
+                    return WriteBlankModel(modelNumber, oUNICAN);
                 }
                 if (modelNumber.Trim().Length > 0)
                 {
@@ -987,9 +985,9 @@ namespace Renritia.CANManager
 
         /// <summary>
         /// Runs a fixed chain: strategy entry, four block frames, process, then four block reads.
-        /// Each step waits for its own acknowledgement byte. Each wait loop ends only on that
-        /// acknowledgement or on a 0xEE reply; there is no attempt limit. Every step after an error
-        /// is skipped.
+        /// Each step waits for its own acknowledgement byte. Each wait loop ends on that
+        /// acknowledgement, on a 0xEE reply or, as in SendData, after four waits. Every step after
+        /// an error or an unanswered step is skipped, and only a fully acknowledged chain gives true.
         /// </summary>
         internal static bool WriteBlankModel(string modelNumber, UNICAN oUNICAN)
         {
@@ -1013,6 +1011,7 @@ namespace Renritia.CANManager
                 if (modelNumber.Trim().Length > 0)
                 {
                     bool status = false;
+                    int attempts = 0;
                     UNICAN.CANMsg recvCmsg, sendCmsg;
                     recvCmsg = new UNICAN.CANMsg();
                     sendCmsg = new UNICAN.CANMsg();
@@ -1044,9 +1043,9 @@ namespace Renritia.CANManager
                             }
                             // If we got a non-success message instead, try messaging once more.
                         }
-                    } while (!status);
+                    } while (!status && ++attempts < 4);
                     Trace.WriteLine("Exit to Send Write Block Req");
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1056,6 +1055,7 @@ namespace Renritia.CANManager
                         FillBytes(ref sendCmsg, blk1Data);
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             Trace.WriteLine("Entering to Send Block1 Data");
@@ -1072,10 +1072,10 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                         Trace.WriteLine("Exit to Send Block1 Data");
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1085,6 +1085,7 @@ namespace Renritia.CANManager
                         FillBytes(ref sendCmsg, blk2Data);
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             Trace.WriteLine("Entering to Send Block2 Data");
@@ -1101,10 +1102,10 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                         Trace.WriteLine("Exit to Send Block2 Data");
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1114,6 +1115,7 @@ namespace Renritia.CANManager
                         FillBytes(ref sendCmsg, cmdData);
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             Trace.WriteLine("Entering to Send Block3 Data");
@@ -1129,10 +1131,10 @@ namespace Renritia.CANManager
                                     break;
                                 }
                             }
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                         Trace.WriteLine("Exit to Send Block3 Data");
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1142,6 +1144,7 @@ namespace Renritia.CANManager
                         FillBytes(ref sendCmsg, blk4Data);
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             Trace.WriteLine("Entering to Send Block4 Data");
@@ -1157,10 +1160,10 @@ namespace Renritia.CANManager
                                     break;
                                 }
                             }
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                         Trace.WriteLine("Exit to Send Block4 Data");
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1170,6 +1173,7 @@ namespace Renritia.CANManager
                         sendCmsg.Data[0] = 0x30;
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             Trace.WriteLine("Entering to Send Process Resp - Req");
@@ -1189,10 +1193,10 @@ namespace Renritia.CANManager
                                     oUNICAN.SendCANMsg(sendCmsg);
                                 }
                             }
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
 
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1202,6 +1206,7 @@ namespace Renritia.CANManager
                         sendCmsg.Data[0] = 0x30;
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             if (oUNICAN.RecvSpecificCANMsg(res4, ref recvCmsg, 50))
@@ -1221,9 +1226,9 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1233,6 +1238,7 @@ namespace Renritia.CANManager
                         sendCmsg.Data[0] = 0x30;
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             if (oUNICAN.RecvSpecificCANMsg(res4, ref recvCmsg, 50))
@@ -1250,9 +1256,9 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1262,6 +1268,7 @@ namespace Renritia.CANManager
                         sendCmsg.Data[0] = 0x30;
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             if (oUNICAN.RecvSpecificCANMsg(res4, ref recvCmsg, 50))
@@ -1279,9 +1286,9 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                     }
-                    if (!gotError)
+                    if (!gotError && status)
                     {
                         recvCmsg = new UNICAN.CANMsg();
                         sendCmsg = new UNICAN.CANMsg();
@@ -1291,6 +1298,7 @@ namespace Renritia.CANManager
                         sendCmsg.Data[0] = 0x30;
                         oUNICAN.SendCANMsg(sendCmsg);
                         status = false;
+                        attempts = 0;
                         do
                         {
                             if (oUNICAN.RecvSpecificCANMsg(res4, ref recvCmsg, 50))
@@ -1306,8 +1314,9 @@ namespace Renritia.CANManager
                                 }
                             }
 
-                        } while (!status);
+                        } while (!status && ++attempts < 4);
                     }
+                    result = status;
                 }
             }
             catch (Exception ex)

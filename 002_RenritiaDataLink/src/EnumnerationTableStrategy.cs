@@ -96,11 +96,11 @@ namespace Renritia.DataLink
                             return iSection;
                         }
 
+                        int resends = 0;
                         byte[] bufReceive = usbDriver.ReceiveData();
 
-                        // Loops until a reply maps to SUCCESS or the driver returns null; there is
-                        // no retry limit, so a controller that keeps answering badly keeps this
-                        // loop going.
+                        // Loops until a reply maps to SUCCESS, the driver returns null or a second
+                        // bad reply comes to a request sent again.
                         while (null != bufReceive)
                         {
                             MsgSectionMapper objSectionEnumMapper = new MsgSectionMapper();
@@ -171,7 +171,10 @@ namespace Renritia.DataLink
                                     {
                                         // Bad CRC and invalid values are logged to MsgLog.txt and
                                         // the same request is sent again; any other status is
-                                        // resent without logging.
+                                        // resent without logging. As in PriveDorType, it is sent
+                                        // again once: a second bad reply leaves the group unread.
+                                        if (++resends > 1)
+                                            goto Exit_while;
                                         if (objtransferStatus == TranferStatus.CRCBAD || objtransferStatus == TranferStatus.INVALIDVALUE)
                                         {
                                             string logPath = Utilities.glCommonFolderLocationString + System.IO.Path.DirectorySeparatorChar + "MsgLog.txt";
@@ -231,6 +234,7 @@ namespace Renritia.DataLink
                         USBDriver usbDriver = USBDriverContainer.GetUSBDriver();
                         usbDriver.Send(outBuf);
 
+                        int resends = 0;
                         byte[] bufReceive = usbDriver.ReceiveData();
 
                         while (null != bufReceive)
@@ -257,6 +261,8 @@ namespace Renritia.DataLink
                                     }
                                     else
                                     {
+                                        if (++resends > 1)
+                                            goto Exit_while;
                                         if (objtransferStatus == TranferStatus.CRCBAD || objtransferStatus == TranferStatus.INVALIDVALUE)
                                         {
                                             string logPath = Utilities.glCommonFolderLocationString + System.IO.Path.DirectorySeparatorChar + "MsgLog.txt";
@@ -369,6 +375,7 @@ namespace Renritia.DataLink
                             return iSection;
                         }
 
+                        int resends = 0;
                         byte[] bufReceive = usbDriver.ReceiveData();
 
                         while (null != bufReceive)
@@ -414,6 +421,8 @@ namespace Renritia.DataLink
                                     }
                                     else
                                     {
+                                        if (++resends > 1)
+                                            goto Exit_while;
                                         if (objtransferStatus == TranferStatus.CRCBAD || objtransferStatus == TranferStatus.INVALIDVALUE)
                                         {
                                             string logPath = Utilities.glCommonFolderLocationString + System.IO.Path.DirectorySeparatorChar + "MsgLog.txt";
@@ -617,6 +626,7 @@ namespace Renritia.DataLink
                         USBDriver usbDriver = USBDriverContainer.GetUSBDriver();
                         usbDriver.Send(outBuf);
 
+                        int resends = 0;
                         byte[] bufReceive = usbDriver.ReceiveData();
                         while (null != bufReceive)
                         {
@@ -638,6 +648,8 @@ namespace Renritia.DataLink
                                     }
                                     else
                                     {
+                                        if (++resends > 1)
+                                            goto Exit_while;
                                         if (objtransferStatus == TranferStatus.CRCBAD || objtransferStatus == TranferStatus.INVALIDVALUE)
                                         {
                                             string logPath = Utilities.glCommonFolderLocationString + System.IO.Path.DirectorySeparatorChar + "MsgLog.txt";
@@ -696,6 +708,7 @@ namespace Renritia.DataLink
                         USBDriver usbDriver = USBDriverContainer.GetUSBDriver();
                         usbDriver.Send(outBuf);
 
+                        int resends = 0;
                         byte[] bufReceive = usbDriver.ReceiveData();
                         while (null != bufReceive)
                         {
@@ -718,6 +731,8 @@ namespace Renritia.DataLink
                                     }
                                     else
                                     {
+                                        if (++resends > 1)
+                                            goto Exit_while;
                                         if (objtransferStatus == TranferStatus.CRCBAD || objtransferStatus == TranferStatus.INVALIDVALUE)
                                         {
                                             string logPath = Utilities.glCommonFolderLocationString + System.IO.Path.DirectorySeparatorChar + "MsgLog.txt";

@@ -130,13 +130,13 @@ namespace Renritia.DataLink
                     // be the same length.
                     int bitOffset = packetStructure.PartitionOffsets[i];
                     dataValue = FillBitValue(dataValue, element, bitOffset, element.BitLength);
-                    index++;
+                    // A packed bit field moves the byte position just past the byte that holds
+                    // it, so several sub-byte fields sharing one byte move it only once.
+                    index = Math.Max(index, (bitOffset + element.BitLength + 7) / 8);
                 }
                 else
                 {
                     byte[] dataValue1 = FillElementValue(element, element.BitLength);
-                    // The byte position is a running count, and bit fields also advance it by one
-                    // each, so a layout must account for that in where its whole-byte fields land.
                     Buffer.BlockCopy(dataValue1, 0, dataValue, index, dataValue1.Length);
                     index += dataValue1.Length;
                 }

@@ -648,10 +648,11 @@ namespace Renritia.DataLink
                 AuditHandler.Trace("Enter: StartExtraction");
                 // After a cancel or a completion, a new extraction waits until 11 seconds have
                 // passed since then. Example: 4 seconds elapsed gives a further 7000 ms sleep.
+                // Both are times of day, so the gap is taken across midnight too.
                 if (clickOnCancelTime > 0)
                 {
                     currentTime = DateTime.Now.TimeOfDay.TotalSeconds;
-                    double time = Math.Round((currentTime - clickOnCancelTime), 0);
+                    double time = Math.Round((currentTime - clickOnCancelTime + 86400) % 86400, 0);
                     int time1 = int.Parse(time.ToString());
                     if (time1 < 11)
                     {
