@@ -198,6 +198,43 @@ namespace Renritia.Tests
             Assert.Equal(ModelNumber, unit.GetSectionElements()[1].Value);
         }
 
+        [Fact]
+        public void UnitDataFieldThatFailsToDecodeIsSteppedOver()
+        {
+            // A version of one group whose only byte 32 is its last: no version parts follow it.
+            ISection unit = SectionOf(
+                new SectionElement { Name = "Version", UniqueParameterID = "0300000", Type = "System.Int", BitLength = 8 },
+                new SectionElement { Name = "UnitModelNo", UniqueParameterID = "0300001", Type = "System.String", BitLength = 96 });
+            List<byte> unitData = new List<byte> { 0x00, 0x00, 2, 0x03, 0x03, 0x01, 0x00, 0x00, 0x00, 32 };
+            unitData.AddRange(Ascii(ModelNumber));
+            Assert.Equal(0, new MessageResponse().ParseResponseMsg(ReplyFrame(0x03, unitData.ToArray()), ref unit));
+            Assert.Equal(ModelNumber, unit.GetSectionElements()[1].Value);
+        }
+
+        [Fact]
+        public void ConfigWriteLeavesOutAnElementWithoutValue()
+        {
+            ISection section = SectionOf(
+                new SectionElement { Name = "Unset", UniqueParameterID = "0400001", Type = "System.Int32", BitLength = 8 },
+                new SectionElement { Name = "Set", UniqueParameterID = "0400002", Type = "System.Int32", BitLength = 8, Value = "5" });
+
+            byte[] frame = new SectionMsgMapper().ConvertSectiontoMsg(section, Members.ZenithCommand.SetConfigurationData);
+
+            Assert.Equal(new byte[] { 0x01, 3, 0x04, 5 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
+        }
+
+        [Fact]
+        public void FunctionalWriteLeavesOutAnElementWithoutValue()
+        {
+            ISection section = SectionOf(
+                new SectionElement { Name = "Unset", UniqueParameterID = "0200001", Type = "System.Int32", BitLength = 8 },
+                new SectionElement { Name = "Set", UniqueParameterID = "0200002", Type = "System.Int32", BitLength = 8, Value = "7" });
+
+            byte[] frame = new SectionMsgMapper().ConvertSectiontoMsg(section, Members.ZenithCommand.SetConfigurationData);
+
+            Assert.Equal(new byte[] { 0x01, 3, 0x04, 7 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
+        }
+
         /// <summary>
         /// The data link reads every command set with GetConfigurationData and writes it with
         /// SetConfigurationData; each set answers with its own read and write command ids.

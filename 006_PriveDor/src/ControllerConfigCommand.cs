@@ -127,7 +127,8 @@ namespace PriveDor
         #region WriteUnitConfig(1)
         /// <summary>
         /// Message layout is the command byte, the valid bit count, the bitmap with its highest
-        /// byte first, then each element's value bytes in ascending id order.
+        /// byte first, then each element's value bytes in ascending id order. An element without
+        /// a value is left out, bit and bytes.
         /// </summary>
         private int CreateWriteDataRequest(ISection section, out ArrayList message)
         {
@@ -138,7 +139,7 @@ namespace PriveDor
             controlConfigDict.Clear();
             foreach (SectionElement sectElement in sectionElements)
             {
-                if ((string.IsNullOrEmpty(sectElement.UniqueParameterID) == false))
+                if ((string.IsNullOrEmpty(sectElement.UniqueParameterID) == false) && sectElement.Value != null)
                 {
                     UniqueParameterID UniqueParamID = Utilities.GetParameterType(sectElement.UniqueParameterID);
                     Utilities.SetBitMappedList(UniqueParamID.EnumerationId);

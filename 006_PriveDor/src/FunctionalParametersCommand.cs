@@ -111,11 +111,14 @@ namespace PriveDor
                             this.parameterType = byte.Parse(ParamType.ParameterType);
                             isParameterTypeStored = true;
                         }
-                        Utilities.SetBitMappedList(ParamType.EnumerationId);
                         ArrayList elementData = GetElementData(element);
-                        // Dictionary.Add throws if the same enumeration id is already stored in
-                        // USBDataDict.
-                        this.USBDataDict.Add(ParamType.EnumerationId, elementData);
+                        // An element that gives no data is left out, bit and bytes. Dictionary.Add
+                        // throws if the same enumeration id is already stored in USBDataDict.
+                        if (elementData != null)
+                        {
+                            Utilities.SetBitMappedList(ParamType.EnumerationId);
+                            this.USBDataDict.Add(ParamType.EnumerationId, elementData);
+                        }
                     }
                 }
             }
@@ -534,6 +537,8 @@ namespace PriveDor
             {
                 //  no changes for these cases 
                 case "System.String":
+                    if (element.Value == null)
+                        break;
                     value = Utilities.StrToByteArray(element.Value);
                     break;
                 case "System.Byte":
@@ -649,8 +654,10 @@ namespace PriveDor
             ArrayList messageList = new ArrayList();
             byte[] value = GetElementValue(element);
 
-            // GetElementValue returns null for types it does not handle or for null values, so
-            // this foreach would then throw.
+            // GetElementValue returns null for types it does not handle or for null values; the
+            // element then has no data.
+            if (value == null)
+                return null;
             foreach (byte byteMsg in value)
             {
                 messageList.Add(byteMsg);

@@ -517,6 +517,7 @@ namespace PriveDor
                             bitlength = (intlength * 4) + 1;
                             retBytes = new byte[bitlength];
 							Array.Copy(ipdata, this.currentIndex, retBytes, 0, bitlength);
+                            this.currentIndex += (retBytes.Length);
                             for (int i = 0; i < retBytes.Length; i++)
                             {
                                 // A byte of 32 marks the start of three version parts printed as
@@ -527,8 +528,6 @@ namespace PriveDor
                                     break;
                                 }
                             }
-
-                            this.currentIndex += (retBytes.Length);
                         }
                         else
                             this.currentIndex += 1;
@@ -537,10 +536,9 @@ namespace PriveDor
                     {
                         retBytes = new byte[(bitlength)];
 						Array.Copy(ipdata, this.currentIndex, retBytes, 0, bitlength);
+                        this.currentIndex += retBytes.Length;
                         // Bytes 2 to 4 of the field are printed as a dotted version.
                         retString = "" + retBytes[2] + '.' + retBytes[3] + '.' + retBytes[4];
-
-                        this.currentIndex += retBytes.Length;
                     }
 
 
@@ -554,8 +552,8 @@ namespace PriveDor
 			if (SectElementsdic.ContainsKey(enumerationID) == true)
 			{
                 string elementValue = null;
-				// A failed decode leaves the element unchanged; currentIndex is then left where
-				// the failure happened.
+				// A failed decode leaves the element unchanged; a field whose bytes were copied
+				// has already been stepped over, so the following fields keep their offsets.
 				try
 				{
                     elementValue = GetCommandValue(enumerationID, ipData);
