@@ -230,6 +230,46 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// Supra pre-inspection's validation runs each row's value-change check on that row: an
+        /// hours setting without a range after a count with one.
+        /// </summary>
+        [Fact]
+        public void SupraPreInspectionValidatesEachRowWithItsOwnCheck()
+        {
+            checkedRows.Clear();
+            using (SupraPreInspection screen = new SupraPreInspection())
+            using (DataGridView grid = new DataGridView { Name = "dgvFunctional", AllowUserToAddRows = false })
+            {
+                grid.Columns.Add("dgvFunctionalElement", "Element");
+                grid.Columns.Add("dgvFunctionalValue", "Value");
+                FieldInfo field = typeof(SupraPreInspection).GetField("uiContext", Private);
+                object context = field.GetValue(screen);
+                System.Collections.Generic.Dictionary<string, ISectionElement> elements = new System.Collections.Generic.Dictionary<string, ISectionElement>();
+                typeof(Context).GetProperty("ElementMapper").SetValue(context, elements);
+                field.SetValue(screen, context);
+                foreach (string[] setting in new[] { new[] { "Count", "System.Int32", "0", "10" }, new[] { "Hours", "Int32_Hr", null, null } })
+                {
+                    elements[setting[0]] = new SectionElement { Name = setting[0], Type = setting[1], MinValue = setting[2], MaxValue = setting[3],
+                        FunctionHandler = new[] { new SectionElementFunctionHandler { Property = typeof(CanJobTests).FullName, Assembly = "Renritia.Tests", OnValueChange = "RecordCheckedRow" } } };
+                    DataGridViewRow row = grid.Rows[grid.Rows.Add(setting[0], "5")];
+                    row.Tag = true;
+                    row.Cells[1].Tag = new ControlTag(setting[0], setting[0]);
+                }
+                typeof(SupraPreInspection).GetMethod("ValidateDataGrid", Private, null, new[] { typeof(DataGridView), typeof(System.Collections.Hashtable) }, null)
+                    .Invoke(screen, new object[] { grid, new System.Collections.Hashtable() });
+            }
+            Assert.Equal(new[] { "Count 0", "Hours 1" }, checkedRows);
+        }
+
+        private static readonly System.Collections.Generic.List<string> checkedRows = new System.Collections.Generic.List<string>();
+
+        /// <summary>A value-change check of the rows above: the element and row index it ran on.</summary>
+        public static void RecordCheckedRow(Context context)
+        {
+            checkedRows.Add(context.Element.Name + " " + ((DataGridViewRow)context.Control).Index);
+        }
+
+        /// <summary>
         /// Supra pre-inspection, opened from the main window, shows the CAN unit's settings (every
         /// grid filled) and clock, sends a user date and the PC's date, which the unit keeps, and
         /// refreshes.

@@ -341,6 +341,29 @@ namespace Renritia.Tests
         [InlineData(1, "Worksheet for Maintenance File")]
         public void MaintenanceWorksheet_PrintsTheFunctionalSettings(int format, string title)
         {
+            Assert.Matches(@"Functional\s+Parameter.*\s+Defrost interval", MaintenanceWorksheet(format, title, e => { }));
+        }
+
+        /// <summary>
+        /// An Hours setting of the maintenance file prints its range (kept in minutes) in hours.
+        /// </summary>
+        [Fact]
+        public void MaintenanceWorksheet_PrintsAnHoursRangeInHours()
+        {
+            Assert.Matches(@"Defrost interval\s+1 Hours To 12 Hours", MaintenanceWorksheet(1, "Worksheet for Maintenance File", e =>
+            {
+                e.Unit = "Hours";
+                e.MinValue = "60";
+                e.MaxValue = "720";
+            }));
+        }
+
+        /// <summary>
+        /// The maintenance worksheet in the format given, printed with the defrost interval made a
+        /// maintenance setting of the model and changed as given.
+        /// </summary>
+        private string MaintenanceWorksheet(int format, string title, Action<ISectionElement> change)
+        {
             Utilities.gliCurrModelFamily = 1;
             Members.PrintMode = Renritia.Common.Enumerations.Printing.Print;
             using (UserControl host = new UserControl())
@@ -355,14 +378,16 @@ namespace Renritia.Tests
                 window.DockTo(dockManager, DockOperationType.FloatAsTabbedDocument);
                 host.CreateControl();
                 UIManager.ToolWindowString = window.Key;
-                ((ISection)screen.iSections[Renritia.Common.Enumerations.SectionName.Functional]).GetSectionElements().Single(e => e.Name == "DefrostInterval").Maintenance = true;
+                ISectionElement defrostInterval = ((ISection)screen.iSections[Renritia.Common.Enumerations.SectionName.Functional]).GetSectionElements().Single(e => e.Name == "DefrostInterval");
+                defrostInterval.Maintenance = true;
+                change(defrostInterval);
 
                 // The print engine as the printing dialog starts it: maintenance (2), the format.
                 object engine = Activator.CreateInstance(typeof(DataMicroprocessorSetup).Assembly.GetType("Renritia.UI.PrintEngine"), true);
                 Answering(() => engine.GetType().GetMethod("ShowPriview").Invoke(engine, new object[] { dockManager, 2, format, false }),
                     dialog => dialog.GetType().Name == "DialogForm" && Ok(dialog));
             }
-            Assert.Matches(@"Functional\s+Parameter.*\s+Defrost interval", Printed(title));
+            return Printed(title);
         }
 
         /// <summary>

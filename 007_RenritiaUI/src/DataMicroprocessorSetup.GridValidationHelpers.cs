@@ -218,10 +218,9 @@ namespace Renritia.UI
                                             int maxVal = int.Parse(tmpElement.MaxValue);
 
                                             ValidateInt32(valueCell, tmpValue, minVal, maxVal, tmpElement.Unit);
-
-                                            uiContext.Control = dataGridViewRow;
-                                            uiContext.Element = tmpElement;
                                         }
+                                        uiContext.Control = dataGridViewRow;
+                                        uiContext.Element = tmpElement;
                                         Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(valueCell.ErrorText) && !errorRows.Contains(valueCell.RowIndex))
                                             errorRows.Add(valueCell.RowIndex);

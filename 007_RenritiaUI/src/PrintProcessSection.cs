@@ -1851,8 +1851,8 @@ namespace Renritia.UI
                     }
                     else if (element.Unit == "Hours")
                     {
-                        min = Utilities.ConvertPressure(element, element.MinValue);
-                        max = Utilities.ConvertPressure(element, element.MaxValue);
+                        min = Utilities.ConvertMinuteToHour(element, element.MinValue);
+                        max = Utilities.ConvertMinuteToHour(element, element.MaxValue);
                         row.col2 = min + " " + element.Unit + " To " + max + " " + element.Unit;
                     }
                     else

@@ -394,9 +394,9 @@ namespace Renritia.UI
                                             int MinValue = int.Parse(element.MinValue);
                                             int MaxValue = int.Parse(element.MaxValue);
                                             this.ValidateInt32(cell, int32Hr, MinValue, MaxValue, element.Unit);
-                                            uiContext.Control = row;
-                                            uiContext.Element = element;
                                         }
+                                        uiContext.Control = row;
+                                        uiContext.Element = element;
                                         Utilities.ExecuteFunction(EnumFunction.OnValueChange, uiContext);
                                         if (!string.IsNullOrEmpty(cell.ErrorText) && !errorRows.Contains(cell.RowIndex))
                                         {
