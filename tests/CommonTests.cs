@@ -526,6 +526,28 @@ namespace Renritia.Tests
             Assert.Equal("", minRow.Cells["dgvFunctionalValue"].ErrorText);
         }
 
+        /// <summary>
+        /// A count whose controlling element selects a label that starts with "Cycles" is shown as
+        /// the count, not divided into days.
+        /// </summary>
+        [Fact]
+        public void MinutesToDaysLeavesACountOfCyclesAsItIs()
+        {
+            SectionElement count = new SectionElement();
+            count.Name = "DefrostCount";
+            count.Value = "2880";
+            SectionElement mode = new SectionElement();
+            mode.ElementMap = "DefrostCount";
+            mode.Value = "1";
+            mode.Enumeration = new[] { new SectionElementEnumeration { Key = 0, Value = "Days" }, new SectionElementEnumeration { Key = 1, Value = "Cycles" } };
+            Context context = TimerContext(count, "");
+            context.ElementMapper["DefrostMode"] = mode;
+
+            new PropertyHandlers().ConvertMinToDays(context);
+
+            Assert.Equal("2880", ((DataGridViewRow)context.Control).Cells["dgvFunctionalValue"].Value);
+        }
+
         #endregion
 
         #region Report exceptions

@@ -271,6 +271,20 @@ namespace Renritia.Tests
             Assert.Equal("Invalid Data File", refused.Message);
         }
 
+        /// <summary>
+        /// A 24-bit Int32 or Pressure element of an advanced file is read in stream order with its
+        /// sign: 01 02 03 is 66051 and FF FF FE is -2.
+        /// </summary>
+        [Fact]
+        public void AdvancedFile_ThreeByteIntegerKeepsItsValue()
+        {
+            System.Reflection.MethodInfo convert = typeof(AdvancedDCXConverter).GetMethod("ThreeByteConvert", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            AdvancedDCXConverter converter = new AdvancedDCXConverter();
+
+            Assert.Equal(66051, convert.Invoke(converter, new object[] { new byte[] { 1, 2, 3 }, 0 }));
+            Assert.Equal(-2, convert.Invoke(converter, new object[] { new byte[] { 0xFF, 0xFF, 0xFE }, 0 }));
+        }
+
         #region Data link
 
         /// <summary>
@@ -301,11 +315,11 @@ namespace Renritia.Tests
         /// A data-link (Standard 32) file: readings at 8:05 and 8:15 (or the readings given), the door
         /// opened at 8:10.
         /// </summary>
-        internal static byte[] DataLinkFile(byte[] readings = null)
+        internal static byte[] DataLinkFile(byte[] readings = null, byte[] sensors = null)
         {
             // The configuration: index, type, 15 minute interval, unit id and serials, sensors 165 and
-            // 166 (id, format, reading, resolution).
-            byte[] config = new byte[] { 1, 0, 1, 15 }.Concat(new byte[27]).Concat(new byte[] { 2, 165, 4, 1, 0, 166, 4, 1, 0 }).ToArray();
+            // 166 or the sensors given (count, then id, format, reading, resolution).
+            byte[] config = new byte[] { 1, 0, 1, 15 }.Concat(new byte[27]).Concat(sensors ?? new byte[] { 2, 165, 4, 1, 0, 166, 4, 1, 0 }).ToArray();
             readings = readings ?? DataLinkReadings(5, 25, 30).Concat(DataLinkReadings(15, 33, 40)).ToArray();
             byte[] events = { 17, 4, 8, 10, 0 };
             byte[] daily = new byte[] { (byte)Start.Day, (byte)Start.Month, (byte)(Start.Year % 100), 0, 0, 1, 0 }
@@ -345,6 +359,61 @@ namespace Renritia.Tests
             List<Field> fields;
             Assert.True(CData.GetSensorDataForGraph("Return Air", out fields, false));
             Assert.Equal(new[] { "-4", "2.15" }, Values(fields, "Return Air"));
+        }
+
+        /// <summary>
+        /// The functional parameters of an enhanced header (entry 14, stored inverted) with the
+        /// off-time extension bit, byte 2 bit 2, give the 90 minute off time.
+        /// </summary>
+        [Fact]
+        public void DataLinkFile_OffTimeExtensionBitGivesNinetyMinutes()
+        {
+            byte[] enhanced = new byte[] { 1, 0 }.Concat(BitConverter.GetBytes((short)14)).Concat(BitConverter.GetBytes((short)3))
+                .Concat(new byte[] { 0xFF, 0xFF, 0xFB }).ToArray();
+            Open(Write("datalink.dcx", DataLinkRecord(12, enhanced), DataLinkFile()), false);
+
+            Assert.Contains("Off Time:                               90 minutes ,", DataLinkDCXConverter.GetCurrentFunctionalParamDetailsDetails().ToString());
+        }
+
+        /// <summary>
+        /// Opens the file on another thread; the reading must end within 20 seconds.
+        /// </summary>
+        private static void OpenInTime(string path)
+        {
+            System.Threading.Tasks.Task open = System.Threading.Tasks.Task.Run(() => Open(path, false));
+            Assert.True(open.Wait(TimeSpan.FromSeconds(20)), "The file was still being read.");
+        }
+
+        /// <summary>
+        /// A third sensor, 167, that the field database doesn't know sits between the two known
+        /// ones: its reading is passed over and the others keep their times and values.
+        /// </summary>
+        [Fact]
+        public void DataLinkFile_SensorUnknownToTheDatabaseIsPassedOver()
+        {
+            byte[] sensors = { 3, 165, 4, 1, 0, 167, 4, 1, 0, 166, 4, 1, 0 };
+            byte[] readings = new byte[] { 0, 8, 5, 14, 3, 0x14, 25, 0, 0x14, 99, 0, 0x14, 30, 0 }
+                .Concat(new byte[] { 0, 8, 15, 14, 3, 0x14, 33, 0, 0x14, 99, 0, 0x14, 40, 0 }).ToArray();
+            OpenInTime(Write("datalink.dcx", DataLinkFile(readings, sensors)));
+
+            List<Field> fields;
+            Assert.True(CData.GetSensorDataForGraph("Supply Air", out fields, false));
+            Assert.Equal(new[] { "3.0", "4.0" }, Values(fields, "Supply Air"));
+            Assert.Equal(new[] { Start.AddMinutes(5), Start.AddMinutes(15) }, fields.Select(f => DateTime.Parse(f.ActualDateTime)));
+        }
+
+        /// <summary>
+        /// A file cut short in its last readings is read up to where it ends.
+        /// </summary>
+        [Fact]
+        public void DataLinkFile_CutShortInItsReadings_GivesTheReadingsBefore()
+        {
+            byte[] file = DataLinkFile();
+            OpenInTime(Write("datalink.dcx", file.Take(file.Length - 10).ToArray()));
+
+            List<Field> fields;
+            Assert.True(CData.GetSensorDataForGraph("Return Air", out fields, false));
+            Assert.Equal(new[] { "2.5" }, Values(fields, "Return Air"));
         }
 
         #endregion

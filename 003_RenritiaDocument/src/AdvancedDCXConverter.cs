@@ -3539,9 +3539,9 @@ namespace Renritia.Document
 		private int ThreeByteConvert(byte[] dataStream, int offset)
 		{
             // The three bytes are read in stream order as hex digits, and "00" is appended as the
-            // low byte. For example, 01 02 03 becomes "01020300", which is 16909056. A first byte
-            // of 0x80 or more gives a negative result, because HexNumber parsing treats the string
-            // as a two's-complement int.
+            // low byte. For example, 01 02 03 becomes "01020300". A first byte of 0x80 or more
+            // gives a negative result, because HexNumber parsing treats the string as a
+            // two's-complement int.
             byte[] tmpHex = new byte[4];
 			Buffer.BlockCopy(dataStream, offset, tmpHex, 0, 3);
 			string hexVal=string.Empty;
@@ -3554,10 +3554,10 @@ namespace Renritia.Document
 				}
 				hexVal+=valHex;
 			}
-			// Appending "00" is a shift left by 8 bits, so the value is the 24-bit big-endian
-			// number multiplied by 256.
+			// Appending "00" is a shift left by 8 bits, and the arithmetic shift right undoes it
+			// and keeps the sign, so 01 02 03 gives 66051 and FF FF FE gives -2.
 			hexVal+="00";
-			return int.Parse(hexVal, NumberStyles.HexNumber);
+			return int.Parse(hexVal, NumberStyles.HexNumber) >> 8;
 		}
 	}
 }

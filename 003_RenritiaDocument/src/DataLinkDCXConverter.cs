@@ -553,8 +553,8 @@ namespace Renritia.Document
             bool hasSensor = false;
             List<KeyValuePair<DateTime, Field>> eventList = new List<KeyValuePair<DateTime, Field>>();
             // Each read checks the section boundary so that a truncated block cannot consume bytes
-            // belonging to the event section.
-            while (ObjdcxStream.GetCurrentOffset() < sensorStart + sensorsLength)
+            // belonging to the event section. Both sections also end where the file ends.
+            while (ObjdcxStream.GetCurrentOffset() < sensorStart + sensorsLength && !ObjdcxStream.EndOfStream)
             {
                 try
                 {
@@ -607,9 +607,17 @@ namespace Renritia.Document
                             break;
                         }
 						// The sensor's position within the block maps to a sensor id through the
-						// order given by the last config record. A position with no entry throws,
-						// and the catch below silently abandons the rest of that block entry.
-						int actSensorID = activeSensorDict[i];
+						// order given by the last config record. A position with no entry, or a
+						// sensor that the field database doesn't know, is passed over by the size
+						// of its format, as the config record passes over an unknown sensor.
+						int actSensorID;
+						if (!activeSensorDict.TryGetValue(i, out actSensorID) || !sensorsDict.ContainsKey(actSensorID))
+						{
+							ObjdcxStream.ReadByteFromStream(0, 1, ref data);
+							byte[] skipped = new byte[GetSizeFromFormat(data[0] & 15) / 8];
+							ObjdcxStream.ReadByteFromStream(0, skipped.Length, ref skipped);
+							continue;
+						}
                         FieldElement sensorElement = sensorsDict[actSensorID].Clone();
                         SensorFilter.SetSensorEnabled(sensorElement.Name, true);
                         ObjdcxStream.ReadByteFromStream(0, 1, ref data);
@@ -681,6 +689,8 @@ namespace Renritia.Document
                 }
                 catch (Exception ex)
                 {
+                    sensorList.Clear();
+                    hasSensor = false;
                 }
             }
 
@@ -692,7 +702,7 @@ namespace Renritia.Document
             // Each event is an id byte, then length, hour and minute, then a payload read by
             // ProcessField. A zero id or an unknown id consumes only the single id byte and moves
             // on.
-            while (ObjdcxStream.GetCurrentOffset() < eventStart + eventsLength)
+            while (ObjdcxStream.GetCurrentOffset() < eventStart + eventsLength && !ObjdcxStream.EndOfStream)
             {
                 try
                 {
@@ -2300,9 +2310,9 @@ namespace Renritia.Document
 
 			byte tStatus;
 
-			// The off time combines bits 4 and 5 of byte 0 with bit 2 of byte 2, shifted down by
-			// 4. Because the byte 2 bit is lost in the shift, only values 0 to 3 occur.
-			tStatus = (byte)((functionalByteData[0] & 0x30) | (functionalByteData[2] & 0x04));
+			// The off time combines bits 4 and 5 of byte 0 with bit 2 of byte 2, moved up to bit 6,
+			// shifted down by 4. The byte 2 bit gives value 4, the 90 minute setting.
+			tStatus = (byte)((functionalByteData[0] & 0x30) | ((functionalByteData[2] & 0x04) << 4));
 			tStatus = (byte)(tStatus >> 4);
 			switch (tStatus)
 			{

@@ -1763,8 +1763,8 @@ namespace Renritia.Document
         }
 
         /// <summary>
-        /// Reads three bytes in stream order as the high bytes of a 32-bit value, so the result is
-        /// shifted left 8 bits. Example: 01 02 03 gives 0x01020300, which is 16909056.
+        /// Reads three bytes in stream order as the high bytes of a 32-bit value and shifts them
+        /// back down with their sign. Example: 01 02 03 gives 0x010203, which is 66051.
         /// </summary>
         private int Read3ByteIntegerValue(byte[] dataStream, int offset)
         {
@@ -1781,7 +1781,7 @@ namespace Renritia.Document
                 strValue += strByte;
             }
             strValue += "00";
-            return Int32.Parse(strValue, System.Globalization.NumberStyles.HexNumber);
+            return Int32.Parse(strValue, System.Globalization.NumberStyles.HexNumber) >> 8;
 
         }
         /// <summary>

@@ -1184,10 +1184,9 @@ namespace Renritia.Common
 
                         if (controlElement.Value.ToString().Equals(controlElementEnumerations[i].Key.ToString()))
                         {
-                            // IndexOf > 0 only matches "cycles" when it is not at the very start
-                            // of the label. This differs from the Contains check in
-                            // ConvertMinToHour.
-                            if (controlElementEnumerations[i].Value.ToLower().IndexOf("cycles") > 0)
+                            // A label holding "cycles" anywhere, at its start too, keeps the
+                            // value as a count.
+                            if (controlElementEnumerations[i].Value.ToLower().IndexOf("cycles") >= 0)
                             {
                                 if (int.TryParse(se.Value, out v))
                                 {
