@@ -177,6 +177,86 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// All Data while another program holds the card's extraction file open: the copy fails,
+        /// and the user is told so instead of nothing.
+        /// </summary>
+        [Fact]
+        public void CardDownloadOfAnExtractionHeldOpenTellsTheFailure()
+        {
+            InsertCard(program, Card(RecorderData()));
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("extraction", ((DeviceInfo)Main.GetType().Assembly.GetType("Renritia.UI.PCCardDownload").GetProperty("DeviceInfo").GetValue(null, null)).AdvanceDownloadedFileNames.Single()));
+                using (new FileStream((string)driver.Domain.GetData("extraction"), FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    driver.Domain.SetData("file", dcx);
+                    driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                    driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick)));
+                    Assert.Single(driver.Answer(40));
+                }
+                Assert.False(File.Exists(dcx));
+            });
+        }
+
+        /// <summary>
+        /// Since Last Download checked, then the extraction selected in the list: the download
+        /// still starts at the extraction's last download (the power up before it, then its
+        /// records), not at its first record.
+        /// </summary>
+        [Fact]
+        public void SinceLastDownloadAfterSelectingTheExtractionStartsAtTheLastDownload()
+        {
+            byte[] data = RecorderData(), since = Record(15, Start.AddDays(1)).Concat(Record(254, Start.AddDays(1).AddHours(1), Sensors(5, 6))).ToArray();
+            InsertCard(program, Card(data.Concat(since).ToArray()));
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.SetData("file", dcx);
+                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
+                {
+                    ((RadioButton)Field("Renritia.UI.PCCardDownload", "rbSinceLastDownloadEvent")).Checked = true;
+                    ((ListView)Field("Renritia.UI.PCCardDownload", "lstExtraction")).Items[0].Selected = true;
+                    ((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick();
+                })));
+                Assert.Equal(new[] { MessageResource.ExtractionComplete }, driver.Answer(40));
+                Assert.Equal(data.Take(6 + data[5]).Concat(since), File.ReadAllBytes(dcx));
+            });
+        }
+
+        /// <summary>
+        /// A download window made for the card's device (the device constructor), once a file is
+        /// downloaded: Create Report opens the file in the main window.
+        /// </summary>
+        [Fact]
+        public void CreateReportOfAWindowMadeForTheDeviceOpensTheDownloadedFile()
+        {
+            InsertCard(program, Card(RecorderData()));
+            string dcx = Path.Combine(folder, "card.dcx");
+            MainFormDriver.InProgram(folder, driver =>
+            {
+                Assert.True(driver.ClickMenu("menuItemDownloadUSBPCCard", 10));
+                driver.Domain.SetData("file", dcx);
+                driver.Domain.DoCallBack(SetupScreenTests.AnswerFileDialog);
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(((Button)Field("Renritia.UI.PCCardDownload", "btnDownload")).PerformClick)));
+                Assert.Equal(new[] { MessageResource.ExtractionComplete }, driver.Answer(40));
+                driver.Domain.DoCallBack(() => Main.BeginInvoke(new MethodInvoker(() =>
+                {
+                    Type type = Main.GetType().Assembly.GetType("Renritia.UI.PCCardDownload");
+                    object device = type.GetProperty("DeviceInfo").GetValue(null, null);
+                    Form screen = (Form)type.GetConstructor(new[] { device.GetType() }).Invoke(new[] { device });
+                    type.GetMethod("btnCreateReport_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
+                })));
+                driver.Answer(5);
+                driver.Domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("title", Main.Invoke(new Func<string>(() => Main.Text))));
+                Assert.EndsWith(dcx, (string)driver.Domain.GetData("title"));
+            });
+        }
+
+        /// <summary>
         /// Repair Attribute on the card's page, while the slot scan holds the card (the window
         /// minimized meanwhile stops the scan): no message until the repair has run; once the scan
         /// lets the card go, the repair ends with its message and the card's attribute memory

@@ -53,7 +53,8 @@ namespace Renritia.UI
         #region Member Variables
 
         /// <summary>
-        /// Set only by the object constructor. Create Report calls OpenFile on it.
+        /// Set by the object constructor, or to the application's main form by the device
+        /// constructor. Create Report calls OpenFile on it.
         /// </summary>
         private MainForm objMainForm;
         /// <summary>
@@ -139,6 +140,7 @@ namespace Renritia.UI
             // Stored before InitializeComponent in the static field, which Load reads.
             deviceInfo = device;
             InitializeComponent();
+            objMainForm = ZenithApplication.mainForm;
             AuditHandler.Trace(Constants.EXIT + Constants.DATARECORDERDOWNLOAD);
         }
 
@@ -354,6 +356,12 @@ namespace Renritia.UI
                         if (DownloadManager.Download != null)
                         {
                             downloadAdapter = null;
+                        }
+                        // The new adapter has no last download: Since Last Download sets the
+                        // newly selected extraction's again.
+                        if (rbSinceLastDownloadEvent.Checked)
+                        {
+                            rbSinceLastDownloadEvent_CheckedChanged(sender, e);
                         }
 
                     }
@@ -1048,7 +1056,7 @@ namespace Renritia.UI
             catch (Exception exception)
             {
                 AuditHandler.Trace("Exception" + exception); 
-                // Both branches only log. No message box is shown for these errors.
+                // Both branches log; the message box then tells the user the save failed.
                 if (exception.Message.Contains("Access to the path"))
                 {
                     exception = new Exception("Access to the file is Denied. Please make sure you have Write/Read/Over Write Permission");
@@ -1058,7 +1066,7 @@ namespace Renritia.UI
                 {
                     ZenithExceptionHandler.LogExceptions(exception);
                 }
-                
+                MessageBox.Show(exception.Message, ControlResource.PCCardDownload, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             AuditHandler.Trace(Constants.EXIT + Constants.BTNDOWNLOAD_CLICK);
         }
