@@ -157,6 +157,32 @@ namespace Renritia.Tests
         }
 
         /// <summary>
+        /// A settings provider of a type that is none of the settings strategies, configured after
+        /// a Zenith one, is left out of the setup screens' map of models to controller types; it
+        /// does not take the Zenith one's type.
+        /// </summary>
+        [Fact]
+        public void ModelOfAnotherProviderTypeHasNoControllerType()
+        {
+            Directory.CreateDirectory(folder);
+            string program = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomainSetup setup = new AppDomainSetup { ApplicationBase = program, ConfigurationFile = Path.Combine(folder, "Renritia.UI.exe.config") };
+            File.WriteAllText(setup.ConfigurationFile, File.ReadAllText(Path.Combine(program, "Renritia.UI.exe.config")).Replace("mappingId=\"28\" />",
+                "mappingId=\"28\" />\n      <add name=\"NDK537N6LH0\" type=\"Renritia.DataLink.StandardDownloadStratergy\" />"));
+            AppDomain domain = AppDomain.CreateDomain("ModelHelper", null, setup);
+            try
+            {
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("types", Renritia.UI.Utility.ModelHelper.FillModelInfoWithControllerStrategy()));
+                Dictionary<string, string> types = (Dictionary<string, string>)domain.GetData("types");
+                Assert.Equal(new[] { "NDL233N0AFA", "NDP33LN6FBZ", "Standard 32" }, types.Keys.OrderBy(key => key));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
         /// The IntelliSet screen shown, with the model family of the Advance and the message boxes
         /// answered and kept in "messages".
         /// </summary>

@@ -156,6 +156,26 @@ namespace Renritia.Tests
                 Assert.Equal("MicroprocessorInfo", driver.ToolWindowForm("Renritia.UI.MicroprocessorInfo"));
             });
         }
+
+        /// <summary>
+        /// A saved layout that holds the live setup window as a tool window that is no document,
+        /// as the menu makes it: the restored window has the menu's caption, and, closed, is
+        /// disposed by its close handler, so that the menu can make it again.
+        /// </summary>
+        [Fact]
+        public void SavedLayoutLiveSetupWindowIsDisposedWhenClosed()
+        {
+            MainFormDriver.InProgramWithLayout(work, layout =>
+            {
+                MainFormDriver.AddWindowFirst(layout, "ReeferSetupLive", "Reefer Setup Live");
+                ((System.Xml.XmlElement)layout.DocumentElement.FirstChild).SetAttribute("CanBecomeDocument", "False");
+            }, driver =>
+            {
+                Assert.Equal("DataMicroprocessorSetup", driver.ToolWindowForm("ReeferSetupLive"));
+                Assert.Equal("Reefer Setup Live", driver.CloseToolWindow("ReeferSetupLive"));
+                Assert.DoesNotContain("ReeferSetupLive", driver.ToolWindowKeys(null));
+            });
+        }
     }
 
     /// <summary>What the start showed.</summary>
@@ -286,6 +306,20 @@ namespace Renritia.Tests
                 }
             }
             return result.Messages;
+        }
+
+        /// <summary>Closes the program's tool window keyed so, as its close button does; gives its caption.</summary>
+        public string CloseToolWindow(string key)
+        {
+            Form main = (Form)Assembly.Load("Renritia.UI").GetType("Renritia.UI.ZenithApplication").GetField("mainForm").GetValue(null);
+            var dockManager = (ActiproSoftware.UIStudio.Dock.DockManager)main.GetType().GetField("dockManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            string caption = null;
+            main.Invoke(new MethodInvoker(() =>
+            {
+                caption = dockManager.ToolWindows[key].Text;
+                dockManager.ToolWindows[key].Close();
+            }));
+            return caption;
         }
 
         private static void AnswerMessage(Form form, StartResult result)

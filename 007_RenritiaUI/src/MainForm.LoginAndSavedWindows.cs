@@ -677,10 +677,11 @@ namespace Renritia.UI
                                     dockOne.AutoScrollMinSize = bf.Size;
                                     dockOne.Controls.Add(bf);
                                     //update the tool window caption inside the layout
-                                    if (form.Equals(EnumSetupModes.ReeferSetupLive.ToString()))
+                                    if (keyType.Equals(EnumSetupModes.ReeferSetupLive.ToString()))
                                     {
-                                        DataMicroprocessorSetup dataMicro = dockOne.Controls[0] as DataMicroprocessorSetup;
-                                        dockOne.Text = ControlResource.ResourceManager.GetString(dataMicro.SetupModes.ToString());
+                                        // The caption that the menu gives the live window; the
+                                        // screen's mode here has no caption of its own.
+                                        dockOne.Text = ControlResource.ResourceManager.GetString(EnumSetupModes.Live.ToString());
                                         if (keyType == "CreateEditDotSetFile")
                                         {
                                             ((TabbedMdiWindow)dockOne).Closed += new TabbedMdiWindowEventHandler(this.CreateEditDotSetFileClosing);

@@ -49,6 +49,9 @@ namespace Renritia.UI
                 if (CDataZAX.DCXFileFormat == DCXFormatType.ZAX && Utilities.checkFormat == DCXFormatType.ZAX.ToString())
                 {
                     CDataZAX.RollbackTransaction();
+                    // Stops the worker mid-load, as for the other formats below.
+                    threadDCX.Abort();
+                    xdcxconverter.CloseDCXFile();
 
                     CDataZAX.KnownErrorFound = false;
                     CDataZAX.UnKnownErrorFound = false;
@@ -273,9 +276,17 @@ namespace Renritia.UI
             {
                 result = -1;
             }
-            catch(SQLiteException)
+            catch(SQLiteException ex)
             {
                 result = -1;
+                xdcxconverter.CloseDCXFile();
+                if (this.InvokeRequired)
+                {
+                    UpdateForm del = CloseStatus;
+                    this.Invoke(del, new object[] { o });
+                }
+                MessageBox.Show(ex.Message, UIManager.TrimAppName(UIManager.AppName), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             catch (BRIRORENViewInvalidModelException ex)
             {

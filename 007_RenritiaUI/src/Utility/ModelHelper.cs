@@ -10,8 +10,8 @@ namespace Renritia.UI.Utility
     public static class ModelHelper
     {
         /// <summary>
-        /// Shared by all calls. A provider whose Type matches none of the three strategies keeps
-        /// the value set by the previous provider.
+        /// Shared by all calls. A provider whose Type matches none of the three strategies adds no
+        /// row, so it never takes the value set by the previous provider.
         /// </summary>
         private static string currentModelType = string.Empty;
 
@@ -48,6 +48,10 @@ namespace Renritia.UI.Utility
                         else if (ps.Type == "Renritia.DataLink.SummitSettingsStratergy")
                         {
                             currentModelType = enum_MessageType.SUMMIT.ToString();
+                        }
+                        else
+                        {
+                            continue;
                         }
                         // The indexer overwrites, so when two names map to the same key the later
                         // provider wins.
