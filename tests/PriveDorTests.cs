@@ -211,28 +211,18 @@ namespace Renritia.Tests
             Assert.Equal(ModelNumber, unit.GetSectionElements()[1].Value);
         }
 
-        [Fact]
-        public void ConfigWriteLeavesOutAnElementWithoutValue()
+        [Theory]
+        [InlineData("04", "5")]
+        [InlineData("02", "7")]
+        public void ConfigAndFunctionalWritesLeaveOutAnElementWithoutValue(string group, string value)
         {
             ISection section = SectionOf(
-                new SectionElement { Name = "Unset", UniqueParameterID = "0400001", Type = "System.Int32", BitLength = 8 },
-                new SectionElement { Name = "Set", UniqueParameterID = "0400002", Type = "System.Int32", BitLength = 8, Value = "5" });
+                new SectionElement { Name = "Unset", UniqueParameterID = group + "00001", Type = "System.Int32", BitLength = 8 },
+                new SectionElement { Name = "Set", UniqueParameterID = group + "00002", Type = "System.Int32", BitLength = 8, Value = value });
 
             byte[] frame = new SectionMsgMapper().ConvertSectiontoMsg(section, Members.ZenithCommand.SetConfigurationData);
 
-            Assert.Equal(new byte[] { 0x01, 3, 0x04, 5 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
-        }
-
-        [Fact]
-        public void FunctionalWriteLeavesOutAnElementWithoutValue()
-        {
-            ISection section = SectionOf(
-                new SectionElement { Name = "Unset", UniqueParameterID = "0200001", Type = "System.Int32", BitLength = 8 },
-                new SectionElement { Name = "Set", UniqueParameterID = "0200002", Type = "System.Int32", BitLength = 8, Value = "7" });
-
-            byte[] frame = new SectionMsgMapper().ConvertSectiontoMsg(section, Members.ZenithCommand.SetConfigurationData);
-
-            Assert.Equal(new byte[] { 0x01, 3, 0x04, 7 }, frame.Skip(10).Take(frame.Length - 12).ToArray());
+            Assert.Equal(new byte[] { 0x01, 3, 0x04, byte.Parse(value) }, frame.Skip(10).Take(frame.Length - 12).ToArray());
         }
 
         /// <summary>
